@@ -1,22 +1,16 @@
 using System;
 using UnityEngine;
-using Assets.Scripts.Common;
 using Assets.Scripts.data;
-using com.ixdevex.nchat.protocal;
 using System.Collections;
 using main;
-using Assets.Scripts.com.ixdevex.tgf.sdk;
 using System.Collections.Generic;
-using com.ixdevex.nchat.data;
 using LitJson;
-using Assets.Scripts.sdk.thirdparty;
-using com.ixdevex.nchat.manager;
 
 /// <summary>
 /// MonoBehaviour whose methods are reached by name from the native platform SDK through string
 /// messages; each handler takes one string argument and splits it itself.
 /// </summary>
-public class CYReceiver : MonoBehaviour
+public class CYReceiver : MonoBehaviour, ICYReceiver
 {
     /// <summary>
     /// Wall-clock milliseconds (DateTime ticks divided by 10000) at the reference point used for

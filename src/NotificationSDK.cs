@@ -1,8 +1,4 @@
 using UnityEngine;
-using main;
-using com.ixdevex.nchat.manager;
-using com.ixdevex.nchat.data;
-using com.ixdevex.nchat.netease;
 
 public class NotificationSDK  {
 

@@ -34,6 +34,12 @@ namespace data
 		public const int	FLG_KITCHEN	= 0x02;
 		/// <summary>求人広告が見られなくなるフラグ</summary>
 		public const int FLG_JOBOFFER_OFF	= 0x02;
+		/// <summary>Kitchen-chief flag under the name Store.Setting uses.</summary>
+		public const int FLAG_INSTRUCT = FLG_KITCHEN;
+		/// <summary>jobInfo_ values (JOBINFO_STR order): 1 hall, 2 kitchen leader, 3 kitchen.</summary>
+		public const int JOB_HALL = 1;
+		public const int JOB_LEADER = 2;
+		public const int JOB_VALET = 3;
 		
 		//
 		//   従業員のパラメータ

@@ -1,4 +1,3 @@
-using UnityEngine;
 using java.io;
 using kairo.unity.util;
 

@@ -4,8 +4,6 @@ using kairo.unity.util;
 using game;
 using main;
 
-using cmn;
-using cmn.scene;
 namespace data
 {
 	public class Guest : BaseData

@@ -1,18 +1,13 @@
-using kairo.unity.Extensions;
 
 using System;
 
-using java;
 using java.lang;
 using java.io;
-using java.text;
 using java.util;
 using kairo.unity.util;
 using main;
 using game;
 
-using kairo.unity;
-using kairo.unity.Kernel;
 using kairo.unity.util;
 using form;
 

@@ -1,7 +1,4 @@
-using UnityEngine;
-using KairoLibrary;
 using main;
-using core;
 
 namespace data
 {

@@ -2,10 +2,7 @@ using System;
 
 
 using kairo.common.cfg;
-using kairo.common.io;
-using kairo.common.util;
 using kairo.unity.io;
-using kairo.unity.res;
 using kairo.unity.surface;
 using kairo.unity.ui;
 using kairo.unity.util;
@@ -2887,7 +2884,7 @@ namespace data
 			{
 				PlayerData.menuindex = new System.Random().Next(30, 74);
 			}
-			Debug.LogWarning(new object[]
+			UnityEngine.Debug.LogWarning(new object[]
 			{
 				"进入激励视频奖励方法"
 			});

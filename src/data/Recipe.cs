@@ -35,7 +35,7 @@ namespace data
 		public void Load(int no, String src)
 		{
 			int point = 0;
-			String[] index = bririlin.unity.util.StringUtil.Split(src, "\t");
+			String[] index = kairo.unity.util.StringUtil.Split(src, "\t");
 			id_ = JInteger.ParseInt(index[point++]);
 			this.new_menu_ = JInteger.ParseInt(index[point++]);
 			this.menu_ = JInteger.ParseInt(index[point++]);
@@ -49,14 +49,14 @@ namespace data
 		/// </summary>
 		public void Serialize(OutputStream os)
 		{
-			bririlin.unity.util.StreamUtil.WriteInt(os, this.state_);
-			bririlin.unity.util.StreamUtil.WriteBoolean(os, new_);
+			kairo.unity.util.StreamUtil.WriteInt(os, this.state_);
+			kairo.unity.util.StreamUtil.WriteBoolean(os, new_);
 		}
 
 		public void Deserialize(InputStream stream)
 		{
-			this.state_ = bririlin.unity.util.StreamUtil.ReadInt(stream);
-			new_ = bririlin.unity.util.StreamUtil.ReadBoolean(stream);
+			this.state_ = kairo.unity.util.StreamUtil.ReadInt(stream);
+			new_ = kairo.unity.util.StreamUtil.ReadBoolean(stream);
 		}
 
 		public void ChangeState(int state)
@@ -72,7 +72,7 @@ namespace data
 		{
 			Init();
 			// Recipes flagged FLAG_INIT start out found and marked new in a fresh game.
-			if (bririlin.unity.util.BitUtil.Check(flag_, FLAG_INIT))
+			if (kairo.unity.util.BitUtil.Check(flag_, FLAG_INIT))
 				ChangeState(STATE_FINDED);
 		}
 		public void Init()

@@ -91,7 +91,7 @@ namespace data
 		public void Load(int no, String src)
 		{
 			int point = 0;
-			String[] index = bririlin.unity.util.StringUtil.Split(src, "\t");
+			String[] index = kairo.unity.util.StringUtil.Split(src, "\t");
 			id_ = JInteger.ParseInt(index[point++]);
 			this.name_ = index[point++];
 			this.dispName_ = index[point++];

@@ -108,14 +108,14 @@ namespace data
 		public void Load( int no, String src )
 		{
 			int point = 0;
-			String[] index = bririlin.unity.util.StringUtil.Split( src, "\t" );
+			String[] index = kairo.unity.util.StringUtil.Split( src, "\t" );
 			this.id_ = JInteger.ParseInt( index[point++] );
 			this.name_ = index[point++];
 			this.explain_ = index[point++];
-			this.storeNumGame_ = bririlin.unity.util.StringUtil.SplitIntegers(index[point++], ",");
-			this.capa_menuNum_ = bririlin.unity.util.StringUtil.SplitIntegers(index[point++], ",");
-			this.capa_kitNum_ = bririlin.unity.util.StringUtil.SplitIntegers(index[point++], ",");
-			this.capa_hallNum_ = bririlin.unity.util.StringUtil.SplitIntegers(index[point++], ",");
+			this.storeNumGame_ = kairo.unity.util.StringUtil.SplitIntegers(index[point++], ",");
+			this.capa_menuNum_ = kairo.unity.util.StringUtil.SplitIntegers(index[point++], ",");
+			this.capa_kitNum_ = kairo.unity.util.StringUtil.SplitIntegers(index[point++], ",");
+			this.capa_hallNum_ = kairo.unity.util.StringUtil.SplitIntegers(index[point++], ",");
 			// Slot arrays are first sized for extension level 0; Deserialize and NewGame resize
 			// them for the current level.
 			this.menu_set = new int[this.capa_menuNum_[0]];
@@ -134,7 +134,7 @@ namespace data
 			{
 				this.scale_explain_[i] = index[point++];
 			}
-			this.cost_ = bririlin.unity.util.StringUtil.SplitIntegers( index[point++], "," );
+			this.cost_ = kairo.unity.util.StringUtil.SplitIntegers( index[point++], "," );
 
 			//*1万倍
 			for( int i = 0; i < cost_.Length; i++)
@@ -146,7 +146,7 @@ namespace data
 			this.init_root_wall_ = JInteger.ParseInt( index[point++]);
 			this.init_root_regi_ = JInteger.ParseInt( index[point++]);
 			String popular_data = index[point++];
-			String[] popularData = bririlin.unity.util.StringUtil.Split( popular_data, "," );
+			String[] popularData = kairo.unity.util.StringUtil.Split( popular_data, "," );
 			popular_ = new int[popularData.Length];
 			for (int i = 0; i < popularData.Length; i++)
 			{
@@ -163,98 +163,98 @@ namespace data
 
 		public void Serialize( OutputStream os )
 		{
-			bririlin.unity.util.Log.Info( "■Store.java serialize() start", null );
+			kairo.unity.util.Log.Info( "■Store.java serialize() start", null );
 			// Root ids, popular values, extend count and the slot arrays are truncated to 16 bits;
 			// values outside the short range come back changed.
-			bririlin.unity.util.StreamUtil.WriteShort( os, (short) this.root_floor_ );
-			bririlin.unity.util.Log.Info( "■Store.java serialize() (short)root_floor_ = " + (short) this.root_floor_, null );
-			bririlin.unity.util.StreamUtil.WriteShort( os, (short) this.root_wall_ );
-			bririlin.unity.util.Log.Info( "■Store.java serialize() (short)root_wall_ = " + (short) this.root_wall_, null );
-			bririlin.unity.util.StreamUtil.WriteShort( os, (short) this.root_regi_ );
-			bririlin.unity.util.Log.Info( "■Store.java serialize() (short)root_regi_ = " + (short) this.root_regi_, null );
+			kairo.unity.util.StreamUtil.WriteShort( os, (short) this.root_floor_ );
+			kairo.unity.util.Log.Info( "■Store.java serialize() (short)root_floor_ = " + (short) this.root_floor_, null );
+			kairo.unity.util.StreamUtil.WriteShort( os, (short) this.root_wall_ );
+			kairo.unity.util.Log.Info( "■Store.java serialize() (short)root_wall_ = " + (short) this.root_wall_, null );
+			kairo.unity.util.StreamUtil.WriteShort( os, (short) this.root_regi_ );
+			kairo.unity.util.Log.Info( "■Store.java serialize() (short)root_regi_ = " + (short) this.root_regi_, null );
 			
-			bririlin.unity.util.Log.Info( "■Store.java serialize() popular_.length = " + popular_.Length, null );
+			kairo.unity.util.Log.Info( "■Store.java serialize() popular_.length = " + popular_.Length, null );
 			for( int i = 0; i < popular_.Length; i ++ )
 			{
-				bririlin.unity.util.StreamUtil.WriteShort( os, (short) popular_[i] );
+				kairo.unity.util.StreamUtil.WriteShort( os, (short) popular_[i] );
 			}
 
 			//拡張回数
-			bririlin.unity.util.StreamUtil.WriteShort( os, (short) this.extend_num );
-			bririlin.unity.util.Log.Info( "■Store.java serialize()  extend_num = " + (short) this.extend_num, null );
+			kairo.unity.util.StreamUtil.WriteShort( os, (short) this.extend_num );
+			kairo.unity.util.Log.Info( "■Store.java serialize()  extend_num = " + (short) this.extend_num, null );
 			
 			for( int i = 0; i < menu_set.Length; i ++ )
 			{
-				bririlin.unity.util.StreamUtil.WriteShort( os, (short) menu_set[i] );
+				kairo.unity.util.StreamUtil.WriteShort( os, (short) menu_set[i] );
 			}
 			for( int i = 0; i < menu_stock.Length; i ++ )
 			{
-				bririlin.unity.util.StreamUtil.WriteShort( os, (short) menu_stock[i] );
+				kairo.unity.util.StreamUtil.WriteShort( os, (short) menu_stock[i] );
 			}
 			for( int i = 0; i < clerk_kitchen.Length; i ++ )
 			{
-				bririlin.unity.util.StreamUtil.WriteShort( os, (short) clerk_kitchen[i] );
+				kairo.unity.util.StreamUtil.WriteShort( os, (short) clerk_kitchen[i] );
 			}
 			for( int i = 0; i < clerk_hall.Length; i ++ )
 			{
-				bririlin.unity.util.StreamUtil.WriteShort( os, (short) clerk_hall[i] );
+				kairo.unity.util.StreamUtil.WriteShort( os, (short) clerk_hall[i] );
 			}
 			
-			bririlin.unity.util.Log.Info( "■Store.java serialize()  menu_set.length = " + menu_set.Length + ", clerk_kitchen.length = " + clerk_kitchen.Length + ", clerk_hall.length = " + clerk_hall.Length, null );
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.eva_kitchen );
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.eva_hall );
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.eva_store );
+			kairo.unity.util.Log.Info( "■Store.java serialize()  menu_set.length = " + menu_set.Length + ", clerk_kitchen.length = " + clerk_kitchen.Length + ", clerk_hall.length = " + clerk_hall.Length, null );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.eva_kitchen );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.eva_hall );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.eva_store );
 
 			for( int i = 0; i < eva_popular.Length; i ++ )
 			{
-				bririlin.unity.util.StreamUtil.WriteInt( os, this.eva_popular[i] );
+				kairo.unity.util.StreamUtil.WriteInt( os, this.eva_popular[i] );
 			}
 			for( int i = 0; i < popular_skill_.Length; i ++ )
 			{
-				bririlin.unity.util.StreamUtil.WriteInt( os, this.popular_skill_[i] );
+				kairo.unity.util.StreamUtil.WriteInt( os, this.popular_skill_[i] );
 			}
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.popular_sum );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.popular_sum );
 
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.expUp_skill_ );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.expUp_skill_ );
 
 			for( int i = 0; i < menuCateUp_skill_.Length; i ++ )
 			{ 
-				bririlin.unity.util.StreamUtil.WriteInt( os, this.menuCateUp_skill_[i] );
+				kairo.unity.util.StreamUtil.WriteInt( os, this.menuCateUp_skill_[i] );
 			}
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.acting_leaderInstructId_ );
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.storeNumGame_older_ );
-			bririlin.unity.util.StreamUtil.WriteLong( os, this.storeNumGame_goal_ );
-			bririlin.unity.util.StreamUtil.WriteInt( os, this.eva_storeAttract_ );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.acting_leaderInstructId_ );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.storeNumGame_older_ );
+			kairo.unity.util.StreamUtil.WriteLong( os, this.storeNumGame_goal_ );
+			kairo.unity.util.StreamUtil.WriteInt( os, this.eva_storeAttract_ );
 			
-			bririlin.unity.util.Log.Info( "■Store.java serialize() acting_leaderInstructId_ = " + acting_leaderInstructId_, null );
-			bririlin.unity.util.Log.Info( "■Store.java serialize() storeNumGame_older_ = " + storeNumGame_older_, null );
-			bririlin.unity.util.Log.Info( "■Store.java serialize() storeNumGame_goal_ = " + storeNumGame_goal_, null );
-			bririlin.unity.util.Log.Info( "■Store.java serialize() eva_storeAttract_ = " + eva_storeAttract_, null );
+			kairo.unity.util.Log.Info( "■Store.java serialize() acting_leaderInstructId_ = " + acting_leaderInstructId_, null );
+			kairo.unity.util.Log.Info( "■Store.java serialize() storeNumGame_older_ = " + storeNumGame_older_, null );
+			kairo.unity.util.Log.Info( "■Store.java serialize() storeNumGame_goal_ = " + storeNumGame_goal_, null );
+			kairo.unity.util.Log.Info( "■Store.java serialize() eva_storeAttract_ = " + eva_storeAttract_, null );
 			
 			// Each element is an int pair of generation index and running appeal total, as built
 			// in SetStoreEva.
-			bririlin.unity.util.StreamUtil.WriteInt( os, popular_generationAry.Size() );
+			kairo.unity.util.StreamUtil.WriteInt( os, popular_generationAry.Size() );
 			for( int i = 0; i < popular_generationAry.Size(); i ++ )
 			{
 			int[] popular_generation_elem = (int[])popular_generationAry.ElementAt(i);
-			bririlin.unity.util.StreamUtil.WriteInt( os, popular_generation_elem[0] );
-			bririlin.unity.util.StreamUtil.WriteInt( os, popular_generation_elem[1] );
+			kairo.unity.util.StreamUtil.WriteInt( os, popular_generation_elem[0] );
+			kairo.unity.util.StreamUtil.WriteInt( os, popular_generation_elem[1] );
 			}
 		}
 		public void Deserialize( InputStream stream )
 		{
-			this.root_floor_ = bririlin.unity.util.StreamUtil.ReadShort( stream );
-			this.root_wall_ = bririlin.unity.util.StreamUtil.ReadShort( stream );
-			this.root_regi_ = bririlin.unity.util.StreamUtil.ReadShort( stream );
+			this.root_floor_ = kairo.unity.util.StreamUtil.ReadShort( stream );
+			this.root_wall_ = kairo.unity.util.StreamUtil.ReadShort( stream );
+			this.root_regi_ = kairo.unity.util.StreamUtil.ReadShort( stream );
 			// popular_ is not length-prefixed; its length comes from the loaded table row and must
 			// match the one that wrote the save.
 			for( int i = 0; i < popular_.Length; i ++ )
 			{
-				popular_[i] = bririlin.unity.util.StreamUtil.ReadShort( stream );
+				popular_[i] = kairo.unity.util.StreamUtil.ReadShort( stream );
 			}
 
 
-			this.extend_num = bririlin.unity.util.StreamUtil.ReadShort( stream );
+			this.extend_num = kairo.unity.util.StreamUtil.ReadShort( stream );
 			// Arrays are resized from the saved extend_num before reading, so every capacity table
 			// needs an entry at that index; the sizes must match what Serialize wrote or later
 			// fields shift.
@@ -264,48 +264,48 @@ namespace data
 			this.clerk_hall = new int[this.capa_hallNum_[this.extend_num]];
 			for( int i = 0; i < menu_set.Length; i ++ )
 			{
-				menu_set[i] = bririlin.unity.util.StreamUtil.ReadShort( stream );
+				menu_set[i] = kairo.unity.util.StreamUtil.ReadShort( stream );
 			}
 			for( int i = 0; i < menu_stock.Length; i ++ )
 			{
-				menu_stock[i] = bririlin.unity.util.StreamUtil.ReadShort( stream );
+				menu_stock[i] = kairo.unity.util.StreamUtil.ReadShort( stream );
 			}
 			for( int i = 0; i < clerk_kitchen.Length; i ++ )
 			{
-				clerk_kitchen[i] = bririlin.unity.util.StreamUtil.ReadShort( stream );
+				clerk_kitchen[i] = kairo.unity.util.StreamUtil.ReadShort( stream );
 			}
 			for( int i = 0; i < clerk_hall.Length; i ++ )
 			{
-				clerk_hall[i] = bririlin.unity.util.StreamUtil.ReadShort( stream );
+				clerk_hall[i] = kairo.unity.util.StreamUtil.ReadShort( stream );
 			}
-			this.eva_kitchen = bririlin.unity.util.StreamUtil.ReadInt( stream );
-			this.eva_hall = bririlin.unity.util.StreamUtil.ReadInt( stream );
-			this.eva_store = bririlin.unity.util.StreamUtil.ReadInt( stream );
+			this.eva_kitchen = kairo.unity.util.StreamUtil.ReadInt( stream );
+			this.eva_hall = kairo.unity.util.StreamUtil.ReadInt( stream );
+			this.eva_store = kairo.unity.util.StreamUtil.ReadInt( stream );
 
 			for( int i = 0; i < eva_popular.Length; i ++ )
 			{
-				this.eva_popular[i] = bririlin.unity.util.StreamUtil.ReadInt( stream );
+				this.eva_popular[i] = kairo.unity.util.StreamUtil.ReadInt( stream );
 			}
 			for( int i = 0; i < popular_skill_.Length; i ++ )
 			{
-				this.popular_skill_[i] = bririlin.unity.util.StreamUtil.ReadInt( stream );
+				this.popular_skill_[i] = kairo.unity.util.StreamUtil.ReadInt( stream );
 			}
-			this.popular_sum = bririlin.unity.util.StreamUtil.ReadInt( stream );
-			this.expUp_skill_ = bririlin.unity.util.StreamUtil.ReadInt( stream );
+			this.popular_sum = kairo.unity.util.StreamUtil.ReadInt( stream );
+			this.expUp_skill_ = kairo.unity.util.StreamUtil.ReadInt( stream );
 			for( int i = 0; i < menuCateUp_skill_.Length; i ++ )
 			{
-				this.menuCateUp_skill_[i] = bririlin.unity.util.StreamUtil.ReadInt( stream );
+				this.menuCateUp_skill_[i] = kairo.unity.util.StreamUtil.ReadInt( stream );
 			}
-			this.acting_leaderInstructId_ = bririlin.unity.util.StreamUtil.ReadInt( stream );
+			this.acting_leaderInstructId_ = kairo.unity.util.StreamUtil.ReadInt( stream );
 
 			
-			this.storeNumGame_older_ = bririlin.unity.util.StreamUtil.ReadInt( stream );
-			this.storeNumGame_goal_ = bririlin.unity.util.StreamUtil.ReadLong( stream );
-			this.eva_storeAttract_ = bririlin.unity.util.StreamUtil.ReadInt( stream );
+			this.storeNumGame_older_ = kairo.unity.util.StreamUtil.ReadInt( stream );
+			this.storeNumGame_goal_ = kairo.unity.util.StreamUtil.ReadLong( stream );
+			this.eva_storeAttract_ = kairo.unity.util.StreamUtil.ReadInt( stream );
 
 			// Generation pairs are length-prefixed, unlike the arrays above, and the old list is
 			// cleared first so loading twice does not duplicate them.
-			int popDataLength = bririlin.unity.util.StreamUtil.ReadInt( stream );
+			int popDataLength = kairo.unity.util.StreamUtil.ReadInt( stream );
 			if( popular_generationAry.Size() > 0 )
 			{
 				popular_generationAry.RemoveAllElements();
@@ -313,8 +313,8 @@ namespace data
 			for( int i = 0; i < popDataLength; i ++ )
 			{
 			int[] popular_generation_elem = new int[2];
-			popular_generation_elem[0] =  bririlin.unity.util.StreamUtil.ReadInt( stream );
-			popular_generation_elem[1] =  bririlin.unity.util.StreamUtil.ReadInt( stream );
+			popular_generation_elem[0] =  kairo.unity.util.StreamUtil.ReadInt( stream );
+			popular_generation_elem[1] =  kairo.unity.util.StreamUtil.ReadInt( stream );
 				popular_generationAry.AddElement( popular_generation_elem );
 			}
 			// Kitchen rating depends on the clerk lists just read, so it is recomputed after they
@@ -404,7 +404,7 @@ namespace data
 					if (store == null)
 						continue;
 
-					if (bririlin.unity.util.BitUtil.Check(data.clerkData_[i].flag_, ClerkData.FLAG_INSTRUCT))
+					if (kairo.unity.util.BitUtil.Check(data.clerkData_[i].flag_, ClerkData.FLAG_INSTRUCT))
 					{
 						data.clerkData_[i].jobInfo_ = ClerkData.JOB_LEADER;
 					}

@@ -1,46 +1,26 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 using java.lang;
 using java.util;
 using java.io;
 
-using jp.nyatla.nyartoolkit.cs.core;
-using jp.nyatla.nyartoolkit.cs.utils;
-using jp.nyatla.nyartoolkit.cs.markersystem;
 
-using jp.co.dorvanix.fqpai.main;
+using main;
 
 using kairo;
 
-using kairo.java.input;
 using kairo.unity.form;
 using kairo.unity.util;
 using kairo.unity.graphics;
 
 using kairo.unity.app;
-using kairo.unity.app.world;
 
-using app = dorvanix.fqpai.app;
-using game = dorvanix.fqpai.game;
-using main = dorvanix.fqpai.main;
-using graphics = dorvanix.fqpai.graphics;
-using data = dorvanix.fqpai.data;
 
-namespace dorvanix
+namespace form
 {
-	namespace fqpai
-	{
-		namespace form
-		{
-			public class DebugForm : MyFormBase
+			public partial class DebugForm : MyFormBase
 			{
-				private data.PlayerData p_data;
-				private int state_;
 
-				private int CH_ID_ALLFIND_CLERK;
-				private int CH_ID_ALLFIND_FSET;
-				private int CH_ID_ALLFIND_MENU;
 
 				//店を設置
 				public bool AddNewStore(int storeIndex)
@@ -260,5 +240,3 @@ namespace dorvanix
 				}
 			}
 		}
-	}
-}

@@ -1,37 +1,22 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 using java.lang;
 using java.io;
 
-using jp.nyatla.nyartoolkit.cs.core;
-using jp.nyatla.nyartoolkit.cs.utils;
-using jp.nyatla.nyartoolkit.cs.markersystem;
 
-using jp.co.dorvanix.fqpai.main;
+using main;
 
 using kairo;
 
-using kairo.java.input;
 using kairo.unity.form;
 using kairo.unity.util;
 using kairo.unity.graphics;
 
 using kairo.unity.app;
-using kairo.unity.app.world;
 
-using app = dorvanix.fqpai.app;
-using game = dorvanix.fqpai.game;
-using main = dorvanix.fqpai.main;
-using graphics = dorvanix.fqpai.graphics;
-using data = dorvanix.fqpai.data;
 
-namespace dorvanix
+namespace form
 {
-	namespace fqpai
-	{
-		namespace form
-		{
 			public class FormManager : FormManagerBase
 			{
 				private static FormManager instance_;
@@ -141,5 +126,3 @@ namespace dorvanix
 
 			}
 		}
-	}
-}

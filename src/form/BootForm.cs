@@ -467,7 +467,7 @@ namespace form
       try
       {
         string str = "&channel=" + ThirdPartyPlatform.ChannelId;
-        byte[] data = kairo.unity.io.Http.Connect(cfg.MyConfig.URL_GETSELFSITE + "pid=" + (object) gameId + str, (byte[]) null, false);
+        byte[] data = kairo.unity.io.Http.Connect(kairo.common.cfg.MyConfig.URL_GETSELFSITE + "pid=" + (object) gameId + str, (byte[]) null, false);
         if (data == null)
           return;
         string bgInfo = System.Text.Encoding.UTF8.GetString(data);

@@ -1,8 +1,6 @@
 using System;
 using main;
 using data;
-using util;
-using page;
 using java.util;
 using java.lang;
 

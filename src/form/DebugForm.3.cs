@@ -12,22 +12,7 @@ namespace form {
     /// Hidden developer settings form. state_ selects one of five pages and select_ the row on that
     /// page; row 0 of every page switches pages.
     /// </summary>
-    public class DebugForm : MyFormBase {
-        private const int PAGEOFF_ANIME = 14;
-
-        private data.PlayerData p_data;
-        private int select_, state_;
-        Vector furnitureSet_v;
-        private int FUNITURESET_SELECT = 0;
-        private int CH_ID_VIRTUALTIME = 0;
-        private int CH_ID_ALLFIND_CLERK = 0;
-        private int CH_ID_ALLFIND_FSET = 0;
-        private int CH_ID_ALLFIND_MENU = 0;
-        private int CH_ID_CHMAPCHIP = 0;
-        private int CH_ID_STOREINDEX = 0;
-        private int CH_ID_STOREINDEX_EXTEND = 0;
-        private int CH_ID_STOREINDEX_REMOVE = 0;
-        private int CH_ID_STORE_TABLECLERK_FULL = 0;
+    public partial class DebugForm : MyFormBase {
 
         /// <summary>
         /// Runs once per frame. It returns the result of formMan_.Pop() when the form closes and

@@ -9,6 +9,12 @@ namespace form
 {
 	public partial class DebugForm : MyFormBase
 	{
+		/// <summary>AppData.softLabels_ の番号 (2 = 戻る).</summary>
+		static class SoftLabel
+		{
+			public const int BACK = 2;
+		}
+
 		/// <summary>
 		/// Runs one frame of the page-based debug menu. state_ is the page (0..3) and select_ the
 		/// row on it. Returns the result of Push or formMan_.Pop when an entry is confirmed or BACK

@@ -2,7 +2,6 @@ using System;
 using kairo.unity;
 using kairo.unity.ui;
 using data;
-using java;
 using java.lang;
 using java.util;
 

@@ -865,6 +865,29 @@ namespace form
 			}
 		}
 
+		/// <summary>説明ウィンドウの強調エフェクトを出している時間 (フレーム).</summary>
+		private const int ENEXPLAIN_EF_TIME = 10;
+
+		/// <summary>
+		/// 説明ウィンドウ (SubForm.enExplainState_ が UPDATE の間) の強調エフェクトを出す.
+		/// 最初のフレームでエフェクトを登録し, ENEXPLAIN_EF_TIME 後に状態を戻す.
+		/// </summary>
+		internal void DrawEnExplainEf(Graphics g)
+		{
+			if (SubForm.enExplainState_ != SubForm.ENEXPLAINSTATE_UPDATE)
+				return;
+
+			if (SubForm.enExplainStateCnt_ == 0)
+				surface.TouchEffectManager.GetInstance().AddEffect(view_, surface.TouchEffect.ID_ENEXPLAIN, SubForm.ENEXPLAIN_POS[0], SubForm.ENEXPLAIN_POS[1], null);
+
+			SubForm.enExplainStateCnt_++;
+			if (SubForm.enExplainStateCnt_ > ENEXPLAIN_EF_TIME)
+			{
+				SubForm.enExplainState_ = SubForm.ENEXPLAINSTATE_NONE;
+				SubForm.enExplainStateCnt_ = 0;
+			}
+		}
+
 		private static int fontSize_;
 
 		public static void PushFontSize(Graphics g, int size)

@@ -2,15 +2,10 @@ using data;
 using game;
 using java.lang;
 using java.util;
-using kairo.unity.file;
 using kairo.unity.form;
-using kairo.unity.form.control;
-using kairo.unity.sound;
 using kairo.unity.surface;
 using kairo.unity.ui;
 using kairo.unity.util;
-using KairoLibrary.unity.kairo.unity.util;
-using layout.message;
 
 namespace form
 {

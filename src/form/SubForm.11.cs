@@ -1,14 +1,13 @@
 using System;
-using bririlin.unity;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.unity;
+using kairo.unity.ui;
+using kairo.unity.util;
 using java.lang;
 using java.util;
 using game;
 using main;
 using data;
-using resource;
-using bririlin.unity.form;
+using kairo.unity.form;
 namespace form
 {
 	
@@ -17,11 +16,11 @@ namespace form
 		/// <summary>
 		/// Overload that uses anchor 0 and margin 1.
 		/// </summary>
-		public  void  DrawCommand(bririlin.unity.ui.Graphics g, System.String str, int x, int y, bool active, bool cursor)
+		public  void  DrawCommand(kairo.unity.ui.Graphics g, System.String str, int x, int y, bool active, bool cursor)
 		{
 			DrawCommand(g, str, x, y, 0, active, 1, cursor);
 		}
-		public  void  DrawCommand(bririlin.unity.ui.Graphics g, System.String str, int x, int y, int anchor, bool active, bool cursor)
+		public  void  DrawCommand(kairo.unity.ui.Graphics g, System.String str, int x, int y, int anchor, bool active, bool cursor)
 		{
 			DrawCommand(g, str, x, y, anchor, active, 1, cursor);
 		}
@@ -29,15 +28,15 @@ namespace form
 		/// Full form; the actual drawing is done by apdat_, which also gets this form and
 		/// loopCounter_.
 		/// </summary>
-		public  void  DrawCommand(bririlin.unity.ui.Graphics g, System.String str, int x, int y, int anchor, bool active, int margin, bool cursor)
+		public  void  DrawCommand(kairo.unity.ui.Graphics g, System.String str, int x, int y, int anchor, bool active, int margin, bool cursor)
 		{
 			apdat_.DrawCommand(g, str, x, y, anchor, active, margin, cursor, this, loopCounter_);
 		}
-		private  void  DrawMeter(bririlin.unity.ui.Graphics g, int x, int y, int value, int max)
+		private  void  DrawMeter(kairo.unity.ui.Graphics g, int x, int y, int value, int max)
 		{
 			DrawMeter(g, x, y, value, max, TYPE_MDEV_CLERK_SELECT);
 		}
-		private  void  DrawMeter(bririlin.unity.ui.Graphics g, int x, int y, int value, int max, int scaleNum)
+		private  void  DrawMeter(kairo.unity.ui.Graphics g, int x, int y, int value, int max, int scaleNum)
 		{
 			DrawMeter(g, x, y, value, max, scaleNum, false);
 		}
@@ -45,7 +44,7 @@ namespace form
 		/// Draws a horizontal meter with scaleNum cells, each 1 pixel wide and spaced 2 pixels
 		/// apart, over a frame scaleNum*2+3 wide. When rev is set, the cells fill from the right.
 		/// </summary>
-		private  void  DrawMeter(bririlin.unity.ui.Graphics g, int x, int y, int value, int max, int scaleNum, bool rev)
+		private  void  DrawMeter(kairo.unity.ui.Graphics g, int x, int y, int value, int max, int scaleNum, bool rev)
 		{
 			// Value is clamped to 0..max so the cell heights below can never go negative or
 			// overflow past full.
@@ -54,9 +53,9 @@ namespace form
 			// origin stays at the caller's x,y.
 			x -= 28;
 			y -= 2;
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 0));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 0));
 			g.FillRect(x + 28, y + 2, scaleNum * 2 + 3, 8);
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(64, 64, 64));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(64, 64, 64));
 			g.FillRect(x + 29, y + 3, scaleNum * 2 + 1, 6);
 			
 			// Each cell stands for max/scaleNum units. This is integer division, so max must be at
@@ -77,7 +76,7 @@ namespace form
 			for (int n = 0; n < scaleNum; n++, nowValue -= add)
 			{
 				
-				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(32, 32, 32));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(32, 32, 32));
 				g.FillRect(px, y + 4, 1, 4);
 				// A cell's height is 0..4 pixels in proportion to its share. Example: add 10,
 				// nowValue 5 gives 5*4/10 = 2 pixels. Any remainder of a full cell or more caps at
@@ -85,7 +84,7 @@ namespace form
 				int meterHeight = main.AppData.ClampMax((nowValue * 4 / add), 4);
 				if (meterHeight > 0)
 				{
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(64, 255, 128));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(64, 255, 128));
 					g.FillRect(px, y + 4 + 4 - meterHeight, 1, meterHeight);
 				}
 				
@@ -105,12 +104,12 @@ namespace form
 		/// points. param1 and param2 are the start and end values per axis, blended by frame over
 		/// 0..25.
 		/// </summary>
-		public  void  DrawGraph_menuElement(bririlin.unity.ui.Graphics g, int ox, int oy, int[] param1, int[] param2, int frame)
+		public  void  DrawGraph_menuElement(kairo.unity.ui.Graphics g, int ox, int oy, int[] param1, int[] param2, int frame)
 		{
 			int rb;
 			int bp = 1;
 			int hx, hy, tx, ty;
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(214, 214, 214));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(214, 214, 214));
 			// Spokes from the centre to each outer point.
 			for (int i = 0; i < 8; i++)
 			{
@@ -121,7 +120,7 @@ namespace form
 				g.DrawLine(hx, hy, tx, ty, bp);
 			}
 			
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(160, 160, 160));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(160, 160, 160));
 			// Outer octagon; the index (i + 1) % 8 closes the ring from point 7 back to point 0.
 			for (int i = 0; i < 8; i++)
 			{
@@ -170,11 +169,11 @@ namespace form
 						}
 						if (c == 0)
 						{
-							g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(199, 0, 46));
+							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(199, 0, 46));
 						}
 						else
 						{
-							g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(255, 128, 100));
+							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 128, 100));
 						}
 						g.DrawLine(hx, hy, tx, ty, bp);
 					}
@@ -267,7 +266,7 @@ namespace form
 				{
 					// Class c1 is flag bit 2 + c1. A clerk goes only into the first class whose
 					// bit is set; clerks with none of these bits are left out.
-					if (bririlin.unity.util.BitUtil.Check(apdat_.clerkData_[i].flag_, (1 << (2 + c1))))
+					if (kairo.unity.util.BitUtil.Check(apdat_.clerkData_[i].flag_, (1 << (2 + c1))))
 					{
 						clerk_r[c1].AddElement(apdat_.clerkData_[i]);
 						break;
@@ -320,14 +319,14 @@ namespace form
 		/// all shops, with each open shop's bar stacked on the last; otherwise only that shop is
 		/// drawn, coloured by sign.
 		/// </summary>
-		public  void  Draw_storeIncomeGraph(bririlin.unity.ui.Graphics g, int nowStore_index)
+		public  void  Draw_storeIncomeGraph(kairo.unity.ui.Graphics g, int nowStore_index)
 		{
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(129, 187, 189));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(129, 187, 189));
 			g.DrawRect(40, 86, 161, 62);
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(205, 232, 232));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(205, 232, 232));
 			g.DrawRect(41, 87, 159, 60);
 			g.DrawRect(42, 135, 158, 12);
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(242, 221, 225));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(242, 221, 225));
 			g.DrawLine(18, 154, 222, 154, 1);
 			g.DrawImage(apdat_.resCom_.img[TYPE_LEADER_STUDY2], 43, 136, 5, TYPE_MDEV_FOOD_SELECT, 157, 10);
 			int px, py, rx;
@@ -392,7 +391,7 @@ namespace form
 						xst = 0;
 						// The sprite column for each shop's colour differs between the en-US sheet
 						// and the others.
-						if (bririlin.unity.util.Language.GetLanguageCode() == "en-US")
+						if (kairo.unity.util.Language.GetLanguageCode() == "en-US")
 						{
 							if (j == 1)
 								xst = 18;
@@ -460,11 +459,11 @@ namespace form
 					{
 						px = 25 + i * 66;
 						py = 201;
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(242, 221, 225));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(242, 221, 225));
 						g.DrawRect(px, py, 58, 15);
 						
 						xst = 0;
-						if (bririlin.unity.util.Language.GetLanguageCode() == "en-US")
+						if (kairo.unity.util.Language.GetLanguageCode() == "en-US")
 						{
 							if (i == 1)
 								xst = 18;
@@ -478,7 +477,7 @@ namespace form
 							else if (i == 2)
 								xst = 46;
 						}
-						if (bririlin.unity.util.Language.GetLanguageCode() == "en-US")
+						if (kairo.unity.util.Language.GetLanguageCode() == "en-US")
 						{
 							g.DrawImage(apdat_.resCom_.img[TYPE_GET_NEWMENU], px + 6 - 1, py + 3, xst, 0, 9, 9);
 						}
@@ -605,7 +604,7 @@ namespace form
 		/// and the other rows come from player_report[i]. The last row shows the running totals
 		/// income_b and expe_a.
 		/// </summary>
-		public  void  Draw_storeReport(bririlin.unity.ui.Graphics g)
+		public  void  Draw_storeReport(kairo.unity.ui.Graphics g)
 		{
 			int py;
 			data.ClerkData cd1, cd2;
@@ -683,7 +682,7 @@ namespace form
 			System.String[] subItemTitle = new System.String[]{"建設費", "店舗", "店員", "投資", "その他", "合計"};
 			int income_a = 0, expe_a = 0, income_b = 0;
 			// 5つの支出項目、＋最後
-			g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(200, 200, 245));
+			g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(200, 200, 245));
 			for (int i = 0; i < subItemTitle.Length; i++)
 			{
 				// One divider line is drawn per row, 16 pixels apart, just above each row's text.

@@ -1,17 +1,13 @@
 using System;
 using game;
-using game.dialog;
 using java.lang;
 using java.util;
-using bririlin;
-using bririlin.common.cfg;
-using bririlin.unity;
-using bririlin.unity.bluetooth;
-using bririlin.unity.res;
-using bririlin.unity.surface;
-using bririlin.unity.ui;
-using bririlin.unity.util;
-using bririlin.unity.view;
+using kairo;
+using kairo.common.cfg;
+using kairo.unity;
+using kairo.unity.surface;
+using kairo.unity.ui;
+using kairo.unity.util;
 using main;
 
 namespace form
@@ -594,14 +590,14 @@ namespace form
             {
                 // Each generation's bit in flg_storePopularOver50 is set for good once reached, so
                 // its milestone never fires twice.
-                if (bririlin.unity.util.BitUtil.Check(p_data.flg_storePopularOver50, 1 << ageIndex))
+                if (kairo.unity.util.BitUtil.Check(p_data.flg_storePopularOver50, 1 << ageIndex))
                 {
                     continue;
                 }
                 if (data.Store.generation_eva[ageIndex][0] + data.Store.generation_eva[ageIndex][1] >= TYPE_AREA_START)
                 {
                     //まだ達成していないもの限定
-                    p_data.flg_storePopularOver50 = bririlin.unity.util.BitUtil.On(p_data.flg_storePopularOver50, 1 << ageIndex);
+                    p_data.flg_storePopularOver50 = kairo.unity.util.BitUtil.On(p_data.flg_storePopularOver50, 1 << ageIndex);
                     // older only changes the order: the popularity-rise event comes before or
                     // after the milestone event, with the popularity screen pushed between them.
                     if (older)

@@ -22,7 +22,7 @@ namespace form
 				int id_this = form_this_.GetId();
 				
 				// A menu over the game form as top form keeps its unshifted position.
-				if( id_this == FormMan.FORM_GAME && this.IsMenu() )
+				if( id_this == main.AppData.FORMID_GAME && this.IsMenu() )
 				{
 					//ゲーム画面だけの時だけかという話
 				} else {

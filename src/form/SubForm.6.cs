@@ -3,7 +3,6 @@ using java.util;
 using kairo.unity.surface;
 using kairo.unity.ui;
 using game;
-using kairo.unity.orig;
 using kairo.unity;
 
 namespace form

@@ -1,7 +1,6 @@
 using kairo;
 using kairo.unity.form;
 using UnityEngine;
-using UnityEngine.UI;
 namespace form
 {
 	public partial class SubForm : MyFormBase

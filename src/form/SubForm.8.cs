@@ -4,12 +4,10 @@ using java.util;
 using main;
 using data;
 using surface;
-using bririlin.unity.ui;
+using kairo.unity.ui;
 using System.Collections.Generic;
-using bririlin.unity.surface;
-using debug;
-using bririlin.shared;
-using bririlin.unity.util;
+using kairo.unity.surface;
+using kairo.unity.util;
 
 namespace form
 {

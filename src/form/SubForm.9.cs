@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 using form;
-using KAIJ.MMN;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace form
 {

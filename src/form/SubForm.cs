@@ -6,7 +6,6 @@ using kairo;
 using kairo.unity;
 using kairo.unity.ui;
 using kairo.unity.util;
-using kairo.math;
 
 using java.util;
 
@@ -18,9 +17,7 @@ using data;
 
 using main;
 
-using menu;
 
-using config;
 
 namespace form
 {

@@ -8,9 +8,9 @@ using kairo.unity.form;
 using kairo.unity.graph;
 using java.lang;
 using java.util;
-using kairo.common;
 using kairo.common.cfg;
 using game;
+using Debug = UnityEngine.Debug;
 using main;
 
 namespace form

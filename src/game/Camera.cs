@@ -325,7 +325,7 @@ namespace game {
 			}
 			
 			// Clerks are not followed; the camera stays where it is.
-			if(follow_human.job == data.STAFF_JOB.CLERK) {
+			if(follow_human.job == Human.JOB_CLERK) {
 				return;
 			}
 			
@@ -411,7 +411,7 @@ namespace game {
 			
 			if(follow_human != null) {
 				if(canvas_.CheckKeyPulse(KEY_SELECT_PRESSED)) {
-					if(follow_human.job_info == data.STAFF_JOB_INFO.MAN) {
+					if(follow_human.job_info == Human.JOB_INFO_CUSTOMER) {
 						SubForm form = new SubForm(24);
 						form.human_index = human_v.IndexOf(follow_human);
 						form.human_job = follow_human.job;
@@ -590,7 +590,7 @@ namespace game {
 			
 			if(follow_human != null) {
 				if(canvas_.CheckKeyPulse(KEY_SELECT_PRESSED)) {
-					if(follow_human.job_info == data.STAFF_JOB_INFO.MAN) {
+					if(follow_human.job_info == Human.JOB_INFO_CUSTOMER) {
 						SubForm form = new SubForm(24);
 						// The index is looked up in the person's own map list, since the followed
 						// person can be in a store other than the current one.
@@ -622,7 +622,7 @@ namespace game {
 			if(state == STATE_NORMAL || state == STATE_FOLLOW) {
 				if(follow_human != null) {
 					ConvertScreenToCamera(follow_human.screen_pos, disp_pos);
-					if (follow_human.job == data.STAFF_JOB.CLERK) {//勤時
+					if (follow_human.job == Human.JOB_CLERK) {//勤時
 						ClerkData clerk = apdat_.clerkData_[follow_human.data_index];
 						int max_energy = clerk.p_energy_;
 						// The bar is 3 px per energy point plus 1 px of frame. Example: p_energy_

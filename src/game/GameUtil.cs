@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 using kairo.unity.ui;
 using kairo.unity.m3d4.util3d;
 using java.lang;

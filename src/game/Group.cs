@@ -5,7 +5,6 @@ using java.util;
 using kairo.unity.ui;
 using kairo.unity.m3d4.util3d;
 
-using UnityEngine;
 using kairo.unity.util;
 
 namespace game {

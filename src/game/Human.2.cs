@@ -1,6 +1,4 @@
-using kairo;
 using System;
-using UnityEngine;
 using java.io;
 using java.lang;
 using java.util;

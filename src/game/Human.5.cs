@@ -5,7 +5,6 @@ namespace game
 
     using kairo.unity.m3d4.util3d;
 
-    using UnityEngine;
 
     using main;
 

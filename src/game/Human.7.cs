@@ -1,13 +1,9 @@
 using System;
 using java.lang;
-using kairo.unity;
 using kairo.unity.m3d4.util3d;
 using kairo.unity.util;
 using main;
-using UnityEngine;
 using data;
-using save;
-using util;
 namespace game
 {
 	public partial class Human

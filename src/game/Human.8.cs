@@ -1,6 +1,4 @@
-using UnityEngine;
-using bririlin;
-using bririlin.unity.util;
+using kairo.unity.util;
 using form;
 using data;
 using main;
@@ -13,76 +11,76 @@ namespace game{
 
 		/// <summary>
 		/// Runs once when a human enters a new state and queues the script commands for that state.
-		/// Returns false only when an OBJ_WAIT customer has no table; every other path returns
+		/// Returns false only when an OLDER_YET customer has no table; every other path returns
 		/// true, even when it queues nothing.
 		/// </summary>
 		public bool ProcNextStateInit(){
 			Map map = apdat_.GetMaps()[this.map_id];
 
-			if(state == State.OBJGEN_WAIT){
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
-			}else if(state ==  State.TRUCK_FIRE){
-			}else if(state ==  State.TRUCK_NOFIRE){
-			}else if(state == State.OBJ_WAIT){
+			if(state == STATE_REST_START){
+				AddCommandChangeSeb(SEB_H_WALK);
+			}else if(state ==  STATE_REST_ENTRANCE){
+			}else if(state ==  STATE_REST_MOVE_SEAT){
+			}else if(state == STATE_REST_OLDER_YET){
 				// With no table there is nothing to wait at, so nothing is queued and the caller
 				// gets false.
 				if(use_tableSetMath == null){
 					return false;
 				}
-				PlayerData.CustomerGetStoreEva(PlayerData.INDEX_OBJ_WAIT,this);
-				AddCommandIdle(Human.Seb.WAIT_A);
+				PlayerData.CustomerGetStoreEva(PlayerData.GETEVA_TYPE_SIT,this);
+				AddCommandIdle(IDLE_YETOLDER);
 				if(group!=null){
 					for(int j1=0;j1<group.sub.Length;j1++){
-						group.sub[j1].AddCommandIdle(Human.Seb.WAIT_A);
+						group.sub[j1].AddCommandIdle(IDLE_YETOLDER);
 					}
 				}
-			}else if(state == State.GUESTMOVE){
-				// The FINE_OBJ flag is cleared at once, not through a queued command, so it is
+			}else if(state == STATE_REST_OLDER){
+				// The FLG_EATING flag is cleared at once, not through a queued command, so it is
 				// already off before any queued step runs.
-				flag_ = BitUtil.Off(flag_,Human.FLG.FINE_OBJ);
-				AddCommandIdle(Human.Seb.WAIT_B);
+				flag_ = BitUtil.Off(flag_,FLG_EATING);
+				AddCommandIdle(IDLE_OLDER);
 				if(group!=null){
 					for(int j1=0;j1<group.sub.Length;j1++){
 						Human member_human = group.sub[j1];
-						// Each group member drops only the first ADD_CLIENT command whose OPT is
-						// 0. The break stops the scan after one removal, so any later match stays
+						// Each group member drops only the first SCR_IDLE command whose mode is
+						// IDLE_YETOLDER. The break stops the scan after one removal, so any later match stays
 						// queued.
 						for(int j2=0;j2<member_human.script_.Size();j2++){
 							int[] com = (int[])member_human.script_.ElementAt(j2);
-							if(com[aCmd.KIND] == aCmd.ADD_CLIENT &&
-									com[aCmd.OPT] == 0){
+							if(com[0] == SCR_IDLE &&
+									com[1] == IDLE_YETOLDER){
 								member_human.script_.RemoveElementAt(j2);
 								j2--;
 								break;
 							}
 							
 						}
-						group.sub[j1].flag_ = BitUtil.Off(group.sub[j1].flag_,Human.FLG.FINE_OBJ);
-						group.sub[j1].AddCommandIdle(Human.Seb.WAIT_B);
+						group.sub[j1].flag_ = BitUtil.Off(group.sub[j1].flag_,FLG_EATING);
+						group.sub[j1].AddCommandIdle(IDLE_OLDER);
 					}
 				}
 				
-			}else if(state == State.OBJ_MOVE){
+			}else if(state == STATE_REST_WAITCOOK){
 				// An ordinary customer has no managed plan and picks a dish here. A managed guest
 				// skips the menu and opens the order close-up and loading screens instead.
-				if(this.managePlan_id_ == GameConst.ERRCODE){
+				if(this.managePlan_id_ == -1){
 					int now_set = this.DecideMenu();
 					// When no menu set can be served, everyone gives up the chair and waits. The
-					// leader goes to INIT_STATE, but each member is sent to MOVE_SUBSTORE_IN.
-					if(now_set == GameConst.ERRCODE){
+					// leader goes to FORCERETURN, but each member is sent to SUB_WALK_STOREIN.
+					if(now_set == -1){
 						ClearScript();
-						AddCommandFlagOff(Human.FLG.DISH_COND);
+						AddCommandFlagOff(FLG_EATING|FLG_MENUOPEN|FLG_WATER);
 						this.Proc_registPartChair(this);
-						this.AddCommandChangeSeb(Human.Seb.WAIT_A);
-						this.AddCommandChangeState(Human.State.INIT_STATE);
+						this.AddCommandChangeSeb(SEB_H_WALK);
+						this.AddCommandChangeState(STATE_REST_FORCERETURN);
 						if(group != null){
 							for(int j1=0;j1<group.sub.Length;j1++){
 								Human member_human = group.sub[j1];
 								member_human.ClearScript();
-								member_human.AddCommandFlagOff(Human.FLG.DISH_COND);
+								member_human.AddCommandFlagOff(FLG_EATING|FLG_MENUOPEN|FLG_WATER);
 								member_human.Proc_registPartChair(member_human);
-								member_human.AddCommandChangeSeb(Human.Seb.WAIT_A);
-								member_human.AddCommandChangeState(Human.State.MOVE_SUBSTORE_IN);
+								member_human.AddCommandChangeSeb(SEB_H_WALK);
+								member_human.AddCommandChangeState(STATE_REST_SUB_WALK_STOREIN);
 							}
 						}
 							
@@ -102,14 +100,14 @@ namespace game{
 					}
 					
 					apdat_.hm.OlderDish(this.map_id,this.use_tableSetMath.index,menu.id_);
-					PlayerData.CustomerGetStoreEva(PlayerData.INDEX_OBJ_MOVE,this);
+					PlayerData.CustomerGetStoreEva(PlayerData.GETEVA_TYPE_OLDER,this);
 				}else{
 					ManagePlan manageplan = apdat_.mplan_[this.managePlan_id_];
 					Guest guest = apdat_.guest_[manageplan.taskOpt_obj_];
-					SubForm sub = apdat_.ExecEvent(Event.ID.MANAGE_CAFE_ORDER_CLOSEUP,null,null);
+					SubForm sub = apdat_.ExecEvent(64,null,null);
 					sub.humanCharaIndex_ = guest.id_;
-					apdat_.ExecEvent(Event.ID.MANAGE_CAFE_ORDER_UI,guest.name_,null);
-					SubForm sub2 = new SubForm(SubForm.MANAGE_LOADING);
+					apdat_.ExecEvent(65,guest.name_,null);
+					SubForm sub2 = new SubForm(SubForm.TYPE_GUESTOLDER_MENUSELECT);
 					sub2.nowStore_index = this.map_id;
 					sub2.human_index = this.id;
 					apdat_.Push(sub2);
@@ -118,69 +116,69 @@ namespace game{
 				// The script is cleared after the order is placed, so any idle or route commands
 				// still queued are dropped before the sit sequence.
 				ClearScript();
-				AddCommandFlagOn(Human.FLG.SIT);
+				AddCommandFlagOn(FLG_WATER);
 				AddCommandBaseSit(this.GetChairId());
-				AddCommandIdle(Human.Seb.WAIT_C);
+				AddCommandIdle(IDLE_YETDISH);
 				if(group!=null){
 					for(int j1=0;j1<group.sub.Length;j1++){
 						Human member_human = group.sub[j1];
 						member_human.ClearScript();
-						member_human.AddCommandFlagOn(Human.FLG.SIT);
+						member_human.AddCommandFlagOn(FLG_WATER);
 						member_human.AddCommandBaseSit(member_human.GetChairId());
-						member_human.AddCommandIdle(Human.Seb.WAIT_C);
+						member_human.AddCommandIdle(IDLE_YETDISH);
 					}
 				}
 				
-			}else if(state == State.OBJ_CAFE){
-				AddCommandFlagOff(Human.FLG.SLEEP);
+			}else if(state == STATE_REST_EATING){
+				AddCommandFlagOff(FLG_MENUOPEN);
 				AddCommandEat(0);
 				if(group!=null){
 					for(int j1=0;j1<group.sub.Length;j1++){
 						Human member_human = group.sub[j1];
-						member_human.AddCommandFlagOff(Human.FLG.SLEEP);
+						member_human.AddCommandFlagOff(FLG_MENUOPEN);
 						member_human.AddCommandEat(0);
 					}
 				}
 				
 
 				
-			}else if(state == State.OBJ_GONE){
+			}else if(state == STATE_REST_MOVE_REGI){
 				// The chair is released only after the walk-off animation and a 10-tick wait, so
 				// the customer leaves the seat before it is freed.
 				ClearScript();
-				AddCommandFlagOff(Human.FLG.DISH_COND);
+				AddCommandFlagOff(FLG_EATING|FLG_MENUOPEN|FLG_WATER);
 				int chair_id = GetChairId();
-				// Chair id 0 uses the WALK_A animation; any other chair id uses WALK_C.
+				// Chair id 0 uses the front sitting pose; any other chair id uses the back one.
 				if(chair_id == 0){
-					AddCommandChangeSeb(Human.Seb.WALK_A);
+					AddCommandChangeSeb(SEB_H_SIT_WAIT1_FRONT);
 				}else{
-					AddCommandChangeSeb(Human.Seb.WALK_C);
+					AddCommandChangeSeb(SEB_H_SIT_WAIT1_BACK);
 				}
 				AddCommandWait(10);
 				Proc_registPartChair(this);
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
+				AddCommandChangeSeb(SEB_H_WALK);
 				
 				if(group!=null){
 					for(int j1=0;j1<group.sub.Length;j1++){
 						Human member_human = group.sub[j1];
 						member_human.ClearScript();
-						member_human.AddCommandFlagOff(Human.FLG.DISH_COND);
+						member_human.AddCommandFlagOff(FLG_EATING|FLG_MENUOPEN|FLG_WATER);
 						chair_id = member_human.GetChairId();
 						if(chair_id == 0){
-							member_human.AddCommandChangeSeb(Human.Seb.WALK_A);
+							member_human.AddCommandChangeSeb(SEB_H_SIT_WAIT1_FRONT);
 						}else{
-							member_human.AddCommandChangeSeb(Human.Seb.WALK_C);
+							member_human.AddCommandChangeSeb(SEB_H_SIT_WAIT1_BACK);
 						}
 						member_human.AddCommandWait(10);
 						member_human.Proc_registPartChair(member_human);
-						member_human.AddCommandChangeSeb(Human.Seb.WAIT_A);
+						member_human.AddCommandChangeSeb(SEB_H_WALK);
 					}
 				}
 
 				
 				
 				// Only a customer who got at least one dish is routed to the till. Otherwise the
-				// customer goes straight to INIT_STATE and pays nothing.
+				// customer goes straight to FORCERETURN and pays nothing.
 				if(this.dish_num > 0){
 					//レジ
 					java.util.Vector posnode = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_REGI_CUSTOMER,false); 
@@ -198,51 +196,51 @@ namespace game{
 				}else{
 					
 				
-					this.AddCommandChangeState(Human.State.INIT_STATE);
+					this.AddCommandChangeState(STATE_REST_FORCERETURN);
 				}
-			}else if(state == State.OBJ_FINISH){
+			}else if(state == STATE_REST_REGI){
 				//客の評価はこのタイミングで発生
-				PlayerData.CustomerGetStoreEva(PlayerData.INDEX_OBJ_FINISH,this);
+				PlayerData.CustomerGetStoreEva(PlayerData.GETEVA_TYPE_REGI,this);
 				// The same output value is used for the floating income effect and for the money
 				// credited below, so what is shown matches what is paid.
 				int output = this.GetOlderIncome(this);
 				//エフェクト表示
-				apdat_.AddEffectIncome(this.map_id, this.screen_pos[0],this.screen_pos[1] + AppData.EFF_INCOME_DIS_INIY,output,Talk.EFFECT);
+				apdat_.AddEffectIncome(this.map_id, this.screen_pos[0],this.screen_pos[1] + AppData.EFF_INCOME_DIS_INIY,output,0);
 				
 				
 				
-				this.AddCommandChangeDirect(Direct.LEFT_DOWN);
+				this.AddCommandChangeDirect(0);
 				this.AddCommandWaitStop(4);
-				this.AddCommandChangeSeb(Seb.TAKE_A);
+				this.AddCommandChangeSeb(SEB_H_REGI);
 				
 				
-				// The money is credited before the table goes back to SEATING, which frees the
+				// The money is credited before the table goes back to STATE_FREE, which frees the
 				// table for the next customer.
-				AddCommandMoney(output,this.map_id,-1,IncomeDetail.ID_GUEST_MONEY);
+				AddCommandMoney(output,this.map_id,-1,0);
 				AddCommandRegi(true);
-				AddCommandSetMathChageState(this.use_tableSetMath.index,SetMath.SEATING);
-				this.AddCommandChangeSeb(Human.Seb.WAIT_A);
+				AddCommandSetMathChageState(this.use_tableSetMath.index,SetMath.STATE_FREE);
+				this.AddCommandChangeSeb(SEB_H_WALK);
 				AddCommandWaitStop(4);
 				this.AddCommandChangeNextState();
 			}
 			
 			
 			
-			else if(state == State.WALK_TO_EXIT){
+			else if(state == STATE_REST_RETURN){
 				// These flags are cleared at once for the leader and for every member, and only
 				// then does Proc_return run.
-				flag_ = BitUtil.Off(flag_,Human.FLG.SIT|Flag.FINE_OBJ|Human.FLG.VISIBLE_STORE_EVA|Human.FLG.VISIBLE_WIFI);
+				flag_ = BitUtil.Off(flag_,FLG_WATER|FLG_EATING|FLG_MENUOPEN|FLG_FIRE);
 				if(this.group!=null){
 					for(int j1=0;j1<group.sub.Length;j1++){
-						group.sub[j1].flag_ = BitUtil.Off(group.sub[j1].flag_,Human.FLG.SIT|Flag.FINE_OBJ|Human.FLG.VISIBLE_STORE_EVA|Human.FLG.VISIBLE_WIFI);
+						group.sub[j1].flag_ = BitUtil.Off(group.sub[j1].flag_,FLG_WATER|FLG_EATING|FLG_MENUOPEN|FLG_FIRE);
 					}
 				}
 				Proc_return();
 			}
-			else if(state == State.INIT_STATE){
-				// The flags are cleared through a queued command here, unlike WALK_TO_EXIT, which
+			else if(state == STATE_REST_FORCERETURN){
+				// The flags are cleared through a queued command here, unlike RETURN, which
 				// clears them at once.
-				AddCommandFlagOff(Human.FLG.SIT|Flag.FINE_OBJ|Human.FLG.VISIBLE_STORE_EVA|Human.FLG.VISIBLE_WIFI);
+				AddCommandFlagOff(FLG_WATER|FLG_EATING|FLG_MENUOPEN|FLG_FIRE);
 				
 				if(use_tableSetMath != null){
 					use_tableSetMath.ClearTable(this.map_id);
@@ -251,8 +249,8 @@ namespace game{
 				// A managed guest who ends up here makes its plan fail. The close message is shown
 				// only if that event has not already been run, guest state is set to 0, and the
 				// play BGM is restarted.
-				if(this.managePlan_id_!=GameConst.ERRCODE){
-					SubForm sub = apdat_.ExecEvent(Event.ID.MANAGE_CAFE_CLOSE_POP,null,null);
+				if(this.managePlan_id_!=-1){
+					SubForm sub = apdat_.ExecEvent(67,null,null);
 					//タスクを失敗させる
 					ManagePlan mplan = apdat_.mplan_[this.managePlan_id_];
 					sub.humanCharaIndex_= mplan.taskOpt_obj_;
@@ -260,8 +258,8 @@ namespace game{
 					
 					
 					
-					if(!apdat_.CheckAlreadyEvent(Event.ID.MANAGE_CAFE_CLOSE_NEXT_MESSAGE)){
-						apdat_.ExecEvent(Event.ID.MANAGE_CAFE_CLOSE_NEXT_MESSAGE,guest.name_,null);
+					if(!apdat_.CheckAlreadyEvent(184)){
+						apdat_.ExecEvent(184,guest.name_,null);
 					}
 					
 					
@@ -269,28 +267,28 @@ namespace game{
 					PlayerData.GetInstance().ChangeGuestState(0);
 					mplan.ChangeState(mplan.nextState_fail_);
 					
-					apdat_.PlayBgm(AppData.BGM_IND_PLAY);
+					apdat_.PlayBgm(AppData.RESSOUND_SND_BGM_MAIN1);
 				}
 			
 
 				
 				Proc_forceReturn();
-			}else if(state == State.MOVE_SUBSTORE_OUT){
+			}else if(state == STATE_REST_SUB_WALK_STOREOUT){
 				AddCommandMoveSubStoreOut();
-			}else if(state == State.MOVE_SUBSTORE_IN){
+			}else if(state == STATE_REST_SUB_WALK_STOREIN){
 				AddCommandMoveSubStoreIn();
 			}
 			
 		//
 		//	CLERK
-			else if(state == State.CLERK_WAIT){
+			else if(state == STATE_REST_C_IDLE){
 				// A waiting clerk keeps no table targets. Any leftover targets are dropped before
 				// the clerk goes idle.
 				if(this.clerk_targetSmIndex.Size() > 0){
 					this.clerk_targetSmIndex.RemoveAllElements();
 				}
-				AddCommandIdleClerk(0);
-			}else if(state == State.CLERK_GET_CORD_DETA1){
+				AddCommandIdleClerk(IDLE_CLERK_CUSTOMER);
+			}else if(state == STATE_REST_C_GET_OLDER){
 				// sex picks which side of the table to approach (0 or 1). CLERK_ACT_CHAIRID set to
 				// 0 or 1 forces that side; any other value leaves it random.
 				int sex = GameUtil.Random(2);
@@ -299,7 +297,7 @@ namespace game{
 				}else if(CLERK_ACT_CHAIRID == 1){
 					sex=1;
 				}
-				// With no target table, the clerk has already been sent to CLERK_WAIT, so this
+				// With no target table, the clerk has already been sent to C_IDLE, so this
 				// state stops here.
 				if(ChClerkTargetSmIndexSize()){
 					return true;
@@ -330,11 +328,11 @@ namespace game{
 						AddCommandFlagOn(FLG_TRAY_WATER);
 						apdat_.hm.SetRouteEnd(map,this);
 						if(sex == 0){
-							AddCommandChangeDirect(Direct.RIGHT_UP);
+							AddCommandChangeDirect(2);
 						}else if(sex == 1){
-							AddCommandChangeDirect(Direct.LEFT_DOWN);
+							AddCommandChangeDirect(0);
 						}
-						AddCommandChangeState(State.CLERK_GET_CORD_DETA2);
+						AddCommandChangeState(STATE_REST_C_OLDER);
 						this.use_tableEntranceNode = mn;
 						this.use_tableEntranceDirect = sex;
 						break;
@@ -344,60 +342,60 @@ namespace game{
 				// Only when every candidate node fails does the clerk wait 60 ticks and then run
 				// this state again.
 				if(isSuccess){
-					if(GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[Talk.F_I_DELIVER]){
+					if(GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[HFMEM_HALL_GOOLDER]){
 						
-						Proc_registFukidashi(0,Talk.F_I_DELIVER, GameUtil.Random(ef_fukiMessage[Talk.F_I_DELIVER].Length));
+						Proc_registFukidashi(0,HFMEM_HALL_GOOLDER, GameUtil.Random(ef_fukiMessage[HFMEM_HALL_GOOLDER].Length));
 					}
 				}else{
 					AddCommandWait(60);
 					AddCommandProcNextStateInit();
 				}
-			}else if(state == State.CLERK_GET_CORD_DETA2){
+			}else if(state == STATE_REST_C_OLDER){
 				if(ChClerkTargetSmIndexSize()){
 					return true;
 				}
 				int settarget = ((JInteger)this.clerk_targetSmIndex.ElementAt(0)).IntValue();
 				SetMath sm = map.setmath_node[settarget];
 				if(sm.furniture_set == null){
-					AddCommandChangeState(State.CLERK_WAIT);
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
-				// An order is taken only from a table in the NOTHING state. Any other state means
+				// An order is taken only from a table in the STATE_OLDER_YET state. Any other state means
 				// the table was already handled, so the clerk goes back to waiting.
-				if(sm.state!=SetMath.NOTHING){
-					AddCommandChangeState(State.CLERK_WAIT);
+				if(sm.state!=SetMath.STATE_OLDER_YET){
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
-				AddCommandSetMathChageState(sm.index,SetMath.OLDER);
+				AddCommandSetMathChageState(sm.index,SetMath.STATE_OLDER);
 				java.util.Vector humans = apdat_.hm.GetHumans_s(this.map_id);
 				
 				Human using_customer = null;
 				int i;
-				// Only the first OBJ_WAIT customer at this table is moved on. Its hall rating
+				// Only the first OLDER_YET customer at this table is moved on. Its hall rating
 				// comes from the clerk's part-timer hall level.
 				for(i=0;i<humans.Size();i++){
 					using_customer = (Human)humans.ElementAt(i);
-					if(using_customer.state == State.OBJ_WAIT && 
+					if(using_customer.state == STATE_REST_OLDER_YET && 
 							using_customer.use_tableSetMath.index == sm.index){
 						using_customer.ClearScript();
 						using_customer.AddCommandChangeNextState();
 						ClerkData cldata = apdat_.clerkData_[data_index];
-						using_customer.eva_hall = GameUtil.RateConvert(cldata.GetEvaParam()[p_data.LVUP_PARTIMER_HALL],0,Human.HFMEM_RATE,0,Human.KITSTUDY_VX,true);
-						using_customer.eva_hall_parsent = cldata.GetEvaParam()[p_data.LVUP_PARTIMER_HALL];
+						using_customer.eva_hall = GameUtil.RateConvert(cldata.GetEvaParam()[ClerkData.PARAM_CHARM],0,Human.HFMEM_RATE,0,Human.KITSTUDY_VX,true);
+						using_customer.eva_hall_parsent = cldata.GetEvaParam()[ClerkData.PARAM_CHARM];
 
 						break;
 					}
 				}
 				
 				if(this.use_tableEntranceDirect == 0){
-					AddCommandChangeDirect(Direct.RIGHT_UP);
+					AddCommandChangeDirect(2);
 				}else if(this.use_tableEntranceDirect == 1){
-					AddCommandChangeDirect(Direct.LEFT_DOWN);
+					AddCommandChangeDirect(0);
 				}
 
 				
 				AddCommandFlagOff(FLG_TRAY_WATER);
-				AddCommandSetMathChageState(sm.index,SetMath.WAIT_OLDER);
+				AddCommandSetMathChageState(sm.index,SetMath.STATE_WAIT_DISH);
 				// The dish commands are spaced by DISH_INTERVAL per person, so countDish ends as
 				// group size × DISH_INTERVAL. For example, a leader with 2 members gives 3 ×
 				// DISH_INTERVAL, and the clerk waits that long before the decide animation.
@@ -428,18 +426,18 @@ namespace game{
 				}
 
 				AddCommandWaitStop(countDish);
-				AddCommandChangeSeb(Seb.CLERK_DECIDE);
+				AddCommandChangeSeb(SEB_C_MEMO);
 				AddCommandWait(CLERK_OLDER_WAIT);
 				AddCommandWaitStop(WAIT_OLDER_PRI2);
-				AddCommandChangeSeb(Seb.LAY);
+				AddCommandChangeSeb(SEB_C_BOW);
 				AddCommandBow();
-				AddCommandChangeSeb(Seb.WAIT_A);
+				AddCommandChangeSeb(SEB_H_WALK);
 				AddCommandWaitStop(WAIT_OLDER_AFTER2);
-				AddCommandClerkAddExp(PlayerData.INDEX_CLERK_GET_CORD);
-				AddCommandKitAnimeSetParam(StaffManager.EVENT_INDEX_BISK,1);
-				AddCommandKitAnimeSetParam(StaffManager.EVENT_INDEX_TABLE_CLER_2,1);
-				AddCommandChangeState(State.CLERK_WAIT);
-			}else if(state == State.CLERK_GET_DISH_DETA1){
+				AddCommandClerkAddExp(PlayerData.ADDEXPTYPE_HALL_OLDER);
+				AddCommandKitAnimeSetParam(Map.KITANIME_PAN,1);
+				AddCommandKitAnimeSetParam(Map.KITANIME_PACK,1);
+				AddCommandChangeState(STATE_REST_C_IDLE);
+			}else if(state == STATE_REST_C_DISH_CARRY_PRI){
 				// If the map has no dish-pickup node, nothing is queued and the state does not
 				// change.
 				java.util.Vector nodes = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_DISH_GET,false);
@@ -453,16 +451,16 @@ namespace game{
 					}
 					AddCommandFlagOn(FLG_TRAY_NOTHING);
 					apdat_.hm.SetRouteEnd(map,this);
-					AddCommandChangeDirect(Direct.LEFT_DOWN);
+					AddCommandChangeDirect(0);
 					AddCommandWaitStop(4);
 					AddCommandFlagOff(FLG_TRAY_NOTHING);
-					AddCommandChangeSeb(Human.Seb.TAKE_A);
+					AddCommandChangeSeb(SEB_H_REGI);
 					AddCommandRegi(false);
 					
-					AddCommandChangeSeb(Human.Seb.WAIT_A);
-					AddCommandChangeState(State.CLERK_GET_DISH_DETA2);
+					AddCommandChangeSeb(SEB_H_WALK);
+					AddCommandChangeState(STATE_REST_C_DISH_CARRY);
 				}
-			}else if(state == State.CLERK_GET_DISH_DETA2){
+			}else if(state == STATE_REST_C_DISH_CARRY){
 				if(ChClerkTargetSmIndexSize()){
 					return true;
 				}
@@ -470,19 +468,19 @@ namespace game{
 				
 				SetMath sm = map.setmath_node[settarget];
 				if(sm.furniture_set == null){
-					AddCommandChangeState(State.CLERK_WAIT);
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
-				// A dish is delivered only while the table is in WAIT_OLDER. Otherwise the order
+				// A dish is delivered only while the table is in STATE_WAIT_DISH. Otherwise the order
 				// was dropped, so the clerk goes back to waiting.
-				if(sm.state!=SetMath.WAIT_OLDER){
-					AddCommandChangeState(State.CLERK_WAIT);
+				if(sm.state!=SetMath.STATE_WAIT_DISH){
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
 				//運ばれたら「置く」という状態に
 				for(int j=0;j<clerk_targetSmIndex.Size();j++){
 					int nowtarget = ((JInteger)clerk_targetSmIndex.ElementAt(j)).IntValue();
-					apdat_.hm.ChageDishState(this.map_id,nowtarget,6);
+					apdat_.hm.ChageDishState(this.map_id,nowtarget,HumanManager.DISH_STATE_CARRY);
 				}
 				
 				int sex = GameUtil.Random(2);
@@ -509,13 +507,13 @@ namespace game{
 						AddCommandFlagOn(FLG_TRAY_DISH);
 						apdat_.hm.SetRouteEnd(map,this);
 						if(sex == 0){
-							AddCommandChangeDirect(Direct.RIGHT_UP);
+							AddCommandChangeDirect(2);
 						}else if(sex == 1){
-							AddCommandChangeDirect(Direct.LEFT_DOWN);
+							AddCommandChangeDirect(0);
 						}
 						AddCommandWaitStop(10);
 						AddCommandFlagOff(FLG_TRAY_DISH);
-						AddCommandChangeState(State.CLERK_GET_DISH_DETA3);
+						AddCommandChangeState(STATE_REST_C_DISH_CARRY_FINISH);
 						this.use_tableEntranceNode = mn;
 						this.use_tableEntranceDirect = sex;
 						break;
@@ -528,7 +526,7 @@ namespace game{
 					
 					
 				}
-			}else if(state == State.CLERK_GET_DISH_DETA3){
+			}else if(state == STATE_REST_C_DISH_CARRY_FINISH){
 				if(ChClerkTargetSmIndexSize()){
 					return true;
 				}
@@ -536,17 +534,17 @@ namespace game{
 				
 				SetMath sm = map.setmath_node[settarget];
 				if(sm.furniture_set == null){
-					AddCommandChangeState(State.CLERK_WAIT);
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
-				if(sm.state!=SetMath.WAIT_OLDER){
-					AddCommandChangeState(State.CLERK_WAIT);
+				if(sm.state!=SetMath.STATE_WAIT_DISH){
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
 				//お皿あります
-				if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[Talk.F_I_NO_DISH]){
+				if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[HFMEM_HALL_CARRYDISH]){
 					
-					Proc_registFukidashi(0,Talk.F_I_NO_DISH, GameUtil.Random(ef_fukiMessage[Talk.F_I_NO_DISH].Length));
+					Proc_registFukidashi(0,HFMEM_HALL_CARRYDISH, GameUtil.Random(ef_fukiMessage[HFMEM_HALL_CARRYDISH].Length));
 				}
 				
 				// The dish is finished and its table is popped from the front of the target list.
@@ -562,35 +560,35 @@ namespace game{
 				int countDish=0;
 				for(int i=0;i<humans.Size();i++){
 					Human human = (Human)humans.ElementAt(i);
-					// Only customers in OBJ_MOVE at this table get their dish. Each person's
+					// Only customers in WAITCOOK at this table get their dish. Each person's
 					// RegistTableOpt is offset by countDish, so the plates land one after another.
-					if(human.state == State.OBJ_MOVE &&
+					if(human.state == STATE_REST_WAITCOOK &&
 							human.use_tableSetMath.index == sm.index){
 						human.ClearScript();
 						// Half of the till animation's length is waited before and after placing
 						// the dish, so the dish appears in the middle of that animation.
 						human.AddCommandWait(SEB_H_REGI_ANIME[1]/2);
-						human.AddCommandSetMathChageState(human.use_tableSetMath.index,SetMath.WAIT_REGI);
+						human.AddCommandSetMathChageState(human.use_tableSetMath.index,SetMath.STATE_DISH);
 						int import_seat = human.GetSeatMax();
 						if(BitUtil.Check(sm.furniture_set.flag_,FLG_TRAY_DISH)){
 							import_seat = 1;
 						}
 						// The dish comes from the leader's most recent order. Members get the same
-						// menu id, which matches the shared order made in OBJ_MOVE.
+						// menu id, which matches the shared order made in WAITCOOK.
 						int[] order = (int[])human.older_menu.LastElement();
 						Menu menu = apdat_.menu_[order[0]];
-						human.AddCommandRegistTableOpt(Seat.DISHOPT_TABLEOPT_AND_JUMP,menu.id_,
+						human.AddCommandRegistTableOpt(0,menu.id_,
 							human.group_older,human.GetChairId(),import_seat,human.GetSeatIndex(),countDish,settarget);
 						countDish += DISH_INTERVAL;
 						
 							human.AddCommandWait(SEB_H_REGI_ANIME[1]/2);
-							human.AddCommandFlagOn(Flag.FINE_OBJ);
+							human.AddCommandFlagOn(FLG_EATING);
 				
 
 							//取り上げられた皿を見ながら談笑
-							if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[Talk.F_O_DISHFORM_DELIVER]){
+							if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[HFMEM_DISHCARRY]){
 								
-								human.AddCommandFukidashi(0,Talk.F_O_DISHFORM_DELIVER, GameUtil.Random(ef_fukiMessage[Talk.F_O_DISHFORM_DELIVER].Length));
+								human.AddCommandFukidashi(0,HFMEM_DISHCARRY, GameUtil.Random(ef_fukiMessage[HFMEM_DISHCARRY].Length));
 							}
 						human.AddCommandChangeNextState();
 						
@@ -604,53 +602,53 @@ namespace game{
 								if(BitUtil.Check(sm.furniture_set.flag_,FLG_TRAY_DISH)){
 									import_seat = 1;
 								}
-								member_human.AddCommandRegistTableOpt(Seat.DISHOPT_TABLEOPT_AND_JUMP,menu.id_,
+								member_human.AddCommandRegistTableOpt(0,menu.id_,
 									member_human.group_older,member_human.GetChairId(),import_seat,member_human.GetSeatIndex(),countDish,settarget);
 								countDish += DISH_INTERVAL;
 								
 								member_human.AddCommandWait(SEB_H_REGI_ANIME[1]/2);
-								member_human.AddCommandFlagOn(Flag.FINE_OBJ);
+								member_human.AddCommandFlagOn(FLG_EATING);
 								
 								//取り上げられた皿を見ながら談笑
-								if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[Talk.F_O_DISHFORM_DELIVER]){
+								if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[HFMEM_DISHCARRY]){
 									
-									member_human.AddCommandFukidashi(0,Talk.F_O_DISHFORM_DELIVER, GameUtil.Random(ef_fukiMessage[Talk.F_O_DISHFORM_DELIVER].Length));
+									member_human.AddCommandFukidashi(0,HFMEM_DISHCARRY, GameUtil.Random(ef_fukiMessage[HFMEM_DISHCARRY].Length));
 								}
 							}
 
 						}
 					}
 				}
-					AddCommandChangeSeb(Human.Seb.TAKE_A);
+					AddCommandChangeSeb(SEB_H_REGI);
 				
 				AddCommandRegi(false);
 				
 				if(this.use_tableEntranceDirect == 0){
-					AddCommandChangeDirect(Direct.RIGHT_UP);
+					AddCommandChangeDirect(2);
 				}else if(this.use_tableEntranceDirect == 1){
-					AddCommandChangeDirect(Direct.LEFT_DOWN);
+					AddCommandChangeDirect(0);
 				}
 
 				// The clerk waits for all the staggered plates, plus WAIT_CAFINI_PRI, before
 				// bowing.
 				AddCommandWaitStop(countDish+WAIT_CAFINI_PRI);
-				AddCommandChangeSeb(Seb.LAY);
+				AddCommandChangeSeb(SEB_C_BOW);
 				AddCommandBow();
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
+				AddCommandChangeSeb(SEB_H_WALK);
 				AddCommandWaitStop(WAIT_CAFINI_AFTER);
-				AddCommandClerkAddExp(PlayerData.INDEX_CLERK_CAFE2);
+				AddCommandClerkAddExp(PlayerData.ADDEXPTYPE_HALL_CARRY);
 				
 					// This check runs while the commands are being queued, so it uses the target
 					// list as it stands after the pop above.
 					if(this.clerk_targetSmIndex.Size() > 0){
-						AddCommandChangeSeb(Human.Seb.WAIT_A);
-						AddCommandChangeState(State.CLERK_GET_DISH_DETA2);
+						AddCommandChangeSeb(SEB_H_WALK);
+						AddCommandChangeState(STATE_REST_C_DISH_CARRY);
 					}else{
-						AddCommandChangeState(State.CLERK_WAIT);
+						AddCommandChangeState(STATE_REST_C_IDLE);
 					}
 				
 					
-			}else if(state == State.CLERK_FB_DETA){
+			}else if(state == STATE_REST_C_MOVE_PERFORMANCE){
 				if(ChClerkTargetSmIndexSize()){
 					return true;
 				}
@@ -658,11 +656,11 @@ namespace game{
 				
 				SetMath sm = map.setmath_node[settarget];
 				if(sm.furniture_set == null){
-					AddCommandChangeState(State.CLERK_WAIT);
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
-				if(sm.state!=SetMath.STAND_HUMAN){
-AddCommandChangeState(State.CLERK_WAIT);
+				if(sm.state!=SetMath.STATE_PERFORMANCE_WAITCLERK){
+AddCommandChangeState(STATE_REST_C_IDLE);
 return true;
 				}
 				Human besideHuman = sm.GetUsingCustomer();
@@ -680,12 +678,12 @@ return true;
 					if(isSuccess){
 						apdat_.hm.SetRouteEnd(map,this);
 						if(sex == 0){
-							AddCommandChangeDirect(Direct.RIGHT_UP);
+							AddCommandChangeDirect(2);
 						}else if(sex == 1){
-							AddCommandChangeDirect(Direct.LEFT_DOWN);
+							AddCommandChangeDirect(0);
 						}
-						AddCommandSetMathChageState(settarget,SetMath.CAFE_PERFORM);
-						AddCommandChangeState(State.CLERK_VOM_DETA1);
+						AddCommandSetMathChageState(settarget,SetMath.STATE_PERFORMANCE_PRIPARE);
+						AddCommandChangeState(STATE_REST_C_PRIPARE_PERFORMANCE);
 						this.use_tableEntranceNode = mn;
 						this.use_tableEntranceDirect = sex;
 						break;
@@ -697,26 +695,26 @@ return true;
 				// waiting, and the customer at the table is sent home.
 				if(!isSuccess){
 					ClearScript();
-					AddCommandChangeState(State.CLERK_WAIT);
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					sm.Proc_customerReturn();
 					return true;
 				}
-			}else if(state == State.CLERK_VOM_DETA1){
+			}else if(state == STATE_REST_C_PRIPARE_PERFORMANCE){
 							if(ChClerkTargetSmIndexSize()){
 				return true;
 }
 				int settarget = ((JInteger)this.clerk_targetSmIndex.ElementAt(0)).IntValue();
 				SetMath sm = map.setmath_node[settarget];
 				if(sm.furniture_set == null){
-					AddCommandChangeState(State.CLERK_WAIT);
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
-				if(sm.state!=SetMath.CAFE_PERFORM){
-					AddCommandChangeState(State.CLERK_WAIT);
+				if(sm.state!=SetMath.STATE_PERFORMANCE_PRIPARE){
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
 				Proc_decidePerformance(sm);
-			}else if(state == State.CLERK_VOM_DETA2){
+			}else if(state == STATE_REST_C_PERFORMANCE){
 				
 				
 			
@@ -726,27 +724,27 @@ return true;
 				int settarget = ((JInteger)this.clerk_targetSmIndex.ElementAt(0)).IntValue();
 				SetMath sm = map.setmath_node[settarget];
 				if(sm.furniture_set == null){
-					AddCommandChangeState(State.CLERK_WAIT);
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
-				if(sm.state!=SetMath.CAFE_PERFORM_BACK){
-					AddCommandChangeState(State.CLERK_WAIT);
+				if(sm.state!=SetMath.STATE_PERFORMANCE){
+					AddCommandChangeState(STATE_REST_C_IDLE);
 					return true;
 				}
 				AddCommandWait(100);
-				AddCommandSetMathChageState(sm.index,SetMath.CAFE_PERFORM_END);
+				AddCommandSetMathChageState(sm.index,SetMath.STATE_REGI);
 				Proc_registPartChair(this);
 				
 				
 			
 				
-				AddCommandClerkAddExp(PlayerData.INDEX_CLERK_VOM2);
+				AddCommandClerkAddExp(PlayerData.ADDEXPTYPE_HALL_PERFORMANCE);
 				
 				
 				
-				AddCommandChangeState(State.CLERK_WAIT);
+				AddCommandChangeState(STATE_REST_C_IDLE);
 				
-			}else if(state == State.CLERK_TO_REGI){
+			}else if(state == STATE_REST_C_MOVE_REGI){
 				java.util.Vector nodes = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_REGI_CLERK,false);
 				
 				
@@ -755,53 +753,53 @@ return true;
 				MoveNode mn = (MoveNode)nodes.ElementAt(0);
 				
 				ClearScript();
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
+				AddCommandChangeSeb(SEB_H_WALK);
 				apdat_.hm.SetRouteStart(map,this,mn,MoveNode.LINE_MOVE);
 				apdat_.hm.SetRouteEnd(map,this);
-				AddCommandChangeDirect(Direct.RIGHT_UP);
-				AddCommandChangeState(State.CLERK_TO_REGI2);
+				AddCommandChangeDirect(2);
+				AddCommandChangeState(STATE_REST_C_WAIT_REGI);
 				
-			}else if(state == State.CLERK_TO_REGI2){
+			}else if(state == STATE_REST_C_WAIT_REGI){
 				
 				AddCommandWaitStop(30);
-				AddCommandChangeState(State.CLERK_WAIT);
-			}else if(state == State.CLERK_FINISH_CALC){
+				AddCommandChangeState(STATE_REST_C_IDLE);
+			}else if(state == STATE_REST_C_REGI){
 				if(map_id==apdat_.GetNowStoreIndex()){
-					apdat_.PlaySe(Se.C_PAY_START);
+					apdat_.PlaySe(AppData.RESSOUND_SND_SE_MONEY1);
 				}
-				AddCommandEffect(Human.Effect.NUM,map_id,12,PlayerData.EFF_MONEY_TIME
+				AddCommandEffect(AppData.EFF_MONEY,map_id,12,PlayerData.EFF_MONEY_TIME
 				,screen_pos[0]+28,screen_pos[1]-13);
 				AddCommandWait(7);
-				AddCommandChangeSeb(Human.Seb.TAKE_A);
+				AddCommandChangeSeb(SEB_H_REGI);
 				AddCommandRegi(false);
-				AddCommandChangeSeb(Human.Seb.LAY);
+				AddCommandChangeSeb(SEB_C_BOW);
 				AddCommandBow();
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
-				AddCommandClerkAddExp(PlayerData.INDEX_CLERK_CAFE);
-				AddCommandChangeState(State.CLERK_TO_REGI2);
-			}else if(state == State.CLERK_MOVE_KITCHEN_STAY){
+				AddCommandChangeSeb(SEB_H_WALK);
+				AddCommandClerkAddExp(PlayerData.ADDEXPTYPE_HALL_REGI);
+				AddCommandChangeState(STATE_REST_C_WAIT_REGI);
+			}else if(state == STATE_REST_CK_IDLE){
 				
 				if(this.clerk_targetSmIndex.Size() > 0){
 					this.clerk_targetSmIndex.RemoveAllElements();
 				}
-				if(job_info == JOBINFO_KITCHENCOOK){
-					AddCommandIdleKitchen(0);
-				}else if(job_info == JOBINFO_KITCHENHELPER){
-					AddCommandIdleKitchen(1);
+				if(job_info == JOB_INFO_KITCHEN){
+					AddCommandIdleKitchen(IDLE_KITCHEN);
+				}else if(job_info == JOB_INFO_KITCHEN_TRIAL){
+					AddCommandIdleKitchen(IDLE_KITCHEN_TRIAL);
 				}
-			}else if(state == State.CLERK_CALL_TO_KITCHEN1_DETA1){
+			}else if(state == STATE_REST_CK_CARRYDISH){
 				java.util.Vector nodes = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_KITCHEN,false);
 				
 				MoveNode node_sink = null;
 				MoveNode node_use = null;
-				// A kitchen node with DETAIL_0_DIRECT set is used as the sink and one with
-				// DETAIL_1_DIRECT as the work spot. If several match, the last one wins. Both are
+				// A kitchen node with OPT_CK_ACT2 set is used as the sink and one with
+				// OPT_CK_ACT3 as the work spot. If several match, the last one wins. Both are
 				// used without a null check.
 				for(int j=0;j<nodes.Size();j++){
 					MoveNode mn = (MoveNode)nodes.ElementAt(j);
-					if(BitUtil.Check(mn.option,StaffManager.DETAIL_0_DIRECT) ){
+					if(BitUtil.Check(mn.option,MoveNode.OPT_CK_ACT2) ){
 						node_sink = mn;
-					}else if(BitUtil.Check(mn.option,StaffManager.DETAIL_1_DIRECT) ){
+					}else if(BitUtil.Check(mn.option,MoveNode.OPT_CK_ACT3) ){
 						node_use = mn;
 					}
 				}
@@ -809,32 +807,32 @@ return true;
 				
 				ClearScript();
 				AddCommandWait(3);
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
+				AddCommandChangeSeb(SEB_H_WALK);
 				apdat_.hm.SetRouteStart(map,this,node_sink,MoveNode.LINE_MOVE);
 				apdat_.hm.SetRouteEnd(map,this);
-				AddCommandChangeDirect(Direct.RIGHT_DOWN);
-				AddCommandChangeSeb(Human.Seb.TAKE_A);
+				AddCommandChangeDirect(3);
+				AddCommandChangeSeb(SEB_H_REGI);
 				AddCommandRegi(false);
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
-				AddCommandChangeDishState(settarget,SetMath.KIT_SETTED_BOARD);
+				AddCommandChangeSeb(SEB_H_WALK);
+				AddCommandChangeDishState(settarget,HumanManager.DISH_STATE_COOKFINISH_INKITCHEN_SEASONING3);
 				AddCommandMoveSearch(node_use.data[MoveNode.INFO_ID],MoveNode.LINE_MOVE);
-				AddCommandChangeDirect(Direct.RIGHT_UP);
-				AddCommandChangeSeb(Human.Seb.TAKE_A);
+				AddCommandChangeDirect(2);
+				AddCommandChangeSeb(SEB_H_REGI);
 				AddCommandRegi(false);
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
-				if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[Talk.F_KIT_PREPARE]){
+				AddCommandChangeSeb(SEB_H_WALK);
+				if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[HFMEM_KIT_CARRYDISH]){
 					
-					AddCommandFukidashi(0,Talk.F_KIT_PREPARE, GameUtil.Random(ef_fukiMessage[Talk.F_KIT_PREPARE].Length));
+					AddCommandFukidashi(0,HFMEM_KIT_CARRYDISH, GameUtil.Random(ef_fukiMessage[HFMEM_KIT_CARRYDISH].Length));
 				}
-				AddCommandClerkAddExp(PlayerData.INDEX_CLERK_KITCHEN1);
+				AddCommandClerkAddExp(PlayerData.ADDEXPTYPE_KITCHEN);
 				// The target list is checked again after the prep commands are queued, so the
 				// final dish-state change happens only while a target still exists.
 				if(ChClerkTargetSmIndexSize()){
 					return true;
 				}
-				AddCommandChangeDishState(settarget,SetMath.KIT_MIT_COOK_KIT);
-				AddCommandChangeState(State.CLERK_MOVE_KITCHEN_STAY);
-			}else if(state == State.CLERK_CALL_TO_KITCHEN2_DETA1){
+				AddCommandChangeDishState(settarget,HumanManager.DISH_STATE_COOKFINISH_INFLOOR);
+				AddCommandChangeState(STATE_REST_CK_IDLE);
+			}else if(state == STATE_REST_CK_SEASONING){
 				java.util.Vector nodes = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_KITCHEN,false);
 				
 				MoveNode pantri_node = null;
@@ -849,42 +847,42 @@ return true;
 				
 				ClearScript();
 				AddCommandWait(3);
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
+				AddCommandChangeSeb(SEB_H_WALK);
 				apdat_.hm.SetRouteStart(map,this,pantri_node,MoveNode.LINE_MOVE);
 				apdat_.hm.SetRouteEnd(map,this);
-				AddCommandMoveKitAnimePos(StaffManager.EVENT_INDEX_FRI_1);
-				if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[Talk.F_KIT_FIRE]){
+				AddCommandMoveKitAnimePos(Map.KITANIME_LAST);
+				if( GameUtil.Random(EF_FUKIRATE_MAX) < ef_fukiRate[HFMEM_KIT_OLDER]){
 					
-					AddCommandFukidashi(0,Talk.F_KIT_FIRE, GameUtil.Random(ef_fukiMessage[Talk.F_KIT_FIRE].Length));
+					AddCommandFukidashi(0,HFMEM_KIT_OLDER, GameUtil.Random(ef_fukiMessage[HFMEM_KIT_OLDER].Length));
 }
-				AddCommandKitAnimeSetParam(StaffManager.EVENT_INDEX_TABLE_CLER_2,-1);
-				AddCommandChangeDirect(Direct.LEFT_UP);
-				AddCommandChangeSeb(Human.Seb.TAKE_A);
+				AddCommandKitAnimeSetParam(Map.KITANIME_PACK,-1);
+				AddCommandChangeDirect(1);
+				AddCommandChangeSeb(SEB_H_REGI);
 				AddCommandWait(10);
-				AddCommandChangeDishState(settarget,SetMath.KIT_COOKING);
-				AddCommandEffect(Human.Effect.KIRAKIRA,map_id,5,PlayerData.EFF_KIRAKIRA_TIME);
+				AddCommandChangeDishState(settarget,HumanManager.DISH_STATE_COOKFINISH_INKITCHEN_SEASONING1);
+				AddCommandEffect(AppData.EFF_KIRAKIRA,map_id,5,PlayerData.EFF_KIRAKIRA_TIME);
 				AddCommandWait(50);
 				AddCommandRegi(false);
-				AddCommandChangeSeb(Human.Seb.WAIT_A);
+				AddCommandChangeSeb(SEB_H_WALK);
 				// The target list is checked again before the dish is marked finished. If it
-				// emptied, the clerk has already been sent to CLERK_WAIT.
+				// emptied, the clerk has already been sent to C_IDLE.
 				if(ChClerkTargetSmIndexSize()){
 					return true;
 				}
 				
-				AddCommandChangeDishState(settarget,SetMath.KIT_MIT_FINISH_KIT);
-				AddCommandChangeState(State.CLERK_MOVE_KITCHEN_STAY);
+				AddCommandChangeDishState(settarget,HumanManager.DISH_STATE_COOKFINISH_INKITCHEN_SEASONING2);
+				AddCommandChangeState(STATE_REST_CK_IDLE);
 			}
 			return true;
 		}
 		/// <summary>
-		/// Returns true, and has already queued CLERK_WAIT, when this clerk has no target table.
+		/// Returns true, and has already queued C_IDLE, when this clerk has no target table.
 		/// Callers must then stop. Every call also adds to ch_cnt.
 		/// </summary>
 		public bool ChClerkTargetSmIndexSize(){
 			ch_cnt++;
 			if(this.clerk_targetSmIndex.Size() == 0){
-				AddCommandChangeState(State.CLERK_WAIT);
+				AddCommandChangeState(STATE_REST_C_IDLE);
 				return true;
 			}
 			return false;
@@ -916,55 +914,56 @@ return true;
 			return true;
 		}
 		/// <summary>
-		/// Picks a diagonal facing from the move delta. A purely horizontal or vertical move only
-		/// flips the half that changed and keeps the other. For example, moving with delX 0 and
-		/// delY &gt; 0 while facing RIGHT_UP gives RIGHT_DOWN.
+		/// Picks a diagonal facing from the on-screen move delta: 0 front (left-down), 1 left
+		/// (left-up), 2 behind (right-up), 3 right (right-down). A purely horizontal or vertical
+		/// move only flips the half that changed and keeps the other. For example, moving with
+		/// delX 0 and delY &gt; 0 while facing 2 gives 3.
 		/// </summary>
-		private void SetDirect(Human human,int[] to,int[] from){
+		private static void SetDirect(Human human,int[] to,int[] from){
             int delX = to[0] - from[0];
             int delY = to[1] - from[1];
             if(delX != 0 && delY != 0){
                 if(delX >   0 && delY >   0){
-                    human.direct = Direct.RIGHT_DOWN;
+                    human.direct = 3;
                 }else if(delX > 0 && delY < 0){
-                    human.direct = Direct.RIGHT_UP;
+                    human.direct = 2;
                 }else if(delX < 0 && delY < 0){
-                    human.direct = Direct.LEFT_UP;
+                    human.direct = 1;
                 }else if(delX < 0 && delY > 0){
-                    human.direct = Direct.LEFT_DOWN;
+                    human.direct = 0;
                 }
             }else{
                 if(delX == 0){
                     if(delY > 0){
-                        if(human.direct == Direct.RIGHT_UP){
-                            human.direct = Direct.RIGHT_DOWN;
+                        if(human.direct == 2){
+                            human.direct = 3;
                         }
-                        if(human.direct == Direct.LEFT_UP){
-                            human.direct = Direct.LEFT_DOWN;
+                        if(human.direct == 1){
+                            human.direct = 0;
                         }
                     }else if(delY < 0){
-                        if(human.direct== Direct.RIGHT_DOWN){
-                            human.direct = Direct.RIGHT_UP;
+                        if(human.direct== 3){
+                            human.direct = 2;
                         }
-                        if(human.direct== Direct.LEFT_DOWN){
-                            human.direct = Direct.LEFT_UP;
+                        if(human.direct== 0){
+                            human.direct = 1;
                         }
                     }
                 }
                 if(delY == 0){
                     if(delX > 0){
-                        if(human.direct == Direct.LEFT_DOWN){
-                            human.direct = Direct.RIGHT_DOWN;
+                        if(human.direct == 0){
+                            human.direct = 3;
                         }
-                        if(human.direct== Direct.LEFT_UP){
-                            human.direct = Direct.RIGHT_UP;
+                        if(human.direct== 1){
+                            human.direct = 2;
                         }
                     }else if(delX < 0){
-                        if(human.direct == Direct.RIGHT_DOWN){
-                            human.direct = Direct.LEFT_DOWN;
+                        if(human.direct == 3){
+                            human.direct = 0;
                         }
-                        if(human.direct== Direct.RIGHT_UP){
-                            human.direct = Direct.LEFT_UP;
+                        if(human.direct== 2){
+                            human.direct = 1;
                         }
                     }
                 }
@@ -991,7 +990,7 @@ return true;
 	temp_getStoreEvaParsent[root] = parsent;
 					SetStoreEvaGuest();
 			
-			if(managePlan_id_ != GameConst.ERRCODE){
+			if(managePlan_id_ != -1){
 				apdat_.AddEffectStoreEvaFukidashi(map_id,PlayerData.EFF_STOREEVA_WAIT,id,now,storeEva_guest);
 			}
 		}

@@ -1,7 +1,6 @@
 namespace game {
 	using main;
 	using data;
-	using graphic;
 	using java.util;
 
 

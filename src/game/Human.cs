@@ -1,10 +1,6 @@
 using System;
-using UnityEngine;
 
 
-using kairo;
-using kairo.unity;
-using kairo.unity.m3d4;
 using kairo.unity.m3d4.util3d;
 using kairo.unity.ui;
 
@@ -288,6 +284,19 @@ namespace game
         /// </summary>
         public const int HUMAN_IMG_W	= 12;
         public const int HUMAN_IMG_H	= 22;
+
+        /// <summary>
+        /// Number of facings (direct 0 to 3).
+        /// </summary>
+        public const int HUMAN_DIRECT_MAX = 4;
+
+        /// <summary>
+        /// Touch and cursor hit box of a drawn person: the body image size, centred REP_SIZE_Z
+        /// above the feet (screen y grows upward).
+        /// </summary>
+        public const int REP_SIZE_W = HUMAN_IMG_W;
+        public const int REP_SIZE_H = HUMAN_IMG_H;
+        public const int REP_SIZE_Z = HUMAN_IMG_H / 2;
 
         /// <summary>
         /// Slot indexes into draw_param, which has 11 entries, one for each slot 0 to 10.
@@ -972,7 +981,7 @@ namespace game
 		private static java.util.Vector decideMenu_v = new java.util.Vector();
 
 		private static Vector3D MOVE_DIS = new Vector3D();
-        internal Vector3D TMEP_GOAL_GSUB = new Vector3D();
+        internal static Vector3D TMEP_GOAL_GSUB = new Vector3D();
 
         private int mn_p1;
 

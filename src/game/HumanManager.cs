@@ -52,6 +52,11 @@ namespace game
         public Vector[] clerks_s = new Vector[3];
         public Vector[] groups_s = new Vector[3];
 
+        /// <summary>
+        /// Clerk job_info values that AddClerk takes: 1 hall, 2 kitchen.
+        /// </summary>
+        public enum JOBINFO { HALL = Human.JOB_INFO_FLOOR, KITCHEN = Human.JOB_INFO_KITCHEN }
+
         private const int TASK_OLDER_YET        = 0;
         private const int TASK_DISH_SEASONING   = 1;
         private const int TASK_DISH_CARRY_INKITCHEN = 2;
@@ -2000,7 +2005,7 @@ namespace game
             if (!kairo.unity.util.BitUtil.Check(clerkData.goWorkMonthNum_, 1 << this.apdat_.save_.ints[2]))
             {
                 clerkData.goWorkMonthNum_ = kairo.unity.util.BitUtil.On(clerkData.goWorkMonthNum_, 1 << this.apdat_.save_.ints[2]);
-                clerkData.totalSalary_ += (long)clerkData.salary_;
+                clerkData.totalSalary_ += clerkData.salary_;
             }
             Vector returnNodes = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_RETURN_CLERK, false);
             MoveNode returnNode = (MoveNode)returnNodes.ElementAt(0);

@@ -547,7 +547,7 @@ namespace game {
 				int[] tsk = (int[])kitanime_task.ElementAt( j);
 				tsk[KITANI_TASK_TIME]++;
 				// At or after closing, every task timer is forced to the finished value.
-				if (frm >= game.form.GameForm.CLOSE_TIME) {
+				if (frm >= form.GameForm.CLOSE_TIME * 6) {
 					tsk[KITANI_TASK_TIME] = KITANI_PANOUT_T;
 				}
 			}

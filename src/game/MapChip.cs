@@ -3,7 +3,6 @@ namespace game
 
     using main;
     using data;
-    using kairo.unity.gl;
     using java.util;
 
     using game = game;

@@ -2,20 +2,15 @@ namespace game
 {
 	using System;
 	using System.Runtime.CompilerServices;
-	using interface3d;
 	using kairo.unity.ui;
-	using kairo.unity.m3d4.motion;
 	using kairo.unity.m3d4.util3d;
 	using kairo.common.cfg;
-	using kairo.common.share;
 	using kairo.unity.util;
-	using state;
 	using data;
 	using form;
 	using java.io;
 	using java.util;
 	using main;
-	using java;
 
 	// from class: SetMath
 	public class SetMath
@@ -40,6 +35,11 @@ namespace game
 		public const int INFO_SIZEID = 5;
 
 		public const int INFO_END = 6;
+
+		/// <summary>
+		/// Named data[] slots (DebugForm.3 reads the table size through SIZE).
+		/// </summary>
+		public enum IDX_DATA { SIZE = INFO_SIZEID }
 
 		public const int STATE_FREE = 0;
 
@@ -1632,6 +1632,8 @@ namespace game
 			// not restart the motion.
 			if (this.chairMove_mode[chair_id] == 0)
 			{
+				// The chair curves are built on first use; only the debug menu built them before.
+				if (SetMath.CHAIR_OFF == null) SetMath.CreateChairMoveData();
 				this.chairMove_mode[chair_id] = 1;
 				this.chairMove_cnt[chair_id] = 0;
 			}

@@ -1,5 +1,4 @@
 using java.util;
-using kairo.unity.ai.path;
 using kairo.unity.m3d4.util3d;
 using kairo.unity.ui;
 using kairo.unity.util;
@@ -535,9 +534,9 @@ namespace game
         {
             int[] set_off = sm.furniture_set.set_off_;
 
-            int direct = sm.data[NodeData.INFO_DIRECT];
+            int direct = sm.data[SetMath.INFO_SIZEID];
 
-            Camera.ConvertAddressAndCellToGlobal(apdat_.GetNowStoreIndex(), sm.data[NodeData.INFO_X], sm.data[NodeData.INFO_Y], sm.data[NodeData.INFO_CELL], human.goal_pos);
+            Camera.ConvertAddressAndCellToGlobal(apdat_.GetNowStoreIndex(), sm.data[SetMath.INFO_X], sm.data[SetMath.INFO_Y], sm.data[SetMath.INFO_CELL], human.goal_pos);
 
             // [◆設置テーブルタイプ] --------------------
             int a = GetChairId(older);
@@ -559,8 +558,8 @@ namespace game
             int p1 = seat_evax[max][b] * wayt + set_off[6 + a * 2];
             // RateConvert maps an offset of 0..100 onto 0..one grid step, signed by the table
             // direction. An offset of 50 moves half a step.
-            human.goal_pos.x_ += GameUtil.RateConvert(p1, 0, 100, 0, Map.STEP_GW * SetMath.S_MATH[direct][0]);
-            human.goal_pos.z_ += GameUtil.RateConvert(set_off[6 + a * 2 + 1], 0, 100, 0, Map.STEP_GH * SetMath.S_MATH[direct][1]);
+            human.goal_pos.x_ += GameUtil.RateConvert(p1, 0, 100, 0, Map.STEP_GW * SetMath.S_MATH[direct][0], true);
+            human.goal_pos.z_ += GameUtil.RateConvert(set_off[6 + a * 2 + 1], 0, 100, 0, Map.STEP_GH * SetMath.S_MATH[direct][1], true);
             
             // Position is set equal to the goal, so the customer appears already seated and does
             // not walk there.
@@ -1084,8 +1083,8 @@ namespace game
             int new_x = mn.data[MoveNode.INFO_X] * MoveNode.DIV_NUM + mn.data[MoveNode.INFO_CELL] % MoveNode.DIV_NUM;
             int new_y = mn.data[MoveNode.INFO_Y] * MoveNode.DIV_NUM + mn.data[MoveNode.INFO_CELL] / MoveNode.DIV_NUM;
 
-            int new_x2 = sm.data[NodeData.INFO_X] * MoveNode.DIV_NUM + sm.data[NodeData.INFO_CELL] % MoveNode.DIV_NUM;
-            int new_y2 = sm.data[NodeData.INFO_Y] * MoveNode.DIV_NUM + sm.data[NodeData.INFO_CELL] / MoveNode.DIV_NUM;
+            int new_x2 = sm.data[SetMath.INFO_X] * MoveNode.DIV_NUM + sm.data[SetMath.INFO_CELL] % MoveNode.DIV_NUM;
+            int new_y2 = sm.data[SetMath.INFO_Y] * MoveNode.DIV_NUM + sm.data[SetMath.INFO_CELL] / MoveNode.DIV_NUM;
 
             int id = mn.data[MoveNode.INFO_ID];
 

@@ -6,7 +6,6 @@ using kairo.unity.io;
 using kairo.unity.ui;
 using kairo.unity.util;
 
-using kairo.unity;
 
 using kairo.unity.form;
 

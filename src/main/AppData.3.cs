@@ -3,9 +3,9 @@ namespace main
 	using System;
 
 	using java.lang;
-	using bririlin.unity.surface;
-	using bririlin.unity.ui;
-	using bririlin.unity.util;
+	using kairo.unity.surface;
+	using kairo.unity.ui;
+	using kairo.unity.util;
 
 
 	public partial class AppData
@@ -399,7 +399,7 @@ namespace main
 			}
 		}
 		//ダイアログ描画関連*************************
-		public bool Push(bririlin.unity.form.FormBase form)
+		public bool Push(kairo.unity.form.FormBase form)
 		{
 			form.FormManager manager = global::form.FormManager.GetInstance();
 			return manager.Push(manager.GetCurrentForm(), form);

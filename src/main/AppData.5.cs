@@ -711,7 +711,7 @@ public partial class AppData
 			g.FillRect(x + 2 + i * 2, y + 4, 1, h);
 			// n counts down by s per bar, so bars before the value are full, one is partial and
 			// the rest empty; e.g. value 25, s 10, h 4 fills 4, 4, then 2.
-			int color = this.ClampMax(n * h / s, h);
+			int color = ClampMax(n * h / s, h);
 			if (color > 0)
 			{
 				g.SetColor(Graphics.GetColorOfRGB(0x40, 0xff, COLLECT_NOW));

@@ -4,14 +4,10 @@ namespace main
 	using form;
 	using game;
 	using surface;
-	using kairo;
 	using data;
-	using kairo.common;
 	using kairo.common.cfg;
-	using kairo.unity;
 	using kairo.unity.ui;
 	using kairo.unity.util;
-	using java;
 	using java.lang;
 	using java.util;
 

@@ -1,7 +1,3 @@
-using kairo;
-using kairo.unity.csv;
-using kairo.unity.file;
-using kairo.unity.net;
 using kairo.unity.ui;
 using kairo.unity.util;
 

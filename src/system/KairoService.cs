@@ -1,13 +1,8 @@
 using java.io;
-using kairo.common.cfg;
-using kairo.unity.form;
 using kairo.unity.system;
 using kairo.unity.ui;
 using kairo.unity.util;
-using data;
-using form;
 using main;
-using surface;
 
 namespace system
 {

@@ -1,6 +1,4 @@
 using java.io;
-using java.util;
-using kairo.unity.ui;
 using kairo.unity.util;
 using system.billing.ui;
 

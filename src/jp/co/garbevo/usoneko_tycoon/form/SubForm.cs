@@ -1,17 +1,15 @@
-using com.nttdocomo.ui;
 using java.lang;
 using java.util;
-using jp.co.garbevo.usoneko_tycoon.data;
-using jp.co.garbevo.usoneko_tycoon.game;
-using jp.co.garbevo.usoneko_tycoon.main;
-using jp.co.garbevo.usoneko_tycoon.util;
+using data;
+using game;
+using main;
 using kairo.common.cfg;
 using kairo.unity;
 using kairo.unity.form;
 using kairo.unity.ui;
 using kairo.unity.util;
 
-namespace jp.co.garbevo.usoneko_tycoon.form
+namespace form
 {
     public partial class SubForm : MyFormBase
     {

@@ -1,0 +1,55 @@
+// Runs the real program the way the host does: main.Main, then one Update a frame.
+using System;
+using System.IO;
+using kairo.unity.form;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	public static class GameRun
+	{
+		private static main.Main app_;
+
+		/// <summary>Starts the program once per test run, with its own save folder and server port.</summary>
+		public static void Start()
+		{
+			if (app_ != null)
+				return;
+			string save = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+			if (Directory.Exists(save))
+				Directory.Delete(save, true);
+			Environment.SetEnvironmentVariable("GAME_SAVE_DIR", save);
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + (18000 + Environment.ProcessId % 1000) + "/");
+			CgiServer.Start();
+			app_ = new main.Main();
+			app_.Awake();
+			app_.Start();
+		}
+
+		public static void Frame()
+		{
+			app_.Update();
+			UnityEngine.MonoBehaviour.TickAll(0.05f);
+		}
+
+		/// <summary>Runs frames until the condition holds; false if it never did.</summary>
+		public static bool RunUntil(Func<bool> done, int maxFrames = 3000)
+		{
+			for (int i = 0; i < maxFrames; i++)
+			{
+				if (done())
+					return true;
+				Frame();
+				System.Threading.Thread.Sleep(2);
+			}
+			return done();
+		}
+
+		public static FormBase Top()
+		{
+			return form.FormManager.GetInstance().GetTopForm();
+		}
+	}
+}
