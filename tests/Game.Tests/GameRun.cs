@@ -47,6 +47,21 @@ namespace Game.Tests
 			return done();
 		}
 
+		/// <summary>
+		/// Waits out the boot, then starts a new game on slot 0 as the new-game screen (SubForm 88)
+		/// does, and runs until the game form is on top.
+		/// </summary>
+		public static void NewGame()
+		{
+			Start();
+			main.AppData apdat = main.AppData.GetInstance();
+			Assert.True(RunUntil(() => Top() != null && Top() != apdat.frmBoot_));
+			apdat.NewGame(0, "Test");
+			data.PlayerData.GetInstance().Setting();
+			form.FormManager.GetInstance().ChangeCurrentForm(apdat.frmGame_, false);
+			Assert.True(RunUntil(() => Top() == apdat.frmGame_));
+		}
+
 		public static FormBase Top()
 		{
 			return form.FormManager.GetInstance().GetTopForm();

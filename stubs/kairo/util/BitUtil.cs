@@ -4,20 +4,20 @@ namespace kairo.unity.util
 {
 	public static class BitUtil
 	{
-		/// <summary>True when bit number <paramref name="bit"/> (0..31) is set.</summary>
-		public static bool Check(int value, int bit)
+		/// <summary>True when any bit of the mask <paramref name="flag"/> is set.</summary>
+		public static bool Check(int value, int flag)
 		{
-			return (value & (1 << bit)) != 0;
+			return (value & flag) != 0;
 		}
 
-		public static int On(int value, int bit)
+		public static int On(int value, int flag)
 		{
-			return value | (1 << bit);
+			return value | flag;
 		}
 
-		public static int Off(int value, int bit)
+		public static int Off(int value, int flag)
 		{
-			return value & ~(1 << bit);
+			return value & ~flag;
 		}
 
 		/// <summary>[0] the signed high 16 bits, [1] the signed low 16 bits.</summary>
