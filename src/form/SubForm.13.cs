@@ -22,6 +22,15 @@ namespace form
 
 		/// <summary>Touch value kinds (high 16 bits) of this form, beside MyFormBase's 0x10000-0x130000.</summary>
 		public const int TP_SELECT = 0x20000;
+		public const int TP_SCROLL = 0x40000;
+		public const int TP_PAGE = 0xD0000;
+		/// <summary>Clerk manager: a cell (100+ kitchen, 200+ hall, 500+ waiting room) and a row.</summary>
+		public const int TP_CM_VALUE = 0x100000;
+		public const int TP_CM_PAGE = 0x110000;
+		public const int TP_UDARROWCNT = 0x150000;
+		/// <summary>China map pages 1-5: the mark shown while save_.ints[118 + page - 1] is 0.</summary>
+		public const int TP_CHINAMAP_MARK1 = 0x1E0000;
+		public const int TP_CHINAMAP_MARK5 = 0x220000;
 		public const int TP_MENUSET_INDEX = 0xE0000;
 		public const int TP_MENUSET_STORE = 0x140000;
 		public const int TP_FOODCOLLECT_HELP = 0x1A0000;
@@ -83,11 +92,26 @@ namespace form
 
 		public override int GetTouchValue(int type, int index)
 		{
-			switch (type & unchecked((int)0xFFFF0000))
+			int kind = type & unchecked((int)0xFFFF0000);
+			if (kind >= TP_CHINAMAP_MARK1 && kind <= TP_CHINAMAP_MARK5)
+			{
+				return apdat_.save_.ints[118 + ((kind - TP_CHINAMAP_MARK1) >> 16)];
+			}
+			switch (kind)
 			{
 				case TP_SELECT:
 				case TP_ON_CONFIG:
 					return select_;
+				case TP_SCROLL:
+					return scrollValue_;
+				case TP_PAGE:
+					return page_;
+				case TP_CM_VALUE:
+					return (page2_ == 1 ? 100 : page2_ == 2 ? 200 : 500) + select_;
+				case TP_CM_PAGE:
+					return page_;
+				case TP_UDARROWCNT:
+					return udArrowCnt;
 				case TP_MENUSET_INDEX:
 					return data.Menu.menuSet_index;
 				case TP_MENUSET_STORE:
@@ -98,11 +122,35 @@ namespace form
 
 		public override void SetTouchValue(int type, int value)
 		{
-			switch (type & unchecked((int)0xFFFF0000))
+			int kind = type & unchecked((int)0xFFFF0000);
+			if (kind >= TP_CHINAMAP_MARK1 && kind <= TP_CHINAMAP_MARK5)
+			{
+				apdat_.save_.ints[118 + ((kind - TP_CHINAMAP_MARK1) >> 16)] = 1;
+				return;
+			}
+			switch (kind)
 			{
 				case TP_SELECT:
 				case TP_ON_CONFIG:
 					select_ = value;
+					return;
+				case TP_SCROLL:
+					scrollValue_ = value;
+					return;
+				case TP_PAGE:
+					page_ = value;
+					return;
+				case TP_CM_VALUE:
+					page2_ = value < 200 ? 1 : value < 500 ? 2 : 5;
+					select_ = value - (page2_ == 1 ? 100 : page2_ == 2 ? 200 : 500);
+					return;
+				case TP_CM_PAGE:
+					page_ = value;
+					page2_ = 0;
+					select_ = 0;
+					return;
+				case TP_UDARROWCNT:
+					udArrowCnt = value;
 					return;
 				case TP_MENUSET_INDEX:
 					data.Menu.menuSet_index = value;
@@ -326,7 +374,7 @@ namespace form
 		/// <summary>Types without a draw piece of their own: their window and the back key.</summary>
 		private void _draw2_1(Graphics g)
 		{
-			if (type_ == TYPE_CLERK_JOBOFFER && ary2 != null && ary2.Size() > 0)
+			if (!DrawPlain(g) && type_ == TYPE_CLERK_JOBOFFER && ary2 != null && ary2.Size() > 0)
 			{
 				ClerkData cd = (ClerkData)ary2.ElementAt(select_ % ary2.Size());
 				apdat_.DrawWindow(g, 210, 120, 0, LT("採用"));
@@ -570,12 +618,7 @@ namespace form
 			{
 				return Update_menu();
 			}
-			// Screens that only show: select or back closes them.
-			if (IsDecide() || IsBack())
-			{
-				return PopResult(0);
-			}
-			return true;
+			return Update4();
 		}
 
 		private bool Update_talk()

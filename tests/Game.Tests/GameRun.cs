@@ -12,6 +12,9 @@ namespace Game.Tests
 	{
 		private static main.Main app_;
 
+		/// <summary>The first form after the boot screen.</summary>
+		public static FormBase FirstScreen;
+
 		/// <summary>Starts the program once per test run, with its own save folder and server port.</summary>
 		public static void Start()
 		{
@@ -26,6 +29,9 @@ namespace Game.Tests
 			app_ = new main.Main();
 			app_.Awake();
 			app_.Start();
+			main.AppData apdat = main.AppData.GetInstance();
+			Assert.True(RunUntil(() => Top() != null && Top() != apdat.frmBoot_));
+			FirstScreen = Top();
 		}
 
 		public static void Frame()
@@ -55,7 +61,6 @@ namespace Game.Tests
 		{
 			Start();
 			main.AppData apdat = main.AppData.GetInstance();
-			Assert.True(RunUntil(() => Top() != null && Top() != apdat.frmBoot_));
 			apdat.NewGame(0, "Test");
 			data.PlayerData.GetInstance().Setting();
 			form.FormManager.GetInstance().ChangeCurrentForm(apdat.frmGame_, false);

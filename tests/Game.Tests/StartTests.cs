@@ -10,8 +10,8 @@ namespace Game.Tests
 		{
 			GameRun.Start();
 			AppData apdat = AppData.GetInstance();
-			Assert.True(GameRun.RunUntil(() => GameRun.Top() == apdat.frmTitle_));
-			Assert.NotNull(apdat.sysSave_);
+			Assert.Same(apdat.frmTitle_, GameRun.FirstScreen);
+			Assert.NotNull(kairo.unity.io.RecordStore.ReadRecord(0, 0));
 		}
 	}
 }
