@@ -4,6 +4,8 @@
 //   key NAME   hold a key (SELECT UP DOWN LEFT RIGHT SOFT1 SOFT2 SOFT3 SOFT4 SELECT1 SELECT2 0-9 ASTERISK POUND) one frame
 //   wait N     run N frames
 //   dump       print the strings drawn in the last frame
+//   answer N   the next OS dialog answers button N (1 OK, 2 cancel, 4 yes, 8 no)
+//   removead   press the title's remove-ads button (the engine UI button calling TitleForm.ClickButton)
 //   quit       stop
 // Usage: dotnet run --project host -- <script> [--debug]   (--debug turns Config.DEBUG_CMD on)
 using System;
@@ -79,6 +81,12 @@ internal static class Program
 				case "dump":
 					foreach (string s in Graphics.FrameStrings)
 						Console.WriteLine("[frame " + frame_ + "] " + s);
+					break;
+				case "answer":
+					Dialog.AddAnswer(int.Parse(w[1]));
+					break;
+				case "removead":
+					Run("removead", main.AppData.GetInstance().frmTitle_.ClickButton);
 					break;
 				case "quit":
 					return 0;

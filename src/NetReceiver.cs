@@ -21,15 +21,16 @@ public class NetReceiver : Singleton<NetReceiver>
     public AppData apdat_;
 
     /// <summary>
-    /// Paging cursor for the mail list. A value of 0 means a fresh fetch, so the inbox is cleared
-    /// before the first page is added. After the last page it is set to 1 rather than 0, so a later
-    /// list reply without a reset adds to the inbox instead of clearing it.
+    /// Paging cursor for the mail list: the page the next reply holds. A value of 0 means a fresh
+    /// fetch, so the inbox is cleared before the first page is added; after the last page it goes
+    /// back to 0.
     /// </summary>
     private int mailNumReceived = 0;
 
     public NetReceiver()
     {
         this._mPublisher = new NetReceiverPublisher();
+        this.apdat_ = AppData.GetInstance();
     }
 
     #region Heart Beat
@@ -623,19 +624,16 @@ public class NetReceiver : Singleton<NetReceiver>
                 Globals.Instance.MMailManager.AddInBoxMail(gameMail, false);
             }
 
-            // Pages hold 30 mails. With totalMailNum 75, the request ranges are [0,30), [30,60)
-            // and [60,90), and then the cursor stops at 1. The first pass requests [0,30) again
-            // after the first page is received, so that page can arrive twice.
+            // Pages hold 30 mails. With totalMailNum 75, the pages [0,30), [30,60) and [60,90)
+            // are received in turn, and then the cursor goes back to 0.
+            mailNumReceived++;
             if (mailNumReceived * 30 < maxNum)
             {
-                // The cursor is advanced after the request is sent. If a reply came back within
-                // the same call, it would see the old value.
                 NetSender.Instance.GetMailList(mailNumReceived * 30, (mailNumReceived + 1) * 30);
-                mailNumReceived++;
             }
             else
             {
-                mailNumReceived = 1;
+                mailNumReceived = 0;
             }
         }
     }

@@ -346,6 +346,12 @@ public class NetSender
     public void RequestOssKey(int keyType)
     {
         Debug.LogWarning("发送存档包---------------LM");
+        Packet pak = new Packet();
+        C2GS_OSS_Get_Bucket_Key_Req req = new C2GS_OSS_Get_Bucket_Key_Req();
+        req.keyType = keyType;
+        pak.m_object = req;
+        pak.m_packetType = PacketOpcode.C2GS_OSS_GET_BUCKET_KEY_REQ;
+        Globals.Instance.MGSNetManager.Send(pak);
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public class NotificationSDK  {
     }
 
     /// <summary>
-    /// Aims at the given hour of today; an hour that has already passed gives a negative delay.
+    /// Aims at the given hour of today, or of tomorrow when that hour has already passed.
     /// </summary>
     public static void NotificationMessage(string message ,int hour,bool isRepeatDay)
     {
@@ -31,6 +31,8 @@ public class NotificationSDK  {
                                                  hour, 
                                                  0, 
                                                  0);
+        if (newDate <= nowTime)
+            newDate = newDate.AddDays(1);
 
         NotificationMessage(message, newDate, isRepeatDay);
     }

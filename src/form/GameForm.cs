@@ -54,7 +54,7 @@ namespace form
 		public static int CUSTOMER_APPEAR_END = 102;
 		public static int CUSTOMER_PROCESSION_END = 105;
 		public static int CUSTOMER_RETURN_NIGHT = 120;
-		public static int CUSTOMER_RETURN_TIME = 18;
+		public static int CUSTOMER_RETURN_TIME = 24;
 		/// <summary>通行人が歩く時間の閉店後の延長 (10分単位).</summary>
 		public const int PASSER_AFTER_CLOSE = 12;
 
@@ -85,11 +85,6 @@ namespace form
 		public static int DISP_COPAREA = 0;
 		/// <summary>1: 時間が進む. 0: 時間停止.</summary>
 		public static int FLG_PROCESSTIME = 1;
-
-		/// <summary>マップチップの暗さ判定に使う ChipModel のフラグ.</summary>
-		public const int CHIPFLG_OUTSIDE = 4;
-		public const int CHIPFLG_INSTORE = 8;
-		public const int CHIPFLG_LIGHT = 16;
 
 		/// <summary>Map.ChInSetMath などが使う作業領域.</summary>
 		public static int[] c_data = new int[8];
@@ -292,6 +287,10 @@ namespace form
 				apdat_.camera.Draw1(g);
 				apdat_.DrawZSortObjects(g);
 				apdat_.camera.Draw2(g);
+				if (Config.DEBUG_CMD)
+				{
+					apdat_.test_.Draw_controlMode2(g);
+				}
 				apdat_.camera.DrawCursor(g);
 				apdat_.DrawEffect(g, AppData.EFF_FLG_GAME);
 			}
@@ -307,6 +306,11 @@ namespace form
 				apdat_.hm.Draw_chUserTablePasent(g, nowStore);
 			}
 			DrawDebugInfo(g);
+			if (Config.DEBUG_CMD)
+			{
+				apdat_.test_.Test_adjustObjPos_draw(g);
+				apdat_.test_.Draw_controlMode(g);
+			}
 
 			if (IsTopFormMain())
 			{
@@ -424,6 +428,15 @@ namespace form
 			apdat_.save_.ints[AppData.SAVEI_TIME_OLD] = apdat_.save_.ints[AppData.SAVEI_TIME];
 			apdat_.save_.ints[AppData.SAVEI_TIME] = time % DAY_TIME;
 			SetGameSec();
+			// 実行中の店長の方針を進めた時間だけ進め, 期間が終われば結果を出す
+			for (int i = 0; i < p_data.now_store.Length; i++)
+			{
+				int plan = p_data.now_store[i] != null ? p_data.now_store[i].acting_leaderInstructId_ : ManagePlan.MANAGEPLAN_NONE;
+				if (plan != ManagePlan.MANAGEPLAN_NONE && apdat_.mplan_[plan].Update(add))
+				{
+					apdat_.mplan_[plan].EndLeaderInstruct();
+				}
+			}
 			if (nextMonth)
 			{
 				NextMonth();
@@ -555,14 +568,17 @@ namespace form
 			return W_ALPHA1;
 		}
 
-		/// <summary>マップチップを暗く描くか.</summary>
+		/// <summary>
+		/// マップチップを暗く描くか. 店の内装 (床・壁・レジ: category_ 1..3) は店が暗いか
+		/// シャッターが下りている時だけ, それ以外は空が暗い時に暗い.
+		/// </summary>
 		public bool ChMapChipDark(ChipModel cm, bool darkSky, bool darkStore, bool shutter)
 		{
-			if (cm == null || cm.Check(CHIPFLG_LIGHT))
+			if (cm == null)
 			{
 				return false;
 			}
-			if (cm.Check(CHIPFLG_INSTORE))
+			if (cm.category_ != 0)
 			{
 				return darkSky && (darkStore || shutter);
 			}
@@ -650,7 +666,7 @@ namespace form
 				offSeason_ = season;
 				topBarDate_ = LT("<0>年目 <1>月", (year + 1) + "\t" + (month + 1));
 				topBarTime_ = hour + ":" + (game_sec % 6) + "0";
-				topBarMoney_ = YEN("万円", money);
+				topBarMoney_ = YEN("円", money);
 			}
 			int left = view_.GetSideSoftWidth();
 			int right = VIEW_X + VIEW_W - left;

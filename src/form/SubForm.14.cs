@@ -350,7 +350,7 @@ namespace form
 		private void MoveClerkManagerCursor(Store store)
 		{
 			int count = page2_ == CLERKM_KITCHEN ? store.clerk_kitchen.Length : page2_ == CLERKM_HALL ? store.clerk_hall.Length : p_data.clerks_stock.Size();
-			int across = page2_ == CLERKM_KITCHEN ? count : 5;
+			int across = page2_ == CLERKM_KITCHEN ? System.Math.Max(count, 1) : 5;
 			if (canvas_.CheckKeyRepeat(KEY_LEFT) && select_ % across > 0)
 			{
 				select_--;
@@ -514,7 +514,8 @@ namespace form
 				if (yes)
 				{
 					p_data.Start_developMenu(PlayerData.menuDev_selectMenu, PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]);
-					return PopResult(0);
+					result_ = 0;
+					return formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
 				}
 			}
 			MoveCursor(5, KEY_UP, KEY_DOWN);

@@ -292,8 +292,9 @@ namespace form
 					dialog_.value1_ = 0;
 					return formMan_.Push(dialog_);
 				} else if (apdat_.IsPushSoftLabel(5)) {
-					Canvas.OpenBrowser(GameDefines.URL_SITE);
-					return true;
+					// The site label is the title's "more apps" entry (MENU_SITE): the lineup list,
+					// whose site row opens URL_SITE.
+					return Push(new LineupForm());
 
 
 				} else if (canvas_.CheckKeyPulse(1048576) && GameDefines.ISGONEXT == 0) {
@@ -1050,6 +1051,7 @@ namespace form
 						if(GameDefines.IsBuy == 2)
 						{
 							CYReceiver.PayFailed = false;
+							GameDefines.IsBuy = 0;
 							Debug.LogWarning("购买失败----QX");
 							kairo.unity.ui.Dialog dialogFailed = new kairo.unity.ui.Dialog(3, "购买失败");
 							dialogFailed.SetText ("购买失败，请重新购买");
@@ -1070,7 +1072,6 @@ namespace form
 								main.AppData.b_isClickToPurchase = false;
 								return false;
 							}
-							GameDefines.IsBuy = 0;
 							
 						}
 
@@ -1114,12 +1115,17 @@ namespace form
 		public void ClickButton()
 		{
 			// Starts the purchase flow at state 1; a login is triggered first if the user is not
-			// yet logged in, and PayForRemoveAD waits for USERLOGINISFINISH.
+			// yet logged in, and PayForRemoveAD waits for USERLOGINISFINISH and the price.
 			GameDefines.GoodsId = "offline_ad_off_case0";
 			GameDefines.ISGONEXT = 1;
 			CYReceiver.PayFailed = false;
 			main.AppData.b_isClickToPurchase = true;
 			UnityEngine.Debug.LogWarning("即将拉起游戏登录模块");
+			// Logged in already (at start): the price and paid state the login would ask for are asked for now.
+			if (GameDefines.USERLOGINISFINISH)
+			{
+				NetSender.Instance.SendGetPayIsBuy();
+			}
 			if (GameDefines.sdkHasTellUseMScript && !GameDefines.USERLOGINISFINISH)
 			{
 				TalkingDataGA.Login();

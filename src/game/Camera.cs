@@ -455,12 +455,6 @@ namespace game {
 					}
 
 				}
-				
-				else  {
-					if (Config.DEBUG_CMD) {
-						apdat_.test_.Proc_regist(set_math_index);
-					}
-				}
 			}
 		}
 		

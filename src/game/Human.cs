@@ -750,7 +750,8 @@ namespace game
 		public int[] temp_getStoreEvaParsent = new int[6];
         public bool flg_disp;
 
-		public static int[][] ef_fukidashiMessageLen;
+		/// <summary>Text width of each ef_fukiMessage entry in the default font (the study bubble's width).</summary>
+		public static int[][] ef_fukidashiMessageLen = System.Array.ConvertAll(ef_fukiMessage, row => System.Array.ConvertAll(row, s => new kairo.unity.ui.Font().StringWidth(s)));
 		public float temp_dis;
 		private int use_smId;
 		private int use_mnId;

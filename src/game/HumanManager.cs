@@ -1710,7 +1710,8 @@ namespace game
             {
                 return;
             }
-            // Exchange sort by task[1], highest priority first.
+            // Exchange sort by task[1], highest priority first; tasks are handed out from the head,
+            // so equal priorities go oldest dish first.
             for (int k = 0; k < taskList.Size() - 1; k++)
             {
                 for (int l = taskList.Size() - 1; l > k; l--)
@@ -1724,7 +1725,7 @@ namespace game
                     }
                 }
             }
-            for (int m = taskList.Size() - 1; m >= 0; m--)
+            for (int m = 0; m < taskList.Size(); m++)
             {
                 if (freeClerks.Size() == 0 || taskList.Size() == 0)
                 {

@@ -60,6 +60,10 @@ namespace game
 
         public void Update()
 	    {
+            if (test_control_flg == 1) {
+                Update_controlMode();
+                return;
+            }
             Proc_regist(test_adjustObjPos_selectIndex);
 
 	        //--------------------------------------------------------
@@ -699,7 +703,7 @@ namespace game
                 flg_control = false;
                 
                 if (controlObj_id != -1) {
-                    hms.RemoveElementAt(controlObj_id);
+                    hms.RemoveElement(apdat_.hm.GetHumanFromId(storeIndex, controlObj_id));
                     controlObj_id = -1;
                 }
             }
@@ -813,6 +817,7 @@ namespace game
                 if (canvas_.CheckKeyRepeat(Canvas.KEY_SELECT1)) {
                     End_human();
                     test_control_flg = 0;
+                    return;
                 }
 
                 Update_humanSub();

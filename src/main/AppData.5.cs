@@ -339,8 +339,26 @@ public partial class AppData
 		return point;
 	}
 
+	/// <summary>
+	/// Runs, while the game screen is on top, the first event whose start terms all hold and that
+	/// has not run yet; events without terms run only when called. One event a frame, so the
+	/// forms of one are closed before the next starts.
+	/// </summary>
 	public void UpdatePassiveScript()
 	{
+		if (eventData_ == null || !frmGame_.IsTopFormMain())
+		{
+			return;
+		}
+		for (int i = 0; i < eventData_.Length; i++)
+		{
+			var e = eventData_[i];
+			if (e != null && e.termsScript_.Length > 0 && !CheckAlreadyEvent(i) && CheckTermScript(e.termsScript_))
+			{
+				ExecEvent(i, null, null);
+				return;
+			}
+		}
 	}
 
 	public bool RemoveAllMenuForms()
@@ -1009,7 +1027,7 @@ public partial class AppData
 
 	public form.SubForm ExecEvent(int id, string args, int[] argi)
 	{
-		if (id < 0 || this.eventData_.Length <= id)
+		if (id < 0 || this.eventData_.Length <= id || this.eventData_[id] == null)
 		{
 			return null;
 		}

@@ -56,8 +56,8 @@ namespace main
 		/// <summary>The four neighbour steps of a map node.</summary>
 		public static readonly int[][] DIRECT1 = { new int[] { 0, -1 }, new int[] { 1, 0 }, new int[] { 0, 1 }, new int[] { -1, 0 } };
 		/// <summary>Real seconds per part of the day, and the game time (of 10800) each 20 fps frame adds.</summary>
-		public static int DAY_SECOND1 = 60, DAY_SECOND2 = 20, DAY_SECOND3 = 20, DAY_SECOND4 = 20;
-		public static int FRAME_TIME1 = 10800 / (60 * 20), FRAME_TIME2 = 10800 / (20 * 20), FRAME_TIME3 = 10800 / (20 * 20), FRAME_TIME4 = 10800 / (20 * 20);
+		public static int DAY_SECOND1 = 200, DAY_SECOND2 = 20, DAY_SECOND3 = 20, DAY_SECOND4 = 20;
+		public static int FRAME_TIME1 = 10800 / (DAY_SECOND1 * 20), FRAME_TIME2 = 10800 / (DAY_SECOND2 * 20), FRAME_TIME3 = 10800 / (DAY_SECOND3 * 20), FRAME_TIME4 = 10800 / (DAY_SECOND4 * 20);
 		/// <summary>Bubble texts per category are the humans' own table.</summary>
 		public static string[][] fukiMessage { get { return Human.ef_fukiMessage; } }
 		private static string[] fukiMessageDebug_;
@@ -408,8 +408,13 @@ namespace main
 		/// <summary>Registration request; line [1] of the reply is the latest app version.</summary>
 		public byte[] CgiRegist(string id, string score)
 		{
-			return kairo.unity.io.Http.Connect(URL + CGI_FILENAME[CGI_REGIST] + "?" + CGI_COMMON_QUERY + "&pid=" + PID + "&ver=" + APPLI_VERSION
+			byte[] res = kairo.unity.io.Http.Connect(URL + CGI_FILENAME[CGI_REGIST] + "?" + CGI_COMMON_QUERY + "&pid=" + PID + "&ver=" + APPLI_VERSION
 				+ "&id=" + id + "&score=" + score, null, false);
+			// The service's version gate (KairoService.OnStart) compares with the version stored here.
+			string[] lines = System.Text.Encoding.UTF8.GetString(res).Split('\n');
+			if (lines.Length > 1 && int.TryParse(lines[1].Trim(), out int latest))
+				global::system.KairoService.GetInstance().latestVersion_ = latest;
+			return res;
 		}
 
 		/// <summary>Downloads a resource file and splits it into its records: the reply is a run

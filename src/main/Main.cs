@@ -34,6 +34,8 @@ namespace main
 			AppData apdat = AppData.GetInstance();
 			SurfaceManager.Setup();
 			KairoService.GetInstance().appliVersion_ = AppData.APPLI_VERSION;
+			// The SDK's receiver component is on the scene from the start, so the SDK reports to it at once.
+			Singleton<Globals>.Instance.MCYReceiver = new CYReceiver();
 			FormManager.GetInstance().Push(apdat.frmBoot_);
 			base.Start();
 		}

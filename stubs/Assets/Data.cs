@@ -109,10 +109,11 @@ namespace Assets.Scripts.data
 		/// <summary>Saves being uploaded, by directory id.</summary>
 		public static readonly Dictionary<int, sg.GS2C_OSS_Put_Bucket_Res> OssUpdateListDic = new Dictionary<int, sg.GS2C_OSS_Put_Bucket_Res>();
 
-		/// <summary>The server accepted an upload: remember it until the SDK reports the write.</summary>
+		/// <summary>The server accepted an upload: remember it until the SDK reports the write, and start it.</summary>
 		public static void OnOssPutBucketRes(sg.GS2C_OSS_Put_Bucket_Res res)
 		{
 			OssUpdateListDic[res.bufIndex] = res;
+			TalkingDataGA.CY_SaveScord(res.bucket, res.objKey, res.fname, res.operateId, res.bufIndex);
 		}
 	}
 

@@ -1,7 +1,8 @@
 // Stand-in for the publisher's login and game servers (not rebuilt): an in-process peer that
 // decodes each request and computes its replies from it and from the state it keeps (accounts,
-// roles, cloud saves, orders, mail). No purchase is ever paid: Pay_Is_Buy answers IsBuy, which is
-// false unless a test sets it.
+// roles, cloud saves, orders, mail, redeem codes). No purchase is ever paid: Pay_Is_Buy answers
+// IsBuy, which is false unless a test sets it. The operators' side (system mail with items,
+// issuing redeem codes) is PostMail and AddRedeemCode.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,7 @@ public class GameServerPeer
 	private readonly HashSet<long> entered_ = new HashSet<long>();
 	private readonly SortedDictionary<int, UserBucket> saves_ = new SortedDictionary<int, UserBucket>();
 	private readonly List<MailInfo> mails_ = new List<MailInfo>();
+	private readonly Dictionary<string, ExchangeGood> codes_ = new Dictionary<string, ExchangeGood>();
 	private string account_;
 	private byte[] b_;
 	private long roleId_;
@@ -53,6 +55,22 @@ public class GameServerPeer
 		MemoryStream ms = new MemoryStream();
 		Serializer.NonGeneric.Serialize(ms, res);
 		out_.Add(new KeyValuePair<PacketOpcode, byte[]>(op, ms.ToArray()));
+	}
+
+	/// <summary>Operators' system mail (type 2) to the player, with one attached item when itemNum > 0.</summary>
+	public MailInfo PostMail(string title, string text, int itemId, int itemNum)
+	{
+		MailInfo m = new MailInfo { mailId = ++nextId_, mailType = 2, title = title, context = text, sendtime = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), isHaveItem = itemNum > 0 };
+		if (itemNum > 0)
+			m.items.Add(new MailItem { itemId = itemId, itemNum = itemNum });
+		mails_.Add(m);
+		return m;
+	}
+
+	/// <summary>Issues a one-time redeem code worth num of goods.</summary>
+	public void AddRedeemCode(string code, int goodsId, int num)
+	{
+		codes_[code] = new ExchangeGood { goodsId = goodsId, goodsNum = num };
 	}
 
 	private MailInfo FindMail(long id)
@@ -154,9 +172,16 @@ public class GameServerPeer
 				break;
 			}
 			case PacketOpcode.C2GS_OSS_GET_BUCKET_KEY_REQ:
-				Read<C2GS_OSS_Get_Bucket_Key_Req>(data);
-				Reply(op, new GS2C_OSS_Get_Bucket_Key_Res { errorCode = OK });
+			{
+				// A temporary key for the asked type (-1: the save type), valid one hour.
+				C2GS_OSS_Get_Bucket_Key_Req r = Read<C2GS_OSS_Get_Bucket_Key_Req>(data);
+				int type = r.keyType < 0 ? 1 : r.keyType;
+				string key = Convert.ToHexString(Proof(BitConverter.GetBytes(roleId_ * 10 + type), b_ ?? new byte[0])).Substring(0, 16);
+				GS2C_OSS_Get_Bucket_Key_Res res = new GS2C_OSS_Get_Bucket_Key_Res { errorCode = roleId_ > 0 ? OK : 10001 };
+				res.userBucketKeys.Add(new UserBucketKey { keyType = type, endpoint = "local", accessKeyId = key, expiration = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds().ToString() });
+				Reply(op, res);
 				break;
+			}
 			case PacketOpcode.C2GS_OSS_GET_BUCKET_REQ:
 				Read<C2GS_OSS_Get_Bucket_Req>(data);
 				Reply(op, new GS2C_OSS_Get_Bucket_Res { errorCode = OK, userBuckets = new List<UserBucket>(saves_.Values) });
@@ -166,7 +191,7 @@ public class GameServerPeer
 				C2GS_OSS_Put_Bucket_Req r = Read<C2GS_OSS_Put_Bucket_Req>(data);
 				UserBucket s = new UserBucket { operateId = ++nextId_, type = r.type, objKey = r.objKey, bucket = "local", gold = r.gold, fname = r.fname, saveTime = r.saveTime };
 				saves_[s.operateId] = s;
-				Reply(op, new GS2C_OSS_Put_Bucket_Res { errorCode = OK, operateId = s.operateId, bufIndex = r.bufIndex, objKey = s.objKey, bucket = s.bucket });
+				Reply(op, new GS2C_OSS_Put_Bucket_Res { errorCode = OK, operateId = s.operateId, bufIndex = r.bufIndex, objKey = s.objKey, bucket = s.bucket, fname = s.fname });
 				break;
 			}
 			case PacketOpcode.C2GS_OSS_DEL_BUCKET_REQ:
@@ -217,10 +242,16 @@ public class GameServerPeer
 				break;
 			}
 			case PacketOpcode.C2GS_Redeem_CODE_Exchange_REQ:
-				// No redeem codes exist on this server.
-				Read<C2GS_Redeem_Code_Exchange_Req>(data);
-				Reply(op, new GS2C_Redeem_Code_Exchange_Res { errorCode = 30031 });
+			{
+				// A code is good once; an unknown or used code fails with 30031.
+				string code = Read<C2GS_Redeem_Code_Exchange_Req>(data).redeemCode ?? string.Empty;
+				ExchangeGood g = null;
+				GS2C_Redeem_Code_Exchange_Res res = new GS2C_Redeem_Code_Exchange_Res { errorCode = roleId_ <= 0 ? 10001 : codes_.Remove(code, out g) ? OK : 30031 };
+				if (res.errorCode == OK)
+					res.exchangeGoods.Add(g);
+				Reply(op, res);
 				break;
+			}
 			case PacketOpcode.C2GS_UpdateGameData_REQ:
 			{
 				C2GS_UpdateGameData_Req r = Read<C2GS_UpdateGameData_Req>(data);

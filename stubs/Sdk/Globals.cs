@@ -1,5 +1,6 @@
 // Stand-in for the publisher client framework's root objects: Singleton<T> and Globals (net
-// manager, player data, cloud-save and mail managers, word table, and the SDK receiver component).
+// manager, player data, cloud-save and mail managers, word table, the platform SDK and the SDK
+// receiver component).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -54,6 +55,8 @@ public class Globals : Singleton<Globals>
 	public readonly OssManager MOssManager = new OssManager();
 	public readonly MailManager MMailManager = new MailManager();
 	public readonly DataTableManager MDataTableManager = new DataTableManager();
+	/// <summary>The native side of the platform SDK.</summary>
+	public readonly PlatformSdk MPlatformSdk = new PlatformSdk();
 
 	/// <summary>Set when the session ended (kick-out, logout, failed reconnect); the game restarts its login.</summary>
 	public bool Is_NextFlagRestart;

@@ -1,6 +1,13 @@
-// Stand-in for the platform SDK bridge (TalkingDataGA: analytics, ads, native login and payment
-// calls) and its state holder ThirdPartyPlatform. No native SDK exists here: analytics and ads do
-// nothing, the device login runs the in-process login chain.
+// Stand-in for the platform SDK: the bridge the game calls (TalkingDataGA: analytics, ads, login,
+// payment, notifications, quit) and the native side (PlatformSdk), which answers by calling the
+// game's receiver component (CYReceiver) by method name, one frame later, as UnitySendMessage
+// would. Analytics and ads do nothing; no payment service exists, so every payment fails.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using UnityEngine;
 
 public static class TalkingDataGA
@@ -9,8 +16,10 @@ public static class TalkingDataGA
 	{
 	}
 
+	/// <summary>Schedules a local notification delaySeconds from now.</summary>
 	public static void SendLocalNotification(long delaySeconds, string title, string message)
 	{
+		Globals.Instance.MPlatformSdk.notifications_.Add(new PlatformSdk.Notification { fireTime = DateTime.Now.AddSeconds(delaySeconds), title = title, message = message });
 	}
 
 	public static void TalkingDataCreatRole(string accountId, string roleName, string level)
@@ -25,26 +34,121 @@ public static class TalkingDataGA
 	{
 	}
 
-	/// <summary>Native payment sheet; none exists, so the order stays unpaid.</summary>
+	/// <summary>Native payment sheet; no payment service exists, so the SDK reports the order failed.</summary>
 	public static void CY_StartPayment(string goodsId, string goodsName, string price, string number, string orderId, string roleId, string serverId, string extra)
 	{
-		Debug.LogWarning("[SDK] no payment service for order " + orderId);
+		Globals.Instance.MPlatformSdk.Send("CYpaymentFailed", orderId + "\t" + goodsId);
+		Globals.Instance.MPlatformSdk.Send("PayFailedOrder", orderId);
 	}
 
-	/// <summary>Native uptime query; no native side answers it.</summary>
+	/// <summary>Native uptime query: answered with the milliseconds since the process started.</summary>
 	public static void GetRealTimeSinceStartup()
 	{
+		Globals.Instance.MPlatformSdk.Send("CY_RealTimeSinceStartup", PlatformSdk.uptime_.ElapsedMilliseconds.ToString());
 	}
 
-	/// <summary>Native SDK login; without the SDK the device account login is used.</summary>
+	/// <summary>Native SDK login: the SDK account of this device logs in (state code 300).</summary>
 	public static void Login()
 	{
-		ThirdPartyPlatform.AtlanticLogin();
+		PlatformSdk sdk = Globals.Instance.MPlatformSdk;
+		string data = "{\"validateInfo\":\"" + sdk.UserId() + "\",\"channel_id\":\"" + sdk.channel_ + "\",\"opcode\":\"login\",\"verifyId\":\"" + sdk.UserId() + "\",\"platformname\":\"local\"}";
+		sdk.Send("CY_Login", "{\"state_code\":\"300\",\"data\":" + data + "}");
 	}
 
+	/// <summary>
+	/// Native cloud-save upload: copies the save file fname (in the save folder, setting
+	/// GAME_SAVE_DIR) to the object bucket/objKey of the local store (folder "oss" beside it), and
+	/// reports "result|operateId|written path|bufIndex".
+	/// </summary>
+	public static void CY_SaveScord(string bucket, string objKey, string fname, int operateId, int bufIndex)
+	{
+		string dir = Environment.GetEnvironmentVariable("GAME_SAVE_DIR");
+		dir = string.IsNullOrEmpty(dir) ? "save" : dir;
+		string src = System.IO.Path.Combine(dir, System.IO.Path.GetFileName(fname ?? string.Empty));
+		string dst = System.IO.Path.Combine(dir, "oss", System.IO.Path.GetFileName(bucket ?? "oss"), System.IO.Path.GetFileName(objKey ?? string.Empty));
+		bool ok = System.IO.File.Exists(src) && !string.IsNullOrEmpty(objKey);
+		if (ok)
+		{
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(dst));
+			System.IO.File.Copy(src, dst, true);
+		}
+		Globals.Instance.MPlatformSdk.Send("CY_SaveScordCallBack", (ok ? "1" : "0") + "|" + operateId + "|" + (ok ? dst : string.Empty) + "|" + bufIndex);
+	}
+
+	/// <summary>The SDK's quit: it hands quitting back to the game.</summary>
 	public static void DoSDKCallQuit()
 	{
-		Application.Quit();
+		Globals.Instance.MPlatformSdk.Send("DoSDKCallQuit", string.Empty);
+	}
+}
+
+/// <summary>
+/// The native side of the SDK. At start it reports its set-up to the receiver (init, SDK version,
+/// pay channel, options request, SDK login use, quit handling, goods list), from settings
+/// GAME_ID, GAME_CHANNEL (default "1000"), GAME_SDK_VERSION (default "1.0"), GAME_PAY_CHANNEL
+/// (default "12") and GAME_AD_OFF_PRICE; then it delivers queued messages once a frame.
+/// </summary>
+public class PlatformSdk : MonoBehaviour
+{
+	public class Notification
+	{
+		public DateTime fireTime;
+		public string title;
+		public string message;
+	}
+
+	public static readonly Stopwatch uptime_ = Stopwatch.StartNew();
+	public readonly string channel_ = Setting("GAME_CHANNEL", "1000");
+	/// <summary>Local notifications scheduled and not yet cleared.</summary>
+	public readonly List<Notification> notifications_ = new List<Notification>();
+	private readonly Queue<KeyValuePair<string, string>> messages_ = new Queue<KeyValuePair<string, string>>();
+
+	private static string Setting(string name, string def)
+	{
+		string v = Environment.GetEnvironmentVariable(name);
+		return string.IsNullOrEmpty(v) ? def : v;
+	}
+
+	/// <summary>The SDK account of this device.</summary>
+	public string UserId()
+	{
+		return Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(channel_ + "/" + SystemInfo.deviceUniqueIdentifier))).Substring(0, 16).ToLowerInvariant();
+	}
+
+	/// <summary>Queues a call of the receiver's method for the next frame.</summary>
+	public void Send(string method, string arg)
+	{
+		lock (messages_)
+			messages_.Enqueue(new KeyValuePair<string, string>(method, arg));
+	}
+
+	private void Start()
+	{
+		Send("CY_InitFinished", string.Empty);
+		Send("SetSDKVerison", Setting("GAME_SDK_VERSION", "1.0"));
+		Send("CY_SetPayChannelID", Setting("GAME_PAY_CHANNEL", "12"));
+		Send("CheckGameHttpOptionsCall", Setting("GAME_ID", "0") + "|" + channel_);
+		Send("CY_IfUseSDKLogin", "true_true");
+		Send("CY_UseSDKLoginOnStart", "true");
+		Send("NeedCallSDKQuit", string.Empty);
+		Send("CYGoodsListSuccessed", "type:1\ngoods_register_id:1\ngoods_price:" + GameServerPeer.AdOffPrice + "\ngoods_number:1\ngoods_id:offline_ad_off_case0\ngoods_name:ad off");
+	}
+
+	/// <summary>Calls the queued methods on the receiver component, with the argument when the method takes one.</summary>
+	private void Update()
+	{
+		object target = Globals.Instance.MCYReceiver;
+		for (int n = messages_.Count; n > 0 && target != null; n--)
+		{
+			KeyValuePair<string, string> m;
+			lock (messages_)
+				m = messages_.Dequeue();
+			MethodInfo mi = target.GetType().GetMethod(m.Key, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			if (mi == null)
+				UnityEngine.Debug.LogWarning("[SDK] no receiver method " + m.Key);
+			else
+				mi.Invoke(mi.IsStatic ? null : target, mi.GetParameters().Length == 1 ? new object[] { m.Value } : null);
+		}
 	}
 }
 

@@ -169,6 +169,7 @@ namespace sg
 
 	[ProtoContract] public class C2GS_OSS_Get_Bucket_Key_Req
 	{
+		[ProtoMember(1)] public int keyType;
 	}
 
 	[ProtoContract] public class C2GS_OSS_Get_Bucket_Req
@@ -384,6 +385,7 @@ namespace sg
 		[ProtoMember(3)] public int bufIndex;
 		[ProtoMember(4)] public string objKey;
 		[ProtoMember(5)] public string bucket;
+		[ProtoMember(6)] public string fname;
 	}
 
 	[ProtoContract] public class GS2C_OSS_Del_Bucket_Res

@@ -15,16 +15,22 @@ namespace Game.Tests
 		/// <summary>The first form after the boot screen.</summary>
 		public static FormBase FirstScreen;
 
-		/// <summary>Starts the program once per test run, with its own save folder and server port.</summary>
-		public static void Start()
+		/// <summary>Gives the test run its own save folder and server port before any setting is read.</summary>
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void Settings()
 		{
-			if (app_ != null)
-				return;
 			string save = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
 			if (Directory.Exists(save))
 				Directory.Delete(save, true);
 			Environment.SetEnvironmentVariable("GAME_SAVE_DIR", save);
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + (18000 + Environment.ProcessId % 1000) + "/");
+		}
+
+		/// <summary>Starts the program once per test run.</summary>
+		public static void Start()
+		{
+			if (app_ != null)
+				return;
 			CgiServer.Start();
 			app_ = new main.Main();
 			app_.Awake();

@@ -87,31 +87,32 @@ namespace kairo.unity.form
 			return Push(GetTopForm(), form);
 		}
 
-		/// <summary>Puts the form right above its parent (on top when the parent is the top or null) and inits it.</summary>
+		/// <summary>
+		/// Puts the form right above its parent (on top when the parent is null or not on the stack),
+		/// below the parent's earlier children, so forms pushed from one parent show in the order
+		/// they were pushed; then inits it as the current form.
+		/// </summary>
 		public bool Push(FormBase parent, FormBase form)
 		{
 			lock (forms_)
 			{
 				forms_.Remove(form);
 				int at = parent == null ? -1 : forms_.IndexOf(parent);
-				int index = at < 0 ? forms_.Count : at + 1;
-				// Children already above the parent stay above the new form.
-				while (index < forms_.Count && IsChildOf(forms_[index], parent))
-					index++;
-				forms_.Insert(index, form);
+				forms_.Insert(at < 0 ? forms_.Count : at + 1, form);
 				form.parent_ = parent;
 				form.usable_ = true;
 				hadForms_ = true;
 			}
-			return form.Init();
-		}
-
-		private static bool IsChildOf(FormBase form, FormBase parent)
-		{
-			for (FormBase f = form.parent_; f != null; f = f.parent_)
-				if (f == parent)
-					return true;
-			return false;
+			FormBase processing = processing_;
+			processing_ = form;
+			try
+			{
+				return form.Init();
+			}
+			finally
+			{
+				processing_ = processing;
+			}
 		}
 
 		public bool Pop()

@@ -1,0 +1,77 @@
+// The restaurant day on the game screen (form.GameForm): guests are served and pay, the month ends, the salary is taken.
+using data;
+using form;
+using kairo.unity.ui;
+using main;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class GameDayTests
+	{
+		private static AppData Ap { get { return AppData.GetInstance(); } }
+		private static PlayerData Pd { get { return PlayerData.GetInstance(); } }
+		private static long Money { get { return Ap.save_.lngs[AppData.SAVEL_MONEY]; } }
+		private static int Month { get { return Ap.save_.ints[AppData.SAVEI_MONTH]; } }
+		private static int frame_;
+
+		/// <summary>
+		/// One frame. Every 10th frame a screen the day put up is answered as a player would: SELECT for
+		/// talks, messages, events and news, the back soft key for the rest; the salary screen is left open.
+		/// </summary>
+		private static void Step()
+		{
+			SubForm sf = GameRun.Top() as SubForm;
+			if (sf != null && ++frame_ % 10 == 0 && sf.type_ != SubForm.TYPE_PAYSALARY)
+			{
+				int key = 1 << 20;
+				if (System.Array.IndexOf(new int[] { 0, 1, 2, 11, 15, 16, 19, 21 }, sf.type_) < 0)
+					for (int i = 0; i < 4; i++)
+						if (Canvas.GetInstance().GetSoftLabel(i) == "戻る" || Canvas.GetInstance().GetSoftLabel(i) == "ｷｬﾝｾﾙ")
+							key = 1 << (21 + i);
+				Canvas.GetInstance().KeyClick(key);
+			}
+			GameRun.Frame();
+		}
+
+		[Fact]
+		public void OneDayServesGuestsAndBooksWhatTheyPay()
+		{
+			GameRun.NewGame();
+			int store = Ap.GetNowStoreIndex(), month = Month, income = 0;
+			long money = Money;
+			for (int f = 0; f < 8000 && Month == month; f++)
+			{
+				Step();
+				int inc = Pd.player_income[store][0][month][0];
+				if (inc != income)
+					Assert.Equal(inc - income, Money - money);
+				income = inc;
+				money = Money;
+			}
+			Assert.NotEqual(month, Month);
+			Assert.True(Pd.player_restComeNum[store][month] > 0);
+			Assert.True(income > 0);
+		}
+
+		[Fact]
+		public void MonthEndTakesTheSalaryOfTheClerksWhoWorked()
+		{
+			GameRun.NewGame();
+			int month = Month;
+			Assert.True(GameRun.RunUntil(() => { Step(); return GameRun.Top() is SubForm sf && sf.type_ == SubForm.TYPE_PAYSALARY; }, 8000));
+			Assert.NotEqual(month, Month);
+			int salary = 0;
+			for (int i = 0; i < Pd.clerks.Size(); i++)
+				salary += Ap.clerkData_[((java.lang.JInteger)Pd.clerks.ElementAt(i)).IntValue()].salary_;
+			salary -= salary % 100;
+			Assert.True(salary > 0);
+			Assert.Equal(salary, Pd.GetSalaryPay());
+			long money = Money;
+			Canvas.GetInstance().KeyClick(1 << 20);
+			GameRun.Frame();
+			Assert.Equal(money - salary, Money);
+			Assert.Equal(0, Pd.GetSalaryPay());
+		}
+	}
+}

@@ -1,0 +1,125 @@
+using data;
+using form;
+using kairo.unity.ui;
+using main;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class TitleTests
+	{
+		private const int LEFT = 1 << 16, DOWN = 1 << 19, SELECT = 1 << 20, SOFT1 = 1 << 21;
+
+		private static void Key(int bit)
+		{
+			Canvas.GetInstance().KeyClick(bit);
+			GameRun.Frame();
+		}
+
+		/// <summary>From any state: the title as the in-game "タイトルへ" opens it (intro skipped, Start chosen), slot 1 shown.</summary>
+		private static AppData ToSlot1()
+		{
+			GameRun.Start();
+			AppData apdat = AppData.GetInstance();
+			Assert.True(GameRun.RunUntil(() => GameRun.Top() != apdat.frmBoot_));
+			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
+			GameRun.Frame();
+			for (int i = 0; i < 2 && GameRun.Top().ToString() != "TitleForm:1"; i++)
+				Key(SELECT);
+			Assert.Equal("TitleForm:1", GameRun.Top().ToString());
+			while (apdat.frmTitle_.selectSave_ != 0)
+				Key(LEFT);
+			return apdat;
+		}
+
+		private static int Type()
+		{
+			return GameRun.Top() is SubForm s ? s.type_ : -1;
+		}
+
+		/// <summary>New game on slot 1 through the title, save from the game menu, back to the title, continue.</summary>
+		[Fact]
+		public void NewGameSaveContinueRoundTrip()
+		{
+			AppData apdat = ToSlot1();
+			Key(SELECT);
+			if (Type() == 20)
+			{
+				Key(DOWN);
+				Key(SELECT);
+				GameRun.Frame();
+			}
+			Assert.Equal(SubForm.TYPE_NEWGAME, Type());
+			Key(DOWN);
+			Key(DOWN);
+			Key(SELECT);
+			Assert.Same(apdat.frmGame_, GameRun.Top());
+			PlayerData p = PlayerData.GetInstance();
+			Assert.Equal(AppData.INIT_MONEY, apdat.save_.lngs[AppData.SAVEL_MONEY]);
+			Assert.Equal(apdat.frmTitle_.newGameName_, apdat.save_.strs[AppData.SAVES_NAME]);
+			Assert.NotNull(p.now_store[0]);
+
+			apdat.save_.lngs[AppData.SAVEL_MONEY] = 1234567L;
+			apdat.save_.ints[AppData.SAVEI_MONTH] = 7;
+			int[] kitchen = (int[])p.now_store[0].clerk_kitchen.Clone(), hall = (int[])p.now_store[0].clerk_hall.Clone();
+			int stock = p.clerks_stock.Size();
+			Key(SOFT1);
+			Assert.Equal(SubForm.TYPE_MAIN_MENU, Type());
+			Key(SOFT1);
+			Assert.True(GameRun.RunUntil(() => Type() == SubForm.TYPE_MAIN_MENU, 20));
+			Assert.NotEqual(-1, apdat.sysSave_.ints[AppData.SYSSAVEI_SAVE1_DATE]);
+
+			ToSlot1();
+			Key(SELECT);
+			Assert.Equal(20, Type());
+			Key(SELECT);
+			Assert.True(GameRun.RunUntil(() => GameRun.Top() == apdat.frmGame_, 5));
+			p = PlayerData.GetInstance();
+			Assert.Equal(1234567L, apdat.save_.lngs[AppData.SAVEL_MONEY]);
+			Assert.Equal(7, apdat.save_.ints[AppData.SAVEI_MONTH]);
+			Assert.Equal(kitchen, p.now_store[0].clerk_kitchen);
+			Assert.Equal(hall, p.now_store[0].clerk_hall);
+			Assert.Equal(stock, p.clerks_stock.Size());
+		}
+
+		/// <summary>The slot menu's delete empties slot 1: it shows as free and select starts a new game.</summary>
+		[Fact]
+		public void DeleteEmptiesSlot()
+		{
+			GameRun.NewGame();
+			AppData apdat = AppData.GetInstance();
+			apdat.SaveGame(0, false);
+			ToSlot1();
+			Key(SELECT);
+			Assert.Equal(20, Type());
+			Key(DOWN);
+			Key(DOWN);
+			Key(SELECT);
+			GameRun.Frame();
+			Assert.Contains("空きスロット", Graphics.FrameStrings);
+			Assert.True(apdat.LoadSystem());
+			Assert.Equal(-1, apdat.sysSave_.ints[AppData.SYSSAVEI_SAVE1_DATE]);
+			Key(SELECT);
+			Assert.Equal(SubForm.TYPE_NEWGAME, Type());
+		}
+
+		/// <summary>A BGM volume set on the config screen is read back by the next start's LoadSystem.</summary>
+		[Fact]
+		public void VolumeSurvivesRestart()
+		{
+			GameRun.NewGame();
+			AppData apdat = AppData.GetInstance();
+			int level = apdat.sysSave_.ints[AppData.SYSSAVEI_BGM_LEVEL];
+			int want = level > 0 ? level - 1 : level + 1;
+			FormManager.GetInstance().Push(new SubForm(SubForm.TYPE_CONFIG));
+			for (int i = 0; i < 3; i++)
+				Key(DOWN);
+			Key(level > 0 ? LEFT : 1 << 18);
+			Key(SELECT);
+			Assert.Same(apdat.frmGame_, GameRun.Top());
+			apdat.InitSystemSaveData();
+			Assert.True(apdat.LoadSystem());
+			Assert.Equal(want, apdat.sysSave_.ints[AppData.SYSSAVEI_BGM_LEVEL]);
+		}
+	}
+}
