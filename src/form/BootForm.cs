@@ -720,6 +720,16 @@ namespace form
         for (int index = 0; index < strArray19.Length; ++index)
           this.apdat_.eventData_[index] = new EventData(strArray19[index]);
         this.apdat_.eventData_ = (EventData[]) this.apdat_.AdjustDataList(this.apdat_.eventData_, 1);
+        try
+        {
+          stream1 = jarInflater.GetInputStream("evtstrs.txt");
+          EventData.LoadStringTable(JString.New(kairo.unity.util.StreamUtil.Read(stream1)));
+        }
+        finally
+        {
+          if (stream1 != null)
+            stream1.Close();
+        }
         ++this.loadCnt_;
         // The first line is skipped. Each following line is "menuIndex&v0,v1,..." and fills one
         // row of a menu-by-food matrix. menu_ and food_ must therefore be loaded first, and a row
