@@ -41,7 +41,7 @@ namespace form
 		/// STATE_SAVESLOT; each pair is an index into AppData.softLabels_ for the two soft labels.
 		/// A new state needs a row here.
 		/// </summary>
-		private static readonly int[][]	softLabels_ = { new int[] { 5, 0 }, new int[] { 0, 2 } };
+		private static readonly int[][]	softLabels_ = { new int[] { 5, 1 }, new int[] { 0, 2 } };
 
 		// ダイアログフォーム
 		private SubForm		dialog_;
