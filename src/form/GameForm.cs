@@ -42,6 +42,8 @@ namespace form
 		public const int DAY_SEC = 144;
 		/// <summary>save_.ints[SAVEI_TIME] の1日分 (10800 = 144 * 75).</summary>
 		public const int DAY_TIME = 10800;
+		/// <summary>1ヶ月の週数 (1日 = 1週).</summary>
+		public const int WEEK_MAX = 4;
 		private const int SEC_TIME = DAY_TIME / DAY_SEC;
 		/// <summary>朝 (6:00). ここから開店までが ChDaytime.</summary>
 		public const int MORNING_SEC = 6 * 6;
@@ -413,7 +415,7 @@ namespace form
 		}
 
 		/// <summary>
-		/// 時間帯ごとの速さ (FRAME_TIME1..4) で時計を進め, 24時を過ぎたら月を進める.
+		/// 時間帯ごとの速さ (FRAME_TIME1..4) で時計を進め, 24時を過ぎたら週を, WEEK_MAX 週で月を進める.
 		/// </summary>
 		private void UpdateClock()
 		{
@@ -424,7 +426,7 @@ namespace form
 			else add = AppData.FRAME_TIME4;
 
 			int time = apdat_.save_.ints[AppData.SAVEI_TIME] + add;
-			bool nextMonth = time >= DAY_TIME;
+			bool nextDay = time >= DAY_TIME;
 			apdat_.save_.ints[AppData.SAVEI_TIME_OLD] = apdat_.save_.ints[AppData.SAVEI_TIME];
 			apdat_.save_.ints[AppData.SAVEI_TIME] = time % DAY_TIME;
 			SetGameSec();
@@ -437,8 +439,9 @@ namespace form
 					apdat_.mplan_[plan].EndLeaderInstruct();
 				}
 			}
-			if (nextMonth)
+			if (nextDay && ++apdat_.save_.ints[AppData.SAVEI_WEEK] >= WEEK_MAX)
 			{
+				apdat_.save_.ints[AppData.SAVEI_WEEK] = 0;
 				NextMonth();
 			}
 		}
@@ -649,7 +652,7 @@ namespace form
 			filterMode = Image.Filter.Nearest;
 		}
 
-		/// <summary>年月・時刻・所持金.</summary>
+		/// <summary>年月週・時刻・所持金.</summary>
 		private void Draw_topBar(Graphics g)
 		{
 			int year = apdat_.save_.ints[AppData.SAVEI_YEAR];
@@ -664,7 +667,7 @@ namespace form
 				offHour_ = game_sec;
 				offMoney_ = money;
 				offSeason_ = season;
-				topBarDate_ = LT("<0>年目 <1>月", (year + 1) + "\t" + (month + 1));
+				topBarDate_ = LT("<0>年目 <1>月<2>週", (year + 1) + "\t" + (month + 1) + "\t" + (apdat_.save_.ints[AppData.SAVEI_WEEK] + 1));
 				topBarTime_ = hour + ":" + (game_sec % 6) + "0";
 				topBarMoney_ = YEN("円", money);
 			}

@@ -13,6 +13,7 @@ namespace Game.Tests
 		private static PlayerData Pd { get { return PlayerData.GetInstance(); } }
 		private static long Money { get { return Ap.save_.lngs[AppData.SAVEL_MONEY]; } }
 		private static int Month { get { return Ap.save_.ints[AppData.SAVEI_MONTH]; } }
+		private static int Week { get { return Ap.save_.ints[AppData.SAVEI_WEEK]; } }
 		private static int frame_;
 
 		/// <summary>
@@ -38,9 +39,9 @@ namespace Game.Tests
 		public void OneDayServesGuestsAndBooksWhatTheyPay()
 		{
 			GameRun.NewGame();
-			int store = Ap.GetNowStoreIndex(), month = Month, income = 0;
+			int store = Ap.GetNowStoreIndex(), month = Month, week = Week, income = 0;
 			long money = Money;
-			for (int f = 0; f < 8000 && Month == month; f++)
+			for (int f = 0; f < 8000 && Week == week; f++)
 			{
 				Step();
 				int inc = Pd.player_income[store][0][month][0];
@@ -49,7 +50,7 @@ namespace Game.Tests
 				income = inc;
 				money = Money;
 			}
-			Assert.NotEqual(month, Month);
+			Assert.NotEqual(week, Week);
 			Assert.True(Pd.player_restComeNum[store][month] > 0);
 			Assert.True(income > 0);
 		}
@@ -59,7 +60,7 @@ namespace Game.Tests
 		{
 			GameRun.NewGame();
 			int month = Month;
-			Assert.True(GameRun.RunUntil(() => { Step(); return GameRun.Top() is SubForm sf && sf.type_ == SubForm.TYPE_PAYSALARY; }, 8000));
+			Assert.True(GameRun.RunUntil(() => { Step(); return GameRun.Top() is SubForm sf && sf.type_ == SubForm.TYPE_PAYSALARY; }, 12000));
 			Assert.NotEqual(month, Month);
 			int salary = 0;
 			for (int i = 0; i < Pd.clerks.Size(); i++)
