@@ -37,6 +37,32 @@ namespace Game.Tests
 			return GameRun.Top() is SubForm s ? s.type_ : -1;
 		}
 
+		/// <summary>A tap on the title's Start row goes Canvas -> SurfaceManager -> GameView's touch component -> the title.</summary>
+		[Fact]
+		public void TapOnStartRowOpensTheSlots()
+		{
+			GameRun.Start();
+			AppData apdat = AppData.GetInstance();
+			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
+			GameRun.Frame();
+			if (GameRun.Top().ToString() == "TitleForm:1")
+				Key(1 << 22);
+			surface.GameView view = surface.GameView.GetInstance();
+			kairo.unity.surface.TouchComponent row = null;
+			Assert.True(GameRun.RunUntil(() =>
+			{
+				for (int i = 0; i < view.GetComponentLength(); i++)
+					if (view.GetComponent(i).id == 0 && view.GetComponent(i).value == 0)
+						return (row = view.GetComponent(i)) != null;
+				return false;
+			}, 300));
+			Canvas.GetInstance().OnTouch(kairo.unity.surface.MotionEvent.ACTION_DOWN, row.x + row.width / 2, row.y + row.height / 2);
+			Canvas.GetInstance().OnTouch(kairo.unity.surface.MotionEvent.ACTION_UP, row.x + row.width / 2, row.y + row.height / 2);
+			GameRun.Frame();
+			GameRun.Frame();
+			Assert.Equal("TitleForm:1", GameRun.Top().ToString());
+		}
+
 		/// <summary>New game on slot 1 through the title, save from the game menu, back to the title, continue.</summary>
 		[Fact]
 		public void NewGameSaveContinueRoundTrip()
