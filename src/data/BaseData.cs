@@ -14,7 +14,7 @@ namespace data
 		{
 		}
 
-		/// <summary>True when every bit of bit is set in flag_.</summary>
+		/// <summary>True when a bit of the mask bit is set in flag_.</summary>
 		public bool Check(int bit)
 		{
 			return kairo.unity.util.BitUtil.Check(flag_, bit);
