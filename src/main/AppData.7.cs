@@ -37,7 +37,6 @@ namespace main
 		public static readonly string[][] SOUND_FILENAME = {
 			new string[] { "bgm_title", "bgm_main1", "bgm_main2", "bgm_kakutoku", "bgm_ukiuki" },
 			new string[] { "se_open", "se_kanashimi", "se_lvup", "se_money1", "se_money2", "se_yorokobi", "se_close", "se_fanfale", "00kiran1", "03miss", "06decide", "09bu" } };
-		public const int BGM_IND_PLAY = RESSOUND_SND_BGM_MAIN1;
 		/// <summary>Soft-key label per SOFT_* id. Labels must differ: IsPushSoftLabel matches by text.</summary>
 		public static string[] softLabels_ = { "", "終了", "戻る", "ｾｰﾌﾞ", "ﾒﾆｭｰ", "ｻｲﾄ", "ﾋﾝﾄ", "変更", "外す", "説明", "切替", "削除", "ｷﾞﾌﾞｱｯﾌﾟ", "ｷｬﾝｾﾙ", "能力", "予想", "購入", "転職", "評価", "ﾚｼﾋﾟ", "在庫" };
 		/// <summary>Popup text per PUPID_*; &lt;n&gt; takes the n-th tab-separated argument.</summary>

@@ -92,11 +92,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopAllCoroutines()
-		{
-			coroutines_.Clear();
-		}
-
 		private void RunCoroutines()
 		{
 			foreach (Coroutine co in coroutines_.ToArray())

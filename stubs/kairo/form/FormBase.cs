@@ -27,11 +27,6 @@ namespace kairo.unity.form
 			return usable_;
 		}
 
-		public FormBase GetParent()
-		{
-			return parent_;
-		}
-
 		// Hooks the form manager calls: Init on push, Update on each frame while on top, Draw each
 		// frame, Resume when it is on top again, Finish when it leaves the stack.
 		public virtual bool Init()

@@ -61,11 +61,6 @@ namespace kairo.unity.surface
 			height_ = height;
 		}
 
-		public void SetWidth(int width)
-		{
-			width_ = width;
-		}
-
 		public void SetHeight(int height)
 		{
 			height_ = height;

@@ -11,13 +11,10 @@ namespace kairo.unity.ui
 		public const int KEY_RIGHT = 1 << 18;
 		public const int KEY_DOWN = 1 << 19;
 		public const int KEY_SELECT = 1 << 20;
-		public const int KEY_SOFT1 = 1 << 21;
-		public const int KEY_SOFT2 = 1 << 22;
 		public const int KEY_SELECT1 = 1 << 25;
 		public const int KEY_SELECT2 = 1 << 26;
 
 		private static Canvas instance_;
-		private static string lastBrowserUrl_;
 
 		private SurfaceManagerBase surfaceManager_;
 		private Graphics graphics_;
@@ -260,10 +257,9 @@ namespace kairo.unity.ui
 
 		// ---- browser ----
 
-		/// <summary>Stands in for opening a page: logs the URL and keeps it.</summary>
+		/// <summary>Stands in for opening a page: logs the URL.</summary>
 		public static void OpenBrowser(string url)
 		{
-			lastBrowserUrl_ = url;
 			System.Console.WriteLine("OpenBrowser " + url);
 		}
 
@@ -272,11 +268,6 @@ namespace kairo.unity.ui
 		{
 			System.Console.WriteLine("VersionUp");
 			OpenBrowser(url);
-		}
-
-		public static string GetLastBrowserUrl()
-		{
-			return lastBrowserUrl_;
 		}
 	}
 }

@@ -7,8 +7,6 @@ namespace kairo.unity.ui
 	public class Dialog
 	{
 		public const int DIALOG_INFO = 0;
-		public const int DIALOG_WARNING = 1;
-		public const int DIALOG_ERROR = 2;
 		public const int DIALOG_YESNO = 3;
 		public const int DIALOG_YESNOCANCEL = 4;
 
