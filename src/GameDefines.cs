@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// The game's build and flow settings shared by the game and the SDK glue. Every base URL comes
-/// from a setting pointing at this machine (GAME_SERVER_URL, default http://127.0.0.1:8780/);
-/// the SDK and the options reply may replace them at run time.
+/// from a setting pointing at this machine (Config.SERVER_URL: GAME_SERVER_URL, default
+/// http://127.0.0.1:8780/, ending in '/'); the SDK and the options reply may replace them at run time.
 /// </summary>
 public static class GameDefines
 {
@@ -14,7 +14,7 @@ public static class GameDefines
 	}
 
 	/// <summary>Base URL of the publisher's web servers (options, site, server list, PHP).</summary>
-	public static readonly string SERVER_URL = Setting("GAME_SERVER_URL", "http://127.0.0.1:8780/");
+	public static readonly string SERVER_URL = kairo.common.cfg.Config.SERVER_URL;
 
 	public static int GAME_ID = StrParser.ParseDecInt(Setting("GAME_ID", "0"), 0);
 	public static string Setting_GameServerID = Setting("GAME_SERVER_ID", "1");

@@ -1,7 +1,8 @@
 // Stand-in for the maker's and publisher's web servers (not rebuilt): an HTTP listener on this
 // machine (setting GAME_SERVER_URL, default http://127.0.0.1:8780/) answering each CGI from its
 // request: regist.php, dl.php (files from setting GAME_DL_DIR, default "res/dl"), save.php
-// (uploads kept under <save folder>/cgi), gameoptions (the SDK options JSON) and selfsite.
+// (uploads kept under <save folder>/cgi), gameoptions (the SDK options JSON) and selfsite (the
+// self-site button's URL from setting GAME_SELF_SITE_URL).
 using System;
 using System.Collections.Specialized;
 using System.IO;
@@ -126,8 +127,11 @@ public static class CgiServer
 				return Encoding.UTF8.GetBytes(json);
 			}
 			case "selfsite":
-				// One entry "id~flag~url"; flag 0: no self-site button.
-				return Encoding.UTF8.GetBytes((q["pid"] ?? "0") + "~0~");
+			{
+				// One entry "id~flag~url": flag 1 and the site URL when GAME_SELF_SITE_URL is set, else flag 0 (no self-site button).
+				string site = Environment.GetEnvironmentVariable("GAME_SELF_SITE_URL");
+				return Encoding.UTF8.GetBytes((q["pid"] ?? "0") + (string.IsNullOrEmpty(site) ? "~0~" : "~1~" + site));
+			}
 			default:
 				status = 404;
 				return new byte[0];

@@ -127,9 +127,14 @@ public class GSNetManager : MonoBehaviour
 		sender.GetType().GetMethod(method).Invoke(sender, args);
 	}
 
-	/// <summary>Starts the login chain (channel and version check first).</summary>
+	/// <summary>Starts the login chain (channel and version check first), unless the server list closed the server.</summary>
 	public void StartLogin()
 	{
+		if (!ThirdPartyPlatform.isCYAllowLogin)
+		{
+			UnityEngine.Debug.LogWarning("[GSNetManager] login refused: " + ThirdPartyPlatform.CYLoginWarningStr);
+			return;
+		}
 		CallSender("RequestCheckChannelAndVersion", ThirdPartyPlatform.ChannelId, Application.version, ThirdPartyPlatform.SDKVersion);
 	}
 

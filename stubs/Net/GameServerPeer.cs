@@ -1,6 +1,7 @@
 // Stand-in for the publisher's login and game servers (not rebuilt): an in-process peer that
 // decodes each request and computes its replies from it and from the state it keeps (accounts,
-// roles, cloud saves, orders, mail, redeem codes). No purchase is ever paid: Pay_Is_Buy answers
+// roles, cloud saves, orders, mail, redeem codes). The cloud saves are kept in the folder "server"
+// under the save folder (setting GAME_SAVE_DIR), one file a save, so later runs list them. No purchase is ever paid: Pay_Is_Buy answers
 // IsBuy, which is false unless a test sets it. The operators' side (system mail with items,
 // issuing redeem codes) is PostMail and AddRedeemCode.
 using System;
@@ -31,6 +32,30 @@ public class GameServerPeer
 	private long roleId_;
 	private int nextId_;
 	private List<KeyValuePair<PacketOpcode, byte[]>> out_;
+
+	public GameServerPeer()
+	{
+		if (Directory.Exists(SavesDir()))
+			foreach (string f in Directory.GetFiles(SavesDir()))
+			{
+				UserBucket s = Read<UserBucket>(File.ReadAllBytes(f));
+				saves_[s.operateId] = s;
+				nextId_ = Math.Max(nextId_, s.operateId);
+			}
+	}
+
+	private static string SavesDir()
+	{
+		return Path.Combine(kairo.unity.io.Folders.Save, "server");
+	}
+
+	private static void Keep(UserBucket s)
+	{
+		Directory.CreateDirectory(SavesDir());
+		MemoryStream ms = new MemoryStream();
+		Serializer.Serialize(ms, s);
+		kairo.unity.io.Folders.WriteAtomic(Path.Combine(SavesDir(), s.operateId.ToString()), ms.ToArray());
+	}
 
 	public static byte[] Proof(byte[] a, byte[] b)
 	{
@@ -191,12 +216,14 @@ public class GameServerPeer
 				C2GS_OSS_Put_Bucket_Req r = Read<C2GS_OSS_Put_Bucket_Req>(data);
 				UserBucket s = new UserBucket { operateId = ++nextId_, type = r.type, objKey = r.objKey, bucket = "local", gold = r.gold, fname = r.fname, saveTime = r.saveTime };
 				saves_[s.operateId] = s;
+				Keep(s);
 				Reply(op, new GS2C_OSS_Put_Bucket_Res { errorCode = OK, operateId = s.operateId, bufIndex = r.bufIndex, objKey = s.objKey, bucket = s.bucket, fname = s.fname });
 				break;
 			}
 			case PacketOpcode.C2GS_OSS_DEL_BUCKET_REQ:
 			{
 				C2GS_OSS_Del_Bucket_Req r = Read<C2GS_OSS_Del_Bucket_Req>(data);
+				File.Delete(Path.Combine(SavesDir(), r.operateId.ToString()));
 				Reply(op, new GS2C_OSS_Del_Bucket_Res { errorCode = saves_.Remove(r.operateId) ? OK : 10001, operateId = r.operateId });
 				break;
 			}
@@ -206,7 +233,10 @@ public class GameServerPeer
 				UserBucket s;
 				bool ok = saves_.TryGetValue(r.operateId, out s);
 				if (ok && r.result == 1)
+				{
 					s.md5 = r.md5;
+					Keep(s);
+				}
 				Reply(op, new GS2C_OSS_Notify_End_Res { errorCode = ok ? OK : 10001 });
 				break;
 			}

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Text;
 using Assets.Scripts.data;
 
 public class Singleton<T> where T : class, new()
@@ -30,10 +31,23 @@ public interface ICYReceiver
 	bool IfPayOrderFinish(string orderID);
 }
 
-/// <summary>Publisher data tables; only the word (text) table is read.</summary>
+/// <summary>
+/// Publisher data tables; only the word (text) table is read, from the bundled file words.txt
+/// (rows "id TAB text").
+/// </summary>
 public class DataTableManager
 {
-	public readonly Dictionary<int, string> words_ = new Dictionary<int, string>();
+	private readonly Dictionary<int, string> words_ = new Dictionary<int, string>();
+
+	public DataTableManager()
+	{
+		foreach (string row in Encoding.UTF8.GetString(kairo.unity.io.Storage.Read(0, false, "words.txt")).Split('\n'))
+		{
+			string[] f = row.TrimEnd('\r').Split('\t');
+			if (f.Length > 1)
+				words_[int.Parse(f[0])] = f[1];
+		}
+	}
 
 	/// <summary>The word with this id, or the id itself when the table lacks it.</summary>
 	public string GetWordText(int id)

@@ -12,8 +12,10 @@ using UnityEngine;
 
 public static class TalkingDataGA
 {
+	/// <summary>Analytics event: logged instead of sent.</summary>
 	public static void CY_Event(string name)
 	{
+		UnityEngine.Debug.Log("[SDK] event " + name);
 	}
 
 	/// <summary>Schedules a local notification delaySeconds from now.</summary>
@@ -83,10 +85,11 @@ public static class TalkingDataGA
 }
 
 /// <summary>
-/// The native side of the SDK. At start it reports its set-up to the receiver (init, SDK version,
-/// pay channel, options request, SDK login use, quit handling, goods list), from settings
-/// GAME_ID, GAME_CHANNEL (default "1000"), GAME_SDK_VERSION (default "1.0"), GAME_PAY_CHANNEL
-/// (default "12") and GAME_AD_OFF_PRICE; then it delivers queued messages once a frame.
+/// The native side of the SDK. At start it reports its set-up to the receiver (init, server list,
+/// SDK version, pay channel, options request, SDK login use, quit handling, goods list), from
+/// settings GAME_SERVER_URL, GAME_SERVER_STATUS (default "1": open; "-1" closed), GAME_ID,
+/// GAME_CHANNEL (default "1000"), GAME_SDK_VERSION (default "1.0"), GAME_PAY_CHANNEL (default
+/// "12") and GAME_AD_OFF_PRICE; then it delivers queued messages once a frame.
 /// </summary>
 public class PlatformSdk : MonoBehaviour
 {
@@ -125,6 +128,8 @@ public class PlatformSdk : MonoBehaviour
 	private void Start()
 	{
 		Send("CY_InitFinished", string.Empty);
+		Uri server = new Uri(kairo.common.cfg.Config.SERVER_URL);
+		Send("CY_SetServerListURLStr", "host=" + server.Host + "|port=" + server.Port + "|desp=server closed|status=" + Setting("GAME_SERVER_STATUS", "1"));
 		Send("SetSDKVerison", Setting("GAME_SDK_VERSION", "1.0"));
 		Send("CY_SetPayChannelID", Setting("GAME_PAY_CHANNEL", "12"));
 		Send("CheckGameHttpOptionsCall", Setting("GAME_ID", "0") + "|" + channel_);

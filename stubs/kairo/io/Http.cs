@@ -1,6 +1,10 @@
-// Stand-in for the kairo framework's Http: a synchronous HTTP request (System.Net.Http).
+// Stand-in for the kairo framework's Http: a synchronous HTTP request (System.Net.Http). After a
+// request to a service CGI (under Config.URL_CGI) went through, it tells the service
+// (KairoBase.Connected); the registration CGI's answer logs the player in to the service.
 using System;
 using System.Net.Http;
+using kairo.common.cfg;
+using kairo.unity.system;
 
 namespace kairo.unity.io
 {
@@ -16,6 +20,7 @@ namespace kairo.unity.io
 		public static byte[] Connect(string url, byte[] data, bool post)
 		{
 			errorText_ = null;
+			byte[] body;
 			try
 			{
 				HttpRequestMessage req = new HttpRequestMessage(post ? HttpMethod.Post : HttpMethod.Get, url);
@@ -25,7 +30,7 @@ namespace kairo.unity.io
 				{
 					if (!res.IsSuccessStatusCode)
 						throw new HttpRequestException("HTTP " + (int)res.StatusCode + " " + res.ReasonPhrase, null, res.StatusCode);
-					return res.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+					body = res.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
 				}
 			}
 			catch (Exception e)
@@ -33,6 +38,14 @@ namespace kairo.unity.io
 				errorText_ = e.Message;
 				throw;
 			}
+			if (KairoBase.instance_ != null && url.StartsWith(Config.URL_CGI))
+			{
+				string cgi = url.Substring(Config.URL_CGI.Length).Split('?')[0];
+				if (cgi == "regist.php")
+					KairoBase.instance_.login_ = true;
+				KairoBase.instance_.Connected(cgi, data, false);
+			}
+			return body;
 		}
 
 		/// <summary>The error of the last Connect when it failed, or null.</summary>

@@ -11,7 +11,7 @@ namespace kairo.unity.system
 		/// <summary>This build's version, and the newest one the version check reported.</summary>
 		public int appliVersion_;
 		public int latestVersion_;
-		/// <summary>Whether the player is logged in to the service.</summary>
+		/// <summary>Whether the player is logged in to the service: set once the registration CGI answered.</summary>
 		public bool login_;
 
 		public int GetLatestVersion()
@@ -57,8 +57,8 @@ namespace kairo.unity.system
 		{
 		}
 
-		/// <summary>Called after a request to a service CGI went through.</summary>
-		protected virtual void Connected(string cgi, byte[] send, bool split)
+		/// <summary>Called by Http after a request to a service CGI went through.</summary>
+		protected internal virtual void Connected(string cgi, byte[] send, bool split)
 		{
 			System.Console.WriteLine("Connected " + cgi + " (" + (send == null ? 0 : send.Length) + " bytes)");
 		}

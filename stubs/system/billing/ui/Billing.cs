@@ -48,7 +48,6 @@ namespace system.billing.ui
 	{
 		private static BillingManager instance_;
 		private readonly BillingItem[] items_ = new BillingItem[0];
-		public int registered_;
 
 		public static BillingManager GetInstance()
 		{
@@ -66,12 +65,13 @@ namespace system.billing.ui
 		/// <summary>Registers the bought items the market reports; the market here reports none.</summary>
 		public void ConnectRegistMarketPurchase()
 		{
-			registered_ = 0;
+			int registered = 0;
 			foreach (BillingItem item in items_)
 			{
 				if (item.Check(BillingItem.FLAG_PURCHASED))
-					registered_++;
+					registered++;
 			}
+			UnityEngine.Debug.Log("[billing] market purchases registered: " + registered + " of " + items_.Length + " items");
 		}
 	}
 }
