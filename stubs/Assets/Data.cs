@@ -205,11 +205,6 @@ namespace Assets.Scripts.data
 		public int NewMailCount;
 		private readonly List<Mail> inBox_ = new List<Mail>();
 
-		public List<Mail> GetInBoxMail()
-		{
-			return inBox_;
-		}
-
 		public void ClearBoxMail()
 		{
 			inBox_.Clear();

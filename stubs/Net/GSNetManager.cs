@@ -41,11 +41,6 @@ public class GSNetManager : MonoBehaviour
 		return udid_;
 	}
 
-	public bool IsConnected()
-	{
-		return gsConnected_;
-	}
-
 	private static bool IsGameServer(PacketOpcode op)
 	{
 		return (int)op >= 2000;

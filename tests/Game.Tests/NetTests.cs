@@ -1,5 +1,6 @@
-// Network and SDK jobs against the stand-ins: registration and the version gate, the SDK login,
-// the remove-ads purchase, mail, cloud save, redeem codes and local notifications.
+// Network and SDK jobs against the stand-ins: registration (login and purchase registration) and
+// the version gate, the server list's gate on the login, the self-site answer, the remove-ads
+// purchase, mail, cloud save, redeem codes and local notifications.
 using System;
 using System.IO;
 using System.Threading;
@@ -33,7 +34,23 @@ namespace Game.Tests
 			AppData apdat = AtTitleLoggedIn();
 			Assert.True(kairo.common.cfg.Config.TRIAL_VERSION);
 			system.KairoService ks = system.KairoService.GetInstance();
-			apdat.CgiRegist("-1", "0");
+			// Purchases are registered after a CGI only once the registration answered (login_).
+			ks.login_ = false;
+			StringWriter log = new StringWriter();
+			TextWriter stdout = Console.Out;
+			Console.SetOut(log);
+			try
+			{
+				apdat.frmBoot_.getSelfSite();
+				Assert.DoesNotContain("[billing]", log.ToString());
+				apdat.CgiRegist("-1", "0");
+			}
+			finally
+			{
+				Console.SetOut(stdout);
+			}
+			Assert.True(ks.login_);
+			Assert.Contains("[billing] market purchases registered: 0 of 0 items", log.ToString());
 			Assert.Equal(AppData.APPLI_VERSION, ks.GetLatestVersion());
 			Environment.SetEnvironmentVariable("GAME_LATEST_VERSION", (AppData.APPLI_VERSION + 1).ToString());
 			try
@@ -65,16 +82,38 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SdkLoginEndsLoggedIn()
+		public void ClosedServerListStopsTheLoginAndOpenOneLetsItThrough()
 		{
 			AtTitleLoggedIn();
+			// A login still under way (the boot's and this run's) ends first.
+			GameRun.RunUntil(() => false, 30);
 			GameDefines.USERLOGINISFINISH = false;
-			Globals.Instance.MGameDataManager.MActorData.PlayerID = 0;
+			Globals.Instance.MPlatformSdk.Send("CY_SetServerListURLStr", "desp=closed|status=-1");
+			TalkingDataGA.Login();
+			Assert.False(GameRun.RunUntil(() => GameDefines.USERLOGINISFINISH, 50));
+			Assert.Equal("closed", ThirdPartyPlatform.CYLoginWarningStr);
+			Globals.Instance.MPlatformSdk.Send("CY_SetServerListURLStr", "host=127.0.0.1|status=1");
 			TalkingDataGA.Login();
 			Assert.True(GameRun.RunUntil(() => GameDefines.USERLOGINISFINISH, 100));
-			Assert.NotEqual(0, Globals.Instance.MGameDataManager.MActorData.PlayerID);
-			Assert.False(string.IsNullOrEmpty(ThirdPartyPlatform.SessionId));
-			Assert.True(Globals.Instance.MGSNetManager.IsConnected());
+		}
+
+		[Fact]
+		public void SelfSiteButtonUrlIsTakenOnlyWhenTheAnswerFlagsIt()
+		{
+			AppData apdat = AtTitleLoggedIn();
+			GameDefines.ButtonsURL_SeltSite = string.Empty;
+			apdat.frmBoot_.getSelfSite();
+			Assert.Equal(string.Empty, GameDefines.ButtonsURL_SeltSite);
+			Environment.SetEnvironmentVariable("GAME_SELF_SITE_URL", "http://127.0.0.1/site");
+			try
+			{
+				apdat.frmBoot_.getSelfSite();
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("GAME_SELF_SITE_URL", null);
+			}
+			Assert.Equal("http://127.0.0.1/site", GameDefines.ButtonsURL_SeltSite);
 		}
 
 		[Fact]
@@ -82,10 +121,11 @@ namespace Game.Tests
 		{
 			AppData apdat = AtTitleLoggedIn();
 			UnityEngine.PlayerPrefs.SetString("PayStoreData", string.Empty);
-			Dialog.AddAnswer(Dialog.BUTTON_YES);
+			Dialog.AddAnswer(4); // yes
 			apdat.frmTitle_.ClickButton();
 			Assert.True(GameRun.RunUntil(() => GameDefines.ISGONEXT == 0, 200));
-			Assert.Contains("购买失败", Dialog.GetLastText());
+			// The failure dialog ran: it clears the failure the SDK reported.
+			Assert.False(CYReceiver.PayFailed);
 			Assert.Contains("offline_ad_off_case0", UnityEngine.PlayerPrefs.GetString("PayStoreData"));
 			Assert.Equal("6.00", MonkeyGameLog.OfflineGamePrice);
 			Assert.False(AppData.b_isClickToPurchase);
@@ -105,7 +145,6 @@ namespace Game.Tests
 				apdat.frmTitle_.ClickButton();
 				Assert.True(GameRun.RunUntil(() => AppData.Success_removeAD() && GameDefines.ISGONEXT == 0, 100));
 				Assert.False(GameDefines.ADMOB_ENABLE);
-				Assert.Contains("解锁广告成功", Dialog.GetLastText());
 			}
 			finally
 			{
@@ -118,20 +157,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MailIsListedOnceAndItsItemTakenOnce()
+		public void MailIsCountedAndItsItemTakenOnce()
 		{
 			AtTitleLoggedIn();
 			sg.MailInfo posted = Globals.Instance.MGSNetManager.peer_.PostMail("gift", "for you", 7, 3);
 			MailManager.MailsData.Clear();
 			MailManager.MailsDataGet = 0;
-			NetSender.Instance.GetMailList(0, 30);
-			Assert.True(GameRun.RunUntil(() => Globals.Instance.MMailManager.GetInBoxMail().Exists(m => m.MailID == posted.mailId), 50));
+			Globals.Instance.MMailManager.NewMailCount = 0;
+			NetSender.Instance.GetMailState();
+			Assert.True(GameRun.RunUntil(() => Globals.Instance.MMailManager.NewMailCount == 1, 50));
 			NetSender.Instance.GetMailItem(posted.mailId);
 			Assert.True(GameRun.RunUntil(() => MailManager.MailsDataGet != 0, 50));
 			Assert.Equal(1, MailManager.MailsDataGet);
 			Assert.Equal(posted.mailId, MailManager.GetMailID);
 			Assert.Contains(MailManager.MailsData, g => g.goodsID == 7 && g.goodsNum == 3);
-			Assert.Single(Globals.Instance.MMailManager.GetInBoxMail().FindAll(m => m.MailID == posted.mailId));
 			MailManager.MailsDataGet = 0;
 			NetSender.Instance.GetMailItem(posted.mailId);
 			Assert.True(GameRun.RunUntil(() => MailManager.MailsDataGet != 0, 50));

@@ -12,11 +12,9 @@ namespace kairo.unity.ui
 
 		public const int BUTTON_OK = 1;
 		public const int BUTTON_CANCEL = 2;
-		public const int BUTTON_YES = 4;
 		public const int BUTTON_NO = 8;
 
 		private static readonly Queue<int> answers_ = new Queue<int>();
-		private static string lastText_;
 
 		private readonly int type_;
 		private readonly string title_;
@@ -36,12 +34,6 @@ namespace kairo.unity.ui
 				answers_.Enqueue(button);
 		}
 
-		/// <summary>Title and text of the last dialog shown.</summary>
-		public static string GetLastText()
-		{
-			return lastText_;
-		}
-
 		public void SetText(string text)
 		{
 			text_ = text;
@@ -55,11 +47,10 @@ namespace kairo.unity.ui
 		/// <summary>Shows the dialog and returns the pressed button (BUTTON_*).</summary>
 		public int Show()
 		{
-			lastText_ = title_ + ": " + text_;
 			int answer;
 			lock (answers_)
 				answer = answers_.Count > 0 ? answers_.Dequeue() : (type_ == DIALOG_YESNO ? BUTTON_NO : type_ == DIALOG_YESNOCANCEL ? BUTTON_CANCEL : BUTTON_OK);
-			System.Console.WriteLine("Dialog " + lastText_ + (buttons_ == null ? string.Empty : " [" + string.Join("/", buttons_) + "]") + " -> " + answer);
+			System.Console.WriteLine("Dialog " + title_ + ": " + text_ + (buttons_ == null ? string.Empty : " [" + string.Join("/", buttons_) + "]") + " -> " + answer);
 			return answer;
 		}
 	}
