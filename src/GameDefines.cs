@@ -3,7 +3,8 @@ using System;
 /// <summary>
 /// The game's build and flow settings shared by the game and the SDK glue. Every base URL comes
 /// from a setting pointing at this machine (Config.SERVER_URL: GAME_SERVER_URL, default
-/// http://127.0.0.1:8780/, ending in '/'); the SDK and the options reply may replace them at run time.
+/// http://127.0.0.1:8780/, ending in '/'); the SDK and the options reply may replace them at run
+/// time.
 /// </summary>
 public static class GameDefines
 {

@@ -128,7 +128,8 @@ public static class CgiServer
 			}
 			case "selfsite":
 			{
-				// One entry "id~flag~url": flag 1 and the site URL when GAME_SELF_SITE_URL is set, else flag 0 (no self-site button).
+				// One entry "id~flag~url": flag 1 and the site URL when GAME_SELF_SITE_URL is set,
+				// else flag 0 (no self-site button).
 				string site = Environment.GetEnvironmentVariable("GAME_SELF_SITE_URL");
 				return Encoding.UTF8.GetBytes((q["pid"] ?? "0") + (string.IsNullOrEmpty(site) ? "~0~" : "~1~" + site));
 			}

@@ -1,9 +1,9 @@
 // Stand-in for the publisher's login and game servers (not rebuilt): an in-process peer that
 // decodes each request and computes its replies from it and from the state it keeps (accounts,
 // roles, cloud saves, orders, mail, redeem codes). The cloud saves are kept in the folder "server"
-// under the save folder (setting GAME_SAVE_DIR), one file a save, so later runs list them. No purchase is ever paid: Pay_Is_Buy answers
-// IsBuy, which is false unless a test sets it. The operators' side (system mail with items,
-// issuing redeem codes) is PostMail and AddRedeemCode.
+// under the save folder (setting GAME_SAVE_DIR), one file a save, so later runs list them. No
+// purchase is ever paid: Pay_Is_Buy answers IsBuy, which is false unless a test sets it. The
+// operators' side (system mail with items, issuing redeem codes) is PostMail and AddRedeemCode.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,8 @@
 // Stand-in for the platform SDK: the bridge the game calls (TalkingDataGA: analytics, ads, login,
 // payment, notifications, quit) and the native side (PlatformSdk), which answers by calling the
 // game's receiver component (CYReceiver) by method name, one frame later, as UnitySendMessage
-// would. Analytics and ads do nothing; no payment service exists, so every payment fails.
+// would. Analytics events are logged, ads do nothing; no payment service exists, so every payment
+// fails.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
