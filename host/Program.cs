@@ -6,6 +6,7 @@
 //   dump       print the strings drawn in the last frame
 //   answer N   the next OS dialog answers button N (1 OK, 2 cancel, 4 yes, 8 no)
 //   removead   press the title's remove-ads button (the engine UI button calling TitleForm.ClickButton)
+//   text NAME  the device keyboard: the open keyboard ends with NAME typed; `text` alone cancels it
 //   quit       stop
 // Usage: dotnet run --project host -- <script> [--debug]   (--debug turns Config.DEBUG_CMD on)
 using System;
@@ -87,6 +88,9 @@ internal static class Program
 					break;
 				case "removead":
 					Run("removead", main.AppData.GetInstance().frmTitle_.ClickButton);
+					break;
+				case "text":
+					system.form.KeyboardForm.Input(w.Length > 1 ? raw.Trim().Substring(4).Trim() : null);
 					break;
 				case "quit":
 					return 0;

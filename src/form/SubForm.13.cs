@@ -714,9 +714,18 @@ namespace form
 			return true;
 		}
 
-		/// <summary>Rows: 0 store name, 1 first menu (left/right), 2 start.</summary>
+		/// <summary>Rows: 0 store name (the keyboard), 1 first menu (left/right), 2 start.</summary>
 		private bool Update_newGame()
 		{
+			if (keyboard_ != null)
+			{
+				if (keyboard_.IsEnd())
+				{
+					apdat_.frmTitle_.newGameName_ = keyboard_.GetText();
+					keyboard_ = null;
+				}
+				return true;
+			}
 			MoveCursor(3, KEY_UP, KEY_DOWN);
 			int kinds = NEWGAME_BFORM_STR.Length;
 			if (select_ == 1 && canvas_.CheckKeyRepeat(KEY_LEFT))
@@ -730,6 +739,10 @@ namespace form
 			if (IsBack())
 			{
 				return PopResult(-1);
+			}
+			if (IsDecide() && select_ == 0)
+			{
+				keyboard_ = new system.form.KeyboardForm(KEYBOARDINPUT_ID_STORENAME, apdat_.frmTitle_.newGameName_);
 			}
 			if (IsDecide() && select_ == 2)
 			{

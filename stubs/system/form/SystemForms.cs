@@ -22,8 +22,40 @@ namespace system.form
 		}
 	}
 
-	/// <summary>The software keyboard form a SubForm may hold.</summary>
+	/// <summary>The software keyboard a SubForm holds: opens on a text and ends when the device
+	/// keyboard answers (Input: the host's `text` command), with the typed text or, cancelled, the old one.</summary>
 	public class KeyboardForm
 	{
+		private static KeyboardForm open_;
+		private string text_;
+		private bool end_;
+
+		public KeyboardForm(int id, string text)
+		{
+			text_ = text;
+			open_ = this;
+			System.Console.WriteLine("Keyboard " + id + " opens on " + text);
+		}
+
+		/// <summary>The device keyboard's answer to the open keyboard: the typed text, or null to cancel.</summary>
+		public static void Input(string text)
+		{
+			if (open_ == null)
+				return;
+			if (text != null)
+				open_.text_ = text;
+			open_.end_ = true;
+			open_ = null;
+		}
+
+		public bool IsEnd()
+		{
+			return end_;
+		}
+
+		public string GetText()
+		{
+			return text_;
+		}
 	}
 }
