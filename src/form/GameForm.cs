@@ -385,6 +385,7 @@ namespace form
 						int[] p = (int[])touchCameraPoint_.ElementAt(touchCameraPoint_.Size() - 1);
 						Camera.cursor_pos.Set(p[0] - Camera.DRAW_CENTER_X + Camera.pos.x_,
 							Camera.DRAW_VIEW_Y + Camera.DRAW_VIEW_H - p[1] - Camera.DRAW_CENTER_Y + Camera.pos.y_, 0);
+						apdat_.camera.SetCursorAddress(apdat_.GetNowStoreIndex());
 						apdat_.camera.notDisp_cnt = Camera.NOTDISP_MAX;
 						canvas_.KeyClick(1 << 20);
 					}
