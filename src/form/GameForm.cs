@@ -143,6 +143,8 @@ namespace form
 		private int reportCnt_;
 		private int reportOutCnt_;
 		private int lastPdTime_;
+		/// <summary>月末のオートセーブ待ち. 給料などの画面を閉じてこの画面が一番上に戻った時に書く.</summary>
+		private bool autoSave_;
 
 
 		public GameForm()
@@ -173,6 +175,7 @@ namespace form
 			touchCameraDecimal_.Set(0, 0, 0);
 			touchDragCamera_ = false;
 			touchBuildDrag_ = false;
+			autoSave_ = false;
 			SetGameSoftLabel();
 			if (offscreen_ == null)
 			{
@@ -194,6 +197,11 @@ namespace form
 
 			if (IsTopFormMain())
 			{
+				if (autoSave_)
+				{
+					autoSave_ = false;
+					apdat_.SaveGame(AppData.currentSaveSlot_, true);
+				}
 				if (Config.DEBUG_CMD && canvas_.CheckKeyPulse(1))
 				{
 					return Push(new DebugForm());
@@ -236,7 +244,6 @@ namespace form
 			UpdateSound();
 			UpdateReport();
 			UpdateDelayEvents();
-			UpdatePopupScripts();
 
 			lastPdTime_ = (int)(JSystem.CurrentTimeMillis() - start);
 			if (SHOW_PDTIME == 1)
@@ -447,7 +454,7 @@ namespace form
 			}
 		}
 
-		/// <summary>月替わり: 暦, 収支の年替わり, 給料, オートセーブ.</summary>
+		/// <summary>月替わり: 暦, 収支の年替わり, 給料. オートセーブは給料を払った後 (Update).</summary>
 		private void NextMonth()
 		{
 			apdat_.save_.ints[AppData.SAVEI_MONTH]++;
@@ -478,7 +485,7 @@ namespace form
 			{
 				SetAllDraw();
 			}
-			apdat_.SaveGame(AppData.currentSaveSlot_, true);
+			autoSave_ = true;
 			if (p_data.clerks.Size() > 0 && p_data.GetSalaryPay() > 0)
 			{
 				Push(new SubForm(SubForm.TYPE_PAYSALARY));
@@ -856,23 +863,6 @@ namespace form
 				apdat_.delayEvents_.RemoveElementAt(i);
 				apdat_.ExecuteScript(apdat_.GetDelayScript(evt.delayId_), true, evt.args_, evt.argi_, evt.line_, evt.rideChara_);
 			}
-		}
-
-		/// <summary>画面が一番上に戻った時に, ためておいたスクリプトを一つずつ実行する.</summary>
-		private void UpdatePopupScripts()
-		{
-			if (apdat_.popupScriptBuffer_ == null || apdat_.popupScriptBuffer_.Size() == 0 || !IsTopFormMain())
-			{
-				return;
-			}
-			object[] entry = (object[])apdat_.popupScriptBuffer_.ElementAt(0);
-			apdat_.popupScriptBuffer_.RemoveElementAt(0);
-			int popId = ((JInteger)entry[1]).IntValue();
-			if (popId >= 0)
-			{
-				apdat_.AddPopupMessage(popId, (string)entry[2]);
-			}
-			apdat_.ExecuteScript((int[])entry[0], true, (string)entry[2], null);
 		}
 	}
 }

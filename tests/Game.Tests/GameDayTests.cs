@@ -1,4 +1,5 @@
-// The restaurant day on the game screen (form.GameForm): guests are served and pay, the month ends, the salary is taken.
+// The restaurant day on the game screen (form.GameForm): guests are served and pay, the month ends, the salary is taken
+// and the auto save written.
 using data;
 using form;
 using kairo.unity.ui;
@@ -55,8 +56,10 @@ namespace Game.Tests
 			Assert.True(income > 0);
 		}
 
+		/// <summary>The salary screen takes the salary; the month-end auto save, written once the game screen is
+		/// back on top, holds the money after it: a game continued from it has the salary taken.</summary>
 		[Fact]
-		public void MonthEndTakesTheSalaryOfTheClerksWhoWorked()
+		public void MonthEndTakesTheSalaryOfTheClerksWhoWorkedBeforeTheAutoSave()
 		{
 			GameRun.NewGame();
 			int month = Month;
@@ -73,6 +76,12 @@ namespace Game.Tests
 			GameRun.Frame();
 			Assert.Equal(money - salary, Money);
 			Assert.Equal(0, Pd.GetSalaryPay());
+			Assert.True(GameRun.RunUntil(() => { Step(); return GameRun.Top() == Ap.frmGame_; }));
+			GameRun.Frame();
+			month = Month;
+			Ap.LoadGame(0, true);
+			Assert.Equal(month, Month);
+			Assert.Equal(money - salary, Money);
 		}
 	}
 }
