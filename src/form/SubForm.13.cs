@@ -275,6 +275,10 @@ namespace form
 				case TYPE_CLEARPOINT:
 					Draw_clearPoint(g);
 					return;
+				case TYPE_AREA_INFO:
+				case TYPE_AREA_INFO_FROM_M:
+					p_data.Area_draw(g, this);
+					return;
 				case TYPE_CLERK_ALL:
 				case TYPE_RECIPE_DICTIONARY:
 				case TYPE_STORE_REPORT:

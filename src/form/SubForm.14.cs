@@ -37,7 +37,6 @@ namespace form
 				case TYPE_CLERK_INFO:
 				case TYPE_CLERK_INFO_FROM_MAIN:
 				case TYPE_CLERK_INFO_FROM_ALL:
-				case TYPE_CLERK_SELECT:
 					return Update_clerkInfo();
 				case TYPE_CLERK_MANAGER:
 					return Update_clerkManager();
@@ -170,32 +169,28 @@ namespace form
 		//----------------------------------------
 
 		/// <summary>The clerk an info screen shows: the page2_-th of its list (26 applicants or
-		/// the same post, 30 the waiting room) or clerkData_index (27, 28).</summary>
+		/// the same post) or clerkData_index (27, 28).</summary>
 		private ClerkData ShownClerk()
 		{
 			if (type_ == TYPE_CLERK_INFO)
 			{
 				return (ClerkData)ary2.ElementAt(page2_);
 			}
-			if (type_ == TYPE_CLERK_SELECT)
-			{
-				return p_data.clerks_stock.Size() == 0 ? null : apdat_.clerkData_[((JInteger)p_data.clerks_stock.ElementAt(page2_)).IntValue()];
-			}
 			return apdat_.clerkData_[clerkData_index];
 		}
 
 		/// <summary>Left/right pages the list; 転職 opens the job change for the clerk's post;
-		/// select serves a dish to the clerk (30 picks the clerk instead).</summary>
+		/// select serves a dish to the clerk.</summary>
 		private bool Update_clerkInfo()
 		{
-			int n = type_ == TYPE_CLERK_INFO ? ary2.Size() : type_ == TYPE_CLERK_SELECT ? p_data.clerks_stock.Size() : 1;
+			int n = type_ == TYPE_CLERK_INFO ? ary2.Size() : 1;
 			if (n > 1 && (canvas_.CheckKeyRepeat(KEY_LEFT) || canvas_.CheckKeyRepeat(KEY_RIGHT)))
 			{
 				page2_ = (page2_ + (canvas_.CheckKeyRepeat(KEY_LEFT) ? n - 1 : 1)) % n;
 				SetClerkWindowData(type_);
 			}
 			ClerkData clerk = ShownClerk();
-			if (IsBack() || clerk == null)
+			if (IsBack())
 			{
 				return PopResult(-1);
 			}
@@ -207,11 +202,6 @@ namespace form
 			}
 			if (IsDecide())
 			{
-				if (type_ == TYPE_CLERK_SELECT)
-				{
-					clerkData_index = clerk.id_;
-					return PopResult(0);
-				}
 				SubForm f = new SubForm(TYPE_MENUPROVIDE);
 				f.clerkData_index = clerk.id_;
 				return Push(f);
@@ -733,6 +723,13 @@ namespace form
 		/// touching a row selects it.</summary>
 		private void DrawRows(Graphics g, string title, string[] rows, bool list)
 		{
+			DrawRows(g, title, rows, list ? TP_SELECT : 0, select_);
+		}
+
+		/// <summary>The same with the cursor on cursor, whose touches set the value touch (none when 0).</summary>
+		private void DrawRows(Graphics g, string title, string[] rows, int touch, int cursor)
+		{
+			bool list = touch != 0;
 			int h = 40 + System.Math.Min(rows.Length, 9) * 16;
 			apdat_.DrawWindow(g, 216, h, 0, LT(title));
 			int y = 120 - h / 2 + 24;
@@ -742,8 +739,8 @@ namespace form
 				int yy = y + (i - top) * 16;
 				if (list)
 				{
-					DrawCommand(g, rows[i], 120, yy, Graphics.HCENTER, true, select_ == i);
-					GameView.AddTouch(g, GameView.ID_SLIST, 20, yy - 2, 200, 16, TP_SELECT | i);
+					DrawCommand(g, rows[i], 120, yy, Graphics.HCENTER, true, cursor == i);
+					GameView.AddTouch(g, GameView.ID_SLIST, 20, yy - 2, 200, 16, touch | i);
 				}
 				else
 				{
@@ -768,6 +765,20 @@ namespace form
 			return new string[] { c.name_, c.job_.name_ + " Lv" + c.job_lv_[c.job_.id_],
 				ClerkData.PARAM_STR[0] + " " + c.disp_v[0] + "  " + ClerkData.PARAM_STR[1] + " " + c.disp_v[1],
 				ClerkData.PARAM_STR[2] + " " + c.disp_v[2] + "  " + ClerkData.PARAM_STR[3] + " " + c.disp_v[3] };
+		}
+
+		private static string[] MenuRows(Menu m)
+		{
+			return new string[] { m.name_, LT("販売価格") + " " + YEN("円", m.menu_param_[Menu.MENUPARAM_PRICE]),
+				LT("味") + " " + m.menu_taste_ / 1000, LT("魅力") + " " + m.menu_charm_ / 1000 };
+		}
+
+		/// <summary>The store a plan opens, moves to or extends, with its scale.</summary>
+		private string[] PlanStoreRows(bool extend)
+		{
+			ManagePlan plan = apdat_.mplan_[mplan_index];
+			Store store = extend ? p_data.now_store[plan.taskOpt_storeNumber_] : apdat_.store_[plan.acting_dataAry[0]];
+			return new string[] { store.name_, store.scale_explain_[store.extend_num] };
 		}
 
 		/// <summary>Window and rows of the types no draw piece covers; false when the type has none.</summary>
@@ -797,7 +808,6 @@ namespace form
 				case TYPE_CLERK_INFO:
 				case TYPE_CLERK_INFO_FROM_MAIN:
 				case TYPE_CLERK_INFO_FROM_ALL:
-				case TYPE_CLERK_SELECT:
 				{
 					ClerkData c = ShownClerk();
 					DrawRows(g, "店員情報", c == null ? new string[0] : ClerkRows(c), false);
@@ -868,6 +878,134 @@ namespace form
 				}
 				case TYPE_PAYSALARY:
 					DrawRows(g, "人件費", new string[] { LT("支払う") + " " + YEN("円", p_data.GetSalaryPay()), LT("店員一覧") }, true);
+					return true;
+				case TYPE_PAYSALARY_LIST:
+				{
+					string[] rows = new string[p_data.clerks.Size()];
+					for (int i = 0; i < rows.Length; i++)
+					{
+						ClerkData c = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(i)).IntValue()];
+						rows[i] = c.name_ + " " + YEN("円", c.totalSalary_);
+					}
+					DrawRows(g, "人件費", rows, false);
+					return true;
+				}
+				case TYPE_STORE_START:
+					DrawRows(g, "営業開始に失敗", new string[0], false);
+					return true;
+				case TYPE_AREA_START:
+					DrawRows(g, "地域営業に失敗", new string[0], false);
+					return true;
+				case TYPE_TVNEWS:
+					DrawRows(g, "TVニュース", new string[0], false);
+					return true;
+				case TYPE_FOODSEARCH_MAIN:
+				{
+					int[] found = p_data.getFsItem_now;
+					DrawRows(g, apdat_.fs_[p_data.selectFs_index].name_, new string[] { LT(p_data.fs_str[0]), LT(p_data.fs_str[1]),
+						LT("食材") + " " + found[0] + "  " + LT("ﾒﾆｭｰ") + " " + found[1] + "  " + YEN("円", found[2]) }, false);
+					p_data.Draw_fs(g);
+					return true;
+				}
+				case TYPE_FOODSEARCH_LIST:
+				{
+					string[] rows = new string[p_data.fs_ary.Size()];
+					for (int i = 0; i < rows.Length; i++)
+					{
+						rows[i] = ((ClerkData)p_data.fs_ary.ElementAt(i)).name_;
+					}
+					DrawRows(g, "食材探し", rows, true);
+					return true;
+				}
+				case TYPE_STORE_INFO:
+					apdat_.DrawWindow(g, 221, 176, 0, "店舗情報");
+					Draw_storePopularBar(g, page_);
+					return true;
+				case TYPE_GUEST_INFOALL:
+				{
+					Generation gen = apdat_.generation_[page_];
+					string[] rows = new string[8];
+					for (int i = 0; i < rows.Length; i++)
+					{
+						Guest guest = apdat_.guest_[8 * gen.id_ + i];
+						rows[i] = guest.state_ == 0 ? "-" : guest.name_;
+					}
+					DrawRows(g, gen.name_, rows, true);
+					return true;
+				}
+				case TYPE_SETLAYOUT:
+				{
+					string[] rows = new string[4];
+					int total = 0;
+					for (int part = 0; part < 3; part++)
+					{
+						Layout layout = (Layout)((Vector)ary1.ElementAt(part)).ElementAt(p_data.reform_index[part]);
+						rows[part] = layout.name_ + " " + YEN("円", layout.cost_);
+						total += layout.cost_;
+					}
+					rows[3] = LT("費用") + " " + YEN("円", total);
+					DrawRows(g, "改築", rows, TP_PAGE, page_);
+					return true;
+				}
+				case TYPE_GET_TABLE:
+					DrawRows(g, "テーブル獲得", new string[] { apdat_.furnitureSet_[furnitureSet_index].name_ }, false);
+					return true;
+				case TYPE_GET_GUEST:
+					DrawRows(g, "新しいお客様", new string[] { apdat_.guest_[guest_index].name_ }, false);
+					return true;
+				case TYPE_GET_NEWMENU:
+					DrawRows(g, "新しい料理", MenuRows(apdat_.menu_[menu_index]), false);
+					return true;
+				case TYPE_JOB_CHANGE:
+				{
+					ClerkData c = apdat_.clerkData_[clerkData_index];
+					string[] rows = ClerkRows(c);
+					rows[1] = apdat_.job_[job_index].name_;
+					DrawRows(g, "転職", rows, false);
+					return true;
+				}
+				case TYPE_JOB_CHANGE_SETSKILL:
+				{
+					int[] equip = apdat_.clerkData_[clerkData_index].skill_equipId;
+					string[] rows = new string[3];
+					for (int i = 0; i < rows.Length; i++)
+					{
+						rows[i] = equip[i] == -1 ? "-" : (string)apdat_.skill_[equip[i]].name_;
+					}
+					DrawRows(g, "ｽｷﾙ設定", rows, true);
+					return true;
+				}
+				case TYPE_JOB_MASTER:
+				case TYPE_NEW_DISH:
+					apdat_.DrawWindow(g, 210, 150, 0, string.Empty);
+					textLay_.Draw(g, 24, 60);
+					if (type_ == TYPE_JOB_MASTER && page_ == 2)
+					{
+						g.SetColor(SC_WINDOW_BLACK);
+						g.DrawString(LT("転職しますか"), 120, 150, Graphics.HCENTER);
+						DrawChoices(g, BUTTONSTR_HAI_IIE.Split('\t'), 170, true);
+					}
+					return true;
+				case TYPE_NEW_DISH_INFO:
+				{
+					Recipe recipe = Recipe.GetNewRecipe(PlayerData.menuDev_selectMenu, PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]);
+					DrawRows(g, "新しい料理", MenuRows(apdat_.menu_[recipe.new_menu_]), false);
+					return true;
+				}
+				case TYPE_REFORM:
+				{
+					int[] ids = apdat_.mplan_[mplan_index].acting_dataAry;
+					DrawRows(g, "改築", ids == null ? new string[0] : new string[] { apdat_.layout_[ids[0]].name_, apdat_.layout_[ids[1]].name_, apdat_.layout_[ids[2]].name_ }, false);
+					return true;
+				}
+				case TYPE_STORE_NEWOPEN:
+					DrawRows(g, "新規出店", PlanStoreRows(false), false);
+					return true;
+				case TYPE_STORE_MOVE:
+					DrawRows(g, "移転", PlanStoreRows(false), false);
+					return true;
+				case TYPE_STORE_EXTEND:
+					DrawRows(g, "増築", PlanStoreRows(true), false);
 					return true;
 			}
 			return false;
