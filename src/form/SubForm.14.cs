@@ -902,7 +902,7 @@ namespace form
 				case TYPE_FOODSEARCH_MAIN:
 				{
 					int[] found = p_data.getFsItem_now;
-					DrawRows(g, apdat_.fs_[p_data.selectFs_index].name_, new string[] { LT(p_data.fs_str[0]), LT(p_data.fs_str[1]),
+					DrawRows(g, apdat_.fs_[p_data.selectFs_index].name_, new string[] { p_data.fs_str[0], p_data.fs_str[1],
 						LT("食材") + " " + found[0] + "  " + LT("ﾒﾆｭｰ") + " " + found[1] + "  " + YEN("円", found[2]) }, false);
 					p_data.Draw_fs(g);
 					return true;
