@@ -990,6 +990,10 @@ namespace form
 				{
 					Recipe recipe = Recipe.GetNewRecipe(PlayerData.menuDev_selectMenu, PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]);
 					DrawRows(g, "新しい料理", MenuRows(apdat_.menu_[recipe.new_menu_]), false);
+					if (page_ == 1)
+					{
+						DrawGraph_menuElement(g, -2, 11, PlayerData.mdev_graphParam1, PlayerData.mdev_graphParam2, frame2_);
+					}
 					return true;
 				}
 				case TYPE_REFORM:
