@@ -808,11 +808,8 @@ namespace form
 				case TYPE_CLERK_INFO:
 				case TYPE_CLERK_INFO_FROM_MAIN:
 				case TYPE_CLERK_INFO_FROM_ALL:
-				{
-					ClerkData c = ShownClerk();
-					DrawRows(g, "店員情報", c == null ? new string[0] : ClerkRows(c), false);
+					DrawRows(g, "店員情報", ClerkRows(ShownClerk()), false);
 					return true;
-				}
 				case TYPE_MENU_DEVELOP:
 					DrawRows(g, "ﾒﾆｭｰ開発", new string[] {
 						PlayerData.menuDev_selectClerk == null ? "-" : PlayerData.menuDev_selectClerk.name_,
