@@ -8,7 +8,6 @@ namespace data
 	{
 		public int id_;
 		public int flag_;
-		public bool new_;
 
 		public BaseData()
 		{

@@ -156,16 +156,11 @@ namespace form
 		}
 
 		/// <summary>
-		/// お客さんがこちらを向く確率 (0..Human.HFMEM_RATE). index 0 は今の好感度から決まる.
+		/// お客さんがこちらを向く確率 (0..Human.HFMEM_RATE). 今の好感度から決まる.
 		/// </summary>
 		public int GetEvaFavorImpress(int index)
 		{
-			int rate = favor_ + (9 - target_lv) * 3;
-			if (index != 0)
-			{
-				rate = favor_;
-			}
-			return AppData.ClampMax(AppData.ClampMin(rate, 0), Human.HFMEM_RATE);
+			return AppData.ClampMax(AppData.ClampMin(favor_ + (9 - target_lv) * 3, 0), Human.HFMEM_RATE);
 		}
 
 		/// <summary>フキダシ (AppData.effect_ の種類12: 時間, 長さ, 分類, 番号, 幅, 相手).</summary>

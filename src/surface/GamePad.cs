@@ -20,8 +20,6 @@ namespace surface
 		internal const int SIDE_W = 82;
 
 		internal static GamePad instance_;
-		internal static Image[] images_;
-		internal static readonly string[] FILENAMES = new string[] {"gamepad.png"};
 
 		public bool hide_;
 		public bool visibleTouchRange_;
@@ -31,17 +29,9 @@ namespace surface
 		{
 		}
 
-		/// <summary>Loads the pad images the archive has; a missing file leaves its slot null.</summary>
+		/// <summary>The pad draws its keys as plain shapes: it has no art to load.</summary>
 		public static void Load(JarInflater jar)
 		{
-			images_ = new Image[FILENAMES.Length];
-			for (int i = 0; i < images_.Length; i++)
-			{
-				if (jar.GetSize(FILENAMES[i]) != -1)
-				{
-					images_[i] = Image.Load(jar.GetData(FILENAMES[i]), (Image.Format)(-1), (Image.Filter)(-1));
-				}
-			}
 		}
 
 		public static GamePad GetInstance()

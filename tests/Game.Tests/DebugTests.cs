@@ -45,5 +45,44 @@ namespace Game.Tests
 				Config.DEBUG_CMD = false;
 			}
 		}
+
+		/// <summary>
+		/// The debug menu's minigame page (mode 1, left from page 0) starts the minigame on select. Select while the
+		/// guest faces the player raises the favour to the goal: a win; no select until the time runs out: a loss.
+		/// Either end shows its result, and select goes back to the game.
+		/// </summary>
+		[Fact]
+		public void MinigameFromTheDebugMenuIsWonOrLost()
+		{
+			Config.DEBUG_CMD = true;
+			try
+			{
+				GameRun.NewGame();
+				AppData apdat = AppData.GetInstance();
+				MiniGameForm mg = apdat.frmMiniGame_;
+				var target = typeof(MiniGameForm).GetField("target_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				foreach (bool play in new[] { true, false })
+				{
+					Key(1);
+					Key(1);
+					Key(1 << 16);
+					Key(1 << 20);
+					Assert.Same(mg, GameRun.Top());
+					string result = play ? "成功!" : "失敗...";
+					Assert.True(GameRun.RunUntil(() =>
+					{
+						if (play && ((game.Human)target.GetValue(mg)).direct == 1)
+							Canvas.GetInstance().KeyClick(1 << 20);
+						return Graphics.FrameStrings.Contains(result);
+					}, play ? 300 : mg.GAME_LIMIT + 10));
+					Key(1 << 20);
+					Assert.Same(apdat.frmGame_, GameRun.Top());
+				}
+			}
+			finally
+			{
+				Config.DEBUG_CMD = false;
+			}
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using form;
 using kairo.unity.ui;
 using main;
 using Xunit;
@@ -19,6 +20,37 @@ namespace Game.Tests
 			Assert.True(GameRun.RunUntil(() => Graphics.FrameStrings.Exists(s => s.Contains("supplier leaves")), 100));
 			Assert.True(GameRun.RunUntil(() => { Canvas.GetInstance().KeyClick(1 << 20); return GameRun.Top() != talk; }, 100));
 			Assert.True(apdat.CheckAlreadyEvent(3));
+		}
+
+		/// <summary>
+		/// The game screen starts the events whose start terms hold: the opening (year 1, month 4) on the first frame,
+		/// the month-5 gift (event 2, 100,000) only once the month is 5. The opening's wait of 60 game ten-minutes
+		/// queues the rest of its script, whose talk comes up once the clock has run that long.
+		/// </summary>
+		[Fact]
+		public void EventsStartWhenTheirTermsHoldAndADelayedTalkComesLater()
+		{
+			GameRun.NewGame();
+			AppData apdat = AppData.GetInstance();
+			GameRun.Frame();
+			Assert.True(apdat.CheckAlreadyEvent(0));
+			Assert.Equal(1, apdat.delayEvents_.Size());
+			int sec = apdat.frmGame_.game_sec, n = 0;
+			bool Answering(System.Func<bool> done, int frames) => GameRun.RunUntil(() =>
+			{
+				if (GameRun.Top() is SubForm && ++n % 5 == 0)
+					Canvas.GetInstance().KeyClick(1 << 20);
+				return done();
+			}, frames);
+			Assert.True(Answering(() => Graphics.FrameStrings.Exists(s => s.StartsWith("Later that day")), 3000));
+			Assert.Equal(0, apdat.delayEvents_.Size());
+			Assert.True(apdat.frmGame_.game_sec - sec >= 60);
+			Assert.False(apdat.CheckAlreadyEvent(2));
+
+			long money = apdat.save_.lngs[AppData.SAVEL_MONEY];
+			apdat.save_.ints[AppData.SAVEI_MONTH] = 4;
+			Assert.True(Answering(() => apdat.CheckAlreadyEvent(2), 300));
+			Assert.True(apdat.save_.lngs[AppData.SAVEL_MONEY] >= money + 100000);
 		}
 	}
 }
