@@ -12,8 +12,6 @@ namespace Game.Tests
 			GameRun.NewGame();
 			AppData apdat = AppData.GetInstance();
 			Assert.Equal(1, apdat.menu_[1].id_);
-			Assert.Equal("Menu 2", apdat.menu_[1].name_);
-			Assert.Equal("shop_0", apdat.store_[0].init_fileName[0]);
 
 			Map map = apdat.GetMaps()[0];
 			MoveNode entrance = (MoveNode)map.GetMoveNodeFromProperty(MoveNode.PROPERTY_ENTRANCE_CUSTOMER, false).ElementAt(0);

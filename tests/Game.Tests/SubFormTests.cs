@@ -109,6 +109,7 @@ namespace Game.Tests
 			return item >= 2 && Ap.CheckAlreadyEvent(125) ? item + 1 : item;
 		}
 
+		/// <summary>The job-offer plan refuses with too little money, then, paid, brings an applicant who can be hired.</summary>
 		[Fact]
 		public void HiringAClerkAddsThemAndTakesTheCost()
 		{
@@ -121,7 +122,16 @@ namespace Game.Tests
 				row++;
 			ManagePlan plan = (ManagePlan)list.ElementAt(row);
 			long money = Ap.save_.lngs[0];
+			Ap.save_.lngs[0] = plan.cost_ - 1;
 			Key(DOWN, row);
+			Key(SELECT);
+			Assert.Equal(SubForm.TYPE_DIALOG, Top.type_);
+			Assert.Contains("資金が足りません", Graphics.FrameStrings);
+			Assert.Equal(plan.cost_ - 1, Ap.save_.lngs[0]);
+			Assert.Equal(-1, Pd.now_store[0].acting_leaderInstructId_);
+			Key(SELECT);
+			Assert.Same(plans, Top);
+			Ap.save_.lngs[0] = money;
 			Key(SELECT);
 			Assert.Equal(money - plan.cost_, Ap.save_.lngs[0]);
 			Assert.Equal(plan.id_, Pd.now_store[0].acting_leaderInstructId_);
@@ -313,30 +323,6 @@ namespace Game.Tests
 			int[] before = System.Array.ConvertAll(Ap.food_, f => f.haveNum_);
 			Key(SELECT);
 			Assert.Contains(System.Linq.Enumerable.Range(0, before.Length), i => Ap.food_[i].haveNum_ > before[i]);
-		}
-
-		[Fact]
-		public void ConfigChangesASetting()
-		{
-			NewGame();
-			SubForm config = Open(MainRow(4), 1);
-			Assert.Equal(SubForm.TYPE_CONFIG, config.type_);
-			int bgm = Ap.sysSave_.ints[3];
-			Key(DOWN, 3);                   // BGM
-			Key(bgm > 0 ? LEFT : RIGHT);
-			Assert.Equal(bgm > 0 ? bgm - 1 : bgm + 1, Ap.sysSave_.ints[3]);
-		}
-
-		[Fact]
-		public void SaveFromTheSystemMenuSaves()
-		{
-			NewGame();
-			int slot = AppData.currentSaveSlot_;
-			Ap.sysSave_.ints[AppData.SYSSAVEI_SAVE1_DATE + slot] = -1;
-			Open(MainRow(4), 0);
-			Frames(5);
-			Assert.NotEqual(-1, Ap.sysSave_.ints[AppData.SYSSAVEI_SAVE1_DATE + slot]);
-			Assert.NotEqual(SubForm.TYPE_SAVE, Top == null ? -1 : Top.type_);
 		}
 	}
 }

@@ -129,6 +129,56 @@ namespace Game.Tests
 			Assert.Equal(SubForm.TYPE_NEWGAME, Type());
 		}
 
+		/// <summary>A save slot whose record is empty (cut off while written) fails to load: the title says so and stays.</summary>
+		[Fact]
+		public void LoadingADamagedSlotFails()
+		{
+			GameRun.NewGame();
+			AppData apdat = AppData.GetInstance();
+			apdat.SaveGame(0, false);
+			System.IO.File.WriteAllBytes(System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("GAME_SAVE_DIR"), "rs0_1.bin"), new byte[0]);
+			ToSlot1();
+			Key(SELECT);
+			Assert.Equal(20, Type());
+			Key(SELECT);                    // continue
+			GameRun.Frame();
+			Assert.Equal(SubForm.TYPE_DIALOG, Type());
+			Assert.Contains("ロードに失敗しました", Graphics.FrameStrings);
+			Key(SELECT);
+			Assert.Same(apdat.frmTitle_, GameRun.Top());
+		}
+
+		/// <summary>The quit dialog (soft key "終了") answered no, or closed with the back soft key, leaves the title running.</summary>
+		[Fact]
+		public void QuitDialogAnsweredNoOrCancelledStaysOnTheTitle()
+		{
+			GameRun.Start();
+			AppData apdat = AppData.GetInstance();
+			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
+			GameRun.Frame();
+			if (GameRun.Top().ToString() == "TitleForm:1")
+				Key(1 << 22);
+			foreach (string answer in new[] { null, "戻る" })
+			{
+				Assert.True(GameRun.RunUntil(() => SoftKey("終了") != 0, 300));
+				Key(SoftKey("終了"));
+				GameRun.Frame();
+				Assert.Equal(SubForm.TYPE_DIALOG, Type());
+				Assert.Contains("ゲームを終了します", Graphics.FrameStrings);
+				Key(answer == null ? SELECT : SoftKey(answer));
+				Assert.Same(apdat.frmTitle_, GameRun.Top());
+			}
+		}
+
+		/// <summary>The key bit of the soft key now labelled text; 0 if none is.</summary>
+		private static int SoftKey(string text)
+		{
+			for (int i = 0; i < 4; i++)
+				if (Canvas.GetInstance().GetSoftLabel(i) == text)
+					return 1 << (21 + i);
+			return 0;
+		}
+
 		/// <summary>A BGM volume set on the config screen is read back by the next start's LoadSystem.</summary>
 		[Fact]
 		public void VolumeSurvivesRestart()
