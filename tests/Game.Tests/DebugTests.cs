@@ -15,14 +15,27 @@ namespace Game.Tests
 			GameRun.Frame();
 		}
 
-		/// <summary>Debug key (bit 1) on the game form, mode 1: confirm on the money row, then on the new-store row with store 1.</summary>
-		[Fact]
-		public void DebugMenuAddsMoneyAndStore()
+		/// <summary>Runs test on a new game with the debug menus on, as the host's --debug does.</summary>
+		private static void WithDebug(System.Action test)
 		{
 			Config.DEBUG_CMD = true;
 			try
 			{
 				GameRun.NewGame();
+				test();
+			}
+			finally
+			{
+				Config.DEBUG_CMD = false;
+			}
+		}
+
+		/// <summary>Debug key (bit 1) on the game form, mode 1: confirm on the money row, then on the new-store row with store 1.</summary>
+		[Fact]
+		public void DebugMenuAddsMoneyAndStore()
+		{
+			WithDebug(() =>
+			{
 				AppData apdat = AppData.GetInstance();
 				PlayerData p = PlayerData.GetInstance();
 				Key(1);
@@ -39,11 +52,7 @@ namespace Game.Tests
 				Assert.Equal(2, p.nowStoreNum);
 				Assert.Equal(1, p.now_store[1].id_);
 				Assert.NotNull(apdat.GetMaps()[1]);
-			}
-			finally
-			{
-				Config.DEBUG_CMD = false;
-			}
+			});
 		}
 
 		/// <summary>
@@ -54,10 +63,8 @@ namespace Game.Tests
 		[Fact]
 		public void MinigameFromTheDebugMenuIsWonOrLost()
 		{
-			Config.DEBUG_CMD = true;
-			try
+			WithDebug(() =>
 			{
-				GameRun.NewGame();
 				AppData apdat = AppData.GetInstance();
 				MiniGameForm mg = apdat.frmMiniGame_;
 				var target = typeof(MiniGameForm).GetField("target_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -78,11 +85,7 @@ namespace Game.Tests
 					Key(1 << 20);
 					Assert.Same(apdat.frmGame_, GameRun.Top());
 				}
-			}
-			finally
-			{
-				Config.DEBUG_CMD = false;
-			}
+			});
 		}
 	}
 }

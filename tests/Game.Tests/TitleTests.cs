@@ -32,6 +32,18 @@ namespace Game.Tests
 			return apdat;
 		}
 
+		/// <summary>From any state: the title's top menu.</summary>
+		private static AppData ToMenu()
+		{
+			GameRun.Start();
+			AppData apdat = AppData.GetInstance();
+			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
+			GameRun.Frame();
+			if (GameRun.Top().ToString() == "TitleForm:1")
+				Key(1 << 22);
+			return apdat;
+		}
+
 		private static int Type()
 		{
 			return GameRun.Top() is SubForm s ? s.type_ : -1;
@@ -41,12 +53,7 @@ namespace Game.Tests
 		[Fact]
 		public void TapOnStartRowOpensTheSlots()
 		{
-			GameRun.Start();
-			AppData apdat = AppData.GetInstance();
-			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
-			GameRun.Frame();
-			if (GameRun.Top().ToString() == "TitleForm:1")
-				Key(1 << 22);
+			AppData apdat = ToMenu();
 			surface.GameView view = surface.GameView.GetInstance();
 			kairo.unity.surface.TouchComponent row = null;
 			Assert.True(GameRun.RunUntil(() =>
@@ -152,12 +159,7 @@ namespace Game.Tests
 		[Fact]
 		public void QuitDialogAnsweredNoOrCancelledStaysOnTheTitle()
 		{
-			GameRun.Start();
-			AppData apdat = AppData.GetInstance();
-			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
-			GameRun.Frame();
-			if (GameRun.Top().ToString() == "TitleForm:1")
-				Key(1 << 22);
+			AppData apdat = ToMenu();
 			foreach (string answer in new[] { null, "戻る" })
 			{
 				Assert.True(GameRun.RunUntil(() => SoftKey("終了") != 0, 300));
