@@ -31,9 +31,6 @@ namespace Assets.Scripts.data
 	{
 		public enum ELinkType
 		{
-			NONE,
-			URL,
-			SHOP,
 		}
 
 		public string title;

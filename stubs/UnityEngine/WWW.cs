@@ -15,11 +15,8 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			task_ = Fetch(url);
 		}
-
-		public string url { get; private set; }
 
 		public bool isDone
 		{

@@ -19,10 +19,6 @@ namespace java.io
 				Write(b[off + i]);
 		}
 
-		public virtual void Flush()
-		{
-		}
-
 		public virtual void Close()
 		{
 		}
@@ -58,11 +54,6 @@ namespace java.io
 			byte[] result = new byte[count_];
 			Array.Copy(buf_, result, count_);
 			return result;
-		}
-
-		public int Size()
-		{
-			return count_;
 		}
 	}
 }

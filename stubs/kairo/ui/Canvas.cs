@@ -10,7 +10,6 @@ namespace kairo.unity.ui
 		public const int KEY_UP = 1 << 17;
 		public const int KEY_RIGHT = 1 << 18;
 		public const int KEY_DOWN = 1 << 19;
-		public const int KEY_SELECT = 1 << 20;
 		public const int KEY_SELECT1 = 1 << 25;
 		public const int KEY_SELECT2 = 1 << 26;
 

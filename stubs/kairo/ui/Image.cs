@@ -15,7 +15,6 @@ namespace kairo.unity.ui
 		{
 			DEFAULT = 0,
 			Nearest,
-			Linear,
 		}
 
 		private readonly int width_;

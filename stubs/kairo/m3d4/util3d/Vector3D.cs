@@ -50,11 +50,6 @@ namespace kairo.unity.m3d4.util3d
 			return x_;
 		}
 
-		public float GetY()
-		{
-			return y_;
-		}
-
 		public float GetZ()
 		{
 			return z_;
