@@ -32,15 +32,12 @@ namespace Game.Tests
 			return apdat;
 		}
 
-		/// <summary>From any state: the title's top menu.</summary>
+		/// <summary>From any state: the title's top menu, its intro over (back from the slots).</summary>
 		private static AppData ToMenu()
 		{
-			GameRun.Start();
-			AppData apdat = AppData.GetInstance();
-			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
-			GameRun.Frame();
-			if (GameRun.Top().ToString() == "TitleForm:1")
-				Key(1 << 22);
+			AppData apdat = ToSlot1();
+			Key(1 << 22);
+			Assert.Equal("TitleForm:0", GameRun.Top().ToString());
 			return apdat;
 		}
 
@@ -170,6 +167,19 @@ namespace Game.Tests
 				Key(answer == null ? SELECT : SoftKey(answer));
 				Assert.Same(apdat.frmTitle_, GameRun.Top());
 			}
+		}
+
+		/// <summary>The site soft key (its label the site name the SDK's options give) opens the lineup list; its back soft key returns to the title.</summary>
+		[Fact]
+		public void SiteKeyOpensTheLineupList()
+		{
+			AppData apdat = ToMenu();
+			Assert.True(GameRun.RunUntil(() => SoftKey(AppData.softLabels_[5]) != 0, 300));
+			Key(SoftKey(AppData.softLabels_[5]));
+			GameRun.Frame();
+			Assert.IsType<LineupForm>(GameRun.Top());
+			Key(SoftKey("戻る"));
+			Assert.Same(apdat.frmTitle_, GameRun.Top());
 		}
 
 		/// <summary>The key bit of the soft key now labelled text; 0 if none is.</summary>
