@@ -202,6 +202,22 @@ namespace form
 				{
 					return Push(new SubForm(SubForm.TYPE_MAIN_MENU));
 				}
+				// 2店舗目からは切替キーで表示する店を選ぶ
+				if (state_ == STATE_MAIN && apdat_.IsPushSoftLabel(10))
+				{
+					return Push(new SubForm(SubForm.TYPE_MAPCHANGE));
+				}
+				// 準備のできた改築・移転・増築はゲーム画面に戻ったところで行う
+				foreach (ManagePlan plan in apdat_.mplan_)
+				{
+					if (plan.state_ == ManagePlan.STATE_PRIPARE)
+					{
+						SubForm f = new SubForm(plan.task_ == ManagePlan.TASK_REFORM ? SubForm.TYPE_REFORM : plan.task_ == ManagePlan.TASK_MOVE ? SubForm.TYPE_STORE_MOVE : SubForm.TYPE_STORE_EXTEND);
+						f.mplan_index = plan.id_;
+						plan.ChangeState(plan.nextState_success_);
+						return Push(f);
+					}
+				}
 			}
 
 			prevGameSec_ = game_sec;
@@ -748,7 +764,7 @@ namespace form
 
 		private void SetGameSoftLabel()
 		{
-			SetSoftLabel(AppData.softLabels_[4], AppData.softLabels_[0], null, null);
+			SetSoftLabel(AppData.softLabels_[4], AppData.softLabels_[p_data.nowStoreNum >= 2 ? 10 : 0], null, null);
 		}
 
 		/// <summary>

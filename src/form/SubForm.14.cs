@@ -33,6 +33,10 @@ namespace form
 						apdat_.frmGame_.SetAllDraw();
 						return PopResult(0);
 					}
+					if (IsBack())
+					{
+						return PopResult(-1);
+					}
 					break;
 				case TYPE_CLERK_INFO:
 				case TYPE_CLERK_INFO_FROM_MAIN:

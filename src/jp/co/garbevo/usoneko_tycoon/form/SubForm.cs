@@ -1343,6 +1343,9 @@ namespace form
                 if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
+                    SubForm skillForm = new SubForm(TYPE_JOB_CHANGE_SETSKILL);
+                    skillForm.clerkData_index = clerkData_index;
+                    apdat_.Push(skillForm);
                     bool mastered = false;
                     // Mastery is read from flag bit 4 for hall staff (jobInfo_ 1) and bit 2
                     // otherwise. The event fires only when it is not mastered.
