@@ -44,7 +44,7 @@ namespace Game.Tests
 			}, frames);
 			Assert.True(Answering(() => Graphics.FrameStrings.Exists(s => s.StartsWith("Later that day")), 3000));
 			Assert.Equal(0, apdat.delayEvents_.Size());
-			Assert.True(apdat.frmGame_.game_sec - sec >= 60);
+			Assert.True((apdat.frmGame_.game_sec - sec + GameForm.DAY_SEC) % GameForm.DAY_SEC >= 60);
 			Assert.False(apdat.CheckAlreadyEvent(2));
 
 			long money = apdat.save_.lngs[AppData.SAVEL_MONEY];

@@ -60,13 +60,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Waits out the boot, then starts a new game on slot 0 as the new-game screen (SubForm 88)
-		/// does, and runs until the game form is on top.
+		/// Waits out the boot, then, from an empty form stack as on the title, starts a new game on slot 0
+		/// as the new-game screen (SubForm 88) does, and runs until the game form is on top.
 		/// </summary>
 		public static void NewGame()
 		{
 			Start();
 			main.AppData apdat = main.AppData.GetInstance();
+			form.FormManager.GetInstance().RemoveAllForms();
 			apdat.NewGame(0, "Test");
 			data.PlayerData.GetInstance().Setting();
 			form.FormManager.GetInstance().ChangeCurrentForm(apdat.frmGame_, false);
