@@ -676,7 +676,7 @@ namespace form
 			filterMode = Image.Filter.Nearest;
 		}
 
-		/// <summary>年月週・時刻・所持金.</summary>
+		/// <summary>店名・年月週・時刻・所持金.</summary>
 		private void Draw_topBar(Graphics g)
 		{
 			int year = apdat_.save_.ints[AppData.SAVEI_YEAR];
@@ -699,8 +699,8 @@ namespace form
 			int right = VIEW_X + VIEW_W - left;
 			Draw_btmBarParts(g, 1, left, VIEW_Y, right - left);
 			g.SetColor(Graphics.GetColorOfRGB(250, 250, 250));
-			g.DrawString(topBarDate_, (float)(left + 4), (float)(VIEW_Y + 6));
-			g.DrawString(topBarTime_, (float)((left + right) / 2), (float)(VIEW_Y + 6), 2);
+			g.DrawString(apdat_.save_.strs[AppData.SAVES_NAME], (float)(left + 4), (float)(VIEW_Y + 6));
+			g.DrawString(topBarDate_ + " " + topBarTime_, (float)((left + right) / 2), (float)(VIEW_Y + 6), 2);
 			g.DrawString(topBarMoney_, (float)(right - 4), (float)(VIEW_Y + 6), 4);
 		}
 
