@@ -123,15 +123,28 @@ namespace Game.Tests
 			Assert.True(Play(() => Pd.now_store[0].extend_num == 1));
 		}
 
+		/// <summary>The staff list's clerk, 転職, a job the clerk's levels open, yes: the job change (66),
+		/// then the skills (67) for that clerk.</summary>
 		[Fact]
 		public void AJobChangeIsFollowedByTheSkills()
 		{
 			GameRun.NewGame();
 			ClerkData clerk = Ap.clerkData_[((java.lang.JInteger)Pd.clerks.ElementAt(0)).IntValue()];
-			SubForm change = new SubForm(SubForm.TYPE_JOB_CHANGE);
-			change.clerkData_index = clerk.id_;
-			change.job_index = (clerk.job_.id_ + 1) % Ap.job_.Length;
-			Ap.frmGame_.Push(change);
+			Ap.frmGame_.Push(new SubForm(SubForm.TYPE_CLERK_ALL));
+			Settle();
+			Key(SELECT);
+			Settle();
+			Soft("転職");
+			Assert.Equal(SubForm.TYPE_CLERK_JOBSELECT, Top.type_);
+			Vector jobs = (Vector)typeof(SubForm).GetField("ary1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Top);
+			int page = 0;
+			while (!(((Job)jobs.ElementAt(page)).temp_possibleJobChange && ((Job)jobs.ElementAt(page)).id_ != clerk.job_.id_))
+				page++;
+			Key(RIGHT, page);
+			Key(SELECT);
+			Key(SELECT);
+			Assert.Equal(SubForm.TYPE_JOB_CHANGE, Top.type_);
+			SubForm change = Top;
 			GameRun.RunUntil(() => { Key(SELECT); return GameRun.Top() != change; }, 300);
 			Assert.True(Play(() => Top != null && Top.type_ == SubForm.TYPE_JOB_CHANGE_SETSKILL));
 			Assert.Equal(clerk.id_, Top.clerkData_index);
