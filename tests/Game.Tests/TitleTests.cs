@@ -67,7 +67,8 @@ namespace Game.Tests
 			Assert.Equal("TitleForm:1", GameRun.Top().ToString());
 		}
 
-		/// <summary>New game on slot 1 through the title, save from the game menu, back to the title, continue.</summary>
+		/// <summary>New game on slot 1 through the title with a typed store name, save from the game menu, back to the
+		/// title, continue.</summary>
 		[Fact]
 		public void NewGameSaveContinueRoundTrip()
 		{
@@ -80,13 +81,21 @@ namespace Game.Tests
 				GameRun.Frame();
 			}
 			Assert.Equal(SubForm.TYPE_NEWGAME, Type());
+			// SELECT on the name row opens the keyboard: a typed name replaces the name, a cancelled one keeps it.
+			Key(SELECT);
+			system.form.KeyboardForm.Input("山田食堂");
+			GameRun.Frame();
+			Key(SELECT);
+			Key(DOWN);	// held by the open keyboard: the cursor stays on the name row
+			system.form.KeyboardForm.Input(null);
+			GameRun.Frame();
 			Key(DOWN);
 			Key(DOWN);
 			Key(SELECT);
 			Assert.Same(apdat.frmGame_, GameRun.Top());
 			PlayerData p = PlayerData.GetInstance();
 			Assert.Equal(AppData.INIT_MONEY, apdat.save_.lngs[AppData.SAVEL_MONEY]);
-			Assert.Equal(apdat.frmTitle_.newGameName_, apdat.save_.strs[AppData.SAVES_NAME]);
+			Assert.Equal("山田食堂", apdat.save_.strs[AppData.SAVES_NAME]);
 			Assert.NotNull(p.now_store[0]);
 
 			apdat.save_.lngs[AppData.SAVEL_MONEY] = 1234567L;
