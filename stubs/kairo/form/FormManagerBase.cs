@@ -10,6 +10,8 @@ namespace kairo.unity.form
 		internal static FormManagerBase active_;
 
 		private readonly List<FormBase> forms_ = new List<FormBase>();
+		/// <summary>Held by a frame's update and draw; a form change from another thread waits for it.</summary>
+		private readonly object frame_ = new object();
 		private FormBase processing_;
 		private int targetFps_ = 30;
 		private bool pause_;
@@ -88,6 +90,12 @@ namespace kairo.unity.form
 		/// they were pushed; then inits it as the current form.
 		/// </summary>
 		public bool Push(FormBase parent, FormBase form)
+		{
+			lock (frame_)
+				return PushLocked(parent, form);
+		}
+
+		private bool PushLocked(FormBase parent, FormBase form)
 		{
 			lock (forms_)
 			{
@@ -170,15 +178,16 @@ namespace kairo.unity.form
 		public bool RemoveAllForms()
 		{
 			FormBase top;
-			while ((top = GetTopForm()) != null)
-			{
-				lock (forms_)
+			lock (frame_)
+				while ((top = GetTopForm()) != null)
 				{
-					forms_.Remove(top);
-					top.usable_ = false;
+					lock (forms_)
+					{
+						forms_.Remove(top);
+						top.usable_ = false;
+					}
+					top.Finish();
 				}
-				top.Finish();
-			}
 			return true;
 		}
 
@@ -187,6 +196,12 @@ namespace kairo.unity.form
 		/// application once DoTerminationDialog agrees.
 		/// </summary>
 		public virtual void Frame()
+		{
+			lock (frame_)
+				FrameLocked();
+		}
+
+		private void FrameLocked()
 		{
 			CountFps();
 			if (GetFormsNum() == 0)
@@ -236,6 +251,12 @@ namespace kairo.unity.form
 
 		/// <summary>Draws every form, bottom first.</summary>
 		public void Draw(Graphics g)
+		{
+			lock (frame_)
+				DrawLocked(g);
+		}
+
+		private void DrawLocked(Graphics g)
 		{
 			PreDraw();
 			FormBase[] forms;
