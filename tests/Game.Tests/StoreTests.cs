@@ -1,4 +1,4 @@
-// Stores opened, extended and switched through the plans and the game screen, the skills after a
+// Stores opened, moved, extended and switched through the plans and the game screen, the skills after a
 // job change, menu development after its event, and the money check of a plan and a store.
 using System.Reflection;
 using data;
@@ -121,6 +121,17 @@ namespace Game.Tests
 			BuyInArea(ManagePlan.TASK_EXTEND, 0);
 			Assert.Equal(money - Ap.store_[0].cost_[1], Ap.save_.lngs[0]);
 			Assert.True(Play(() => Pd.now_store[0].extend_num == 1));
+		}
+
+		[Fact]
+		public void AStoreMovesToAnotherArea()
+		{
+			NewGameIn(0);
+			long money = Ap.save_.lngs[0];
+			BuyInArea(ManagePlan.TASK_MOVE, 1);
+			Assert.Equal(money - Ap.store_[1].cost_[0] / 2, Ap.save_.lngs[0]);
+			Assert.True(Play(() => Pd.now_store[0].id_ == 1 && Top != null && Top.type_ == SubForm.TYPE_CLERK_MANAGER));
+			Assert.Equal(1, Pd.nowStoreNum);
 		}
 
 		/// <summary>The staff list's clerk, 転職, a job the clerk's levels open, yes: the job change (66),
