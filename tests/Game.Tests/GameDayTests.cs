@@ -42,7 +42,9 @@ namespace Game.Tests
 			GameRun.NewGame();
 			int store = Ap.GetNowStoreIndex(), month = Month, week = Week, income = 0;
 			long money = Money;
-			for (int f = 0; f < 8000 && Week == week; f++)
+			// Guests come at random: a first day can end with nobody served, so the days run on (within
+			// the month) until one has paid.
+			for (int f = 0; f < 24000 && (Week == week || income == 0) && Week < week + 3; f++)
 			{
 				Step();
 				int inc = Pd.player_income[store][0][month][0];
