@@ -7,6 +7,8 @@
 //   answer N   the next OS dialog answers button N (1 OK, 2 cancel, 4 yes, 8 no)
 //   removead   press the title's remove-ads button (the engine UI button calling TitleForm.ClickButton)
 //   text NAME  the device keyboard: the open keyboard ends with NAME typed; `text` alone cancels it
+//   pause      the engine's pause message (the app goes to the background): forms stop, everything is saved
+//   resume     the engine's resume message: the forms run on
 //   quit       stop
 // Usage: dotnet run --project host -- <script> [--debug]   (--debug turns Config.DEBUG_CMD on)
 using System;
@@ -91,6 +93,10 @@ internal static class Program
 					break;
 				case "text":
 					system.form.KeyboardForm.Input(w.Length > 1 ? raw.Trim().Substring(4).Trim() : null);
+					break;
+				case "pause":
+				case "resume":
+					Run(w[0], () => app_.OnApplicationPause(w[0] == "pause"));
 					break;
 				case "quit":
 					return 0;

@@ -145,6 +145,8 @@ namespace form
 		private int lastPdTime_;
 		/// <summary>月末のオートセーブ待ち. 給料などの画面を閉じてこの画面が一番上に戻った時に書く.</summary>
 		private bool autoSave_;
+		/// <summary>日が替わった. 準備のできた改築・移転・増築 (明日のこと) はその後に行う.</summary>
+		private bool dayTurned_;
 
 
 		public GameForm()
@@ -215,10 +217,10 @@ namespace form
 				{
 					return Push(new SubForm(SubForm.TYPE_MAPCHANGE));
 				}
-				// 準備のできた改築・移転・増築はゲーム画面に戻ったところで行う
+				// 準備のできた改築・移転・増築は日が替わってから, ゲーム画面に戻ったところで行う
 				foreach (ManagePlan plan in apdat_.mplan_)
 				{
-					if (plan.state_ == ManagePlan.STATE_PRIPARE)
+					if (dayTurned_ && plan.state_ == ManagePlan.STATE_PRIPARE)
 					{
 						SubForm f = new SubForm(plan.task_ == ManagePlan.TASK_REFORM ? SubForm.TYPE_REFORM : plan.task_ == ManagePlan.TASK_MOVE ? SubForm.TYPE_STORE_MOVE : SubForm.TYPE_STORE_EXTEND);
 						f.mplan_index = plan.id_;
@@ -226,6 +228,7 @@ namespace form
 						return Push(f);
 					}
 				}
+				dayTurned_ = false;
 			}
 
 			prevGameSec_ = game_sec;
@@ -463,6 +466,7 @@ namespace form
 					apdat_.mplan_[plan].EndLeaderInstruct();
 				}
 			}
+			dayTurned_ |= nextDay;
 			if (nextDay && ++apdat_.save_.ints[AppData.SAVEI_WEEK] >= WEEK_MAX)
 			{
 				apdat_.save_.ints[AppData.SAVEI_WEEK] = 0;

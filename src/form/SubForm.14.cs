@@ -28,9 +28,7 @@ namespace form
 					page_ = p_data.SelectMoveStoreIndex(page_);
 					if (IsDecide())
 					{
-						apdat_.ChangeMap(page_);
-						apdat_.camera.Update_move();
-						apdat_.frmGame_.SetAllDraw();
+						ShowStore(page_);
 						return PopResult(0);
 					}
 					if (IsBack())
@@ -117,6 +115,12 @@ namespace form
 					if (canvas_.CheckKeyRepeat(KEY_DOWN) && select_ < points - 1)
 					{
 						select_++;
+					}
+					// タッチで<n>号店へ移動: 23 と同じくゲーム画面にその店を出す
+					if (page_ != 0 && IsDecide())
+					{
+						ShowStore(page_ - 1);
+						return formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
 					}
 					break;
 				}
@@ -719,6 +723,14 @@ namespace form
 			return true;
 		}
 
+		/// <summary>The game screen shows the store in slot index (23's select, 84's touch on a store's page).</summary>
+		private void ShowStore(int index)
+		{
+			apdat_.ChangeMap(index);
+			apdat_.camera.Update_move();
+			apdat_.frmGame_.SetAllDraw();
+		}
+
 		//----------------------------------------
 		// plain windows of the types without a draw piece
 		//----------------------------------------
@@ -908,16 +920,7 @@ namespace form
 					p_data.Draw_fs(g);
 					return true;
 				}
-				case TYPE_FOODSEARCH_LIST:
-				{
-					string[] rows = new string[p_data.fs_ary.Size()];
-					for (int i = 0; i < rows.Length; i++)
-					{
-						rows[i] = ((ClerkData)p_data.fs_ary.ElementAt(i)).name_;
-					}
-					DrawRows(g, "食材探し", rows, true);
-					return true;
-				}
+				case TYPE_MAPCHANGE:
 				case TYPE_STORE_INFO:
 					apdat_.DrawWindow(g, 221, 176, 0, "店舗情報");
 					Draw_storePopularBar(g, page_);

@@ -15,6 +15,7 @@ namespace Game.Tests
 		private static long Money { get { return Ap.save_.lngs[AppData.SAVEL_MONEY]; } }
 		private static int Month { get { return Ap.save_.ints[AppData.SAVEI_MONTH]; } }
 		private static int Week { get { return Ap.save_.ints[AppData.SAVEI_WEEK]; } }
+		private static int Time { get { return Ap.save_.ints[AppData.SAVEI_TIME]; } }
 		private static int frame_;
 
 		/// <summary>
@@ -84,6 +85,25 @@ namespace Game.Tests
 			Ap.LoadGame(0, true);
 			Assert.Equal(month, Month);
 			Assert.Equal(money - salary, Money);
+		}
+
+		/// <summary>The engine's pause message, as the host sends it, holds the clock and saves the game; resume
+		/// runs the clock on, and a game continued from the save is the one paused.</summary>
+		[Fact]
+		public void PauseHoldsTheClockAndSavesTheGameAndResumeRunsItOn()
+		{
+			GameRun.NewGame();
+			Ap.save_.lngs[AppData.SAVEL_MONEY] = 1234567L;
+			GameRun.app_.OnApplicationPause(true);
+			int time = Time;
+			for (int i = 0; i < 100; i++)
+				Step();
+			Assert.Equal(time, Time);
+			GameRun.app_.OnApplicationPause(false);
+			Assert.True(GameRun.RunUntil(() => { Step(); return Time != time; }, 2000));
+			Ap.LoadGame(0, true);
+			Assert.Equal(time, Time);
+			Assert.Equal(1234567L, Money);
 		}
 	}
 }

@@ -10,7 +10,8 @@ namespace Game.Tests
 {
 	public static class GameRun
 	{
-		private static main.Main app_;
+		/// <summary>The app as the host runs it (Awake, Start, Update, and the engine's pause message).</summary>
+		internal static main.Main app_;
 
 		/// <summary>The first form after the boot screen.</summary>
 		public static FormBase FirstScreen;

@@ -60,15 +60,16 @@ namespace Game.Tests
 		}
 
 		/// <summary>The area screen a store plan opens, then select on the store right steps further.</summary>
-		private static void BuyInArea(int task, int right)
+		private static ManagePlan BuyInArea(int task, int right)
 		{
-			OpenPlan(task);
+			ManagePlan plan = OpenPlan(task);
 			Key(SELECT);
 			Settle();
 			Assert.Equal(SubForm.TYPE_AREA_INFO, Top.type_);
 			Key(RIGHT, right);
 			GameRun.RunUntil(() => Pd.AREA_MOVE_CNT == 0, 100);
 			Key(SELECT);
+			return plan;
 		}
 
 		private static void Soft(string text)
@@ -110,6 +111,16 @@ namespace Game.Tests
 			Key(SELECT);
 			Assert.Same(Ap.frmGame_, GameRun.Top());
 			Assert.Equal(0, Ap.GetNowStoreIndex());
+			// Store info (84) on store 2's page: a touch there shows that store on the game screen.
+			Ap.frmGame_.Push(new SubForm(SubForm.TYPE_STORE_INFO_TOP));
+			Settle();
+			Key(RIGHT, 2);
+			Canvas.GetInstance().OnTouch(kairo.unity.surface.MotionEvent.ACTION_DOWN, 120, 120);
+			Canvas.GetInstance().OnTouch(kairo.unity.surface.MotionEvent.ACTION_UP, 120, 120);
+			GameRun.Frame();
+			GameRun.Frame();
+			Assert.Same(Ap.frmGame_, GameRun.Top());
+			Assert.Equal(1, Ap.GetNowStoreIndex());
 		}
 
 		[Fact]
@@ -128,9 +139,13 @@ namespace Game.Tests
 		{
 			NewGameIn(0);
 			long money = Ap.save_.lngs[0];
-			BuyInArea(ManagePlan.TASK_MOVE, 1);
+			ManagePlan plan = BuyInArea(ManagePlan.TASK_MOVE, 1);
 			Assert.Equal(money - Ap.store_[1].cost_[0] / 2, Ap.save_.lngs[0]);
+			// The plan ends in the day and is prepared (明日のこと): the move waits for the day to turn.
+			Assert.True(Play(() => plan.state_ == ManagePlan.STATE_PRIPARE));
+			int week = Ap.save_.ints[AppData.SAVEI_WEEK];
 			Assert.True(Play(() => Pd.now_store[0].id_ == 1 && Top != null && Top.type_ == SubForm.TYPE_CLERK_MANAGER));
+			Assert.NotEqual(week, Ap.save_.ints[AppData.SAVEI_WEEK]);
 			Assert.Equal(1, Pd.nowStoreNum);
 		}
 

@@ -65,6 +65,22 @@ namespace kairo.unity.app
 			KairoBase.instance_.Begin();
 		}
 
+		/// <summary>The engine's pause and resume: the forms stop, and everything is saved on pause.</summary>
+		public virtual void OnApplicationPause(bool pause)
+		{
+			focus_ = !pause;
+			FormManagerBase fm = FormManagerBase.active_;
+			if (pause)
+			{
+				if (fm != null)
+					fm.Pause();
+				if (KairoBase.instance_ != null)
+					KairoBase.instance_.SaveAll();
+			}
+			else if (fm != null)
+				fm.Resume();
+		}
+
 		public override void Terminate()
 		{
 			if (IsTerminated())

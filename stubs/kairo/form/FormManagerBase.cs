@@ -46,6 +46,11 @@ namespace kairo.unity.form
 			return pause_;
 		}
 
+		public void Pause()
+		{
+			pause_ = true;
+		}
+
 		public virtual void Resume()
 		{
 			pause_ = false;
