@@ -116,7 +116,7 @@ namespace form
 					{
 						select_++;
 					}
-					// タッチで<n>号店へ移動: 23 と同じくゲーム画面にその店を出す
+					// A touch on a store's page (タッチで<n>号店へ移動) shows that store on the game screen, as 23 does.
 					if (page_ != 0 && IsDecide())
 					{
 						ShowStore(page_ - 1);
