@@ -190,7 +190,7 @@ public class CYReceiver : MonoBehaviour, ICYReceiver
         else
         {
             string str = www_instance.text;
-            // Every key read below must be present in the reply; a missing one makes the indexer
+            // Every key read below, except gdchannel, must be present in the reply; a missing one makes the indexer
             // throw and stops the coroutine before waitLoadingLogin is set.
             JsonData jd_ = JsonMapper.ToObject(str);
             string webName = jd_["name"].ToString();
@@ -231,7 +231,7 @@ public class CYReceiver : MonoBehaviour, ICYReceiver
                 }
             }
             //接收服务器返回的广告渠道JSON
-            if (jd_["gdchannel"] != null)
+            if (((IDictionary)jd_).Contains("gdchannel") && jd_["gdchannel"] != null)
             { 
                string gdchannel = jd_["gdchannel"].ToString();
                ADchannelStr = gdchannel;
