@@ -428,6 +428,7 @@ namespace form
         catch (Exception)
         {
           this.bowWait_ = 0;
+          this.regist_ = (byte[]) null;
         }
         while (this.bowWait_ > 0)
         {
