@@ -210,8 +210,8 @@ namespace form {
                     }
                 }
                 if (select_ == 11) {
-                    // This selector wraps over the number of stores currently open.
-                    int exnum = p_data.nowStoreNum;
+                    // This selector wraps over the store slots; an empty slot does nothing on confirm.
+                    int exnum = p_data.now_store.Length;
                     if (canvas_.CheckKeyRepeat(1<<16)) {
                         CH_ID_STOREINDEX_EXTEND = (CH_ID_STOREINDEX_EXTEND - 1 + exnum) % exnum;
                     }
@@ -220,6 +220,9 @@ namespace form {
                     }
                     if (canvas_.CheckKeyPulse(1<<20)) {
                         data.Store store = p_data.now_store[CH_ID_STOREINDEX_EXTEND];
+                        if (store == null) {
+                            return true;
+                        }
                         // A store can be extended up to level 2; past that, a dialog is shown
                         // instead.
                         if (store.extend_num == 2) {
@@ -319,6 +322,9 @@ namespace form {
                                 if (store.clerk_kitchen[j] != -1) {
                                     continue;
                                 }
+                                if (p_data.clerks_stock.Size() == 0) {
+                                    break;
+                                }
                                 int idx = 0;
                                 // The clerk at the front of the stock list is taken and removed,
                                 // so no clerk fills two posts. Kitchen posts are filled before
@@ -334,6 +340,9 @@ namespace form {
                             for (int j = 0; j < store.clerk_hall.Length; j++) {
                                 if (store.clerk_hall[j] != -1) {
                                     continue;
+                                }
+                                if (p_data.clerks_stock.Size() == 0) {
+                                    break;
                                 }
                                 int idx = 0;
                                 int clerk_id = ((JInteger)p_data.clerks_stock.ElementAt(idx)).IntValue();

@@ -53,7 +53,7 @@ namespace form
 					new String[] { "再オーダーの確率", "\u3000\u3000\u3000\u3000" + game.SetMath.REOLDER_RATE + "%" },
 					new String[] { "マップチップ変更", "\u3000\u3000\u3000\u3000" + CH_ID_CHMAPCHIP },
 					new String[] { "新規出店", "\u3000\u3000\u3000\u3000" + store.name_ },
-					new String[] { "増築", "\u3000\u3000\u3000\u3000" + p_data.now_store[CH_ID_STOREINDEX_EXTEND].name_ },
+					new String[] { "増築", "\u3000\u3000\u3000\u3000" + p_data.now_store[CH_ID_STOREINDEX_EXTEND]?.name_ },
 					new String[] { "ﾃｰﾌﾞﾙ店員をFULL配置", "\u3000\u3000\u3000\u3000" + on_off[CH_ID_STORE_TABLECLERK_FULL] },
 					new String[] { "お店をたたむ", "\u3000\u3000\u3000\u3000 index:" + CH_ID_STOREINDEX_REMOVE },
 					new String[] { "時間停止", "\u3000\u3000\u3000\u3000 " + on_off[1 - GameForm.FLG_PROCESSTIME] },
