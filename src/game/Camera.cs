@@ -984,11 +984,10 @@ namespace game {
 		public int ConvertScreenToAddressAndCell ( int map_id, int[] screen_pos, int[] out_cellData) {
 			Map m = apdat_.GetMaps()[map_id];
 			
-			// These divisions are integer divisions on the int screen coordinates, so the fraction
-			// is already dropped here and the sub-cell values below come out as 0 unless the
-			// half-map offset is odd.
-			float temp_x = screen_pos[0] / 60 - screen_pos[1] / 30 + (m.MAP_WIDTH/2);
-			float temp_y =-screen_pos[0] / 60 - screen_pos[1] / 30 + (m.MAP_HEIGHT/2);
+			// The int screen coordinates are divided as floats, so the fraction is kept for the
+			// sub-cell values below.
+			float temp_x = (float)screen_pos[0] / 60 - (float)screen_pos[1] / 30 + (m.MAP_WIDTH/2);
+			float temp_y =-(float)screen_pos[0] / 60 - (float)screen_pos[1] / 30 + (m.MAP_HEIGHT/2);
 			
 			out_cellData[0] = (int)temp_x;
 			out_cellData[1] = (int)temp_y;
