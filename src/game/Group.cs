@@ -243,7 +243,7 @@ public class Group {
 		for (int j = 0; j< this.sub.Length - 1; j++) {
 			float tmp_dis2 = JMath.Abs(this.sub[j].pos.x_ - this.sub[j+1].pos.x_);
 			tmp_dis2 += JMath.Abs(this.sub[j].pos.z_ - this.sub[j+1].pos.z_);
-			if (tmp_dis2 < tmp_dis2) {
+			if (tmp_dis < tmp_dis2) {
 				tmp_dis = tmp_dis2;
 			}
 		}

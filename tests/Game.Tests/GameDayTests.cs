@@ -105,5 +105,19 @@ namespace Game.Tests
 			Assert.Equal(time, Time);
 			Assert.Equal(1234567L, Money);
 		}
+
+		/// <summary>A party's leader slows for the widest gap behind it, between two followers too: half speed at twice CHASE_SPACE.</summary>
+		[Fact]
+		public void AGroupLeaderSlowsForTheWidestGapBehindIt()
+		{
+			GameRun.Start();
+			game.Group group = new game.Group();
+			group.leader = new game.Human();
+			group.sub = new game.Human[] { new game.Human(), new game.Human(), new game.Human() };
+			group.sub[2].pos.x_ = game.Human.CHASE_SPACE * 2;
+			group.SetPosV(4, group.leader.pos);
+			group.Update();
+			Assert.Equal(0.5f, group.leader_speedRate);
+		}
 	}
 }
