@@ -565,8 +565,6 @@ namespace game
 				//---------------------KITCHEN---------------------
 				// KIT_IDLE
 				new int[]{119,120, 121},
-				// MORECHEEK_EAT
-				new int[]{ 122, 123, 124 },
 				// KIT_OLDER
 				new int[]{ 125, 126, 127},
 				// KIT_CARRYDISH
