@@ -40,10 +40,12 @@ namespace main
 		public void DrawSebReverse(Graphics g, int x, int y, Seb seb, int frame, Image[] imgs)
 		{
 			int[][] sp_data = seb.GetSprites(frame);;
+			if (sp_data == null) return;
 
 			foreach(int[] temp_sp_d in sp_data)
 			{
 				int[] sp_d = temp_sp_d;
+				if (sp_d == null) continue;
 				if (sp_d[1] < 0) continue;
 
 				// Mirroring places the sprite at x minus its offset minus its width (field 4), so
