@@ -1225,7 +1225,7 @@ namespace main
 				int[] info = (int[])entry[1];
 				// Entries built by AddPopupMessage hold only three ints, so info[3] exists only in
 				// entries added some other way.
-				if (info[3] == key)
+				if (info.Length > 3 && info[3] == key)
 				{
 					return entry;
 				}
@@ -1242,6 +1242,7 @@ namespace main
 				if (AppData.maps_[i] != null)
 				{
 					game.Map map = AppData.maps_[i];
+					changed = false;
 					for (int j = 0; j < map.setmath_node.Length; j++)
 					{
 						if (map.setmath_node[j] != null)
