@@ -258,7 +258,7 @@ namespace surface
 				float sy = sySrc + scaleUY - (sySrc + scaleUY - sySrc) / 2;
 				
 				g.SetRenderMode(1, alpha, 255 - alpha);
-				g.DrawScaledImage(image, (float) (120), (float) (120), sx + scaleUX, sy, 0, 0, image.GetWidth(), image.GetHeight());
+				g.DrawScaledImage(image, (float) (x), (float) (y), sx + scaleUX, sy, 0, 0, image.GetWidth(), image.GetHeight());
 				g.SetRenderMode(0, 255, 0);
 			}
 		}
