@@ -37,7 +37,7 @@ namespace game
 		public const int INFO_END = 6;
 
 		/// <summary>
-		/// Named data[] slots (DebugForm.3 reads the table size through SIZE).
+		/// Named data[] slots (DebugForm.UpdateGameParam reads the table size through SIZE).
 		/// </summary>
 		public enum IDX_DATA { SIZE = INFO_SIZEID }
 

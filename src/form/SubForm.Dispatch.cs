@@ -75,7 +75,7 @@ namespace form
 			return menus_ != null;
 		}
 
-		/// <summary>The 3-argument form SubForm.8 uses: the three menus come in one array.</summary>
+		/// <summary>The 3-argument form SubForm.Draw2 uses: the three menus come in one array.</summary>
 		public void CollcetOKIder(int appdata, int collcetok, int[] menus)
 		{
 			CollcetOKIder(appdata, collcetok, menus[0], menus[1], menus[2]);
