@@ -20,8 +20,8 @@ namespace game
 		public SetMath()
 		{
 			this.apdat_ = AppData.GetInstance();
-			this.state = 0;
-			this.build_fSetId = -1;
+			this.state = SetMath.STATE_FREE;
+			this.build_fSetId = SetMath.BUILD_FSETID_NONE;
 		}
 
 		public const int INFO_PROPERTY = 1;
@@ -810,10 +810,10 @@ namespace game
 		{
 			this.state = StreamUtil.ReadInt(stream);
 			this.state_cnt = StreamUtil.ReadInt(stream);
-			int num = StreamUtil.ReadInt(stream);
-			if (num != -1)
+			int furnitureSetId = StreamUtil.ReadInt(stream);
+			if (furnitureSetId != -1)
 			{
-				this.furniture_set = this.apdat_.furnitureSet_[num];
+				this.furniture_set = this.apdat_.furnitureSet_[furnitureSetId];
 			}
 			else
 			{
@@ -860,17 +860,17 @@ namespace game
 		{
 			// screen_pos, camera_pos and global_pos are static buffers shared by all tables; they
 			// are valid only until the next table converts its position.
-			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[2], this.data[3], this.data[4], SetMath.screen_pos);
+			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[SetMath.INFO_X], this.data[SetMath.INFO_Y], this.data[SetMath.INFO_CELL], SetMath.screen_pos);
 			Camera.ConvertScreenToCamera(SetMath.screen_pos, SetMath.camera_pos);
 			Camera.ConvertScreenToCamera_staticRender(SetMath.screen_pos, SetMath.camera_pos_staticRender);
 			Camera.ConvertScreenToGlobal(SetMath.screen_pos, global_pos);
-			int num = SetMath.camera_pos[0] + SetMath.S_IMG_OFF[this.data[5]][0];
+			int num = SetMath.camera_pos[0] + SetMath.S_IMG_OFF[this.data[SetMath.INFO_SIZEID]][0];
 			// The table height offset is added to the image box, and half of it is taken off the y
 			// origin, so the visibility test covers furniture drawn above the cell.
-			int num2 = SetMath.camera_pos[1] + SetMath.S_IMG_OFF[this.data[5]][1] - SetMath.S_IMG_TABLEOY / 2;
-			int num3 = SetMath.S_IMG_SIZE[this.data[5]][0];
-			int num4 = SetMath.S_IMG_SIZE[this.data[5]][1] + SetMath.S_IMG_TABLEOY;
-			if (!Camera.ChDisplayable(num, num2, num3 / 2, num4 / 2))
+			int imgY = SetMath.camera_pos[1] + SetMath.S_IMG_OFF[this.data[SetMath.INFO_SIZEID]][1] - SetMath.S_IMG_TABLEOY / 2;
+			int imgW = SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0];
+			int imgH = SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1] + SetMath.S_IMG_TABLEOY;
+			if (!Camera.ChDisplayable(num, imgY, imgW / 2, imgH / 2))
 			{
 				return;
 			}
@@ -893,13 +893,13 @@ namespace game
 					offScreenDraw = true;
 				}
 			}
-			if (this.state == 11)
+			if (this.state == SetMath.STATE_BUILD)
 			{
 				FurnitureSet furnitureSet = this.apdat_.furnitureSet_[this.build_fSetId];
 				Furniture furniture = null;
-				int[] array = furnitureSet.set_off_;
-				int num5 = SetMath.S_MATH[this.data[5]][0];
-				int num6 = SetMath.S_MATH[this.data[5]][1];
+				int[] setOff = furnitureSet.set_off_;
+				int cellCountW = SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][0];
+				int cellCountH = SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][1];
 				for (int i = 0; i < 3; i++)
 				{
 					if (furnitureSet.funiture_[i] != -1)
@@ -910,20 +910,20 @@ namespace game
 					{
 						continue;
 					}
-					int num7;
+					int frame;
 					if (i == 0)
 					{
-						num7 = furniture.frame_;
+						frame = furniture.frame_;
 					}
 					else
 					{
 						if (i == 1)
 						{
-							num7 = 0;
+							frame = 0;
 						}
 						else
 						{
-							num7 = 1;
+							frame = 1;
 						}
 					}
 					for (int j = 0; j < 2; j++)
@@ -947,19 +947,19 @@ namespace game
 						// Set offsets are percentages of one isometric cell (30 by 15 pixels)
 						// scaled by the cell count, e.g. x offset 50 with one cell gives 15 pixels
 						// right and 7 down.
-						int num8 = array[i * 2] * (30 * num5) / 100;
-						int num9 = array[i * 2] * (15 * num5) / 100;
-						num8 += array[i * 2 + 1] * (-30 * num6) / 100;
-						num9 += array[i * 2 + 1] * (15 * num6) / 100;
+						int offX = setOff[i * 2] * (30 * cellCountW) / 100;
+						int offY = setOff[i * 2] * (15 * cellCountW) / 100;
+						offX += setOff[i * 2 + 1] * (-30 * cellCountH) / 100;
+						offY += setOff[i * 2 + 1] * (15 * cellCountH) / 100;
 						if (j == 1)
 						{
-							num8 += furnitureSet.set_offSize4_[0];
-							num9 += furnitureSet.set_offSize4_[1];
+							offX += furnitureSet.set_offSize4_[0];
+							offY += furnitureSet.set_offSize4_[1];
 						}
-						int num10 = SetMath.camera_pos_staticRender[1] + num9 + furniture.depth_revise_;
+						int depth = SetMath.camera_pos_staticRender[1] + offY + furniture.depth_revise_;
 						if (this.state_cnt < this.build_anime[0])
 						{
-							this.apdat_.InsertGameObject(5, this.index, num10, 83, 64, 0, SetMath.camera_pos[0] + num8, SetMath.camera_pos[1] + num9 + 3, offScreenDraw);
+							this.apdat_.InsertGameObject(5, this.index, depth, 83, 64, 0, SetMath.camera_pos[0] + offX, SetMath.camera_pos[1] + offY + 3, offScreenDraw);
 						}
 						else
 						{
@@ -967,69 +967,69 @@ namespace game
 							{
 								// This gives a triangle wave 0,1,2,3,2,1 that is clamped and
 								// scaled to a one-pixel left and right shake of the build object.
-								int num11 = (this.state_cnt - this.build_anime[0] + 1) % 6;
-								if (num11 >= 3)
+								int shakePhase = (this.state_cnt - this.build_anime[0] + 1) % 6;
+								if (shakePhase >= 3)
 								{
-									num11 = 6 - num11;
+									shakePhase = 6 - shakePhase;
 								}
-								int num12 = 0;
-								num12 = GameUtil.RateConvert(num11, 0, 2, 1, -1, true);
-								this.apdat_.InsertGameObject(5, this.index, num10, 83, 64, 0, SetMath.camera_pos[0] + num8 + num12, SetMath.camera_pos[1] + num9 + 3, offScreenDraw);
+								int shakeX = 0;
+								shakeX = GameUtil.RateConvert(shakePhase, 0, 2, 1, -1, true);
+								this.apdat_.InsertGameObject(5, this.index, depth, 83, 64, 0, SetMath.camera_pos[0] + offX + shakeX, SetMath.camera_pos[1] + offY + 3, offScreenDraw);
 							}
 							else
 							{
 								if (this.state_cnt < this.build_anime[2])
 								{
-									this.apdat_.InsertGameObject(5, this.index, num10, 83, 64, 1, SetMath.camera_pos[0] + num8, SetMath.camera_pos[1] + num9 + 3, offScreenDraw);
+									this.apdat_.InsertGameObject(5, this.index, depth, 83, 64, 1, SetMath.camera_pos[0] + offX, SetMath.camera_pos[1] + offY + 3, offScreenDraw);
 								}
 								else
 								{
-									int num13 = 0;
+									int fallWait = 0;
 									// Pieces drop in turn: the table waits 4 frames (0 if there is
 									// no second chair) and the first chair waits 8, so each falls
-									// in over num15 frames.
+									// in over fallTime frames.
 									if (i == 0)
 									{
-										num13 = 4;
+										fallWait = 4;
 									}
 									else
 									{
 										if (i == 1)
 										{
-											num13 = 8;
+											fallWait = 8;
 										}
 									}
 									if (i == 0 && furnitureSet.funiture_[2] == -1)
 									{
-										num13 = 0;
+										fallWait = 0;
 									}
-									int num14 = this.state_cnt - this.build_anime[2] - num13;
-									int num15 = 6;
-									if (num14 >= num15)
+									int fallFrame = this.state_cnt - this.build_anime[2] - fallWait;
+									int fallTime = 6;
+									if (fallFrame >= fallTime)
 									{
-										num14 = num15 * 2 - num14;
+										fallFrame = fallTime * 2 - fallFrame;
 									}
-									if (num14 >= 0 || this.state_cnt - this.build_anime[2] >= num13)
+									if (fallFrame >= 0 || this.state_cnt - this.build_anime[2] >= fallWait)
 									{
-										if (num14 < 0)
+										if (fallFrame < 0)
 										{
-											num14 = 0;
+											fallFrame = 0;
 										}
-										int num16 = (int)GameUtil.SetVStop(-8000f, num15);
-										int num17 = (int)GameUtil.SetAStop(-8000f, num15);
+										int fallSpeed = (int)GameUtil.SetVStop(-8000f, fallTime);
+										int fallAccel = (int)GameUtil.SetAStop(-8000f, fallTime);
 										// The fall distance is the sum of velocity plus
 										// accumulated acceleration in thousandths of a pixel,
 										// which is why it is divided by 1000 below.
-										int num18 = num16 * num14 + num17 * num14 * (num14 + 1) / 2;
-										this.apdat_.InsertGameObject(7, this.index, num10 + 1, furniture.img_, furniture.seb_, num7, SetMath.camera_pos[0] + num8, SetMath.camera_pos[1] + num9 + num18 / 1000, offScreenDraw);
-										if (this.state_cnt - this.build_anime[2] - num13 < num15)
+										int fallDist = fallSpeed * fallFrame + fallAccel * fallFrame * (fallFrame + 1) / 2;
+										this.apdat_.InsertGameObject(7, this.index, depth + 1, furniture.img_, furniture.seb_, frame, SetMath.camera_pos[0] + offX, SetMath.camera_pos[1] + offY + fallDist / 1000, offScreenDraw);
+										if (this.state_cnt - this.build_anime[2] - fallWait < fallTime)
 										{
-											this.apdat_.InsertGameObject(5, this.index, num10, 83, 64, 1, SetMath.camera_pos[0] + num8, SetMath.camera_pos[1] + num9 + 3, offScreenDraw);
+											this.apdat_.InsertGameObject(5, this.index, depth, 83, 64, 1, SetMath.camera_pos[0] + offX, SetMath.camera_pos[1] + offY + 3, offScreenDraw);
 										}
 									}
 									else
 									{
-										this.apdat_.InsertGameObject(5, this.index, num10, 83, 64, 1, SetMath.camera_pos[0] + num8, SetMath.camera_pos[1] + num9 + 3, offScreenDraw);
+										this.apdat_.InsertGameObject(5, this.index, depth, 83, 64, 1, SetMath.camera_pos[0] + offX, SetMath.camera_pos[1] + offY + 3, offScreenDraw);
 									}
 								}
 							}
@@ -1048,41 +1048,41 @@ namespace game
 						SetMath.dishDepthData[k][0] = 0;
 						SetMath.dishDepthData[k][1] = 0;
 					}
-					int[] array2 = this.furniture_set.set_off_;
-					int num19 = SetMath.S_MATH[this.data[5]][0];
-					int num20 = SetMath.S_MATH[this.data[5]][1];
+					int[] setOff = this.furniture_set.set_off_;
+					int cellCountW = SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][0];
+					int cellCountH = SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][1];
 					for (int l = 0; l < 3; l++)
 					{
 						if (l == 0 && SetMath.FLG_DRAW_TABLE == 0)
 						{
 							continue;
 						}
-						Furniture furniture2 = null;
+						Furniture furniture = null;
 						if (this.furniture_set.funiture_[l] != -1)
 						{
-							furniture2 = this.apdat_.furniture_[this.furniture_set.funiture_[l]];
+							furniture = this.apdat_.furniture_[this.furniture_set.funiture_[l]];
 						}
 						else
 						{
 							continue;
 						}
-						int num21;
+						int frame;
 						if (l == 0)
 						{
-							num21 = furniture2.frame_;
+							frame = furniture.frame_;
 						}
 						else
 						{
 							if (l == 1)
 							{
-								num21 = 0;
+								frame = 0;
 							}
 							else
 							{
-								num21 = 1;
+								frame = 1;
 							}
 						}
-						int num25 = 0;
+						int depth = 0;
 						for (int m = 0; m < 2; m++)
 						{
 							if (m == 1 && l == 0)
@@ -1099,47 +1099,47 @@ namespace game
 									continue;
 								}
 							}
-							int num22 = array2[l * 2] * (30 * num19) / 100;
-							int num23 = array2[l * 2] * (15 * num19) / 100;
-							num22 += array2[l * 2 + 1] * (-30 * num20) / 100;
-							num23 += array2[l * 2 + 1] * (15 * num20) / 100;
+							int offX = setOff[l * 2] * (30 * cellCountW) / 100;
+							int offY = setOff[l * 2] * (15 * cellCountW) / 100;
+							offX += setOff[l * 2 + 1] * (-30 * cellCountH) / 100;
+							offY += setOff[l * 2 + 1] * (15 * cellCountH) / 100;
 							if (m == 1)
 							{
-								num22 += this.furniture_set.set_offSize4_[0];
-								num23 += this.furniture_set.set_offSize4_[1];
+								offX += this.furniture_set.set_offSize4_[0];
+								offY += this.furniture_set.set_offSize4_[1];
 							}
 							if (l != 0 && BitUtil.Check(this.furniture_set.flag_, 8))
 							{
-								int num24 = l - 1;
-								if (this.chairMove_mode[num24] == 1 || this.chairMove_mode[num24] == 2)
+								int chairIndex = l - 1;
+								if (this.chairMove_mode[chairIndex] == SetMath.CHAIRMOVE_MODE_GO || this.chairMove_mode[chairIndex] == SetMath.CHAIRMOVE_MODE_WAIT)
 								{
-									// Chair 1 moves in the mirror direction: subtracting 2*num24
+									// Chair 1 moves in the mirror direction: subtracting 2*chairIndex
 									// times the offset flips its sign for the second chair only.
-									num22 += SetMath.CHAIR_OFF[this.chairMove_cnt[num24]][0] - 2 * num24 * SetMath.CHAIR_OFF[this.chairMove_cnt[num24]][0];
-									num23 += SetMath.CHAIR_OFF[this.chairMove_cnt[num24]][1] - 2 * num24 * SetMath.CHAIR_OFF[this.chairMove_cnt[num24]][1];
+									offX += SetMath.CHAIR_OFF[this.chairMove_cnt[chairIndex]][0] - 2 * chairIndex * SetMath.CHAIR_OFF[this.chairMove_cnt[chairIndex]][0];
+									offY += SetMath.CHAIR_OFF[this.chairMove_cnt[chairIndex]][1] - 2 * chairIndex * SetMath.CHAIR_OFF[this.chairMove_cnt[chairIndex]][1];
 								}
 								else
 								{
-									if (this.chairMove_mode[num24] == 3)
+									if (this.chairMove_mode[chairIndex] == SetMath.CHAIRMOVE_MODE_RETURN)
 									{
-										num22 += SetMath.CHAIR_MOVE_DIS[0] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[num24]][0] - 2 * num24 * (SetMath.CHAIR_MOVE_DIS[0] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[num24]][0]);
-										num23 += SetMath.CHAIR_MOVE_DIS[1] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[num24]][1] - 2 * num24 * (SetMath.CHAIR_MOVE_DIS[1] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[num24]][1]);
+										offX += SetMath.CHAIR_MOVE_DIS[0] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[chairIndex]][0] - 2 * chairIndex * (SetMath.CHAIR_MOVE_DIS[0] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[chairIndex]][0]);
+										offY += SetMath.CHAIR_MOVE_DIS[1] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[chairIndex]][1] - 2 * chairIndex * (SetMath.CHAIR_MOVE_DIS[1] - SetMath.CHAIR_OFF_BACK[this.chairMove_cnt[chairIndex]][1]);
 									}
 								}
 							}
-							num25 = SetMath.camera_pos_staticRender[1] + num23 + furniture2.depth_revise_;
-							this.apdat_.InsertGameObject(7, this.index, num25, furniture2.img_, furniture2.seb_, num21, SetMath.camera_pos[0] + num22, SetMath.camera_pos[1] + num23, offScreenDraw);
+							depth = SetMath.camera_pos_staticRender[1] + offY + furniture.depth_revise_;
+							this.apdat_.InsertGameObject(7, this.index, depth, furniture.img_, furniture.seb_, frame, SetMath.camera_pos[0] + offX, SetMath.camera_pos[1] + offY, offScreenDraw);
 							if (l == 2 && BitUtil.Check(this.furniture_set.flag_, 512))
 							{
-								this.apdat_.InsertGameObject(7, this.index, num25 + furniture2.depth_revise_2, furniture2.img_, furniture2.seb_, 2, SetMath.camera_pos[0] + num22, SetMath.camera_pos[1] + num23, offScreenDraw);
+								this.apdat_.InsertGameObject(7, this.index, depth + furniture.depth_revise_2, furniture.img_, furniture.seb_, 2, SetMath.camera_pos[0] + offX, SetMath.camera_pos[1] + offY, offScreenDraw);
 							}
 							// Dish depth is taken from the table's y plus one, so dishes are drawn
 							// over the table copy they sit on; without a second copy, copy 1
 							// mirrors copy 0.
 							if (l == 0)
 							{
-								SetMath.dishDepthData[m][0] = SetMath.camera_pos_staticRender[1] + num23 + 1;
-								SetMath.dishDepthData[m][1] = num25 + 1;
+								SetMath.dishDepthData[m][0] = SetMath.camera_pos_staticRender[1] + offY + 1;
+								SetMath.dishDepthData[m][1] = depth + 1;
 								if (m == 0)
 								{
 									SetMath.dishDepthData[1][0] = SetMath.dishDepthData[0][0];
@@ -1149,100 +1149,100 @@ namespace game
 						}
 						if (l == 0)
 						{
-							int fs = this.dish_param[0][0];
-							for (int i2 = 0; i2 < this.dish_param.Length; i2++)
+							int fs = this.dish_param[0][SetMath.DP_TABLEOPT];
+							for (int dishSlot = 0; dishSlot < this.dish_param.Length; dishSlot++)
 							{
-								if (!this.dish_flg[i2])
+								if (!this.dish_flg[dishSlot])
 								{
 									continue;
 								}
-								if (this.dish_param[i2][5] < 0)
+								if (this.dish_param[dishSlot][SetMath.DP_FRAME] < 0)
 								{
 									continue;
 								}
 								this.dish_gpos.x_ = global_pos.x_;
 								this.dish_gpos.z_ = global_pos.z_;
-								int num26 = this.dish_param[i2][2];
-								int num27 = this.dish_param[i2][3];
-								int num28 = this.dish_param[i2][4];
-								int num29 = this.dish_param[i2][1];
+								int chairId = this.dish_param[dishSlot][SetMath.DP_CHAIRID];
+								int seatMax = this.dish_param[dishSlot][SetMath.DP_SEATMAX];
+								int seatIndex = this.dish_param[dishSlot][SetMath.DP_INDEX];
+								int menuId = this.dish_param[dishSlot][SetMath.DP_MENUID];
 								// The table option is read from slot 0 only and applies to every
 								// dish; option 1 has no icons drawn.
 								if (fs != 1)
 								{
-									int[][][] objOffset = this.GetObjOffset(fs, num26, this.data[5]);
+									int[][][] objOffset = this.GetObjOffset(fs, chairId, this.data[SetMath.INFO_SIZEID]);
 									if (objOffset != null)
 									{
-										int num30;
-										int num31;
-										if (num26 == 0)
+										int dishOffX;
+										int dishOffZ;
+										if (chairId == 0)
 										{
-											num30 = objOffset[num27][num28][0] + array2[6];
-											num31 = objOffset[num27][num28][1] + array2[7];
+											dishOffX = objOffset[seatMax][seatIndex][0] + setOff[6];
+											dishOffZ = objOffset[seatMax][seatIndex][1] + setOff[7];
 										}
 										else
 										{
-											num30 = objOffset[num27][num28][0] + array2[8];
-											num31 = objOffset[num27][num28][1] + array2[9];
+											dishOffX = objOffset[seatMax][seatIndex][0] + setOff[8];
+											dishOffZ = objOffset[seatMax][seatIndex][1] + setOff[9];
 										}
-										this.dish_gpos.x_ += GameUtil.RateConvert(num30, 0, 100, 0, Map.STEP_GW * SetMath.S_MATH[this.data[5]][0], true);
-										this.dish_gpos.z_ += GameUtil.RateConvert(num31, 0, 100, 0, Map.STEP_GH * SetMath.S_MATH[this.data[5]][1], true);
+										this.dish_gpos.x_ += GameUtil.RateConvert(dishOffX, 0, 100, 0, Map.STEP_GW * SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][0], true);
+										this.dish_gpos.z_ += GameUtil.RateConvert(dishOffZ, 0, 100, 0, Map.STEP_GH * SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][1], true);
 										Camera.ConvertGlobalToCamera(this.dish_gpos, this.dish_cpos);
 										// The dish frame (0..3) follows the eating progress over
 										// HUMAN_EATING_TIME.
-										int num32 = GameUtil.RateConvertArea(this.dish_param[i2][5], 0, Human.HUMAN_EATING_TIME, 0, 3, true);
-										if (num27 == 0)
+										int dishFrame = GameUtil.RateConvertArea(this.dish_param[dishSlot][SetMath.DP_FRAME], 0, Human.HUMAN_EATING_TIME, 0, 3, true);
+										if (seatMax == 0)
 										{
-											num25 = SetMath.dishDepthData[1][1];
+											depth = SetMath.dishDepthData[1][1];
 										}
 										else
 										{
-											if (num27 == 1)
+											if (seatMax == 1)
 											{
-												if (num28 < 1)
+												if (seatIndex < 1)
 												{
-													num25 = SetMath.dishDepthData[0][1];
+													depth = SetMath.dishDepthData[0][1];
 												}
 												else
 												{
-													num25 = SetMath.dishDepthData[1][1];
+													depth = SetMath.dishDepthData[1][1];
 												}
 											}
 											else
 											{
-												if (num27 == 2)
+												if (seatMax == 2)
 												{
-													if (num28 < 1)
+													if (seatIndex < 1)
 													{
-														num25 = SetMath.dishDepthData[0][1];
+														depth = SetMath.dishDepthData[0][1];
 													}
 													else
 													{
-														num25 = SetMath.dishDepthData[1][1];
+														depth = SetMath.dishDepthData[1][1];
 													}
 												}
 												else
 												{
-													if (num27 == 3)
+													if (seatMax == 3)
 													{
-														if (num28 < 2)
+														if (seatIndex < 2)
 														{
-															num25 = SetMath.dishDepthData[0][1];
+															depth = SetMath.dishDepthData[0][1];
 														}
 														else
 														{
-															num25 = SetMath.dishDepthData[1][1];
+															depth = SetMath.dishDepthData[1][1];
 														}
 													}
 													else
 													{
-														if (num28 < 2)
+														if (seatIndex < 2)
 														{
-															num25 = SetMath.dishDepthData[0][1];
+															depth = SetMath.dishDepthData[0][1];
 														}
 														else
 														{
-															num25 = SetMath.dishDepthData[1][1];
+															depth = SetMath.dishDepthData[1][1];
 														}
 													}
 												}
@@ -1250,15 +1250,15 @@ namespace game
 										}
 										if (fs == 0)
 										{
-											if (num26 == 0)
+											if (chairId == 0)
 											{
-												this.apdat_.InsertGameObject(10, this.apdat_.menu_[num29].icon_, num25, 1, 1, num32, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
+												this.apdat_.InsertGameObject(10, this.apdat_.menu_[menuId].icon_, depth, 1, 1, dishFrame, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
 											}
 											else
 											{
-												if (num26 == 1)
+												if (chairId == 1)
 												{
-													this.apdat_.InsertGameObject(10, this.apdat_.menu_[num29].icon_, num25 + 1, 1, 1, num32, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
+													this.apdat_.InsertGameObject(10, this.apdat_.menu_[menuId].icon_, depth + 1, 1, 1, dishFrame, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
 												}
 											}
 										}
@@ -1266,15 +1266,15 @@ namespace game
 										{
 											if (fs == 2 && this.apdat_.save_.ints[12] == 1)
 											{
-												if (num26 == 0)
+												if (chairId == 0)
 												{
-													this.apdat_.InsertGameObject(9, this.index, num25, 2, 3, 1, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
+													this.apdat_.InsertGameObject(9, this.index, depth, 2, 3, 1, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
 												}
 												else
 												{
-													if (num26 == 1)
+													if (chairId == 1)
 													{
-														this.apdat_.InsertGameObject(9, this.index, num25 + 1, 2, 3, 0, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
+														this.apdat_.InsertGameObject(9, this.index, depth + 1, 2, 3, 0, this.dish_cpos[0], this.dish_cpos[1], offScreenDraw);
 													}
 												}
 											}
@@ -1287,65 +1287,65 @@ namespace game
 				}
 				if (this.apdat_.camera.notDisp_cnt != 0 && this.flg_disp)
 				{
-					int num33 = 0;
-					int num34 = 0;
-					if (this.data[5] == 0)
+					int sebIndex = 0;
+					int imgIndex = 0;
+					if (this.data[SetMath.INFO_SIZEID] == 0)
 					{
-						num33 = 0;
-						num34 = 0;
+						sebIndex = 0;
+						imgIndex = 0;
 					}
 					else
 					{
-						if (this.data[5] == 1)
+						if (this.data[SetMath.INFO_SIZEID] == 1)
 						{
-							num33 = 1;
-							num34 = 1;
+							sebIndex = 1;
+							imgIndex = 1;
 						}
 						else
 						{
-							if (this.data[5] == 2)
+							if (this.data[SetMath.INFO_SIZEID] == 2)
 							{
-								num33 = 2;
-								num34 = 2;
+								sebIndex = 2;
+								imgIndex = 2;
 							}
 						}
 					}
 					if (!this.apdat_.test_.Ch_mode() && this.apdat_.camera.flg_disp)
 					{
-						num = Map.OFFSCREEN_DEPTH_OFF / 2 + SetMath.camera_pos_staticRender[1] + SetMath.S_IMG_SIZE[this.data[5]][1] + 1;
-						this.apdat_.InsertGameObject(6, this.index, num, num34, num33, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
+						num = Map.OFFSCREEN_DEPTH_OFF / 2 + SetMath.camera_pos_staticRender[1] + SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1] + 1;
+						this.apdat_.InsertGameObject(6, this.index, num, imgIndex, sebIndex, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
 					}
 					this.flg_disp = false;
 				}
 				if (this.apdat_.test_.Ch_mode())
 				{
-					int num35 = 0;
-					int num36 = 0;
-					if (this.data[5] == 0)
+					int sebIndex = 0;
+					int imgIndex = 0;
+					if (this.data[SetMath.INFO_SIZEID] == 0)
 					{
-						num35 = 0;
-						num36 = 0;
+						sebIndex = 0;
+						imgIndex = 0;
 					}
 					else
 					{
-						if (this.data[5] == 1)
+						if (this.data[SetMath.INFO_SIZEID] == 1)
 						{
-							num35 = 1;
-							num36 = 1;
+							sebIndex = 1;
+							imgIndex = 1;
 						}
 						else
 						{
-							if (this.data[5] == 2)
+							if (this.data[SetMath.INFO_SIZEID] == 2)
 							{
-								num35 = 2;
-								num36 = 2;
+								sebIndex = 2;
+								imgIndex = 2;
 							}
 						}
 					}
 					if (this.apdat_.camera.flg_disp)
 					{
 						num = 0;
-						this.apdat_.InsertGameObject(6, this.index, num, num36, num35, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
+						this.apdat_.InsertGameObject(6, this.index, num, imgIndex, sebIndex, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
 					}
 				}
 			}
@@ -1464,35 +1464,34 @@ namespace game
 
 		public void Draw_offscreen(Graphics g)
 		{
-			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[2], this.data[3], this.data[4], SetMath.screen_pos);
+			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[SetMath.INFO_X], this.data[SetMath.INFO_Y], this.data[SetMath.INFO_CELL], SetMath.screen_pos);
 			Camera.ConvertScreenToCamera(SetMath.screen_pos, SetMath.camera_pos);
 			if (this.furniture_set == null)
 			{
-				int num = 0;
-				int num2 = 0;
-				if (this.data[5] == 0)
+				int sebIndex = 0;
+				int imgIndex = 0;
+				if (this.data[SetMath.INFO_SIZEID] == 0)
 				{
-					num = 0;
-					num2 = 3;
+					sebIndex = 0;
+					imgIndex = 3;
 				}
 				else
 				{
-					if (this.data[5] == 1)
+					if (this.data[SetMath.INFO_SIZEID] == 1)
 					{
-						num = 1;
-						num2 = 4;
+						sebIndex = 1;
+						imgIndex = 4;
 					}
 					else
 					{
-						if (this.data[5] == 2)
+						if (this.data[SetMath.INFO_SIZEID] == 2)
 						{
-							num = 2;
-							num2 = 5;
+							sebIndex = 2;
+							imgIndex = 5;
 						}
 					}
 				}
-				int num3 = Map.OFFSCREEN_DEPTH_OFF + (SetMath.camera_pos[1] + SetMath.S_IMG_SIZE[this.data[5]][1]);
-				this.apdat_.InsertGameObject(6, this.index, num3, num2, num, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
+				this.apdat_.InsertGameObject(6, this.index, Map.OFFSCREEN_DEPTH_OFF + (SetMath.camera_pos[1] + SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1]), imgIndex, sebIndex, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
 			}
 		}
 
@@ -1502,61 +1501,61 @@ namespace game
 			{
 				return;
 			}
-			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[2], this.data[3], this.data[4], SetMath.screen_pos);
+			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[SetMath.INFO_X], this.data[SetMath.INFO_Y], this.data[SetMath.INFO_CELL], SetMath.screen_pos);
 			Camera.ConvertScreenToCamera(SetMath.screen_pos, SetMath.camera_pos);
-			bool flag = false;
+			bool hitStrip = false;
 			// Draws only when the empty-slot box overlaps one of the screen strips given by
 			// draw_rect (top, right, bottom, left); a width of 0 turns that strip off.
-			if (draw_rect[0] != 0 && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[5]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[5]][0], SetMath.S_IMG_SIZE[this.data[5]][1], GameForm.VIEW_X, GameForm.VIEW_Y, GameForm.VIEW_W, draw_rect[0], false))
+			if (draw_rect[0] != 0 && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1], GameForm.VIEW_X, GameForm.VIEW_Y, GameForm.VIEW_W, draw_rect[0], false))
 			{
-				flag = true;
+				hitStrip = true;
 			}
-			if (draw_rect[1] != 0 && !flag && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[5]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[5]][0], SetMath.S_IMG_SIZE[this.data[5]][1], GameForm.VIEW_W - draw_rect[1], GameForm.VIEW_Y, draw_rect[1], GameForm.VIEW_H, false))
+			if (draw_rect[1] != 0 && !hitStrip && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1], GameForm.VIEW_W - draw_rect[1], GameForm.VIEW_Y, draw_rect[1], GameForm.VIEW_H, false))
 			{
-				flag = true;
+				hitStrip = true;
 			}
-			if (draw_rect[2] != 0 && !flag && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[5]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[5]][0], SetMath.S_IMG_SIZE[this.data[5]][1], GameForm.VIEW_X, GameForm.VIEW_Y + GameForm.VIEW_H - draw_rect[2], GameForm.VIEW_W, draw_rect[2], false))
+			if (draw_rect[2] != 0 && !hitStrip && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1], GameForm.VIEW_X, GameForm.VIEW_Y + GameForm.VIEW_H - draw_rect[2], GameForm.VIEW_W, draw_rect[2], false))
 			{
-				flag = true;
+				hitStrip = true;
 			}
-			if (draw_rect[3] != 0 && !flag && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[5]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[5]][0], SetMath.S_IMG_SIZE[this.data[5]][1], GameForm.VIEW_X, GameForm.VIEW_Y, draw_rect[3], GameForm.VIEW_H, false))
+			if (draw_rect[3] != 0 && !hitStrip && GameUtil.ChRectHitRect(SetMath.camera_pos[0] - SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0] / 2, SetMath.camera_pos[1], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0], SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1], GameForm.VIEW_X, GameForm.VIEW_Y, draw_rect[3], GameForm.VIEW_H, false))
 			{
-				flag = true;
+				hitStrip = true;
 			}
 			if (this.furniture_set == null)
 			{
-				int num = 0;
-				int num2 = 0;
-				if (this.data[5] == 0)
+				int sebIndex = 0;
+				int imgIndex = 0;
+				if (this.data[SetMath.INFO_SIZEID] == 0)
 				{
-					num = 0;
-					num2 = 3;
+					sebIndex = 0;
+					imgIndex = 3;
 				}
 				else
 				{
-					if (this.data[5] == 1)
+					if (this.data[SetMath.INFO_SIZEID] == 1)
 					{
-						num = 1;
-						num2 = 4;
+						sebIndex = 1;
+						imgIndex = 4;
 					}
 					else
 					{
-						if (this.data[5] == 2)
+						if (this.data[SetMath.INFO_SIZEID] == 2)
 						{
-							num = 2;
-							num2 = 5;
+							sebIndex = 2;
+							imgIndex = 5;
 						}
 					}
 				}
-				this.apdat_.InsertGameObject(6, this.index, SetMath.camera_pos[1] + SetMath.S_IMG_SIZE[this.data[5]][1], num2, num, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
+				this.apdat_.InsertGameObject(6, this.index, SetMath.camera_pos[1] + SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1], imgIndex, sebIndex, 0, SetMath.camera_pos[0], SetMath.camera_pos[1], false);
 			}
 		}
 
 		public void Draw_afterZSortDraw(Graphics g)
 		{
-			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[2], this.data[3], this.data[4], SetMath.screen_pos);
+			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[SetMath.INFO_X], this.data[SetMath.INFO_Y], this.data[SetMath.INFO_CELL], SetMath.screen_pos);
 			Camera.ConvertScreenToCamera(SetMath.screen_pos, SetMath.camera_pos);
-			if (!Camera.ChDisplayable(SetMath.camera_pos[0], SetMath.camera_pos[1] + SetMath.S_IMG_SIZE[this.data[5]][1] / 2, SetMath.S_IMG_SIZE[this.data[5]][0] / 2, SetMath.S_IMG_SIZE[this.data[5]][1] / 2))
+			if (!Camera.ChDisplayable(SetMath.camera_pos[0], SetMath.camera_pos[1] + SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1] / 2, SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][0] / 2, SetMath.S_IMG_SIZE[this.data[SetMath.INFO_SIZEID]][1] / 2))
 			{
 				return;
 			}
@@ -1571,32 +1570,32 @@ namespace game
 			}
 			if (this.flg_disp)
 			{
-				int num = 0;
-				int num2 = 0;
-				if (this.data[5] == 0)
+				int sebIndex = 0;
+				int imgIndex = 0;
+				if (this.data[SetMath.INFO_SIZEID] == 0)
 				{
-					num = 0;
-					num2 = 0;
+					sebIndex = 0;
+					imgIndex = 0;
 				}
 				else
 				{
-					if (this.data[5] == 1)
+					if (this.data[SetMath.INFO_SIZEID] == 1)
 					{
-						num = 1;
-						num2 = 1;
+						sebIndex = 1;
+						imgIndex = 1;
 					}
 					else
 					{
-						if (this.data[5] == 2)
+						if (this.data[SetMath.INFO_SIZEID] == 2)
 						{
-							num = 2;
-							num2 = 2;
+							sebIndex = 2;
+							imgIndex = 2;
 						}
 					}
 				}
 				if (!this.apdat_.test_.Ch_mode() && this.apdat_.camera.flg_disp)
 				{
-					this.apdat_.DrawSeb(g, SetMath.camera_pos[0], SetMath.camera_pos[1], this.apdat_.resCom_.seb[num], this.apdat_.resCom_.img[num2], 0);
+					this.apdat_.DrawSeb(g, SetMath.camera_pos[0], SetMath.camera_pos[1], this.apdat_.resCom_.seb[sebIndex], this.apdat_.resCom_.img[imgIndex], 0);
 				}
 				this.flg_disp = false;
 			}
@@ -1615,7 +1614,7 @@ namespace game
 
 		public void ClearTable(int map_id)
 		{
-			this.ChangeState(0);
+			this.ChangeState(SetMath.STATE_FREE);
 			this.apdat_.hm.FinishDish(map_id, this.index);
 		}
 
@@ -1630,11 +1629,11 @@ namespace game
 		{
 			// A start request is ignored while that chair is already moving, so repeated calls do
 			// not restart the motion.
-			if (this.chairMove_mode[chair_id] == 0)
+			if (this.chairMove_mode[chair_id] == SetMath.CHAIRMOVE_MODE_INIT)
 			{
 				// The chair curves are built on first use; only the debug menu built them before.
 				if (SetMath.CHAIR_OFF == null) SetMath.CreateChairMoveData();
-				this.chairMove_mode[chair_id] = 1;
+				this.chairMove_mode[chair_id] = SetMath.CHAIRMOVE_MODE_GO;
 				this.chairMove_cnt[chair_id] = 0;
 			}
 		}
@@ -1646,7 +1645,7 @@ namespace game
 		/// </summary>
 		public void Update(int map_id)
 		{
-			if (this.state == 11)
+			if (this.state == SetMath.STATE_BUILD)
 			{
 				this.state_cnt++;
 				// The build ends when state_cnt reaches the last build_anime entry (89 frames);
@@ -1661,36 +1660,36 @@ namespace game
 			// again.
 			for (int i = 0; i < 2; i++)
 			{
-				if (this.chairMove_mode[i] == 1)
+				if (this.chairMove_mode[i] == SetMath.CHAIRMOVE_MODE_GO)
 				{
 					this.chairMove_cnt[i]++;
 					if (this.chairMove_cnt[i] >= SetMath.CHAIR_MOVE_TIME - 1)
 					{
 						this.chairMove_cnt[i] = SetMath.CHAIR_MOVE_TIME - 1;
-						this.chairMove_mode[i] = 2;
+						this.chairMove_mode[i] = SetMath.CHAIRMOVE_MODE_WAIT;
 						this.chairMove_waitCnt[i] = SetMath.CHAIR_MOVE_WAIT;
 					}
 				}
 				else
 				{
-					if (this.chairMove_mode[i] == 2)
+					if (this.chairMove_mode[i] == SetMath.CHAIRMOVE_MODE_WAIT)
 					{
 						this.chairMove_waitCnt[i]--;
 						if (this.chairMove_waitCnt[i] <= 0)
 						{
 							this.chairMove_waitCnt[i] = 0;
-							this.chairMove_mode[i] = 3;
+							this.chairMove_mode[i] = SetMath.CHAIRMOVE_MODE_RETURN;
 						}
 					}
 					else
 					{
-						if (this.chairMove_mode[i] == 3)
+						if (this.chairMove_mode[i] == SetMath.CHAIRMOVE_MODE_RETURN)
 						{
 							this.chairMove_cnt[i]--;
 							if (this.chairMove_cnt[i] <= 0)
 							{
 								this.chairMove_cnt[i] = 0;
-								this.chairMove_mode[i] = 0;
+								this.chairMove_mode[i] = SetMath.CHAIRMOVE_MODE_INIT;
 							}
 						}
 					}
@@ -1698,20 +1697,20 @@ namespace game
 			}
 			// Dish timers run while waiting for dishes as well as during eating; they start at
 			// -wait, so a dish shows only once its timer reaches 0.
-			if (this.state == 4)
+			if (this.state == SetMath.STATE_WAIT_DISH)
 			{
 				for (int j = 0; j < this.dish_param.Length; j++)
 				{
-					this.dish_param[j][5]++;
+					this.dish_param[j][SetMath.DP_FRAME]++;
 				}
 			}
 			else
 			{
-				if (this.state == 5)
+				if (this.state == SetMath.STATE_DISH)
 				{
 					for (int k = 0; k < this.dish_param.Length; k++)
 					{
-						this.dish_param[k][5]++;
+						this.dish_param[k][SetMath.DP_FRAME]++;
 					}
 					this.state_cnt++;
 					// Eating stops one frame before HUMAN_EATING_TIME, and the reorder-or-leave
@@ -1730,34 +1729,34 @@ namespace game
 							}
 							else
 							{
-								bool flag = false;
+								bool noReorder = false;
 								// A reorder is ruled out once REOLDER_PROHIBIT has passed or when
 								// the customer has a manage plan.
-								flag = this.apdat_.frmGame_.ChThroughTime(SetMath.REOLDER_PROHIBIT);
+								noReorder = this.apdat_.frmGame_.ChThroughTime(SetMath.REOLDER_PROHIBIT);
 								if (this.using_customer.managePlan_id_ != -1)
 								{
-									flag = true;
+									noReorder = true;
 								}
-								int num = 0;
-								if (!flag && this.using_customer.data_index != -1)
+								int reorderRate = 0;
+								if (!noReorder && this.using_customer.data_index != -1)
 								{
 									Guest guest = this.apdat_.guest_[this.using_customer.data_index];
 									// Reorder chance in percent is appetite scaled to 0..5 plus
 									// high score scaled to 0..10, e.g. appetite 60 and high score
 									// 50 give 3 + 5 = 8%.
-									int num2 = GameUtil.RateConvert(guest.appetite_, 0, 100, 0, 5, true);
-									int num3 = GameUtil.RateConvert(guest.storeEva_highScore, 0, 100, 0, 10, true);
-									num = num2 + num3;
+									int appetitePart = GameUtil.RateConvert(guest.appetite_, 0, 100, 0, 5, true);
+									int scorePart = GameUtil.RateConvert(guest.storeEva_highScore, 0, 100, 0, 10, true);
+									reorderRate = appetitePart + scorePart;
 								}
-								if (flag)
+								if (noReorder)
 								{
 									this.Proc_customerReturn();
 								}
 								else
 								{
-									if (GameUtil.Random(100) < num)
+									if (GameUtil.Random(100) < reorderRate)
 									{
-										this.ChangeState(2);
+										this.ChangeState(SetMath.STATE_OLDER_YET);
 										if (this.using_customer != null)
 										{
 											if (!this.apdat_.CheckAlreadyEvent(204))
@@ -1791,7 +1790,7 @@ namespace game
 				}
 				else
 				{
-					if (this.state == 6)
+					if (this.state == SetMath.STATE_PERFORMANCE_ACCEPT)
 					{
 						this.state_cnt++;
 						if (this.state_cnt >= SetMath.PERFORMANCE_ACCEPT_TIME)
@@ -1801,13 +1800,13 @@ namespace game
 					}
 					else
 					{
-						if (this.state == 10)
+						if (this.state == SetMath.STATE_REGI)
 						{
 							this.state_cnt++;
 						}
 						else
 						{
-							if (this.state == 2)
+							if (this.state == SetMath.STATE_OLDER_YET)
 							{
 								this.state_cnt++;
 							}
@@ -1815,65 +1814,65 @@ namespace game
 					}
 				}
 			}
-			if (this.state == 2 || this.state == 3 || this.state == 4 || this.state == 5)
+			if (this.state == SetMath.STATE_OLDER_YET || this.state == SetMath.STATE_OLDER || this.state == SetMath.STATE_WAIT_DISH || this.state == SetMath.STATE_DISH)
 			{
 				this.temp_tableCnt++;
 			}
-			if (this.state == 2 || this.state == 3 || this.state == 4 || this.state == 5 || this.state == 6 || this.state == 7 || this.state == 8 || this.state == 9)
+			if (this.state == SetMath.STATE_OLDER_YET || this.state == SetMath.STATE_OLDER || this.state == SetMath.STATE_WAIT_DISH || this.state == SetMath.STATE_DISH || this.state == SetMath.STATE_PERFORMANCE_ACCEPT || this.state == SetMath.STATE_PERFORMANCE_WAITCLERK || this.state == SetMath.STATE_PERFORMANCE_PRIPARE || this.state == SetMath.STATE_PERFORMANCE)
 			{
-				bool flag2 = false;
-				flag2 = this.apdat_.frmGame_.ChThroughTimeJust(GameForm.CUSTOMER_RETURN_NIGHT);
-				if (!flag2)
+				bool timeUp = false;
+				timeUp = this.apdat_.frmGame_.ChThroughTimeJust(GameForm.CUSTOMER_RETURN_NIGHT);
+				if (!timeUp)
 				{
-					int num4 = this.apdat_.frmGame_.GetGameSec();
+					int nowSec = this.apdat_.frmGame_.GetGameSec();
 					// Game seconds wrap, so a current value below the start is moved up by 144
 					// before the elapsed time is measured.
-					if (num4 < this.tableUseStart_sec)
+					if (nowSec < this.tableUseStart_sec)
 					{
-						num4 += 144;
+						nowSec += 144;
 					}
-					if (num4 - this.tableUseStart_sec >= GameForm.CUSTOMER_RETURN_TIME)
+					if (nowSec - this.tableUseStart_sec >= GameForm.CUSTOMER_RETURN_TIME)
 					{
-						flag2 = true;
+						timeUp = true;
 					}
 				}
-				if (flag2)
+				if (timeUp)
 				{
 					if (!this.apdat_.CheckAlreadyEvent(140))
 					{
 						this.apdat_.ExecEvent(140, null, null);
 					}
-					Human @using = this.GetUsingCustomer();
-					if (@using != null)
+					Human customer = this.GetUsingCustomer();
+					if (customer != null)
 					{
-						bool flag3 = false;
+						bool hasEaten = false;
 						// A customer who has eaten, or is eating now, goes through the paying
 						// state; one who has not gets a direct state change and the table does not
 						// enter the paying state.
-						if (this.state == 5 || @using.dish_num > 0)
+						if (this.state == SetMath.STATE_DISH || customer.dish_num > 0)
 						{
-							flag3 = true;
+							hasEaten = true;
 						}
 						// ClearTable resets the table to free and finishes the dishes before the
 						// customer and group members are given their leave commands.
-						this.ClearTable(@using.map_id);
-						@using.ClearScript();
-						@using.AddCommandFlagOff(28);
-						@using.Proc_registPartChair(@using);
-						@using.AddCommandChangeSeb(0);
-						if (!flag3)
+						this.ClearTable(customer.map_id);
+						customer.ClearScript();
+						customer.AddCommandFlagOff(28);
+						customer.Proc_registPartChair(customer);
+						customer.AddCommandChangeSeb(0);
+						if (!hasEaten)
 						{
-							@using.AddCommandChangeState(10);
+							customer.AddCommandChangeState(10);
 						}
 						else
 						{
-							this.ChangeState(10);
+							this.ChangeState(SetMath.STATE_REGI);
 						}
-						if (@using.group != null)
+						if (customer.group != null)
 						{
-							for (int m = 0; m < @using.group.sub.Length; m++)
+							for (int m = 0; m < customer.group.sub.Length; m++)
 							{
-								Human human = @using.group.sub[m];
+								Human human = customer.group.sub[m];
 								human.ClearScript();
 								human.AddCommandFlagOff(28);
 								human.Proc_registPartChair(human);
@@ -1886,27 +1885,27 @@ namespace game
 			}
 			// During the performance states the customer is sent to pay as soon as the performing
 			// clerk is no longer among the store's hall clerks.
-			if (this.state == 7 || this.state == 8 || this.state == 9)
+			if (this.state == SetMath.STATE_PERFORMANCE_WAITCLERK || this.state == SetMath.STATE_PERFORMANCE_PRIPARE || this.state == SetMath.STATE_PERFORMANCE)
 			{
-				Human using2 = this.GetUsingCustomer();
-				if (using2 != null)
+				Human customer = this.GetUsingCustomer();
+				if (customer != null)
 				{
-					int map_id2 = using2.map_id;
-					if (map_id2 != -1)
+					int customerMapId = customer.map_id;
+					if (customerMapId != -1)
 					{
-						Store store = PlayerData.GetInstance().now_store[map_id2];
+						Store store = PlayerData.GetInstance().now_store[customerMapId];
 						if (store != null)
 						{
-							bool flag4 = false;
-							for (int num5 = 0; num5 < store.clerk_hall.Length; num5++)
+							bool clerkInHall = false;
+							for (int hallSlot = 0; hallSlot < store.clerk_hall.Length; hallSlot++)
 							{
-								if (store.clerk_hall[num5] == this.performerClerkId_)
+								if (store.clerk_hall[hallSlot] == this.performerClerkId_)
 								{
-									flag4 = true;
+									clerkInHall = true;
 									break;
 								}
 							}
-							if (!flag4)
+							if (!clerkInHall)
 							{
 								this.Proc_customerReturn();
 							}
@@ -1923,35 +1922,35 @@ namespace game
 		/// </summary>
 		public void ChangeState(int nextState)
 		{
-			int num = this.state;
+			int prevState = this.state;
 			this.state = nextState;
 			this.state_cnt = 0;
 			this.eva_task = 0;
-			if (this.state == 0)
+			if (this.state == SetMath.STATE_FREE)
 			{
 				for (int i = 0; i < this.dish_flg.Length; i++)
 				{
 					this.dish_flg[i] = false;
 				}
 			}
-			if (this.state == 2)
+			if (this.state == SetMath.STATE_OLDER_YET)
 			{
 				this.temp_tableCnt = 0;
 				this.tableUseStart_sec = this.apdat_.frmGame_.GetGameSec();
 			}
-			if (this.state == 10 && this.using_customer != null)
+			if (this.state == SetMath.STATE_REGI && this.using_customer != null)
 			{
 				// Frames are turned into time with FRAME_TIME1, and the 0..10800 range is scaled
 				// to 0..1440; e.g. 5400 gives 720.
-				int num2 = GameUtil.RateConvert(this.temp_tableCnt * AppData.FRAME_TIME1, 0, 10800, 0, 1440, true);
+				int useTime = GameUtil.RateConvert(this.temp_tableCnt * AppData.FRAME_TIME1, 0, 10800, 0, 1440, true);
 				int map_id = this.using_customer.map_id;
-				if (Map.TEMP_USETIME_MIN[map_id] == -1 || Map.TEMP_USETIME_MIN[map_id] > num2)
+				if (Map.TEMP_USETIME_MIN[map_id] == -1 || Map.TEMP_USETIME_MIN[map_id] > useTime)
 				{
-					Map.TEMP_USETIME_MIN[map_id] = num2;
+					Map.TEMP_USETIME_MIN[map_id] = useTime;
 				}
-				if (Map.TEMP_USETIME_MAX[map_id] == -1 || Map.TEMP_USETIME_MAX[map_id] < num2)
+				if (Map.TEMP_USETIME_MAX[map_id] == -1 || Map.TEMP_USETIME_MAX[map_id] < useTime)
 				{
-					Map.TEMP_USETIME_MAX[map_id] = num2;
+					Map.TEMP_USETIME_MAX[map_id] = useTime;
 				}
 				this.using_customer.ClearScript();
 				this.using_customer.AddCommandChangeState(7);
@@ -1959,9 +1958,9 @@ namespace game
 			// Leaving the build state for any state while a build set is still pending re-enters
 			// the build state, so only BuildTableFinish, which clears build_fSetId first, can end
 			// a build.
-			if (num == 11 && this.build_fSetId != -1)
+			if (prevState == SetMath.STATE_BUILD && this.build_fSetId != SetMath.BUILD_FSETID_NONE)
 			{
-				this.ChangeState(11);
+				this.ChangeState(SetMath.STATE_BUILD);
 			}
 		}
 
@@ -1972,12 +1971,12 @@ namespace game
 		public void Proc_registDishParam(int talbe_opt, int menu_id, int group_older, int chair_id, int s_max, int s_index, int wait)
 		{
 			this.dish_flg[group_older] = true;
-			this.dish_param[group_older][0] = talbe_opt;
-			this.dish_param[group_older][1] = menu_id;
-			this.dish_param[group_older][2] = chair_id;
-			this.dish_param[group_older][3] = s_max;
-			this.dish_param[group_older][4] = s_index;
-			this.dish_param[group_older][5] = -wait;
+			this.dish_param[group_older][SetMath.DP_TABLEOPT] = talbe_opt;
+			this.dish_param[group_older][SetMath.DP_MENUID] = menu_id;
+			this.dish_param[group_older][SetMath.DP_CHAIRID] = chair_id;
+			this.dish_param[group_older][SetMath.DP_SEATMAX] = s_max;
+			this.dish_param[group_older][SetMath.DP_INDEX] = s_index;
+			this.dish_param[group_older][SetMath.DP_FRAME] = -wait;
 		}
 
 		public void Proc_deleteDishParam()
@@ -1990,7 +1989,7 @@ namespace game
 
 		public void DrawFurnitureFrame(Graphics g, int index)
 		{
-			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[2], this.data[3], this.data[4], SetMath.screen_pos);
+			Camera.ConvertAddressAndCellToScreen(this.apdat_.GetNowStoreIndex(), this.data[SetMath.INFO_X], this.data[SetMath.INFO_Y], this.data[SetMath.INFO_CELL], SetMath.screen_pos);
 			Camera.ConvertScreenToCamera(SetMath.screen_pos, SetMath.camera_pos);
 			Furniture furniture = null;
 			if (this.furniture_set.funiture_[index] != -1)
@@ -2001,19 +2000,19 @@ namespace game
 			{
 				return;
 			}
-			int[] array = this.furniture_set.set_off_;
-			int num = SetMath.S_MATH[this.data[5]][0];
-			int num2 = SetMath.S_MATH[this.data[5]][1];
+			int[] setOff = this.furniture_set.set_off_;
+			int cellCountW = SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][0];
+			int cellCountH = SetMath.S_MATH[this.data[SetMath.INFO_SIZEID]][1];
 			int frame_num = 0;
-			int num3 = array[index * 2] * (30 * num) / 100;
-			int num4 = array[index * 2] * (15 * num) / 100;
-			num3 += array[index * 2 + 1] * (-30 * num2) / 100;
-			num4 += array[index * 2 + 1] * (15 * num2) / 100;
-			int[] array2 = this.apdat_.resFurniture_.seb[furniture.seb_].GetSprite(frame_num, 0);
-			int num5 = array2[4];
-			int num6 = array2[5];
+			int offX = setOff[index * 2] * (30 * cellCountW) / 100;
+			int offY = setOff[index * 2] * (15 * cellCountW) / 100;
+			offX += setOff[index * 2 + 1] * (-30 * cellCountH) / 100;
+			offY += setOff[index * 2 + 1] * (15 * cellCountH) / 100;
+			int[] sprite = this.apdat_.resFurniture_.seb[furniture.seb_].GetSprite(frame_num, 0);
+			int spriteW = sprite[4];
+			int spriteH = sprite[5];
 			g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
-			g.DrawRect((float)(SetMath.camera_pos[0] + num3 - num5 / 2), (float)(SetMath.camera_pos[1] + num4 - num6), (float)num5, (float)num6);
+			g.DrawRect((float)(SetMath.camera_pos[0] + offX - spriteW / 2), (float)(SetMath.camera_pos[1] + offY - spriteH), (float)spriteW, (float)spriteH);
 		}
 
 		private void Proc_customerStopEat()
@@ -2040,7 +2039,7 @@ namespace game
 
 		public void Proc_customerReturn()
 		{
-			this.ChangeState(10);
+			this.ChangeState(SetMath.STATE_REGI);
 		}
 
 		public void BuildTable(int fSet_id)
@@ -2050,7 +2049,7 @@ namespace game
 			this.build_fSetId = fSet_id;
 			this.apdat_.furnitureSet_[this.build_fSetId].haveNum_--;
 			this.furniture_set = null;
-			this.ChangeState(11);
+			this.ChangeState(SetMath.STATE_BUILD);
 		}
 
 		public void BuildTableFinish()
@@ -2058,8 +2057,8 @@ namespace game
 			// build_fSetId must be reset to -1 before ChangeState, otherwise the re-entry rule in
 			// ChangeState would restart the build.
 			this.furniture_set = this.apdat_.furnitureSet_[this.build_fSetId];
-			this.build_fSetId = -1;
-			this.ChangeState(0);
+			this.build_fSetId = SetMath.BUILD_FSETID_NONE;
+			this.ChangeState(SetMath.STATE_FREE);
 			this.apdat_.frmGame_.SetAllDraw();
 		}
 	}
