@@ -685,10 +685,10 @@ namespace data
 			kitchen_clerk.job_info = 2;
 			kitchen_clerk.managePlan_id_ = -1;
 			btm_cnt = 0;
-			btm_state = 1;
+			btm_state = BTM_STATE_CLEAR;
 			btm_dispCnt = 100;
-			guest_task = -1;
-			ChangeGuestState(0);
+			guest_task = GUESTTASK_NONE;
+			ChangeGuestState(GUESTSTATE_FREE);
 		}
 
 		private void Init2()
@@ -723,7 +723,7 @@ namespace data
 			menuDev_selectFood = new Food[2];
 			menuDev_scrollValue = new int[4];
 			kitchen_clerk = new Human();
-			study_state = 0;
+			study_state = STATE_STUDY_NONE;
 			player_restComeNumTotal = 0;
 			study_pt = 0;
 			study_evaDevelSpeed = 0;
@@ -740,7 +740,7 @@ namespace data
 			menu_stren = new Menu();
 			develFinsh_menu = new Menu();
 			guest_task = 0;
-			guest_state = 0;
+			guest_state = GUESTSTATE_FREE;
 			extendable_num_ = 0;
 			APPEAR_RATE = new int[3];
 			APPEAR_NUM = new int[3];
@@ -765,7 +765,7 @@ namespace data
 			storeIncomeSum = new int[MDEV_CNT_TIME];
 			storeIncome_min = 0;
 			storeIncome_max = 0;
-			btm_state = 0;
+			btm_state = BTM_STATE_M_CLEAR;
 			btm_cnt = 0;
 			s1_page = 0;
 			s1_page2 = 0;
@@ -819,35 +819,35 @@ namespace data
 			}
 			for (int n = 0; n < this.player_report.Length; n++)
 			{
-				for (int num = 0; num < this.player_report[n].Length; num++)
+				for (int year = 0; year < this.player_report[n].Length; year++)
 				{
-					for (int num2 = 0; num2 < this.player_report[n][num].Length; num2++)
+					for (int month = 0; month < this.player_report[n][year].Length; month++)
 					{
-						for (int num3 = 0; num3 < this.player_report[n][num][num2].Length; num3++)
+						for (int inOut = 0; inOut < this.player_report[n][year][month].Length; inOut++)
 						{
-							StreamUtil.WriteInt(os, this.player_report[n][num][num2][num3]);
+							StreamUtil.WriteInt(os, this.player_report[n][year][month][inOut]);
 						}
 					}
 				}
 			}
-			for (int num4 = 0; num4 < this.player_restComeNum.Length; num4++)
+			for (int storeIndex = 0; storeIndex < this.player_restComeNum.Length; storeIndex++)
 			{
-				for (int num5 = 0; num5 < this.player_restComeNum[num4].Length; num5++)
+				for (int month = 0; month < this.player_restComeNum[storeIndex].Length; month++)
 				{
-					StreamUtil.WriteInt(os, this.player_restComeNum[num4][num5]);
+					StreamUtil.WriteInt(os, this.player_restComeNum[storeIndex][month]);
 				}
 			}
 			StreamUtil.WriteInt(os, this.player_restComeNumTotal);
 			StreamUtil.WriteLong(os, this.player_yearhighIncome);
 			StreamUtil.WriteShort(os, (short)this.clerks.Size());
-			for (int num6 = 0; num6 < this.clerks.Size(); num6++)
+			for (int clerkIndex = 0; clerkIndex < this.clerks.Size(); clerkIndex++)
 			{
-				StreamUtil.WriteShort(os, (short)((JInteger)this.clerks.ElementAt(num6)).IntValue());
+				StreamUtil.WriteShort(os, (short)((JInteger)this.clerks.ElementAt(clerkIndex)).IntValue());
 			}
 			StreamUtil.WriteShort(os, (short)this.clerks_stock.Size());
-			for (int num7 = 0; num7 < this.clerks_stock.Size(); num7++)
+			for (int stockIndex = 0; stockIndex < this.clerks_stock.Size(); stockIndex++)
 			{
-				StreamUtil.WriteShort(os, (short)((JInteger)this.clerks_stock.ElementAt(num7)).IntValue());
+				StreamUtil.WriteShort(os, (short)((JInteger)this.clerks_stock.ElementAt(stockIndex)).IntValue());
 			}
 			PlayerData.kitchen_clerk.Serialize(os);
 			StreamUtil.WriteInt(os, study_state);
@@ -898,33 +898,33 @@ namespace data
 			StreamUtil.WriteInt(os, guest_task);
 			StreamUtil.WriteInt(os, guest_state);
 			StreamUtil.WriteInt(os, extendable_num_);
-			for (int num8 = 0; num8 < this.APPEAR_RATE.Length; num8++)
+			for (int storeIndex = 0; storeIndex < this.APPEAR_RATE.Length; storeIndex++)
 			{
-				StreamUtil.WriteInt(os, this.APPEAR_RATE[num8]);
+				StreamUtil.WriteInt(os, this.APPEAR_RATE[storeIndex]);
 			}
-			for (int num9 = 0; num9 < this.APPEAR_NUM.Length; num9++)
+			for (int storeIndex = 0; storeIndex < this.APPEAR_NUM.Length; storeIndex++)
 			{
-				StreamUtil.WriteInt(os, this.APPEAR_NUM[num9]);
+				StreamUtil.WriteInt(os, this.APPEAR_NUM[storeIndex]);
 			}
 			StreamUtil.WriteShort(os, (short)pumpkin_releaseFlg);
 			StreamUtil.WriteShort(os, (short)this.pumpkin_sellItem.Size());
-			for (int num10 = 0; num10 < this.pumpkin_sellItem.Size(); num10++)
+			for (int itemIndex = 0; itemIndex < this.pumpkin_sellItem.Size(); itemIndex++)
 			{
-				int[] array = (int[])this.pumpkin_sellItem.ElementAt(num10);
-				StreamUtil.WriteShort(os, (short)array[0]);
-				StreamUtil.WriteShort(os, (short)array[1]);
+				int[] sellItem = (int[])this.pumpkin_sellItem.ElementAt(itemIndex);
+				StreamUtil.WriteShort(os, (short)sellItem[0]);
+				StreamUtil.WriteShort(os, (short)sellItem[1]);
 			}
 			StreamUtil.WriteInt(os, this.flg_storePopularOver50);
 			StreamUtil.WriteInt(os, this.flg_androidAddEvent);
 			StreamUtil.WriteShort(os, (short)this.bgmId_);
 			StreamUtil.WriteShort(os, (short)this.btm_state);
-			for (int num11 = 0; num11 < PlayerData.mdev_graphParam1.Length; num11++)
+			for (int paramIndex = 0; paramIndex < PlayerData.mdev_graphParam1.Length; paramIndex++)
 			{
-				StreamUtil.WriteShort(os, (short)PlayerData.mdev_graphParam1[num11]);
+				StreamUtil.WriteShort(os, (short)PlayerData.mdev_graphParam1[paramIndex]);
 			}
-			for (int num12 = 0; num12 < PlayerData.mdev_graphParam2.Length; num12++)
+			for (int paramIndex = 0; paramIndex < PlayerData.mdev_graphParam2.Length; paramIndex++)
 			{
-				StreamUtil.WriteShort(os, (short)PlayerData.mdev_graphParam2[num12]);
+				StreamUtil.WriteShort(os, (short)PlayerData.mdev_graphParam2[paramIndex]);
 			}
 		}
 
@@ -933,14 +933,14 @@ namespace data
 			this.now_store = new Store[3];
 			for (int i = 0; i < this.now_store.Length; i++)
 			{
-				int num = StreamUtil.ReadInt(stream);
-				if (num == -1)
+				int storeId = StreamUtil.ReadInt(stream);
+				if (storeId == -1)
 				{
 					this.now_store[i] = null;
 				}
 				else
 				{
-					this.now_store[i] = this.apdat_.store_[num];
+					this.now_store[i] = this.apdat_.store_[storeId];
 				}
 			}
 			this.nowStoreNum = StreamUtil.ReadInt(stream);
@@ -959,22 +959,22 @@ namespace data
 			}
 			for (int n = 0; n < this.player_report.Length; n++)
 			{
-				for (int num2 = 0; num2 < this.player_report[n].Length; num2++)
+				for (int year = 0; year < this.player_report[n].Length; year++)
 				{
-					for (int num3 = 0; num3 < this.player_report[n][num2].Length; num3++)
+					for (int month = 0; month < this.player_report[n][year].Length; month++)
 					{
-						for (int num4 = 0; num4 < this.player_report[n][num2][num3].Length; num4++)
+						for (int inOut = 0; inOut < this.player_report[n][year][month].Length; inOut++)
 						{
-							this.player_report[n][num2][num3][num4] = StreamUtil.ReadInt(stream);
+							this.player_report[n][year][month][inOut] = StreamUtil.ReadInt(stream);
 						}
 					}
 				}
 			}
-			for (int num5 = 0; num5 < this.player_restComeNum.Length; num5++)
+			for (int storeIndex = 0; storeIndex < this.player_restComeNum.Length; storeIndex++)
 			{
-				for (int num6 = 0; num6 < this.player_restComeNum[num5].Length; num6++)
+				for (int month = 0; month < this.player_restComeNum[storeIndex].Length; month++)
 				{
-					this.player_restComeNum[num5][num6] = StreamUtil.ReadInt(stream);
+					this.player_restComeNum[storeIndex][month] = StreamUtil.ReadInt(stream);
 				}
 			}
 			this.player_restComeNumTotal = StreamUtil.ReadInt(stream);
@@ -987,13 +987,13 @@ namespace data
 			{
 				this.clerks_stock.RemoveAllElements();
 			}
-			int num7 = StreamUtil.ReadShort(stream);
-			for (int num8 = 0; num8 < num7; num8++)
+			int clerkCount = StreamUtil.ReadShort(stream);
+			for (int clerkIndex = 0; clerkIndex < clerkCount; clerkIndex++)
 			{
 				this.clerks.AddElement(new JInteger(StreamUtil.ReadShort(stream)));
 			}
-			num7 = StreamUtil.ReadShort(stream);
-			for (int num9 = 0; num9 < num7; num9++)
+			clerkCount = StreamUtil.ReadShort(stream);
+			for (int stockIndex = 0; stockIndex < clerkCount; stockIndex++)
 			{
 				this.clerks_stock.AddElement(new JInteger(StreamUtil.ReadShort(stream)));
 			}
@@ -1011,38 +1011,37 @@ namespace data
 			this.study_pt_taste = StreamUtil.ReadInt(stream);
 			this.study_pt_charm = StreamUtil.ReadInt(stream);
 			this.study_studyRank = StreamUtil.ReadInt(stream);
-			int num10 = 0;
-			num10 = StreamUtil.ReadInt(stream);
-			if (num10 != -1)
+			int selectId = StreamUtil.ReadInt(stream);
+			if (selectId != -1)
 			{
-				PlayerData.menuDev_selectClerk = this.apdat_.clerkData_[num10];
+				PlayerData.menuDev_selectClerk = this.apdat_.clerkData_[selectId];
 			}
 			else
 			{
 				PlayerData.menuDev_selectClerk = null;
 			}
-			num10 = StreamUtil.ReadInt(stream);
-			if (num10 != -1)
+			selectId = StreamUtil.ReadInt(stream);
+			if (selectId != -1)
 			{
-				PlayerData.menuDev_selectMenu = this.apdat_.menu_[num10];
+				PlayerData.menuDev_selectMenu = this.apdat_.menu_[selectId];
 			}
 			else
 			{
 				PlayerData.menuDev_selectMenu = null;
 			}
-			num10 = StreamUtil.ReadInt(stream);
-			if (num10 != -1)
+			selectId = StreamUtil.ReadInt(stream);
+			if (selectId != -1)
 			{
-				PlayerData.menuDev_selectFood[0] = this.apdat_.food_[num10];
+				PlayerData.menuDev_selectFood[0] = this.apdat_.food_[selectId];
 			}
 			else
 			{
 				PlayerData.menuDev_selectFood[0] = null;
 			}
-			num10 = StreamUtil.ReadInt(stream);
-			if (num10 != -1)
+			selectId = StreamUtil.ReadInt(stream);
+			if (selectId != -1)
 			{
-				PlayerData.menuDev_selectFood[1] = this.apdat_.food_[num10];
+				PlayerData.menuDev_selectFood[1] = this.apdat_.food_[selectId];
 			}
 			else
 			{
@@ -1051,44 +1050,44 @@ namespace data
 			this.guest_task = StreamUtil.ReadInt(stream);
 			this.guest_state = StreamUtil.ReadInt(stream);
 			this.extendable_num_ = StreamUtil.ReadInt(stream);
-			for (int num11 = 0; num11 < this.APPEAR_RATE.Length; num11++)
+			for (int storeIndex = 0; storeIndex < this.APPEAR_RATE.Length; storeIndex++)
 			{
-				this.APPEAR_RATE[num11] = StreamUtil.ReadInt(stream);
+				this.APPEAR_RATE[storeIndex] = StreamUtil.ReadInt(stream);
 			}
-			for (int num12 = 0; num12 < this.APPEAR_NUM.Length; num12++)
+			for (int storeIndex = 0; storeIndex < this.APPEAR_NUM.Length; storeIndex++)
 			{
-				this.APPEAR_NUM[num12] = StreamUtil.ReadInt(stream);
+				this.APPEAR_NUM[storeIndex] = StreamUtil.ReadInt(stream);
 			}
 			this.pumpkin_releaseFlg = StreamUtil.ReadShort(stream);
 			if (!BitUtil.Check(this.pumpkin_releaseFlg, 1))
 			{
 				this.pumpkin_releaseFlg = BitUtil.On(this.pumpkin_releaseFlg, 1);
 			}
-			int num13 = StreamUtil.ReadShort(stream);
-			for (int num14 = 0; num14 < num13; num14++)
+			int itemCount = StreamUtil.ReadShort(stream);
+			for (int itemIndex = 0; itemIndex < itemCount; itemIndex++)
 			{
-				int[] array = new int[2];
-				array[0] = StreamUtil.ReadShort(stream);
-				array[1] = StreamUtil.ReadShort(stream);
-				this.pumpkin_sellItem.AddElement(array);
+				int[] sellItem = new int[2];
+				sellItem[0] = StreamUtil.ReadShort(stream);
+				sellItem[1] = StreamUtil.ReadShort(stream);
+				this.pumpkin_sellItem.AddElement(sellItem);
 			}
 			this.flg_storePopularOver50 = StreamUtil.ReadInt(stream);
 			this.flg_androidAddEvent = StreamUtil.ReadInt(stream);
 			this.bgmId_ = StreamUtil.ReadShort(stream);
 			this.btm_state = StreamUtil.ReadShort(stream);
-			for (int num15 = 0; num15 < PlayerData.mdev_graphParam1.Length; num15++)
+			for (int paramIndex = 0; paramIndex < PlayerData.mdev_graphParam1.Length; paramIndex++)
 			{
-				PlayerData.mdev_graphParam1[num15] = StreamUtil.ReadShort(stream);
+				PlayerData.mdev_graphParam1[paramIndex] = StreamUtil.ReadShort(stream);
 			}
-			for (int num16 = 0; num16 < PlayerData.mdev_graphParam2.Length; num16++)
+			for (int paramIndex = 0; paramIndex < PlayerData.mdev_graphParam2.Length; paramIndex++)
 			{
-				PlayerData.mdev_graphParam2[num16] = StreamUtil.ReadShort(stream);
+				PlayerData.mdev_graphParam2[paramIndex] = StreamUtil.ReadShort(stream);
 			}
 			this.mdev_expect = new Menu();
-			for (int num17 = 0; num17 < 2; num17++)
+			for (int i = 0; i < 2; i++)
 			{
-				this.mdev_cnt_taste[num17] = this.study_pt_taste;
-				this.mdev_cnt_charm[num17] = this.study_pt_charm;
+				this.mdev_cnt_taste[i] = this.study_pt_taste;
+				this.mdev_cnt_charm[i] = this.study_pt_charm;
 			}
 		}
 
@@ -1104,14 +1103,14 @@ namespace data
 		public void Setting()
 		{
 			AppData.maps_ = new Map[3];
-			int num = 0;
+			int nowStoreIndex = 0;
 			for (int i = 0; i < this.apdat_.store_.Length; i++)
 			{
 				if (BitUtil.Check(this.apdat_.store_[i].flag_, 2))
 				{
-					this.AddNewStore(num, i, 0);
-					num++;
-					if (num >= 3)
+					this.AddNewStore(nowStoreIndex, i, 0);
+					nowStoreIndex++;
+					if (nowStoreIndex >= 3)
 					{
 						break;
 					}
@@ -1120,7 +1119,7 @@ namespace data
 			Store.Setting();
 			Map map = this.apdat_.GetMaps()[this.apdat_.GetNowStoreIndex()];
 			map.flag_ = BitUtil.On(map.flag_, 4);
-			int num2 = 0;
+			int menuSetIndex = 0;
 			for (int j = 0; j < this.apdat_.menu_.Length; j++)
 			{
 				if (BitUtil.Check(this.apdat_.menu_[j].flag_, 1 << 1 + this.initMenuSelect_))
@@ -1131,9 +1130,9 @@ namespace data
 					{
 						if (this.now_store[k] != null)
 						{
-							if (this.now_store[k].menu_set.Length > num2)
+							if (this.now_store[k].menu_set.Length > menuSetIndex)
 							{
-								Menu.SetMenuSet(this.now_store[k], num2, this.apdat_.menu_[j]);
+								Menu.SetMenuSet(this.now_store[k], menuSetIndex, this.apdat_.menu_[j]);
 								if (this.apdat_.menu_[j].haveNum_ == 0)
 								{
 									break;
@@ -1141,8 +1140,8 @@ namespace data
 							}
 						}
 					}
-					num2++;
-					if (num2 >= 3)
+					menuSetIndex++;
+					if (menuSetIndex >= 3)
 					{
 						break;
 					}
@@ -1193,49 +1192,47 @@ namespace data
 			}
 			else
 			{
-				JInteger element = (JInteger)this.clerks_stock.ElementAt(this.s1_aryIndex);
-				this.clerks_stock.RemoveElement(element);
+				this.clerks_stock.RemoveElement((JInteger)this.clerks_stock.ElementAt(this.s1_aryIndex));
 				if (s2_clerkId != -1)
 				{
-					JInteger element2 = new JInteger(s2_clerkId);
-					this.clerks_stock.InsertElementAt(element2, this.s1_aryIndex);
+					this.clerks_stock.InsertElementAt(new JInteger(s2_clerkId), this.s1_aryIndex);
 				}
 			}
 			if (s2_page >= 0)
 			{
-				Store store2 = this.now_store[s2_page];
+				Store store = this.now_store[s2_page];
 				if (s2_page2 == 1)
 				{
-					store2.clerk_kitchen[s2_aryIndex] = this.s1_clerkId;
+					store.clerk_kitchen[s2_aryIndex] = this.s1_clerkId;
 				}
 				else if (s2_page2 == 2)
 				{
-					store2.clerk_hall[s2_aryIndex] = this.s1_clerkId;
+					store.clerk_hall[s2_aryIndex] = this.s1_clerkId;
 				}
-				ClerkData clerkData2 = this.apdat_.clerkData_[this.s1_clerkId];
+				ClerkData clerkData = this.apdat_.clerkData_[this.s1_clerkId];
 				if (s2_page2 == 1)
 				{
-					clerkData2.jobInfo_ = 2;
+					clerkData.jobInfo_ = 2;
 				}
 				else if (s2_page2 == 2)
 				{
-					clerkData2.jobInfo_ = 1;
+					clerkData.jobInfo_ = 1;
 				}
 				if (!this.apdat_.CheckAlreadyEvent(170))
 				{
-					bool flag = false;
-					if (clerkData2.jobInfo_ == 1)
+					bool jobMatches = false;
+					if (clerkData.jobInfo_ == 1)
 					{
-						if (BitUtil.Check(clerkData2.job_.flag_, 4))
+						if (BitUtil.Check(clerkData.job_.flag_, 4))
 						{
-							flag = true;
+							jobMatches = true;
 						}
 					}
-					else if (BitUtil.Check(clerkData2.job_.flag_, 2))
+					else if (BitUtil.Check(clerkData.job_.flag_, 2))
 					{
-						flag = true;
+						jobMatches = true;
 					}
-					if (!flag)
+					if (!jobMatches)
 					{
 						this.apdat_.ExecEvent(170, null, null);
 					}
@@ -1243,12 +1240,10 @@ namespace data
 			}
 			else
 			{
-				JInteger element3 = (JInteger)this.clerks_stock.ElementAt(s2_aryIndex);
-				this.clerks_stock.RemoveElement(element3);
+				this.clerks_stock.RemoveElement((JInteger)this.clerks_stock.ElementAt(s2_aryIndex));
 				if (this.s1_clerkId != -1)
 				{
-					JInteger element4 = new JInteger(this.s1_clerkId);
-					this.clerks_stock.InsertElementAt(element4, s2_aryIndex);
+					this.clerks_stock.InsertElementAt(new JInteger(this.s1_clerkId), s2_aryIndex);
 				}
 			}
 			if (this.s1_clerkId != -1)
@@ -1259,16 +1254,16 @@ namespace data
 				}
 				if (s2_page >= 0)
 				{
-					int num;
+					int jobInfo;
 					if (s2_page2 == 1)
 					{
-						num = 2;
+						jobInfo = 2;
 					}
 					else
 					{
-						num = 1;
+						jobInfo = 1;
 					}
-					this.apdat_.hm.AddClerk(s2_page, num, this.s1_clerkId);
+					this.apdat_.hm.AddClerk(s2_page, jobInfo, this.s1_clerkId);
 				}
 			}
 			if (s2_clerkId != -1)
@@ -1279,16 +1274,16 @@ namespace data
 				}
 				if (this.s1_page >= 0)
 				{
-					int num2;
+					int jobInfo;
 					if (this.s1_page2 == 1)
 					{
-						num2 = 2;
+						jobInfo = 2;
 					}
 					else
 					{
-						num2 = 1;
+						jobInfo = 1;
 					}
-					this.apdat_.hm.AddClerk(this.s1_page, num2, s2_clerkId);
+					this.apdat_.hm.AddClerk(this.s1_page, jobInfo, s2_clerkId);
 				}
 			}
 			this.SetClerkBelongStoreId();
@@ -1308,10 +1303,10 @@ namespace data
 					store.clerk_hall[aryIndex] = -1;
 				}
 			}
-			JInteger @object = new JInteger(clerk_id);
-			if (this.clerks_stock.IndexOf(@object) == -1)
+			JInteger stockEntry = new JInteger(clerk_id);
+			if (this.clerks_stock.IndexOf(stockEntry) == -1)
 			{
-				this.clerks_stock.AddElement(@object);
+				this.clerks_stock.AddElement(stockEntry);
 			}
 			if (clerk_id != -1 && page_id >= 0)
 			{
@@ -1327,8 +1322,7 @@ namespace data
 				this.now_store[nowStore_index] = this.apdat_.store_[store_index];
 				this.now_store[nowStore_index].Init();
 				this.nowStoreNum++;
-				byte[] array = RecordStore.ReadRecord(1, 4);
-				JarInflater jarInflater = new JarInflater(array);
+				JarInflater jarInflater = new JarInflater(RecordStore.ReadRecord(1, 4));
 				Map[] maps = this.apdat_.GetMaps();
 				maps[nowStore_index] = new Map(nowStore_index);
 				byte[] data = jarInflater.GetData(this.now_store[nowStore_index].init_fileName[extend_param] + ".gmap");
@@ -1345,14 +1339,14 @@ namespace data
 			if (this.now_store[moveStore_index] != null)
 			{
 				Store store = this.now_store[moveStore_index];
-				int num = this.apdat_.store_[nextStoreId].extend_num;
-				int num2 = store.capa_menuNum_[store.extend_num];
-				int num3 = store.capa_kitNum_[store.extend_num];
-				int num4 = store.capa_hallNum_[store.extend_num];
-				this.menuList = new int[num2];
-				this.menuListStock = new int[num2];
-				this.clerkList_kitchen = new int[num3];
-				this.clerkList_hall = new int[num4];
+				int nextExtendNum = this.apdat_.store_[nextStoreId].extend_num;
+				int menuCapa = store.capa_menuNum_[store.extend_num];
+				int kitchenCapa = store.capa_kitNum_[store.extend_num];
+				int hallCapa = store.capa_hallNum_[store.extend_num];
+				this.menuList = new int[menuCapa];
+				this.menuListStock = new int[menuCapa];
+				this.clerkList_kitchen = new int[kitchenCapa];
+				this.clerkList_hall = new int[hallCapa];
 				for (int i = 0; i < this.menuList.Length; i++)
 				{
 					this.menuList[i] = 99;
@@ -1392,13 +1386,12 @@ namespace data
 					this.menuListStock[n] = store.menu_stock[n];
 				}
 				Map map = this.apdat_.GetMaps()[moveStore_index];
-				for (int num5 = 0; num5 < map.setmath_node.Length; num5++)
+				for (int nodeIndex = 0; nodeIndex < map.setmath_node.Length; nodeIndex++)
 				{
-					SetMath setMath = map.setmath_node[num5];
+					SetMath setMath = map.setmath_node[nodeIndex];
 					if (setMath.furniture_set != null)
 					{
-						FurnitureSet furniture_set = setMath.furniture_set;
-						furniture_set.haveNum_++;
+						setMath.furniture_set.haveNum_++;
 						setMath.furniture_set = null;
 					}
 				}
@@ -1406,7 +1399,7 @@ namespace data
 				this.apdat_.GetMaps()[moveStore_index] = null;
 				this.apdat_.hm.RemoveHMObj(moveStore_index);
 				this.nowStoreNum--;
-				this.AddNewStore(moveStore_index, nextStoreId, num);
+				this.AddNewStore(moveStore_index, nextStoreId, nextExtendNum);
 				store = this.now_store[moveStore_index];
 				this.SetStoreMoveData(store, moveStore_index);
 			}
@@ -1420,13 +1413,13 @@ namespace data
 				int id_ = store.id_;
 				store.extend_num = AppData.ClampMax(store.extend_num + 1, 2);
 				int extend_num = store.extend_num;
-				int num = store.capa_menuNum_[extend_num];
-				int num2 = store.capa_kitNum_[extend_num];
-				int num3 = store.capa_hallNum_[extend_num];
-				this.menuList = new int[num];
-				this.menuListStock = new int[num];
-				this.clerkList_kitchen = new int[num2];
-				this.clerkList_hall = new int[num3];
+				int menuCapa = store.capa_menuNum_[extend_num];
+				int kitchenCapa = store.capa_kitNum_[extend_num];
+				int hallCapa = store.capa_hallNum_[extend_num];
+				this.menuList = new int[menuCapa];
+				this.menuListStock = new int[menuCapa];
+				this.clerkList_kitchen = new int[kitchenCapa];
+				this.clerkList_hall = new int[hallCapa];
 				for (int i = 0; i < this.menuList.Length; i++)
 				{
 					this.menuList[i] = 99;
@@ -1466,13 +1459,12 @@ namespace data
 					this.menuListStock[n] = store.menu_stock[n];
 				}
 				Map map = this.apdat_.GetMaps()[extendStore_index];
-				for (int num4 = 0; num4 < map.setmath_node.Length; num4++)
+				for (int nodeIndex = 0; nodeIndex < map.setmath_node.Length; nodeIndex++)
 				{
-					SetMath setMath = map.setmath_node[num4];
+					SetMath setMath = map.setmath_node[nodeIndex];
 					if (setMath.furniture_set != null)
 					{
-						FurnitureSet furniture_set = setMath.furniture_set;
-						furniture_set.haveNum_++;
+						setMath.furniture_set.haveNum_++;
 						setMath.furniture_set = null;
 					}
 				}
@@ -1508,33 +1500,33 @@ namespace data
 			}
 			for (int l = 0; l < this.clerkList_kitchen.Length; l++)
 			{
-				int num = this.clerkList_kitchen[l];
-				if (num != -1)
+				int clerkId = this.clerkList_kitchen[l];
+				if (clerkId != -1)
 				{
 					if (l < move_store.clerk_kitchen.Length)
 					{
-						move_store.clerk_kitchen[l] = num;
-						this.apdat_.hm.AddClerk(moveStore_index, 2, num);
+						move_store.clerk_kitchen[l] = clerkId;
+						this.apdat_.hm.AddClerk(moveStore_index, 2, clerkId);
 					}
 					else
 					{
-						this.clerks_stock.AddElement(new JInteger(num));
+						this.clerks_stock.AddElement(new JInteger(clerkId));
 					}
 				}
 			}
 			for (int m = 0; m < this.clerkList_hall.Length; m++)
 			{
-				int num2 = this.clerkList_hall[m];
-				if (num2 != -1)
+				int clerkId = this.clerkList_hall[m];
+				if (clerkId != -1)
 				{
 					if (m < move_store.clerk_hall.Length)
 					{
-						move_store.clerk_hall[m] = num2;
-						this.apdat_.hm.AddClerk(moveStore_index, 1, num2);
+						move_store.clerk_hall[m] = clerkId;
+						this.apdat_.hm.AddClerk(moveStore_index, 1, clerkId);
 					}
 					else
 					{
-						this.clerks_stock.AddElement(new JInteger(num2));
+						this.clerks_stock.AddElement(new JInteger(clerkId));
 					}
 				}
 			}
@@ -1571,17 +1563,17 @@ namespace data
 				int nowStoreIndex = this.apdat_.GetNowStoreIndex();
 				if (removeStore_index == nowStoreIndex)
 				{
-					int num = 0;
+					int nextStoreIndex = 0;
 					for (int i = 0; i < this.now_store.Length; i++)
 					{
 						if (this.now_store[i] != null)
 						{
-							num = i;
+							nextStoreIndex = i;
 							break;
 						}
 					}
-					this.apdat_.SetNowStoreIndex(num);
-					this.apdat_.ChangeMap(num);
+					this.apdat_.SetNowStoreIndex(nextStoreIndex);
+					this.apdat_.ChangeMap(nextStoreIndex);
 					this.apdat_.frmGame_.SetAllDraw();
 				}
 			}
@@ -1593,24 +1585,24 @@ namespace data
 			{
 				if (this.now_store[i] != null)
 				{
-					int num = 0;
+					int kitchenCount = 0;
 					Vector clerks_s = this.apdat_.hm.GetClerks_s(i);
 					for (int j = 0; j < clerks_s.Size(); j++)
 					{
 						Human human = (Human)clerks_s.ElementAt(j);
 						if (human.job_info == 2 || human.job_info == 3)
 						{
-							if (num % 2 == 0)
+							if (kitchenCount % 2 == 0)
 							{
 								human.job_info = 2;
 								this.apdat_.clerkData_[human.data_index].jobInfo_ = 2;
-								num++;
+								kitchenCount++;
 							}
 							else
 							{
 								human.job_info = 3;
 								this.apdat_.clerkData_[human.data_index].jobInfo_ = 3;
-								num++;
+								kitchenCount++;
 							}
 						}
 					}
@@ -1618,8 +1610,8 @@ namespace data
 					this.now_store[i].flag_ = BitUtil.On(this.now_store[i].flag_, 12);
 					for (int k = 0; k < clerks_s.Size(); k++)
 					{
-						Human human2 = (Human)clerks_s.ElementAt(k);
-						if (human2.job_info == 1)
+						Human human = (Human)clerks_s.ElementAt(k);
+						if (human.job_info == 1)
 						{
 							this.now_store[i].flag_ = BitUtil.Off(this.now_store[i].flag_, 8);
 						}
@@ -1630,16 +1622,16 @@ namespace data
 					}
 					for (int l = 0; l < 6; l++)
 					{
-						int num2 = 0;
+						int maxEffect = 0;
 						for (int m = 0; m < this.now_store[i].clerk_kitchen.Length; m++)
 						{
 							if (this.now_store[i].clerk_kitchen[m] != -1)
 							{
 								ClerkData clerkData = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[m]];
 								int skillEffect = Skill.GetSkillEffect(4 + l, clerkData);
-								if (num2 < skillEffect)
+								if (maxEffect < skillEffect)
 								{
-									num2 = skillEffect;
+									maxEffect = skillEffect;
 								}
 							}
 						}
@@ -1647,70 +1639,68 @@ namespace data
 						{
 							if (this.now_store[i].clerk_hall[n] != -1)
 							{
-								ClerkData clerkData2 = this.apdat_.clerkData_[this.now_store[i].clerk_hall[n]];
-								int skillEffect2 = Skill.GetSkillEffect(4 + l, clerkData2);
-								if (num2 < skillEffect2)
+								ClerkData clerkData = this.apdat_.clerkData_[this.now_store[i].clerk_hall[n]];
+								int skillEffect = Skill.GetSkillEffect(4 + l, clerkData);
+								if (maxEffect < skillEffect)
 								{
-									num2 = skillEffect2;
+									maxEffect = skillEffect;
 								}
 							}
 						}
-						this.now_store[i].popular_skill_[l] = num2;
+						this.now_store[i].popular_skill_[l] = maxEffect;
 					}
-					int num3 = 0;
-					for (int num4 = 0; num4 < this.now_store[i].clerk_kitchen.Length; num4++)
+					int expUp = 0;
+					for (int kitchenIndex = 0; kitchenIndex < this.now_store[i].clerk_kitchen.Length; kitchenIndex++)
 					{
-						if (this.now_store[i].clerk_kitchen[num4] != -1)
+						if (this.now_store[i].clerk_kitchen[kitchenIndex] != -1)
 						{
-							ClerkData clerkData3 = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[num4]];
-							num3 += Skill.GetSkillEffect(10, clerkData3);
+							ClerkData clerkData = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[kitchenIndex]];
+							expUp += Skill.GetSkillEffect(10, clerkData);
 						}
 					}
-					for (int num5 = 0; num5 < this.now_store[i].clerk_hall.Length; num5++)
+					for (int hallIndex = 0; hallIndex < this.now_store[i].clerk_hall.Length; hallIndex++)
 					{
-						if (this.now_store[i].clerk_hall[num5] != -1)
+						if (this.now_store[i].clerk_hall[hallIndex] != -1)
 						{
-							ClerkData clerkData4 = this.apdat_.clerkData_[this.now_store[i].clerk_hall[num5]];
-							num3 += Skill.GetSkillEffect(10, clerkData4);
+							ClerkData clerkData = this.apdat_.clerkData_[this.now_store[i].clerk_hall[hallIndex]];
+							expUp += Skill.GetSkillEffect(10, clerkData);
 						}
 					}
-					num3 = AppData.ClampMax(num3, 10);
-					this.now_store[i].expUp_skill_ = num3;
-					for (int num6 = 1; num6 < Menu.CATEGORY_M_NAME.Length; num6++)
+					expUp = AppData.ClampMax(expUp, 10);
+					this.now_store[i].expUp_skill_ = expUp;
+					for (int category = 1; category < Menu.CATEGORY_M_NAME.Length; category++)
 					{
-						int num7 = 0;
-						for (int num8 = 0; num8 < this.now_store[i].clerk_kitchen.Length; num8++)
+						int categoryUp = 0;
+						for (int kitchenIndex = 0; kitchenIndex < this.now_store[i].clerk_kitchen.Length; kitchenIndex++)
 						{
-							if (this.now_store[i].clerk_kitchen[num8] != -1)
+							if (this.now_store[i].clerk_kitchen[kitchenIndex] != -1)
 							{
-								ClerkData clerkData5 = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[num8]];
-								num7 += Skill.GetSkillEffect(13 + num6 - 1, clerkData5);
+								ClerkData clerkData = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[kitchenIndex]];
+								categoryUp += Skill.GetSkillEffect(13 + category - 1, clerkData);
 							}
 						}
-						for (int num9 = 0; num9 < this.now_store[i].clerk_hall.Length; num9++)
+						for (int hallIndex = 0; hallIndex < this.now_store[i].clerk_hall.Length; hallIndex++)
 						{
-							if (this.now_store[i].clerk_hall[num9] != -1)
+							if (this.now_store[i].clerk_hall[hallIndex] != -1)
 							{
-								ClerkData clerkData6 = this.apdat_.clerkData_[this.now_store[i].clerk_hall[num9]];
-								num7 += Skill.GetSkillEffect(13 + num6 - 1, clerkData6);
+								ClerkData clerkData = this.apdat_.clerkData_[this.now_store[i].clerk_hall[hallIndex]];
+								categoryUp += Skill.GetSkillEffect(13 + category - 1, clerkData);
 							}
 						}
-						this.now_store[i].menuCateUp_skill_[num6] = num7;
+						this.now_store[i].menuCateUp_skill_[category] = categoryUp;
 					}
-					for (int num10 = 0; num10 < this.now_store[i].clerk_kitchen.Length; num10++)
+					for (int kitchenIndex = 0; kitchenIndex < this.now_store[i].clerk_kitchen.Length; kitchenIndex++)
 					{
-						if (this.now_store[i].clerk_kitchen[num10] != -1)
+						if (this.now_store[i].clerk_kitchen[kitchenIndex] != -1)
 						{
-							ClerkData clerkData7 = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[num10]];
-							clerkData7.new_ = false;
+							this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[kitchenIndex]].new_ = false;
 						}
 					}
-					for (int num11 = 0; num11 < this.now_store[i].clerk_hall.Length; num11++)
+					for (int hallIndex = 0; hallIndex < this.now_store[i].clerk_hall.Length; hallIndex++)
 					{
-						if (this.now_store[i].clerk_hall[num11] != -1)
+						if (this.now_store[i].clerk_hall[hallIndex] != -1)
 						{
-							ClerkData clerkData8 = this.apdat_.clerkData_[this.now_store[i].clerk_hall[num11]];
-							clerkData8.new_ = false;
+							this.apdat_.clerkData_[this.now_store[i].clerk_hall[hallIndex]].new_ = false;
 						}
 					}
 					this.now_store[i].SetStoreEva(i);
@@ -1775,18 +1765,18 @@ namespace data
 		public void Start_developMenu(Menu menu, Food food1, Food food2)
 		{
 			Menu.CookStart_setValue(menu, PlayerData.develFinsh_menu, food1, food2);
-			PlayerData.ChangeStudyState(1);
+			PlayerData.ChangeStudyState(PlayerData.STATE_STUDY_REGISTWAIT);
 			this.study_pt = 0;
 			this.study_tasteSpeed = PlayerData.develFinsh_menu.menu_param_[Menu.MENUPARAM_TASTE] - menu.menu_taste_;
 			this.study_charmSpeed = PlayerData.develFinsh_menu.menu_param_[Menu.MENUPARAM_CHARM] - menu.menu_charm_;
-			int num = 2000;
-			if (this.study_tasteSpeed < num)
+			int minSpeed = 2000;
+			if (this.study_tasteSpeed < minSpeed)
 			{
-				this.study_tasteSpeed = num;
+				this.study_tasteSpeed = minSpeed;
 			}
-			if (this.study_charmSpeed < num)
+			if (this.study_charmSpeed < minSpeed)
 			{
-				this.study_charmSpeed = num;
+				this.study_charmSpeed = minSpeed;
 			}
 			this.study_boroSpeed = -(PlayerData.develFinsh_menu.menu_param_[Menu.MENUPARAM_TASTE] + PlayerData.develFinsh_menu.menu_param_[Menu.MENUPARAM_CHARM]) / 2 / 10;
 			this.study_tasteMax = menu.menu_param_[Menu.MENUPARAM_TASTEMAX] * 1000;
@@ -1804,7 +1794,7 @@ namespace data
 
 		public void Finish_developMenu()
 		{
-			PlayerData.ChangeStudyState(4);
+			PlayerData.ChangeStudyState(PlayerData.STATE_STUDY_END);
 			this.apdat_.RemoveeEffect(3968);
 			PlayerData.kitchen_clerk.flg_effect = false;
 			PlayerData.kitchen_clerk.Proc_registStudyFukidashi(0, 22, GameUtil.Random(Human.ef_fukiMessage[22].Length));
@@ -1815,8 +1805,7 @@ namespace data
 			Recipe newRecipe = Recipe.GetNewRecipe(PlayerData.menuDev_selectMenu, PlayerData.menuDev_selectFood[0], PlayerData.menuDev_selectFood[1]);
 			if (newRecipe != null)
 			{
-				SubForm element = new SubForm(69);
-				this.apdat_.Push(element);
+				this.apdat_.Push(new SubForm(69));
 				this.apdat_.Push(new SubForm(70));
 				this.apdat_.ExecEvent(39, null, null);
 				this.apdat_.Push(new SubForm(41, 1));
@@ -1830,14 +1819,13 @@ namespace data
 			else
 			{
 				this.apdat_.ExecEvent(6, PlayerData.menuDev_selectMenu.name_, null);
-				SubForm element2 = new SubForm(37);
-				this.apdat_.Push(element2);
+				this.apdat_.Push(new SubForm(37));
 				Menu.FindMenu(PlayerData.menuDev_selectMenu);
 				menu = PlayerData.menuDev_selectMenu;
 			}
 			this.apdat_.frmGame_.SetAllDraw();
-			int num = GameUtil.RateConvert(menu.rank_, 1, 10, 100, 1000, true);
-			this.apdat_.AddPopupMessage(19, PlayerData.menuDev_selectClerk.name_ + "\t" + num);
+			int expPoint = GameUtil.RateConvert(menu.rank_, 1, 10, 100, 1000, true);
+			this.apdat_.AddPopupMessage(19, PlayerData.menuDev_selectClerk.name_ + "\t" + expPoint);
 			Human human = null;
 			for (int i = 0; i < this.now_store.Length; i++)
 			{
@@ -1852,12 +1840,12 @@ namespace data
 			}
 			if (human != null)
 			{
-				this.StorageExp(num, human);
+				this.StorageExp(expPoint, human);
 				this.GetExp(human, 0);
 			}
 			else
 			{
-				PlayerData.menuDev_selectClerk.exp_storage_ += num;
+				PlayerData.menuDev_selectClerk.exp_storage_ += expPoint;
 			}
 		}
 
@@ -1874,7 +1862,7 @@ namespace data
 		{
 			PlayerData.study_state = next_state;
 			PlayerData.kitchen_clerk.state_cnt = 0;
-			if (PlayerData.study_state == 0)
+			if (PlayerData.study_state == PlayerData.STATE_STUDY_NONE)
 			{
 				PlayerData.kitchen_clerk.ClearScript();
 				PlayerData.kitchen_clerk.AddCommandFlagOff(8192);
@@ -1882,11 +1870,11 @@ namespace data
 				AppData.GetInstance().RemoveeEffect(3968);
 				return;
 			}
-			if (PlayerData.study_state == 1)
+			if (PlayerData.study_state == PlayerData.STATE_STUDY_REGISTWAIT)
 			{
 				return;
 			}
-			if (PlayerData.study_state == 2)
+			if (PlayerData.study_state == PlayerData.STATE_STUDY_ACTING)
 			{
 				PlayerData.kitchen_clerk.pos.x_ = -16000f;
 				PlayerData.kitchen_clerk.ClearScript();
@@ -1898,7 +1886,7 @@ namespace data
 				PlayerData.kitchen_clerk.Proc_registStudyFukidashi(15, 20, GameUtil.Random(Human.ef_fukiMessage[20].Length));
 				return;
 			}
-			if (PlayerData.study_state == 3)
+			if (PlayerData.study_state == PlayerData.STATE_STUDY_STOP)
 			{
 				PlayerData.kitchen_clerk.ClearScript();
 				PlayerData.kitchen_clerk.AddCommandFlagOff(8192);
@@ -1917,90 +1905,90 @@ namespace data
 			PlayerData.kitchen_clerk.frame = (PlayerData.kitchen_clerk.frame + 1) % 2147483647;
 			PlayerData.kitchen_clerk.state_cnt = (PlayerData.kitchen_clerk.state_cnt + 1) % 2147483647;
 			PlayerData.kitchen_clerk.Script();
-			if (PlayerData.study_state == 1)
+			if (PlayerData.study_state == PlayerData.STATE_STUDY_REGISTWAIT)
 			{
 				if (this.apdat_.frmGame_.ChAmongTime(PlayerData.KIT_STUDY_START, PlayerData.KIT_STUDY_START2))
 				{
-					PlayerData.ChangeStudyState(2);
+					PlayerData.ChangeStudyState(PlayerData.STATE_STUDY_ACTING);
 				}
 			}
-			else if (PlayerData.study_state == 3)
+			else if (PlayerData.study_state == PlayerData.STATE_STUDY_STOP)
 			{
 				if (this.apdat_.frmGame_.ChThroughTimeJust(PlayerData.KIT_STUDY_START))
 				{
-					PlayerData.ChangeStudyState(2);
+					PlayerData.ChangeStudyState(PlayerData.STATE_STUDY_ACTING);
 				}
 			}
-			else if (PlayerData.study_state == 2)
+			else if (PlayerData.study_state == PlayerData.STATE_STUDY_ACTING)
 			{
 				if (this.flg_studyEvent)
 				{
 					this.flg_studyEvent = false;
-					int num2 = this.studyEvent_taste - this.study_pt_taste;
-					int num3 = this.studyEvent_charm - this.study_pt_charm;
+					int tasteDiff = this.studyEvent_taste - this.study_pt_taste;
+					int charmDiff = this.studyEvent_charm - this.study_pt_charm;
 					this.study_pt_taste = this.studyEvent_taste;
 					this.study_pt_charm = this.studyEvent_charm;
-					this.mdev_cnt_taste[0] = this.study_pt_taste - num2;
+					this.mdev_cnt_taste[0] = this.study_pt_taste - tasteDiff;
 					this.mdev_cnt_taste[1] = this.study_pt_taste;
-					this.mdev_cnt_taste[2] = 12;
-					this.mdev_cnt_charm[0] = this.study_pt_charm - num3;
+					this.mdev_cnt_taste[2] = PlayerData.MDEV_CNT_TIME;
+					this.mdev_cnt_charm[0] = this.study_pt_charm - charmDiff;
 					this.mdev_cnt_charm[1] = this.study_pt_charm;
-					this.mdev_cnt_charm[2] = 12;
+					this.mdev_cnt_charm[2] = PlayerData.MDEV_CNT_TIME;
 				}
 				if (BitUtil.Check(PlayerData.kitchen_clerk.flag_, 8192) && this.study_studyRank >= 0)
 				{
 					if (PlayerData.kitchen_clerk.state_cnt % PlayerData.SSRANK_VALUE[this.study_studyRank][0] == 0 || GameUtil.Random(1000) < PlayerData.kitchen_clerk.state_cnt % PlayerData.SSRANK_VALUE[this.study_studyRank][1])
 					{
 						this.apdat_.AddEffectStudyB2(this.apdat_.GetNowStoreIndex(), 0, 14, 5, 3, -15, 0);
-						int num4 = this.study_pt;
+						int prevPt = this.study_pt;
 						this.study_pt += GameUtil.RateConvert(this.study_evaDevelSpeed, 0, 100, 500, 750, true);
 						if (PlayerData.menuDev_selectFood[0] != null && PlayerData.menuDev_selectFood[1] != null)
 						{
-							int num5 = Menu.COMPATIBILITY_MENUFOOD[PlayerData.menuDev_selectMenu.id_][PlayerData.menuDev_selectFood[0].id_] + Menu.COMPATIBILITY_MENUFOOD[PlayerData.menuDev_selectMenu.id_][PlayerData.menuDev_selectFood[1].id_];
-							if (num5 <= 2 || num5 >= 6)
+							int compatibility = Menu.COMPATIBILITY_MENUFOOD[PlayerData.menuDev_selectMenu.id_][PlayerData.menuDev_selectFood[0].id_] + Menu.COMPATIBILITY_MENUFOOD[PlayerData.menuDev_selectMenu.id_][PlayerData.menuDev_selectFood[1].id_];
+							if (compatibility <= 2 || compatibility >= 6)
 							{
-								int num6 = GameUtil.RateConvert(num4, 0, 10000, 0, 100, true);
-								int num7 = GameUtil.RateConvert(this.study_pt, 0, 10000, 0, 100, true);
-								if (num6 < 50 && num7 >= 50)
+								int prevPercent = GameUtil.RateConvert(prevPt, 0, PlayerData.KIT_STUDY_PTFINISH, 0, 100, true);
+								int percent = GameUtil.RateConvert(this.study_pt, 0, PlayerData.KIT_STUDY_PTFINISH, 0, 100, true);
+								if (prevPercent < 50 && percent >= 50)
 								{
 									this.flg_studyEvent = true;
-									if (num5 <= 1)
+									if (compatibility <= 1)
 									{
 										this.studyEvent_taste = AppData.Clamp(this.study_pt_taste - this.study_pt_taste * 2 / 10 - 8000, this.study_tasteMin, this.study_tasteMax);
 										this.studyEvent_charm = AppData.Clamp(this.study_pt_charm - this.study_pt_charm * 2 / 10 - 8000, this.study_charmMin, this.study_charmMax);
 									}
-									else if (num5 <= 2)
+									else if (compatibility <= 2)
 									{
 										this.studyEvent_taste = AppData.Clamp(this.study_pt_taste - this.study_pt_taste * 1 / 10 - 3000, this.study_tasteMin, this.study_tasteMax);
 										this.studyEvent_charm = AppData.Clamp(this.study_pt_charm - this.study_pt_charm * 1 / 10 - 3000, this.study_charmMin, this.study_charmMax);
 									}
-									else if (num5 >= 7)
+									else if (compatibility >= 7)
 									{
 										this.studyEvent_taste = AppData.Clamp(this.study_pt_taste + this.study_pt_taste * 2 / 10 + 8000, this.study_tasteMin, this.study_tasteMax);
 										this.studyEvent_charm = AppData.Clamp(this.study_pt_charm + this.study_pt_charm * 2 / 10 + 8000, this.study_charmMin, this.study_charmMax);
 									}
-									else if (num5 >= 6)
+									else if (compatibility >= 6)
 									{
 										this.studyEvent_taste = AppData.Clamp(this.study_pt_taste + this.study_pt_taste * 1 / 10 + 3000, this.study_tasteMin, this.study_tasteMax);
 										this.studyEvent_charm = AppData.Clamp(this.study_pt_charm + this.study_pt_charm * 1 / 10 + 3000, this.study_charmMin, this.study_charmMax);
 									}
-									if (num5 >= 6 && this.studyEvent_taste == this.study_pt_taste && this.studyEvent_charm == this.study_pt_charm)
+									if (compatibility >= 6 && this.studyEvent_taste == this.study_pt_taste && this.studyEvent_charm == this.study_pt_charm)
 									{
 										this.apdat_.ExecEvent(211, null, null);
 									}
-									else if (num5 <= 1)
+									else if (compatibility <= 1)
 									{
 										this.apdat_.ExecEvent(180, null, null);
 									}
-									else if (num5 <= 2)
+									else if (compatibility <= 2)
 									{
 										this.apdat_.ExecEvent(181, null, null);
 									}
-									else if (num5 >= 7)
+									else if (compatibility >= 7)
 									{
 										this.apdat_.ExecEvent(182, null, null);
 									}
-									else if (num5 >= 6)
+									else if (compatibility >= 6)
 									{
 										this.apdat_.ExecEvent(183, null, null);
 									}
@@ -2010,90 +1998,89 @@ namespace data
 					}
 					else if (GameUtil.Random(1000) < PlayerData.kitchen_clerk.state_cnt % PlayerData.SSRANK_VALUE[this.study_studyRank][2])
 					{
-						int num8 = GameUtil.Random(100);
-						int num9 = 0;
-						int num10 = GameUtil.RateConvert(this.study_pt, 0, 10000, 0, 100, true);
-						if (num10 < 50)
+						int roll = GameUtil.Random(100);
+						int outcome = 0;
+						int percent = GameUtil.RateConvert(this.study_pt, 0, PlayerData.KIT_STUDY_PTFINISH, 0, 100, true);
+						if (percent < 50)
 						{
-							if (num8 < 50)
+							if (roll < 50)
 							{
-								num9 = 0;
+								outcome = 0;
 							}
 							else
 							{
-								num9 = 1;
+								outcome = 1;
 							}
 						}
 						else
 						{
-							int num11 = PlayerData.menuDev_selectClerk.GetEvaParam()[2];
-							int num12 = GameUtil.RateConvert(num11, 0, 100, 12, 2, true);
-							if (num8 < num12)
+							int tasteChance = GameUtil.RateConvert(PlayerData.menuDev_selectClerk.GetEvaParam()[2], 0, 100, 12, 2, true);
+							if (roll < tasteChance)
 							{
-								num9 = 0;
+								outcome = 0;
 							}
-							else if (num8 < num12 + (100 - num12) / 2)
+							else if (roll < tasteChance + (100 - tasteChance) / 2)
 							{
-								num9 = 1;
+								outcome = 1;
 							}
 							else
 							{
-								num9 = 2;
+								outcome = 2;
 							}
 						}
-						int num13 = this.study_pt_taste / 1000 * 1000;
-						int num14 = this.study_pt_charm / 1000 * 1000;
-						if (num9 == 0)
+						int tasteFloor = this.study_pt_taste / 1000 * 1000;
+						int charmFloor = this.study_pt_charm / 1000 * 1000;
+						if (outcome == 0)
 						{
 							this.study_pt_taste = AppData.Clamp(this.study_pt_taste + this.study_tasteSpeed * 50 / 100, this.study_tasteMin, this.study_tasteMax);
-							if ((this.study_pt_taste - num13) / 1000 > 0)
+							if ((this.study_pt_taste - tasteFloor) / 1000 > 0)
 							{
 								this.mdev_cnt_taste[0] = this.study_pt_taste - this.study_tasteSpeed * 50 / 100;
 								this.mdev_cnt_taste[1] = this.study_pt_taste;
-								this.mdev_cnt_taste[2] = 12;
+								this.mdev_cnt_taste[2] = PlayerData.MDEV_CNT_TIME;
 							}
 						}
-						else if (num9 == 1)
+						else if (outcome == 1)
 						{
 							this.study_pt_charm = AppData.Clamp(this.study_pt_charm + this.study_charmSpeed * 50 / 100, this.study_charmMin, this.study_charmMax);
-							if ((this.study_pt_charm - num14) / 1000 > 0)
+							if ((this.study_pt_charm - charmFloor) / 1000 > 0)
 							{
 								this.mdev_cnt_charm[0] = this.study_pt_charm - this.study_charmSpeed * 50 / 100;
 								this.mdev_cnt_charm[1] = this.study_pt_charm;
-								this.mdev_cnt_charm[2] = 12;
+								this.mdev_cnt_charm[2] = PlayerData.MDEV_CNT_TIME;
 							}
 						}
-						else if (num9 == 2)
+						else if (outcome == 2)
 						{
 							this.study_pt_taste = AppData.Clamp(this.study_pt_taste + this.study_boroSpeed * 50 / 100, this.study_tasteMin, this.study_tasteMax);
 							this.study_pt_charm = AppData.Clamp(this.study_pt_charm + this.study_boroSpeed * 50 / 100, this.study_charmMin, this.study_charmMax);
-							this.mdev_cnt_taste[2] = 12;
-							this.mdev_cnt_charm[2] = 12;
+							this.mdev_cnt_taste[2] = PlayerData.MDEV_CNT_TIME;
+							this.mdev_cnt_charm[2] = PlayerData.MDEV_CNT_TIME;
 							this.mdev_cnt_taste[0] = this.study_pt_taste - this.study_boroSpeed * 50 / 100;
 							this.mdev_cnt_taste[1] = this.study_pt_taste;
 							this.mdev_cnt_charm[0] = this.study_pt_charm - this.study_boroSpeed * 50 / 100;
 							this.mdev_cnt_charm[1] = this.study_pt_charm;
 						}
-						int num15 = (this.study_pt_taste - num13) / 1000;
-						int num16 = (this.study_pt_charm - num14) / 1000;
-						if (num15 != 0 || num16 != 0)
+						int tasteSteps = (this.study_pt_taste - tasteFloor) / 1000;
+						int charmSteps = (this.study_pt_charm - charmFloor) / 1000;
+						if (tasteSteps != 0 || charmSteps != 0)
 						{
-							int value = num15;
-							if (num9 == 1)
+							int value = tasteSteps;
+							if (outcome == 1)
 							{
-								value = num16;
+								value = charmSteps;
 							}
-							this.apdat_.AddEffectStudyB2(this.apdat_.GetNowStoreIndex(), 0, 14, 15, num9, -28, value);
-							if (num15 != 0)
+							this.apdat_.AddEffectStudyB2(this.apdat_.GetNowStoreIndex(), 0, 14, 15, outcome, -28, value);
+							if (tasteSteps != 0)
 							{
 								this.mdev_efOY_taste = 60;
 							}
-							if (num16 != 0)
+							if (charmSteps != 0)
 							{
 								this.mdev_efOY_charm = 60;
 							}
 						}
-						if (num9 == 2)
+						if (outcome == 2)
 						{
 							PlayerData.kitchen_clerk.flg_effect = false;
 							PlayerData.kitchen_clerk.Proc_registStudyFukidashi(0, 23, GameUtil.Random(Human.ef_fukiMessage[23].Length));
@@ -2125,13 +2112,13 @@ namespace data
 						PlayerData.kitchen_clerk.effect_wait = 0;
 					}
 				}
-				if (this.study_pt >= 10000)
+				if (this.study_pt >= PlayerData.KIT_STUDY_PTFINISH)
 				{
 					this.Finish_developMenu();
 				}
 				else if (this.apdat_.frmGame_.ChThroughTimeJust(PlayerData.KIT_STUDY_END1))
 				{
-					PlayerData.ChangeStudyState(3);
+					PlayerData.ChangeStudyState(PlayerData.STATE_STUDY_STOP);
 				}
 			}
 		}
@@ -2142,116 +2129,115 @@ namespace data
 			{
 				return;
 			}
-			int num = (GameForm.VIEW_X + GameForm.VIEW_W) / 2 - 120;
-			int num2 = GameForm.VIEW_Y + GameForm.VIEW_H - 54;
+			int baseX = (GameForm.VIEW_X + GameForm.VIEW_W) / 2 - 120;
+			int baseY = GameForm.VIEW_Y + GameForm.VIEW_H - 54;
 			if (isSideScale)
 			{
-				num = 0;
-				num2 = 240;
+				baseX = 0;
+				baseY = 240;
 			}
-			int num3 = 0;
-			if (PlayerData.study_state == 2)
+			int slideY = 0;
+			if (PlayerData.study_state == PlayerData.STATE_STUDY_ACTING)
 			{
-				num3 = GameUtil.RateConvert(PlayerData.kitchen_clerk.state_cnt, 0, PlayerData.KIT_STUDY_D_SPEED, 54, 0, true);
+				slideY = GameUtil.RateConvert(PlayerData.kitchen_clerk.state_cnt, 0, PlayerData.KIT_STUDY_D_SPEED, 54, 0, true);
 			}
-			if (PlayerData.study_state == 4 || PlayerData.study_state == 3)
+			if (PlayerData.study_state == PlayerData.STATE_STUDY_END || PlayerData.study_state == PlayerData.STATE_STUDY_STOP)
 			{
-				num3 = GameUtil.RateConvert(PlayerData.kitchen_clerk.state_cnt, PlayerData.KIT_STUDY_D_OFFFRAME, PlayerData.KIT_STUDY_D_SPEED + PlayerData.KIT_STUDY_D_OFFFRAME, 0, 54, true);
+				slideY = GameUtil.RateConvert(PlayerData.kitchen_clerk.state_cnt, PlayerData.KIT_STUDY_D_OFFFRAME, PlayerData.KIT_STUDY_D_SPEED + PlayerData.KIT_STUDY_D_OFFFRAME, 0, 54, true);
 			}
-			num2 += num3;
-			g.DrawImage(this.apdat_.resCom_.img[123], (float)num, (float)num2, 0, 0, 240, 54);
-			int num4 = GameForm.VIEW_X;
-			int num5 = GameForm.VIEW_W;
+			baseY += slideY;
+			g.DrawImage(this.apdat_.resCom_.img[123], (float)baseX, (float)baseY, 0, 0, 240, 54);
+			int leftX = GameForm.VIEW_X;
+			int viewW = GameForm.VIEW_W;
 			if (isSideScale)
 			{
 				GameView instance = GameView.GetInstance();
 				int sideSoftWidth = instance.GetSideSoftWidth();
 				float scale = (instance.GetGameWidth() - (float)sideSoftWidth * 2f) / 240f;
-				num4 = -(int)((float)sideSoftWidth / scale);
+				leftX = -(int)((float)sideSoftWidth / scale);
 			}
-			this.Draw_develKitchenBackSide(g, num4, num2, num - num4);
-			this.Draw_develKitchenBackSide(g, num + 240, num2, num5 - (num + 240));
-			int num6 = PlayerData.kitchen_clerk.state_cnt % 48 / 12;
-			for (int i = 0; i <= num6; i++)
+			this.Draw_develKitchenBackSide(g, leftX, baseY, baseX - leftX);
+			this.Draw_develKitchenBackSide(g, baseX + 240, baseY, viewW - (baseX + 240));
+			int dotCount = PlayerData.kitchen_clerk.state_cnt % 48 / 12;
+			for (int i = 0; i <= dotCount; i++)
 			{
-				int num7 = num + 214 + 3 * i;
+				int dotX = baseX + 214 + 3 * i;
 				g.SetColor(Graphics.GetColorOfRGB(255, 253, 253));
-				g.DrawLine((float)num7, (float)(num2 + 11), (float)num7, (float)(num2 + 11 + 1), 1f);
+				g.DrawLine((float)dotX, (float)(baseY + 11), (float)dotX, (float)(baseY + 11 + 1), 1f);
 			}
-			int num8 = 0;
+			int enOffsetX = 0;
 			if (Language.English())
 			{
-				num8 = 6;
+				enOffsetX = 6;
 			}
-			int width = GameUtil.RateConvert(this.study_pt, 0, 10000, 0, 65, true);
-			int num9 = GameUtil.RateConvert(this.study_pt, 0, 10000, 0, 100, true);
-			g.DrawImage(this.apdat_.resCom_.img[124], (float)(num + 29 + num8), (float)(num2 + 5), 0, 0, 69, 10);
-			g.DrawImage(this.apdat_.resCom_.img[124], (float)(num + 29 + 2 + num8), (float)(num2 + 7), 2, 10, width, 6);
-			this.apdat_.DrawNumImage(g, 10, (long)num9, num + 101, num2 + 14, 0, 4);
-			this.apdat_.DrawSeb(g, num + 101 + 1, num2 + 14, this.apdat_.resCom_.seb[10], this.apdat_.resCom_.img[17], 10);
+			int width = GameUtil.RateConvert(this.study_pt, 0, PlayerData.KIT_STUDY_PTFINISH, 0, 65, true);
+			int percent = GameUtil.RateConvert(this.study_pt, 0, PlayerData.KIT_STUDY_PTFINISH, 0, 100, true);
+			g.DrawImage(this.apdat_.resCom_.img[124], (float)(baseX + 29 + enOffsetX), (float)(baseY + 5), 0, 0, 69, 10);
+			g.DrawImage(this.apdat_.resCom_.img[124], (float)(baseX + 29 + 2 + enOffsetX), (float)(baseY + 7), 2, 10, width, 6);
+			this.apdat_.DrawNumImage(g, 10, (long)percent, baseX + 101, baseY + 14, 0, 4);
+			this.apdat_.DrawSeb(g, baseX + 101 + 1, baseY + 14, this.apdat_.resCom_.seb[10], this.apdat_.resCom_.img[17], 10);
 			if (this.study_studyRank == 2)
 			{
-				int sex = PlayerData.kitchen_clerk.frame % 12 / 4;
-				this.apdat_.DrawSeb(g, (int)PlayerData.kitchen_clerk.pos.x_ / 1000 + num, num2 + 51, this.apdat_.resCom_.seb[25], this.apdat_.resCom_.img[38], sex);
+				this.apdat_.DrawSeb(g, (int)PlayerData.kitchen_clerk.pos.x_ / 1000 + baseX, baseY + 51, this.apdat_.resCom_.seb[25], this.apdat_.resCom_.img[38], PlayerData.kitchen_clerk.frame % 12 / 4);
 			}
-			HumanManager.Draw_clerk(g, PlayerData.kitchen_clerk, (int)PlayerData.kitchen_clerk.pos.x_ / 1000 + num, num2 + 51, PlayerData.menuDev_selectClerk.id_, PlayerData.kitchen_clerk.GetSeb(), PlayerData.kitchen_clerk.direct, PlayerData.menuDev_selectClerk.jobInfo_, true, PlayerData.menuDev_selectClerk.job_, PlayerData.menuDev_selectClerk.sex_);
-			g.DrawImage(this.apdat_.resCom_.img[122], (float)(num + 19), (float)(num2 + 33));
-			int num10 = 0;
+			HumanManager.Draw_clerk(g, PlayerData.kitchen_clerk, (int)PlayerData.kitchen_clerk.pos.x_ / 1000 + baseX, baseY + 51, PlayerData.menuDev_selectClerk.id_, PlayerData.kitchen_clerk.GetSeb(), PlayerData.kitchen_clerk.direct, PlayerData.menuDev_selectClerk.jobInfo_, true, PlayerData.menuDev_selectClerk.job_, PlayerData.menuDev_selectClerk.sex_);
+			g.DrawImage(this.apdat_.resCom_.img[122], (float)(baseX + 19), (float)(baseY + 33));
+			int bobY = 0;
 			if (BitUtil.Check(PlayerData.kitchen_clerk.flag_, 8192) && this.study_studyRank >= 1)
 			{
-				num10 = PlayerData.kitchen_clerk.frame % 16 / 4;
+				bobY = PlayerData.kitchen_clerk.frame % 16 / 4;
 			}
-			this.apdat_.DrawSeb(g, num + 58, num2 + 43 - num10, this.apdat_.resCom_.seb[39], this.apdat_.resCom_.img[121], 0);
-			this.apdat_.DrawSeb(g, num + 72, num2 + 43, this.apdat_.resCom_.seb[38], this.apdat_.resCom_.img[120], 0);
-			int num11 = PlayerData.kitchen_clerk.frame % 8 / 4;
+			this.apdat_.DrawSeb(g, baseX + 58, baseY + 43 - bobY, this.apdat_.resCom_.seb[39], this.apdat_.resCom_.img[121], 0);
+			this.apdat_.DrawSeb(g, baseX + 72, baseY + 43, this.apdat_.resCom_.seb[38], this.apdat_.resCom_.img[120], 0);
+			int fastBobY = PlayerData.kitchen_clerk.frame % 8 / 4;
 			if (this.study_studyRank < 2)
 			{
-				num11 = 0;
+				fastBobY = 0;
 			}
-			this.apdat_.DrawSeb(g, num + 72, num2 + 43 - 10 - num11, this.apdat_.resCom_.seb[38], this.apdat_.resCom_.img[120], 1);
+			this.apdat_.DrawSeb(g, baseX + 72, baseY + 43 - 10 - fastBobY, this.apdat_.resCom_.seb[38], this.apdat_.resCom_.img[120], 1);
 			if (Language.Japanese())
 			{
-				g.DrawImage(this.apdat_.resCom_.img[112], (float)(num + 129), (float)(num2 + 5), PlayerData.menuDev_selectMenu.icon_ % 15 * 16, PlayerData.menuDev_selectMenu.icon_ / 15 * 16, 16, 16);
+				g.DrawImage(this.apdat_.resCom_.img[112], (float)(baseX + 129), (float)(baseY + 5), PlayerData.menuDev_selectMenu.icon_ % 15 * 16, PlayerData.menuDev_selectMenu.icon_ / 15 * 16, 16, 16);
 			}
 			else
 			{
-				g.DrawImage(this.apdat_.resCom_.img[112], (float)(num + 129 - 8), (float)(num2 + 5), PlayerData.menuDev_selectMenu.icon_ % 15 * 16, PlayerData.menuDev_selectMenu.icon_ / 15 * 16, 16, 16);
+				g.DrawImage(this.apdat_.resCom_.img[112], (float)(baseX + 129 - 8), (float)(baseY + 5), PlayerData.menuDev_selectMenu.icon_ % 15 * 16, PlayerData.menuDev_selectMenu.icon_ / 15 * 16, 16, 16);
 			}
 			g.SetColor(Graphics.GetColorOfRGB(255, 165, 64));
-			int num12 = num + 179;
-			int num13 = num + 177;
-			int num14 = GameUtil.RateConvert(this.study_pt_taste / 1000, 0, Menu.MENUPARAM_VALUEMAX, 0, 50, true);
-			int num15 = GameUtil.RateConvert(this.study_pt_charm / 1000, 0, Menu.MENUPARAM_VALUEMAX, 0, 50, true);
-			g.FillRect((float)num12, (float)(num2 + 27), (float)num14, 6f);
-			g.FillRect((float)num12, (float)(num2 + 27 + 14), (float)num15, 6f);
-			int num16 = GameUtil.RateConvert(this.mdev_cnt_taste[2], 12, 0, this.mdev_cnt_taste[0], this.mdev_cnt_taste[1], true);
-			this.apdat_.DrawNumImage(g, 10, (long)(num16 / 1000), num13, num2 + 26, 0, 20);
-			num16 = GameUtil.RateConvert(this.mdev_cnt_charm[2], 12, 0, this.mdev_cnt_charm[0], this.mdev_cnt_charm[1], true);
-			this.apdat_.DrawNumImage(g, 10, (long)(num16 / 1000), num13, num2 + 26 + 14, 0, 20);
+			int barX = baseX + 179;
+			int valueX = baseX + 177;
+			int tasteBarW = GameUtil.RateConvert(this.study_pt_taste / 1000, 0, Menu.MENUPARAM_VALUEMAX, 0, 50, true);
+			int charmBarW = GameUtil.RateConvert(this.study_pt_charm / 1000, 0, Menu.MENUPARAM_VALUEMAX, 0, 50, true);
+			g.FillRect((float)barX, (float)(baseY + 27), (float)tasteBarW, 6f);
+			g.FillRect((float)barX, (float)(baseY + 27 + 14), (float)charmBarW, 6f);
+			int countValue = GameUtil.RateConvert(this.mdev_cnt_taste[2], PlayerData.MDEV_CNT_TIME, 0, this.mdev_cnt_taste[0], this.mdev_cnt_taste[1], true);
+			this.apdat_.DrawNumImage(g, 10, (long)(countValue / 1000), valueX, baseY + 26, 0, 20);
+			countValue = GameUtil.RateConvert(this.mdev_cnt_charm[2], PlayerData.MDEV_CNT_TIME, 0, this.mdev_cnt_charm[0], this.mdev_cnt_charm[1], true);
+			this.apdat_.DrawNumImage(g, 10, (long)(countValue / 1000), valueX, baseY + 26 + 14, 0, 20);
 			if (Language.Japanese())
 			{
-				this.apdat_.DrawSeb(g, num + 117 + 6, num2 + 24 - this.mdev_efOY_taste / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 0);
+				this.apdat_.DrawSeb(g, baseX + 117 + 6, baseY + 24 - this.mdev_efOY_taste / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 0);
 				g.SetColor(Graphics.GetColorOfRGB(244, 244, 236));
-				g.DrawString("味", (float)(num + 144), (float)(num2 + 24), 2);
-				this.apdat_.DrawSeb(g, num + 117 + 6, num2 + 38 - this.mdev_efOY_charm / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 1);
+				g.DrawString("味", (float)(baseX + 144), (float)(baseY + 24), 2);
+				this.apdat_.DrawSeb(g, baseX + 117 + 6, baseY + 38 - this.mdev_efOY_charm / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 1);
 				g.SetColor(Graphics.GetColorOfRGB(244, 244, 236));
-				g.DrawString("魅力", (float)(num + 144), (float)(num2 + 38), 2);
+				g.DrawString("魅力", (float)(baseX + 144), (float)(baseY + 38), 2);
 				return;
 			}
-			int num17 = 2;
+			int textOffsetY = 2;
 			MyFormBase.PushFontSize(g, 7);
-			this.apdat_.DrawSeb(g, num + 117 + 6, num2 + 24 - this.mdev_efOY_taste / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 0);
+			this.apdat_.DrawSeb(g, baseX + 117 + 6, baseY + 24 - this.mdev_efOY_taste / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 0);
 			g.SetColor(Graphics.GetColorOfRGB(244, 244, 236));
-			g.DrawString("味", (float)(num + 144), (float)(num2 + 24 + num17), 2);
-			this.apdat_.DrawSeb(g, num + 117 + 6, num2 + 38 - this.mdev_efOY_charm / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 1);
+			g.DrawString("味", (float)(baseX + 144), (float)(baseY + 24 + textOffsetY), 2);
+			this.apdat_.DrawSeb(g, baseX + 117 + 6, baseY + 38 - this.mdev_efOY_charm / 10 + 6, this.apdat_.resCom_.seb[40], this.apdat_.resCom_.img[125], 1);
 			g.SetColor(Graphics.GetColorOfRGB(244, 244, 236));
-			g.DrawString("魅力", (float)(num + 144), (float)(num2 + 38 + num17), 2);
+			g.DrawString("魅力", (float)(baseX + 144), (float)(baseY + 38 + textOffsetY), 2);
 			MyFormBase.BackFontSize(g);
 		}
 
 		public bool IsNightDevel()
 		{
-			return PlayerData.study_state == 2 || ((PlayerData.study_state == 4 || PlayerData.study_state == 3) && PlayerData.kitchen_clerk.state_cnt < PlayerData.KIT_STUDY_D_SPEED + PlayerData.KIT_STUDY_D_OFFFRAME);
+			return PlayerData.study_state == PlayerData.STATE_STUDY_ACTING || ((PlayerData.study_state == PlayerData.STATE_STUDY_END || PlayerData.study_state == PlayerData.STATE_STUDY_STOP) && PlayerData.kitchen_clerk.state_cnt < PlayerData.KIT_STUDY_D_SPEED + PlayerData.KIT_STUDY_D_OFFFRAME);
 		}
 
 		public bool Init_fs()
@@ -2267,7 +2253,7 @@ namespace data
 				this.fs_hobj[i].flag_ = BitUtil.On(this.fs_hobj[i].flag_, 1);
 			}
 			this.fs_aryIndex = 0;
-			bool flag = false;
+			bool hasClerk = false;
 			for (int j = 0; j < this.now_store.Length; j++)
 			{
 				if (this.now_store[j] != null)
@@ -2276,11 +2262,11 @@ namespace data
 					{
 						if (this.now_store[j].clerk_kitchen[k] != -1)
 						{
-							flag = true;
+							hasClerk = true;
 							break;
 						}
 					}
-					if (flag)
+					if (hasClerk)
 					{
 						break;
 					}
@@ -2288,13 +2274,13 @@ namespace data
 					{
 						if (this.now_store[j].clerk_hall[l] != -1)
 						{
-							flag = true;
+							hasClerk = true;
 							break;
 						}
 					}
 				}
 			}
-			if (!flag)
+			if (!hasClerk)
 			{
 				return false;
 			}
@@ -2307,7 +2293,7 @@ namespace data
 			}
 			this.fs_end = 0;
 			this.fs_index = 0;
-			this.fs_state = 0;
+			this.fs_state = PlayerData.FS_STATE_MAIN;
 			this.fs_getTresure = false;
 			this.fs_cnt2 = 0;
 			return true;
@@ -2323,18 +2309,18 @@ namespace data
 			FoodSeach foodSeach = this.apdat_.fs_[this.selectFs_index];
 			for (int j = 0; j < this.getFsItemData.Size(); j++)
 			{
-				int[] array = (int[])this.getFsItemData.ElementAt(j);
-				if (array[0] == 0)
+				int[] fsItem = (int[])this.getFsItemData.ElementAt(j);
+				if (fsItem[0] == PlayerData.FS_GETITME_ID_FOOD)
 				{
-					Food.FindFood(this.apdat_.food_[array[1]]);
+					Food.FindFood(this.apdat_.food_[fsItem[1]]);
 				}
-				else if (array[0] == 1)
+				else if (fsItem[0] == PlayerData.FS_GETITME_ID_MENU)
 				{
-					Menu.FindMenu(this.apdat_.menu_[array[1]]);
+					Menu.FindMenu(this.apdat_.menu_[fsItem[1]]);
 				}
-				else if (array[0] == 2)
+				else if (fsItem[0] == PlayerData.FS_GETITME_ID_MONEY)
 				{
-					this.apdat_.AddMoney(array[1], 4);
+					this.apdat_.AddMoney(fsItem[1], 4);
 				}
 			}
 			if (foodSeach.conquest[this.selectFs_conquestIndex][1] == foodSeach.conquestMeterMax_ && foodSeach.conquest[this.selectFs_conquestIndex][0] != 2)
@@ -2353,7 +2339,7 @@ namespace data
 			{
 				this.getFsItemData.RemoveAllElements();
 			}
-			Vector vector = new Vector();
+			Vector candidates = new Vector();
 			FoodSeach foodSeach = this.apdat_.fs_[this.selectFs_index];
 			this.fs_ary = new Vector();
 			for (int i = 0; i < this.now_store.Length; i++)
@@ -2366,16 +2352,14 @@ namespace data
 						{
 							if (this.now_store[i].clerk_kitchen[j] != -1)
 							{
-								ClerkData element = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[j]];
-								this.fs_ary.AddElement(element);
+								this.fs_ary.AddElement(this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[j]]);
 							}
 						}
 						for (int k = 0; k < this.now_store[i].clerk_hall.Length; k++)
 						{
 							if (this.now_store[i].clerk_hall[k] != -1)
 							{
-								ClerkData element2 = this.apdat_.clerkData_[this.now_store[i].clerk_hall[k]];
-								this.fs_ary.AddElement(element2);
+								this.fs_ary.AddElement(this.apdat_.clerkData_[this.now_store[i].clerk_hall[k]]);
 							}
 						}
 						break;
@@ -2394,135 +2378,134 @@ namespace data
 				{
 					clerkData.fs_endEnergy = GameUtil.Random(clerkData.now_energy_ - 10000);
 				}
-				int num = clerkData.now_energy_ - clerkData.fs_endEnergy;
-				bool flag = false;
+				int usedEnergy = clerkData.now_energy_ - clerkData.fs_endEnergy;
+				bool found = false;
 				int skillEffect = Skill.GetSkillEffect(3, clerkData);
-				int num2 = 0;
+				int skillBonus = 0;
 				if (skillEffect > 0)
 				{
-					num2 = skillEffect * 20000;
+					skillBonus = skillEffect * 20000;
 				}
-				num += num2;
-				if (vector.Size() > 0)
+				usedEnergy += skillBonus;
+				if (candidates.Size() > 0)
 				{
-					vector.RemoveAllElements();
+					candidates.RemoveAllElements();
 				}
-				if (num >= 80000)
+				if (usedEnergy >= 80000)
 				{
-					for (int m = 0; m < foodSeach.getFood_newVer[2].Length; m++)
+					for (int foodIndex = 0; foodIndex < foodSeach.getFood_newVer[2].Length; foodIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							0,
-							foodSeach.getFood_newVer[2][m]
+							PlayerData.FS_GETITME_ID_FOOD,
+							foodSeach.getFood_newVer[2][foodIndex]
 						});
 					}
-					for (int n = 0; n < foodSeach.getMenu_newVer[2].Length; n++)
+					for (int menuIndex = 0; menuIndex < foodSeach.getMenu_newVer[2].Length; menuIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							1,
-							foodSeach.getMenu_newVer[2][n]
+							PlayerData.FS_GETITME_ID_MENU,
+							foodSeach.getMenu_newVer[2][menuIndex]
 						});
 					}
-					for (int num3 = 0; num3 < foodSeach.getMoney_newVer[2].Length; num3++)
+					for (int moneyIndex = 0; moneyIndex < foodSeach.getMoney_newVer[2].Length; moneyIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							2,
-							foodSeach.getMoney_newVer[2][num3]
+							PlayerData.FS_GETITME_ID_MONEY,
+							foodSeach.getMoney_newVer[2][moneyIndex]
 						});
 					}
-					if (vector.Size() > 0)
+					if (candidates.Size() > 0)
 					{
-						flag = true;
+						found = true;
 					}
 				}
-				if (num >= 40000 && !flag)
+				if (usedEnergy >= 40000 && !found)
 				{
-					for (int num4 = 0; num4 < foodSeach.getFood_newVer[1].Length; num4++)
+					for (int foodIndex = 0; foodIndex < foodSeach.getFood_newVer[1].Length; foodIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							0,
-							foodSeach.getFood_newVer[1][num4]
+							PlayerData.FS_GETITME_ID_FOOD,
+							foodSeach.getFood_newVer[1][foodIndex]
 						});
 					}
-					for (int num5 = 0; num5 < foodSeach.getMenu_newVer[1].Length; num5++)
+					for (int menuIndex = 0; menuIndex < foodSeach.getMenu_newVer[1].Length; menuIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							1,
-							foodSeach.getMenu_newVer[1][num5]
+							PlayerData.FS_GETITME_ID_MENU,
+							foodSeach.getMenu_newVer[1][menuIndex]
 						});
 					}
-					for (int num6 = 0; num6 < foodSeach.getMoney_newVer[1].Length; num6++)
+					for (int moneyIndex = 0; moneyIndex < foodSeach.getMoney_newVer[1].Length; moneyIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							2,
-							foodSeach.getMoney_newVer[1][num6]
+							PlayerData.FS_GETITME_ID_MONEY,
+							foodSeach.getMoney_newVer[1][moneyIndex]
 						});
 					}
-					if (vector.Size() > 0)
+					if (candidates.Size() > 0)
 					{
-						flag = true;
+						found = true;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
-					for (int num7 = 0; num7 < foodSeach.getFood_newVer[0].Length; num7++)
+					for (int foodIndex = 0; foodIndex < foodSeach.getFood_newVer[0].Length; foodIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							0,
-							foodSeach.getFood_newVer[0][num7]
+							PlayerData.FS_GETITME_ID_FOOD,
+							foodSeach.getFood_newVer[0][foodIndex]
 						});
 					}
-					for (int num8 = 0; num8 < foodSeach.getMenu_newVer[0].Length; num8++)
+					for (int menuIndex = 0; menuIndex < foodSeach.getMenu_newVer[0].Length; menuIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							1,
-							foodSeach.getMenu_newVer[0][num8]
+							PlayerData.FS_GETITME_ID_MENU,
+							foodSeach.getMenu_newVer[0][menuIndex]
 						});
 					}
-					for (int num9 = 0; num9 < foodSeach.getMoney_newVer[0].Length; num9++)
+					for (int moneyIndex = 0; moneyIndex < foodSeach.getMoney_newVer[0].Length; moneyIndex++)
 					{
-						vector.AddElement(new int[]
+						candidates.AddElement(new int[]
 						{
-							2,
-							foodSeach.getMoney_newVer[0][num9]
+							PlayerData.FS_GETITME_ID_MONEY,
+							foodSeach.getMoney_newVer[0][moneyIndex]
 						});
 					}
 				}
-				int num10 = GameUtil.Random(vector.Size());
-				int[] array = (int[])vector.ElementAt(num10);
+				int[] item = (int[])candidates.ElementAt(GameUtil.Random(candidates.Size()));
 				this.getFsItemData.AddElement(new int[]
 				{
-					array[0],
-					array[1]
+					item[0],
+					item[1]
 				});
 			}
-			for (int num11 = 0; num11 < this.getFsItem_now.Length; num11++)
+			for (int i = 0; i < this.getFsItem_now.Length; i++)
 			{
-				this.getFsItem_now[num11] = 0;
+				this.getFsItem_now[i] = 0;
 			}
 		}
 
 		public void Update_fs()
 		{
-			if (this.fs_state == 1)
+			if (this.fs_state == PlayerData.FS_STATE_TRESURE)
 			{
 				this.fs_cnt2++;
 				if (this.fs_cnt2 >= PlayerData.FS_TRESURE_ANIME[0] + PlayerData.FS_TRESURE_ANIME[1] + PlayerData.FS_TRESURE_ANIME[2])
 				{
 					this.fs_cnt2 = 0;
-					this.fs_state = 0;
+					this.fs_state = PlayerData.FS_STATE_MAIN;
 					this.fs_hobj[this.fs_tresureGetHumanIndex].flag_ = BitUtil.On(this.fs_hobj[this.fs_tresureGetHumanIndex].flag_, 32768);
 				}
 			}
-			else if (this.fs_state == 0)
+			else if (this.fs_state == PlayerData.FS_STATE_MAIN)
 			{
 				this.fs_cnt++;
 				if (this.fs_end == 1 && this.fs_cnt >= 60)
@@ -2542,8 +2525,8 @@ namespace data
 						ClerkData clerkData = (ClerkData)this.fs_ary.ElementAt(this.fs_aryIndex);
 						this.fs_hobj[this.fs_index].pos.x_ = (float)(PlayerData.FS_POS[0] * 1000);
 						this.fs_hobj[this.fs_index].pos.y_ = 148000f;
-						int vstop = (int)GameUtil.SetVStop(-12000f, 4);
-						int astop = (int)GameUtil.SetAStop(-12000f, 4);
+						int vstop = (int)GameUtil.SetVStop(PlayerData.FS_JAMP_DISY, PlayerData.FS_JAMP_TIME);
+						int astop = (int)GameUtil.SetAStop(PlayerData.FS_JAMP_DISY, PlayerData.FS_JAMP_TIME);
 						this.fs_hobj[this.fs_index].ClearScript();
 						this.fs_hobj[this.fs_index].AddCommandChangeSeb(0);
 						this.fs_hobj[this.fs_index].AddCommandChangeDirect(2);
@@ -2570,7 +2553,7 @@ namespace data
 						this.fs_barAni_oy[this.fs_index] = 0;
 						this.fs_barAni_vy[this.fs_index] = 0;
 						this.fs_barAni_ay[this.fs_index] = 0;
-						this.fs_index = (this.fs_index + 1) % 4;
+						this.fs_index = (this.fs_index + 1) % PlayerData.FS_HNUM;
 						this.fs_aryIndex++;
 					}
 					else
@@ -2588,10 +2571,10 @@ namespace data
 					}
 					if (!BitUtil.Check(this.fs_hobj[j].flag_, 1))
 					{
-						ClerkData clerkData2 = this.apdat_.clerkData_[this.fs_hobj[j].data_index];
-						if (BitUtil.Check(clerkData2.temp_flag, 1))
+						ClerkData clerkData = this.apdat_.clerkData_[this.fs_hobj[j].data_index];
+						if (BitUtil.Check(clerkData.temp_flag, 1))
 						{
-							this.fs_barAni_cnt[clerkData2.fs_barAni_index]++;
+							this.fs_barAni_cnt[clerkData.fs_barAni_index]++;
 						}
 					}
 				}
@@ -2608,9 +2591,9 @@ namespace data
 
 		public void Draw_fs(Graphics g)
 		{
-			int num = 137;
-			int num2 = 83;
-			g.ClipRect((float)num, (float)num2, 81f, 76f, true);
+			int x = 137;
+			int y = 83;
+			g.ClipRect((float)x, (float)y, 81f, 76f, true);
 			for (int i = 0; i < this.fs_hobj.Length; i++)
 			{
 				ClerkData clerkData = this.apdat_.clerkData_[this.fs_hobj[i].data_index];
@@ -2627,39 +2610,38 @@ namespace data
 					}
 					if (BitUtil.Check(this.fs_hobj[i].flag_, 16384))
 					{
-						int num3 = (int)this.fs_hobj[i].pos.x_ / 1000;
-						int p_energy_ = clerkData.p_energy_;
-						int num4 = 1 + p_energy_ * 3;
-						g.DrawImage(this.apdat_.resCom_.img[50], (float)(num3 - num4 / 2), 150f, 0, 0, num4, 5);
-						int num5 = GameUtil.RateConvert(clerkData.now_energy_, 0, 100000, 0, 10, true);
-						int num6 = GameUtil.RateConvert(clerkData.fs_endEnergy, 0, 100000, 0, 10, true);
-						for (int j = 0; j < num5 - num6; j++)
+						int humanX = (int)this.fs_hobj[i].pos.x_ / 1000;
+						int barW = 1 + clerkData.p_energy_ * 3;
+						g.DrawImage(this.apdat_.resCom_.img[50], (float)(humanX - barW / 2), 150f, 0, 0, barW, 5);
+						int nowEnergy = GameUtil.RateConvert(clerkData.now_energy_, 0, 100000, 0, 10, true);
+						int endEnergy = GameUtil.RateConvert(clerkData.fs_endEnergy, 0, 100000, 0, 10, true);
+						for (int j = 0; j < nowEnergy - endEnergy; j++)
 						{
-							int num7 = this.fs_barAni_cnt[clerkData.fs_barAni_index] - j * 2;
-							if (num7 >= 0)
+							int fallCnt = this.fs_barAni_cnt[clerkData.fs_barAni_index] - j * 2;
+							if (fallCnt >= 0)
 							{
-								int value = 151 + this.fs_barAni_vy[clerkData.fs_barAni_index] * num7 / 1000 + this.fs_barAni_ay[clerkData.fs_barAni_index] * num7 * (num7 + 1) / 2 / 1000;
-								g.DrawImage(this.apdat_.resCom_.img[50], (float)(num3 + 1 - num4 / 2 + (num5 * 3 - 3 - j * 3)), (float)value, 1 + (num5 * 3 - 3 - j * 3), 8, 3, 3);
+								int value = 151 + this.fs_barAni_vy[clerkData.fs_barAni_index] * fallCnt / 1000 + this.fs_barAni_ay[clerkData.fs_barAni_index] * fallCnt * (fallCnt + 1) / 2 / 1000;
+								g.DrawImage(this.apdat_.resCom_.img[50], (float)(humanX + 1 - barW / 2 + (nowEnergy * 3 - 3 - j * 3)), (float)value, 1 + (nowEnergy * 3 - 3 - j * 3), 8, 3, 3);
 							}
 							else
 							{
-								g.DrawImage(this.apdat_.resCom_.img[50], (float)(num3 + 1 - num4 / 2 + (num5 * 3 - 3 - j * 3)), 151f, 1 + (num5 * 3 - 3 - j * 3), 5, 3, 3);
+								g.DrawImage(this.apdat_.resCom_.img[50], (float)(humanX + 1 - barW / 2 + (nowEnergy * 3 - 3 - j * 3)), 151f, 1 + (nowEnergy * 3 - 3 - j * 3), 5, 3, 3);
 							}
 						}
-						g.DrawImage(this.apdat_.resCom_.img[50], (float)(num3 + 1 - num4 / 2), 151f, 1, 5, num6 * 3, 3);
+						g.DrawImage(this.apdat_.resCom_.img[50], (float)(humanX + 1 - barW / 2), 151f, 1, 5, endEnergy * 3, 3);
 						g.SetColor(Graphics.GetColorOfRGB(47, 103, 19));
-						g.DrawLine((float)(num3 - num4 / 2 + num4 - 1), 150f, (float)(num3 - num4 / 2 + num4 - 1), 154f, 1f);
+						g.DrawLine((float)(humanX - barW / 2 + barW - 1), 150f, (float)(humanX - barW / 2 + barW - 1), 154f, 1f);
 					}
 				}
 			}
 			g.PopClip();
-			int num8 = 0;
+			int enOffsetX = 0;
 			if (Language.English())
 			{
-				num8 = -6;
+				enOffsetX = -6;
 			}
-			num = 158 + num8;
-			num2 = 63;
+			x = 158 + enOffsetX;
+			y = 63;
 			FoodSeach foodSeach = this.apdat_.fs_[this.selectFs_index];
 			int width;
 			if (foodSeach.conquest[this.selectFs_conquestIndex][0] != 1)
@@ -2670,108 +2652,108 @@ namespace data
 			{
 				width = GameUtil.RateConvert(foodSeach.conquest[this.selectFs_conquestIndex][1], 0, foodSeach.conquestMeterMax_, 0, 65, true);
 			}
-			g.DrawImage(this.apdat_.resCom_.img[124], (float)num, (float)(num2 + 5), 0, 0, 69, 10);
+			g.DrawImage(this.apdat_.resCom_.img[124], (float)x, (float)(y + 5), 0, 0, 69, 10);
 			if (width == 65)
 			{
 				g.SetColor(Graphics.GetColorOfRGB(47, 255, 42));
-				g.FillRect((float)(num + 2), (float)(num2 + 7), 65f, 6f);
+				g.FillRect((float)(x + 2), (float)(y + 7), 65f, 6f);
 			}
 			else
 			{
-				g.DrawImage(this.apdat_.resCom_.img[124], (float)(num + 2), (float)(num2 + 7), 2, 10, width, 6);
+				g.DrawImage(this.apdat_.resCom_.img[124], (float)(x + 2), (float)(y + 7), 2, 10, width, 6);
 			}
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
 			if (Language.Japanese())
 			{
-				g.DrawString("お宝", (float)(num - 26), (float)(num2 + 4));
+				g.DrawString("お宝", (float)(x - 26), (float)(y + 4));
 			}
 			int sex = 1;
 			if (Language.Japanese())
 			{
-				this.apdat_.DrawSeb(g, num - 39, num2 + 4, this.apdat_.resCom_.seb[41], this.apdat_.resCom_.img[51], sex);
+				this.apdat_.DrawSeb(g, x - 39, y + 4, this.apdat_.resCom_.seb[41], this.apdat_.resCom_.img[51], sex);
 				return;
 			}
-			this.apdat_.DrawSeb(g, num - 39 + 24, num2 + 4, this.apdat_.resCom_.seb[41], this.apdat_.resCom_.img[51], sex);
+			this.apdat_.DrawSeb(g, x - 39 + 24, y + 4, this.apdat_.resCom_.seb[41], this.apdat_.resCom_.img[51], sex);
 		}
 
 		public static void CustomerGetStoreEva(int type, Human human)
 		{
 			Store store = PlayerData.GetInstance().now_store[human.map_id];
 			AppData instance = AppData.GetInstance();
-			if (type == 0)
+			if (type == PlayerData.GETEVA_TYPE_SIT)
 			{
 				Guest guest = instance.guest_[human.data_index];
-				int evaParam = GameUtil.RateConvert(store.eva_popular[guest.generation_], 0, 100, 0, 1500, true);
+				int evaParam = GameUtil.RateConvert(store.eva_popular[guest.generation_], 0, 100, 0, PlayerData.GETEVA_MAX_POPULAR, true);
 				int parsent = GameUtil.RateConvert(store.eva_popular[guest.generation_], 0, 100, 0, 100, true);
-				human.AddStoreEva(evaParam, 0, parsent);
+				human.AddStoreEva(evaParam, PlayerData.GETEVA_ROOT_POPULAR, parsent);
 				if (human.group != null)
 				{
 					for (int i = 0; i < human.group.sub.Length; i++)
 					{
 						guest = instance.guest_[human.group.sub[i].data_index];
-						evaParam = GameUtil.RateConvert(store.eva_popular[guest.generation_], 0, 100, 0, 1500, true);
+						evaParam = GameUtil.RateConvert(store.eva_popular[guest.generation_], 0, 100, 0, PlayerData.GETEVA_MAX_POPULAR, true);
 						parsent = GameUtil.RateConvert(store.eva_popular[guest.generation_], 0, 100, 0, 100, true);
-						human.group.sub[i].AddStoreEva(evaParam, 0, parsent);
+						human.group.sub[i].AddStoreEva(evaParam, PlayerData.GETEVA_ROOT_POPULAR, parsent);
 					}
 					return;
 				}
 			}
-			else if (type == 1)
+			else if (type == PlayerData.GETEVA_TYPE_OLDER)
 			{
 				int evaHall = human.eva_hall;
 				int evaHallParsent = human.eva_hall_parsent;
-				human.AddStoreEva(evaHall, 1, evaHallParsent);
+				human.AddStoreEva(evaHall, PlayerData.GETEVA_ROOT_HALL, evaHallParsent);
 				if (human.group != null)
 				{
 					for (int j = 0; j < human.group.sub.Length; j++)
 					{
-						human.group.sub[j].AddStoreEva(evaHall, 1, evaHallParsent);
+						human.group.sub[j].AddStoreEva(evaHall, PlayerData.GETEVA_ROOT_HALL, evaHallParsent);
 					}
 					return;
 				}
 			}
-			else if (type == 2)
+			else if (type == PlayerData.GETEVA_TYPE_DISH)
 			{
 				if (human.use_tableSetMath != null && human.use_tableSetMath.furniture_set != null)
 				{
 					int tableEva = human.use_tableSetMath.furniture_set.GetTableEva();
 					int tableEvaParsent = human.use_tableSetMath.furniture_set.GetTableEvaParsent();
-					human.AddStoreEva(tableEva, 3, tableEvaParsent);
+					human.AddStoreEva(tableEva, PlayerData.GETEVA_ROOT_TABLE, tableEvaParsent);
 					if (human.group != null)
 					{
 						for (int k = 0; k < human.group.sub.Length; k++)
 						{
-							human.group.sub[k].AddStoreEva(tableEva, 3, tableEvaParsent);
+							human.group.sub[k].AddStoreEva(tableEva, PlayerData.GETEVA_ROOT_TABLE, tableEvaParsent);
 						}
 					}
 				}
 				int eva_kitchen = store.eva_kitchen;
 				int eva_kitchen_parsent = store.eva_kitchen_parsent;
-				human.AddStoreEva(eva_kitchen, 2, eva_kitchen_parsent);
+				human.AddStoreEva(eva_kitchen, PlayerData.GETEVA_ROOT_KITCHEN, eva_kitchen_parsent);
 				if (human.group != null)
 				{
 					for (int l = 0; l < human.group.sub.Length; l++)
 					{
-						human.group.sub[l].AddStoreEva(eva_kitchen, 2, eva_kitchen_parsent);
+						human.group.sub[l].AddStoreEva(eva_kitchen, PlayerData.GETEVA_ROOT_KITCHEN, eva_kitchen_parsent);
 					}
 				}
 				int dishEva = Menu.GetDishEva(human);
 				int dishEvaParsent = Menu.GetDishEvaParsent();
-				human.AddStoreEva(dishEva, 4, dishEvaParsent);
+				human.AddStoreEva(dishEva, PlayerData.GETEVA_ROOT_DISH, dishEvaParsent);
 				if (human.group != null)
 				{
 					for (int m = 0; m < human.group.sub.Length; m++)
 					{
-						human.group.sub[m].AddStoreEva(dishEva, 4, dishEvaParsent);
+						human.group.sub[m].AddStoreEva(dishEva, PlayerData.GETEVA_ROOT_DISH, dishEvaParsent);
 					}
 					return;
 				}
 			}
-			else if (type == 3)
+			else if (type == PlayerData.GETEVA_TYPE_REGI)
 			{
 				if (human.managePlan_id_ != -1)
 				{
-					PlayerData.GetInstance().ChangeGuestState(0);
+					PlayerData.GetInstance().ChangeGuestState(PlayerData.GUESTSTATE_FREE);
 					ManagePlan managePlan = instance.mplan_[human.managePlan_id_];
 					if (human.managePlan_id_ != 99)
 					{
@@ -2783,89 +2765,88 @@ namespace data
 						}
 						else
 						{
-							SubForm subForm2 = instance.ExecEvent(67, null, null);
-							subForm2.humanCharaIndex_ = managePlan.taskOpt_obj_;
+							SubForm subForm = instance.ExecEvent(67, null, null);
+							subForm.humanCharaIndex_ = managePlan.taskOpt_obj_;
 							managePlan.ChangeState(managePlan.nextState_fail_);
-							Guest guest2 = instance.guest_[managePlan.taskOpt_obj_];
+							Guest targetGuest = instance.guest_[managePlan.taskOpt_obj_];
 							if (!instance.CheckAlreadyEvent(184))
 							{
-								instance.ExecEvent(184, guest2.name_, null);
+								instance.ExecEvent(184, targetGuest.name_, null);
 							}
 						}
 					}
 					else
 					{
-						SubForm subForm3 = instance.ExecEvent(66, null, null);
-						subForm3.humanCharaIndex_ = managePlan.taskOpt_obj_;
+						SubForm subForm = instance.ExecEvent(66, null, null);
+						subForm.humanCharaIndex_ = managePlan.taskOpt_obj_;
 						instance.ExecuteScript(managePlan.execsScript_, true, null, null, 0);
 					}
 					instance.PlayBgm(1);
 					return;
 				}
-				Guest guest3 = instance.guest_[human.data_index];
-				if (guest3.storeEva_highScore < 100)
+				Guest guest = instance.guest_[human.data_index];
+				if (guest.storeEva_highScore < 100)
 				{
-					int num = human.storeEva_guest - guest3.storeEva_highScore;
-					int storeEva_highScore = guest3.storeEva_highScore;
-					if (num >= 10)
+					int scoreDiff = human.storeEva_guest - guest.storeEva_highScore;
+					int storeEva_highScore = guest.storeEva_highScore;
+					if (scoreDiff >= 10)
 					{
-						guest3.storeEva_highScore += 3;
+						guest.storeEva_highScore += 3;
 					}
-					else if (num >= 5)
+					else if (scoreDiff >= 5)
 					{
-						guest3.storeEva_highScore += 2;
+						guest.storeEva_highScore += 2;
 					}
-					else if (num >= 1)
+					else if (scoreDiff >= 1)
 					{
-						guest3.storeEva_highScore++;
+						guest.storeEva_highScore++;
 					}
-					else if (num < -2)
+					else if (scoreDiff < -2)
 					{
-						guest3.storeEva_highScore += -1;
+						guest.storeEva_highScore += -1;
 					}
-					if (storeEva_highScore != guest3.storeEva_highScore)
+					if (storeEva_highScore != guest.storeEva_highScore)
 					{
 						Guest.ChTermAppear(human.map_id);
 					}
 				}
 				else if (!instance.CheckAlreadyEvent(195))
 				{
-					instance.ExecEvent(195, guest3.name_, null);
+					instance.ExecEvent(195, guest.name_, null);
 				}
 				for (int n = 0; n < 3; n++)
 				{
-					if (!BitUtil.Check(guest3.flg_satisfyBonus, 1 << n))
+					if (!BitUtil.Check(guest.flg_satisfyBonus, 1 << n))
 					{
-						bool flag = false;
-						for (int num2 = 0; num2 < guest3.termsScript_[n].Length; num2++)
+						bool executed = false;
+						for (int lineIndex = 0; lineIndex < guest.termsScript_[n].Length; lineIndex++)
 						{
-							int[] array = guest3.termsScript_[n][num2];
-							int num3 = array[1];
-							if (num3 == 8)
+							int[] term = guest.termsScript_[n][lineIndex];
+							int termType = term[1];
+							if (termType == 8)
 							{
-								for (int num4 = 0; num4 < human.older_menu.Size(); num4++)
+								for (int orderIndex = 0; orderIndex < human.older_menu.Size(); orderIndex++)
 								{
-									int[] array2 = (int[])human.older_menu.ElementAt(num4);
-									if (array[2] == array2[0])
+									int[] orderedMenu = (int[])human.older_menu.ElementAt(orderIndex);
+									if (term[2] == orderedMenu[0])
 									{
-										Menu menu = instance.menu_[array2[0]];
-										instance.ExecuteScript(guest3.execsScript_[n], true, menu.name_, null, 0, guest3.id_);
-										flag = true;
+										Menu menu = instance.menu_[orderedMenu[0]];
+										instance.ExecuteScript(guest.execsScript_[n], true, menu.name_, null, 0, guest.id_);
+										executed = true;
 										break;
 									}
 								}
 							}
-							else if (num3 == 7 && array[2] <= guest3.storeEva_highScore)
+							else if (termType == 7 && term[2] <= guest.storeEva_highScore)
 							{
-								string text = instance.save_.strs[0];
-								instance.ExecuteScript(guest3.execsScript_[n], true, text, null, 0, guest3.id_);
-								flag = true;
+								instance.ExecuteScript(guest.execsScript_[n], true, instance.save_.strs[0], null, 0, guest.id_);
+								executed = true;
 								break;
 							}
 						}
-						if (flag)
+						if (executed)
 						{
-							guest3.flg_satisfyBonus = BitUtil.On(guest3.flg_satisfyBonus, 1 << n);
+							guest.flg_satisfyBonus = BitUtil.On(guest.flg_satisfyBonus, 1 << n);
 							break;
 						}
 					}
@@ -3089,45 +3070,44 @@ namespace data
 			{
 				return;
 			}
-			int num = 0;
+			int popularSum = 0;
 			for (int i = 0; i < 6; i++)
 			{
-				num += this.now_store[clerk.map_id].eva_popular[i];
+				popularSum += this.now_store[clerk.map_id].eva_popular[i];
 			}
-			int num2 = GameUtil.RateConvert(num, 0, 600, 0, 1000, true);
-			int num3 = GameUtil.RateConvert(num2, 0, 1000, 100, 250, true);
-			int num4 = num3;
-			if (add_type == 0)
+			int storeEva = GameUtil.RateConvert(popularSum, 0, 600, 0, 1000, true);
+			int addExp = GameUtil.RateConvert(storeEva, 0, 1000, PlayerData.ADDEXPDISTRIBUTE_BASEMIN, PlayerData.ADDEXPDISTRIBUTE_BASEMAX, true);
+			if (add_type == PlayerData.ADDEXPTYPE_KITCHEN)
 			{
-				num4 = num4 * 40 / 100;
+				addExp = addExp * 40 / 100;
 				Vector clerks_s = this.apdat_.hm.GetClerks_s(clerk.map_id);
 				for (int j = 0; j < clerks_s.Size(); j++)
 				{
 					Human human = (Human)clerks_s.ElementAt(j);
 					if (human.job_info != 1)
 					{
-						this.StorageExp(num4, human);
+						this.StorageExp(addExp, human);
 					}
 				}
 				return;
 			}
-			if (add_type == 1)
+			if (add_type == PlayerData.ADDEXPTYPE_HALL_OLDER)
 			{
-				num4 = num4 * 10 / 100;
+				addExp = addExp * 10 / 100;
 			}
-			else if (add_type == 2)
+			else if (add_type == PlayerData.ADDEXPTYPE_HALL_CARRY)
 			{
-				num4 = num4 * 10 / 100;
+				addExp = addExp * 10 / 100;
 			}
-			else if (add_type == 3)
+			else if (add_type == PlayerData.ADDEXPTYPE_HALL_REGI)
 			{
-				num4 = num4 * 10 / 100;
+				addExp = addExp * 10 / 100;
 			}
-			else if (add_type == 4)
+			else if (add_type == PlayerData.ADDEXPTYPE_HALL_PERFORMANCE)
 			{
-				num4 = num4 * 10 / 100;
+				addExp = addExp * 10 / 100;
 			}
-			this.StorageExp(num4, clerk);
+			this.StorageExp(addExp, clerk);
 		}
 
 		private void StorageExp(int get_point, Human clerk)
@@ -3151,49 +3131,48 @@ namespace data
 			{
 				return;
 			}
-			int num = clerkData.job_lv_[clerkData.job_.id_];
-			if (num >= 5)
+			int lv = clerkData.job_lv_[clerkData.job_.id_];
+			if (lv >= 5)
 			{
 				return;
 			}
-			int num2 = clerkData.exp_storage_;
+			int gainExp = clerkData.exp_storage_;
 			int skillEffect = Skill.GetSkillEffect(10, clerkData);
 			if (skillEffect > 0)
 			{
-				num2 *= 100 + skillEffect * 10;
-				if (num2 % 100 >= 50)
+				gainExp *= 100 + skillEffect * 10;
+				if (gainExp % 100 >= 50)
 				{
-					num2 = num2 / 100 + 1;
+					gainExp = gainExp / 100 + 1;
 				}
 				else
 				{
-					num2 /= 100;
+					gainExp /= 100;
 				}
 			}
-			clerkData.job_exp_[clerkData.job_.id_] += num2;
-			int num3 = (int)GameUtil.SetVStop((float)(-PlayerData.EFF_EXP_DIS * 1000), PlayerData.EFF_EXP_TIME1);
-			int num4 = (int)GameUtil.SetAStop((float)(-PlayerData.EFF_EXP_DIS * 1000), PlayerData.EFF_EXP_TIME1);
+			clerkData.job_exp_[clerkData.job_.id_] += gainExp;
+			int vstop = (int)GameUtil.SetVStop((float)(-PlayerData.EFF_EXP_DIS * 1000), PlayerData.EFF_EXP_TIME1);
+			int astop = (int)GameUtil.SetAStop((float)(-PlayerData.EFF_EXP_DIS * 1000), PlayerData.EFF_EXP_TIME1);
 			if (!BitUtil.Check(clerk.flag_, 1))
 			{
-				this.apdat_.AddEffectExp(clerk.map_id, wait + PlayerData.EFF_EXP_WAIT, PlayerData.EFF_EXP_TIME1, PlayerData.EFF_EXP_TIME2, num3, num4, clerk.id, num2);
+				this.apdat_.AddEffectExp(clerk.map_id, wait + PlayerData.EFF_EXP_WAIT, PlayerData.EFF_EXP_TIME1, PlayerData.EFF_EXP_TIME2, vstop, astop, clerk.id, gainExp);
 			}
 			clerkData.exp_storage_ = 0;
-			if (clerkData.job_exp_[clerkData.job_.id_] >= clerkData.job_.exp_lv_[num])
+			if (clerkData.job_exp_[clerkData.job_.id_] >= clerkData.job_.exp_lv_[lv])
 			{
 				if (!this.apdat_.CheckAlreadyEvent(205))
 				{
 					this.apdat_.ExecEvent(205, null, null);
 				}
-				clerkData.job_exp_[clerkData.job_.id_] -= clerkData.job_.exp_lv_[num];
-				clerkData.LvUp(num);
+				clerkData.job_exp_[clerkData.job_.id_] -= clerkData.job_.exp_lv_[lv];
+				clerkData.LvUp(lv);
 				this.now_store[clerk.map_id].SetClerkEva();
-				num++;
-				if (num == 5)
+				lv++;
+				if (lv == 5)
 				{
-					if (clerkData.job_.learn_skillId[num - 1] != -1)
+					if (clerkData.job_.learn_skillId[lv - 1] != -1)
 					{
-						int num5 = clerkData.job_.learn_skillId[num - 1];
-						Skill skill = this.apdat_.skill_[num5];
+						Skill skill = this.apdat_.skill_[clerkData.job_.learn_skillId[lv - 1]];
 						int skillIdFromCategory = clerkData.GetSkillIdFromCategory(skill.category_);
 						if (skill.id_ == skillIdFromCategory)
 						{
@@ -3205,20 +3184,19 @@ namespace data
 					clerkData.salary_ += 4000;
 					this.apdat_.Push(subForm);
 				}
-				else if (num - 1 < clerkData.job_.learn_skillId.Length && clerkData.job_.learn_skillId[num - 1] != -1)
+				else if (lv - 1 < clerkData.job_.learn_skillId.Length && clerkData.job_.learn_skillId[lv - 1] != -1)
 				{
-					int num6 = clerkData.job_.learn_skillId[num - 1];
-					Skill skill2 = this.apdat_.skill_[num6];
-					int skillIdFromCategory2 = clerkData.GetSkillIdFromCategory(skill2.category_);
-					if (skill2.id_ == skillIdFromCategory2)
+					Skill skill = this.apdat_.skill_[clerkData.job_.learn_skillId[lv - 1]];
+					int skillIdFromCategory = clerkData.GetSkillIdFromCategory(skill.category_);
+					if (skill.id_ == skillIdFromCategory)
 					{
-						this.apdat_.AddPopupMessage(0, clerkData.name_ + "\t" + Skill.CATEGORY_NAME[skill2.category_]);
+						this.apdat_.AddPopupMessage(0, clerkData.name_ + "\t" + Skill.CATEGORY_NAME[skill.category_]);
 					}
 				}
-				num3 = (int)GameUtil.SetVStop((float)(-PlayerData.EFF_LVUP_DIS * 1000), PlayerData.EFF_LVUP_TIME1);
-				num4 = (int)GameUtil.SetAStop((float)(-PlayerData.EFF_LVUP_DIS * 1000), PlayerData.EFF_LVUP_TIME1);
-				this.apdat_.AddEffectLvUp(clerk.map_id, PlayerData.EFF_LVUP_WAIT, PlayerData.EFF_LVUP_TIME1, PlayerData.EFF_LVUP_TIME2, num3, num4, clerk.id);
-				this.apdat_.AddPopupMessage(1, clerk.map_id + 1 + "\t" + clerkData.name_ + "\t" + num);
+				vstop = (int)GameUtil.SetVStop((float)(-PlayerData.EFF_LVUP_DIS * 1000), PlayerData.EFF_LVUP_TIME1);
+				astop = (int)GameUtil.SetAStop((float)(-PlayerData.EFF_LVUP_DIS * 1000), PlayerData.EFF_LVUP_TIME1);
+				this.apdat_.AddEffectLvUp(clerk.map_id, PlayerData.EFF_LVUP_WAIT, PlayerData.EFF_LVUP_TIME1, PlayerData.EFF_LVUP_TIME2, vstop, astop, clerk.id);
+				this.apdat_.AddPopupMessage(1, clerk.map_id + 1 + "\t" + clerkData.name_ + "\t" + lv);
 			}
 		}
 
@@ -3248,33 +3226,33 @@ namespace data
 			{
 				for (int n = 0; n < this.restIncome.Length; n++)
 				{
-					for (int num = 0; num < this.restIncome[n][0].Length; num++)
+					for (int month = 0; month < this.restIncome[n][0].Length; month++)
 					{
-						if (num >= this.apdat_.save_.ints[2])
+						if (month >= this.apdat_.save_.ints[2])
 						{
-							this.restIncome[n][0][num] = 0;
+							this.restIncome[n][0][month] = 0;
 						}
 					}
 				}
 			}
-			int num2 = 2147483647;
-			int num3 = 0;
-			for (int num4 = 0; num4 < this.restIncome.Length; num4++)
+			int minIncome = 2147483647;
+			int maxIncome = 0;
+			for (int storeIndex = 0; storeIndex < this.restIncome.Length; storeIndex++)
 			{
-				for (int num5 = 0; num5 < this.restIncome[num4][0].Length; num5++)
+				for (int month = 0; month < this.restIncome[storeIndex][0].Length; month++)
 				{
-					if (JMath.Abs(this.restIncome[num4][0][num5]) < num2)
+					if (JMath.Abs(this.restIncome[storeIndex][0][month]) < minIncome)
 					{
-						num2 = JMath.Abs(this.restIncome[num4][0][num5]);
+						minIncome = JMath.Abs(this.restIncome[storeIndex][0][month]);
 					}
-					if (JMath.Abs(this.restIncome[num4][0][num5]) > num3)
+					if (JMath.Abs(this.restIncome[storeIndex][0][month]) > maxIncome)
 					{
-						num3 = JMath.Abs(this.restIncome[num4][0][num5]);
+						maxIncome = JMath.Abs(this.restIncome[storeIndex][0][month]);
 					}
 				}
 			}
-			this.restIncome_min = num2;
-			this.restIncome_max = num3;
+			this.restIncome_min = minIncome;
+			this.restIncome_max = maxIncome;
 			this.report_flgDisp = true;
 		}
 
@@ -3293,21 +3271,21 @@ namespace data
 				{
 					this.storeIncomeSum[k] = this.storeIncome[0][k] + this.storeIncome[1][k] + this.storeIncome[2][k];
 				}
-				int num = 2147483647;
-				int num2 = 0;
+				int minSum = 2147483647;
+				int maxSum = 0;
 				for (int l = 0; l < 12; l++)
 				{
-					if (JMath.Abs(this.storeIncomeSum[l]) < num)
+					if (JMath.Abs(this.storeIncomeSum[l]) < minSum)
 					{
-						num = JMath.Abs(this.storeIncomeSum[l]);
+						minSum = JMath.Abs(this.storeIncomeSum[l]);
 					}
-					if (JMath.Abs(this.storeIncomeSum[l]) > num2)
+					if (JMath.Abs(this.storeIncomeSum[l]) > maxSum)
 					{
-						num2 = JMath.Abs(this.storeIncomeSum[l]);
+						maxSum = JMath.Abs(this.storeIncomeSum[l]);
 					}
 				}
-				this.storeIncome_min = num;
-				this.storeIncome_max = num2;
+				this.storeIncome_min = minSum;
+				this.storeIncome_max = maxSum;
 				return;
 			}
 			for (int m = 0; m < this.storeIncome.Length; m++)
@@ -3317,24 +3295,24 @@ namespace data
 					this.storeIncome[m][n] = this.player_income[m][0][n][0] - this.player_income[m][0][n][1];
 				}
 			}
-			int num3 = 2147483647;
-			int num4 = 0;
-			for (int num5 = 0; num5 < this.storeIncome.Length; num5++)
+			int minIncome = 2147483647;
+			int maxIncome = 0;
+			for (int storeIndex = 0; storeIndex < this.storeIncome.Length; storeIndex++)
 			{
-				for (int num6 = 0; num6 < this.storeIncome[num5].Length; num6++)
+				for (int month = 0; month < this.storeIncome[storeIndex].Length; month++)
 				{
-					if (JMath.Abs(this.storeIncome[num5][num6]) < num3)
+					if (JMath.Abs(this.storeIncome[storeIndex][month]) < minIncome)
 					{
-						num3 = JMath.Abs(this.storeIncome[num5][num6]);
+						minIncome = JMath.Abs(this.storeIncome[storeIndex][month]);
 					}
-					if (JMath.Abs(this.storeIncome[num5][num6]) > num4)
+					if (JMath.Abs(this.storeIncome[storeIndex][month]) > maxIncome)
 					{
-						num4 = JMath.Abs(this.storeIncome[num5][num6]);
+						maxIncome = JMath.Abs(this.storeIncome[storeIndex][month]);
 					}
 				}
 			}
-			this.storeIncome_min = num3;
-			this.storeIncome_max = num4;
+			this.storeIncome_min = minIncome;
+			this.storeIncome_max = maxIncome;
 		}
 
 		public void RouteSeachAdd(long p1, long p2, bool ch_route, MoveNode goal_node, Map map, MoveNode start_node, Human human)
@@ -3386,20 +3364,19 @@ namespace data
 		{
 			this.CAMERACX_GX_MOVE = PlayerData.AREA_POS[index];
 			this.CAMERACX_GX = PlayerData.AREA_POS[index];
-			int num = 3600;
-			int num2 = 6000;
-			if (this.CAMERACX_GX < num)
+			int minCameraX = 3600;
+			int maxCameraX = 6000;
+			if (this.CAMERACX_GX < minCameraX)
 			{
-				this.CAMERACX_GX = num;
+				this.CAMERACX_GX = minCameraX;
 			}
-			else if (this.CAMERACX_GX > num2)
+			else if (this.CAMERACX_GX > maxCameraX)
 			{
-				this.CAMERACX_GX = num2;
+				this.CAMERACX_GX = maxCameraX;
 			}
 			for (int i = 0; i < this.AREA_CLOUD_POS.Length; i++)
 			{
-				int num3 = GameUtil.Random(16) + 2 + i * 20;
-				this.AREA_CLOUD_POS[i] = GameUtil.RateConvert(num3, 0, 99, -1400, 9600, true);
+				this.AREA_CLOUD_POS[i] = GameUtil.RateConvert(GameUtil.Random(16) + 2 + i * 20, 0, 99, PlayerData.AREA_CLOUD_L, PlayerData.AREA_CLOUD_R, true);
 			}
 			this.AREA_POS_INDEX = index;
 		}
@@ -3429,11 +3406,11 @@ namespace data
 			{
 				if (form.page_ > this.AREA_POS_INDEX)
 				{
-					this.AREA_CAMERA_VX = 200;
+					this.AREA_CAMERA_VX = PlayerData.AREA_CAMERA_MOVE_V;
 				}
 				else
 				{
-					this.AREA_CAMERA_VX = -200;
+					this.AREA_CAMERA_VX = -PlayerData.AREA_CAMERA_MOVE_V;
 				}
 				this.AREA_MOVE_CNT = (PlayerData.AREA_POS[form.page_] - this.CAMERACX_GX_MOVE) / this.AREA_CAMERA_VX + 1;
 				this.AREA_MOVE_TIME = this.AREA_MOVE_CNT;
@@ -3451,20 +3428,20 @@ namespace data
 				}
 			}
 			this.CAMERACX_GX = this.CAMERACX_GX_MOVE;
-			int num = 3600;
-			int num2 = 6000;
-			if (this.CAMERACX_GX < num)
+			int minCameraX = 3600;
+			int maxCameraX = 6000;
+			if (this.CAMERACX_GX < minCameraX)
 			{
-				this.CAMERACX_GX = num;
+				this.CAMERACX_GX = minCameraX;
 			}
-			else if (this.CAMERACX_GX > num2)
+			else if (this.CAMERACX_GX > maxCameraX)
 			{
-				this.CAMERACX_GX = num2;
+				this.CAMERACX_GX = maxCameraX;
 			}
 			for (int i = 0; i < this.AREA_CLOUD_POS.Length; i++)
 			{
 				this.AREA_CLOUD_POS[i] += PlayerData.AREA_CLOUD_V[i];
-				if (this.AREA_CLOUD_POS[i] >= 9600)
+				if (this.AREA_CLOUD_POS[i] >= PlayerData.AREA_CLOUD_R)
 				{
 					this.AREA_CLOUD_POS[i] -= 11000;
 				}
@@ -3473,10 +3450,10 @@ namespace data
 
 		public void Area_draw(Graphics g, SubForm form)
 		{
-			int num = 0;
+			int oy = 0;
 			if (form.type_ == 53)
 			{
-				num = 8;
+				oy = 8;
 			}
 			if (form.type_ == 52)
 			{
@@ -3496,40 +3473,40 @@ namespace data
 			else if (form.type_ == 53)
 			{
 				this.apdat_.DrawWindow(g, 216, 185, 0, "周辺地域");
-				this.apdat_.DrawBox(g, 18, 123 + num, 218, 123 + num + 76);
+				this.apdat_.DrawBox(g, 18, 123 + oy, 218, 123 + oy + 76);
 			}
-			bool flag = false;
+			bool isMove = false;
 			if (form.mplan_index != -1 && this.apdat_.mplan_[form.mplan_index].task_ == 4)
 			{
-				flag = true;
+				isMove = true;
 			}
-			bool flag2 = false;
+			bool isExtend = false;
 			if (form.mplan_index != -1 && this.apdat_.mplan_[form.mplan_index].task_ == 12)
 			{
-				flag2 = true;
+				isExtend = true;
 			}
-			GameView.AddTouch(g, 2, 18, 123 + num, 218, 123 + num + 76, 65556);
-			int num2 = 0;
-			int width = GameUtil.RateConvert(num2 - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
-			int num5;
-			int num6;
-			int num7 = 80 + num;
-			g.ClipRect(30f, (float)(num7 - 26), 179f, 80f, true);
-			g.DrawImage(this.apdat_.resCom_.img[68], (float)width, (float)(num7 - 30));
+			GameView.AddTouch(g, 2, 18, 123 + oy, 218, 123 + oy + 76, 65556);
+			int bgX = 0;
+			int width = GameUtil.RateConvert(bgX - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
+			int x;
+			int y;
+			int baseY = 80 + oy;
+			g.ClipRect(30f, (float)(baseY - 26), 179f, 80f, true);
+			g.DrawImage(this.apdat_.resCom_.img[68], (float)width, (float)(baseY - 30));
 			for (int i = 0; i < this.now_store.Length; i++)
 			{
 				if (this.now_store[i] != null)
 				{
 					int id_ = this.now_store[i].id_;
-					num5 = -7 + GameUtil.RateConvert(PlayerData.AREA_POS[id_] - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
-					num6 = 115 - PlayerData.AREA_PY[id_] + num;
-					this.apdat_.DrawSeb(g, num5, num6, this.apdat_.resCom_.seb[55], this.apdat_.resCom_.img[70], i);
+					x = -7 + GameUtil.RateConvert(PlayerData.AREA_POS[id_] - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
+					y = 115 - PlayerData.AREA_PY[id_] + oy;
+					this.apdat_.DrawSeb(g, x, y, this.apdat_.resCom_.seb[55], this.apdat_.resCom_.img[70], i);
 				}
 			}
 			for (int j = 0; j < PlayerData.AREA_POS.Length; j++)
 			{
-				num5 = GameUtil.RateConvert(PlayerData.AREA_POS[j] - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
-				num6 = 130 - PlayerData.AREA_PY[j] + num;
+				x = GameUtil.RateConvert(PlayerData.AREA_POS[j] - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
+				y = 130 - PlayerData.AREA_PY[j] + oy;
 				int value = -1;
 				if (j < form.page_)
 				{
@@ -3545,146 +3522,146 @@ namespace data
 				}
 				if (value != -1)
 				{
-					GameView.AddTouch(g, 4, num5 - 30, num6 - 30, 60, 60, value);
+					GameView.AddTouch(g, 4, x - 30, y - 30, 60, 60, value);
 				}
 			}
 			g.PopClip();
-			int num10 = form.frame_ % 8 / 4 * 2;
+			int bobY = form.frame_ % 8 / 4 * 2;
 			if (this.AREA_MOVE_CNT != 0)
 			{
-				num10 = 0;
+				bobY = 0;
 			}
-			int width2 = GameUtil.RateConvert(this.CAMERACX_GX_MOVE - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
-			num6 = (num7 + 50) * 100;
-			int num11 = GameUtil.RateConvert(this.AREA_MOVE_CNT, this.AREA_MOVE_TIME, 1, PlayerData.AREA_PY[this.AREA_POS_INDEX_OLD] * 100, PlayerData.AREA_PY[this.AREA_POS_INDEX] * 100, true);
-			num6 -= num11;
-			g.DrawImage(this.apdat_.resCom_.img[33], (float)width2, (float)(num6 / 100 - 24 + num10));
+			int markerX = GameUtil.RateConvert(this.CAMERACX_GX_MOVE - this.CAMERACX_GX, -3600, 3600, 30, 210, false);
+			y = (baseY + 50) * 100;
+			int areaPY = GameUtil.RateConvert(this.AREA_MOVE_CNT, this.AREA_MOVE_TIME, 1, PlayerData.AREA_PY[this.AREA_POS_INDEX_OLD] * 100, PlayerData.AREA_PY[this.AREA_POS_INDEX] * 100, true);
+			y -= areaPY;
+			g.DrawImage(this.apdat_.resCom_.img[33], (float)markerX, (float)(y / 100 - 24 + bobY));
 			Store store = this.apdat_.store_[form.page_];
 			if (form.select_ == 0)
 			{
 				if (form.type_ == 52)
 				{
-					num7 = 140 + num;
-					num6 = num7;
+					baseY = 140 + oy;
+					y = baseY;
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString(store.name_, 77f, (float)num7, 2);
-					g.DrawString(store.scale_explain_[store.extend_num], 164f, (float)num7, 2);
-					num6 += 17;
+					g.DrawString(store.name_, 77f, (float)baseY, 2);
+					g.DrawString(store.scale_explain_[store.extend_num], 164f, (float)baseY, 2);
+					y += 17;
 					g.SetColor(SubForm.SC_WINDOW_BLUE);
-					g.DrawString("費用", 58f, (float)num6);
+					g.DrawString("費用", 58f, (float)y);
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					if (flag)
+					if (isMove)
 					{
-						g.DrawString(MyFormBase.YEN("円", (long)(store.cost_[store.extend_num] / 2)), 183f, (float)num6, 4);
+						g.DrawString(MyFormBase.YEN("円", (long)(store.cost_[store.extend_num] / 2)), 183f, (float)y, 4);
 					}
-					else if (flag2)
+					else if (isExtend)
 					{
-						int num12 = AppData.ClampMax(store.extend_num + 1, 2);
-						g.DrawString(MyFormBase.YEN("円", (long)store.cost_[num12]), 183f, (float)num6, 4);
+						int extendNum = AppData.ClampMax(store.extend_num + 1, 2);
+						g.DrawString(MyFormBase.YEN("円", (long)store.cost_[extendNum]), 183f, (float)y, 4);
 					}
 					else
 					{
-						g.DrawString(MyFormBase.YEN("円", (long)store.cost_[store.extend_num]), 183f, (float)num6, 4);
+						g.DrawString(MyFormBase.YEN("円", (long)store.cost_[store.extend_num]), 183f, (float)y, 4);
 					}
-					num6 += 17;
-					g.DrawString(MyFormBase.LT("<0>位/<1>店舗中", store.storeNumGame_older_ + "\t" + store.storeNumGame_[0]), 120f, (float)num6, 2);
-					num6 += 19;
+					y += 17;
+					g.DrawString(MyFormBase.LT("<0>位/<1>店舗中", store.storeNumGame_older_ + "\t" + store.storeNumGame_[0]), 120f, (float)y, 2);
+					y += 19;
 					g.SetColor(SubForm.SC_WINDOW_GRAY);
-					g.DrawString(store.explain_, 120f, (float)num6, 2);
+					g.DrawString(store.explain_, 120f, (float)y, 2);
 					return;
 				}
 				if (form.type_ == 53)
 				{
-					num7 = 140 + num;
-					num6 = num7;
+					baseY = 140 + oy;
+					y = baseY;
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString(store.name_, 77f, (float)num7, 2);
-					g.DrawString(store.scale_explain_[store.extend_num], 164f, (float)num7, 2);
-					num6 += 17;
-					int num13 = -1;
+					g.DrawString(store.name_, 77f, (float)baseY, 2);
+					g.DrawString(store.scale_explain_[store.extend_num], 164f, (float)baseY, 2);
+					y += 17;
+					int storeNo = -1;
 					for (int k = 0; k < this.now_store.Length; k++)
 					{
 						if (this.now_store[k] != null)
 						{
 							if (this.now_store[k].id_ == store.id_)
 							{
-								num13 = k + 1;
+								storeNo = k + 1;
 								break;
 							}
 						}
 					}
-					if (num13 != -1)
+					if (storeNo != -1)
 					{
 						g.SetColor(SubForm.SC_WINDOW_BLACK);
-						g.DrawString(MyFormBase.LT("ws=006\tx=30", (long)num13), 120f, (float)num6, 2);
+						g.DrawString(MyFormBase.LT("ws=006\tx=30", (long)storeNo), 120f, (float)y, 2);
 					}
 					else
 					{
 						g.SetColor(SubForm.SC_WINDOW_GRAY);
-						g.DrawString("出店していません", 120f, (float)num6, 2);
+						g.DrawString("出店していません", 120f, (float)y, 2);
 					}
-					num6 += 17;
+					y += 17;
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString("料理店ﾗﾝｸ", 58f, (float)num6);
+					g.DrawString("料理店ﾗﾝｸ", 58f, (float)y);
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					num6 += 17;
+					y += 17;
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString(MyFormBase.LT("<0>位/<1>店舗中", store.storeNumGame_older_ + "\t" + store.storeNumGame_[0]), 120f, (float)num6, 2);
+					g.DrawString(MyFormBase.LT("<0>位/<1>店舗中", store.storeNumGame_older_ + "\t" + store.storeNumGame_[0]), 120f, (float)y, 2);
 				}
 			}
 			else if (form.select_ == 1)
 			{
-				num7 = 140 + num;
+				baseY = 140 + oy;
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				g.DrawString(store.name_, 120f, (float)num7, 2);
+				g.DrawString(store.name_, 120f, (float)baseY, 2);
 				for (int l = 0; l < Generation.NAME.Length; l++)
 				{
-					int num14 = 25 + l % 2 * 94;
-					int num9 = num7 + 14 + l / 2 * 17;
-					this.apdat_.DrawSeb(g, num14, num9 + 1, this.apdat_.resCom_.seb[63], this.apdat_.resCom_.img[77], l);
+					int cellX = 25 + l % 2 * 94;
+					int cellY = baseY + 14 + l / 2 * 17;
+					this.apdat_.DrawSeb(g, cellX, cellY + 1, this.apdat_.resCom_.seb[63], this.apdat_.resCom_.img[77], l);
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
 					if (Language.Japanese())
 					{
-						g.DrawString(Generation.NAME[l], (float)(num14 + 17), (float)(num9 + 3));
+						g.DrawString(Generation.NAME[l], (float)(cellX + 17), (float)(cellY + 3));
 					}
 					else
 					{
 						int size = 10;
-						int num15 = (12 - size) / 2;
+						int fontOY = (12 - size) / 2;
 						MyFormBase.PushFontSize(g, size);
-						g.DrawString(Generation.NAME[l], (float)(num14 + 17), (float)(num9 + 3 + num15));
+						g.DrawString(Generation.NAME[l], (float)(cellX + 17), (float)(cellY + 3 + fontOY));
 						MyFormBase.BackFontSize(g);
 					}
-					SubForm.Draw_heart(g, num14 + 59, num9 + 5, store.popular_[l] + store.popular_skill_[l], true);
+					SubForm.Draw_heart(g, cellX + 59, cellY + 5, store.popular_[l] + store.popular_skill_[l], true);
 				}
 				g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
-				g.DrawRect(24f, (float)(num7 + 14), 188f, 51f);
-				g.DrawLine(24f, (float)(num7 + 31), 211f, (float)(num7 + 31), 1f);
-				g.DrawLine(24f, (float)(num7 + 48), 211f, (float)(num7 + 48), 1f);
-				g.DrawLine(81f, (float)(num7 + 14), 81f, (float)(num7 + 64), 1f);
-				g.DrawLine(175f, (float)(num7 + 14), 175f, (float)(num7 + 64), 1f);
+				g.DrawRect(24f, (float)(baseY + 14), 188f, 51f);
+				g.DrawLine(24f, (float)(baseY + 31), 211f, (float)(baseY + 31), 1f);
+				g.DrawLine(24f, (float)(baseY + 48), 211f, (float)(baseY + 48), 1f);
+				g.DrawLine(81f, (float)(baseY + 14), 81f, (float)(baseY + 64), 1f);
+				g.DrawLine(175f, (float)(baseY + 14), 175f, (float)(baseY + 64), 1f);
 			}
 			if (form.type_ == 52)
 			{
-				num7 = 215;
+				baseY = 215;
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
-				g.DrawString("タッチで出店場所を決定", 120f, (float)num7, 2);
+				g.DrawString("タッチで出店場所を決定", 120f, (float)baseY, 2);
 			}
-			this.apdat_.DrawVerticalScroll2(g, 220, 135 + num, 4, 79, form.select_, 1, 1);
-			num7 = 80 + num;
+			this.apdat_.DrawVerticalScroll2(g, 220, 135 + oy, 4, 79, form.select_, 1, 1);
+			baseY = 80 + oy;
 			if (form.page_ > 0)
 			{
-				GameView.AddTouch(g, 18, 20, num7 + 7, this.apdat_.resCom_.seb[28], 3, 16, TouchOption.Create().Margin(40, 15, 30, 30));
+				GameView.AddTouch(g, 18, 20, baseY + 7, this.apdat_.resCom_.seb[28], 3, 16, TouchOption.Create().Margin(40, 15, 30, 30));
 			}
 			if (form.page_ < this.apdat_.store_.Length - 1)
 			{
-				GameView.AddTouch(g, 18, 213, num7 + 7, this.apdat_.resCom_.seb[28], 0, 18, TouchOption.Create().Margin(15, 30, 30, 30));
+				GameView.AddTouch(g, 18, 213, baseY + 7, this.apdat_.resCom_.seb[28], 0, 18, TouchOption.Create().Margin(15, 30, 30, 30));
 			}
 		}
 
 		public void Update_btmBar()
 		{
-			bool flag = this.canvas_.CheckKeyState(2);
+			bool pressed = this.canvas_.CheckKeyState(2);
 			if (this.IsNightDevel())
 			{
 				this.btm_dispCnt = 0;
@@ -3693,78 +3670,78 @@ namespace data
 			{
 				this.btm_dispCnt++;
 			}
-			if (this.btm_state == 0)
+			if (this.btm_state == PlayerData.BTM_STATE_M_CLEAR)
 			{
 				this.btm_cnt--;
 				if (this.btm_cnt <= 0)
 				{
 					this.btm_cnt = 0;
-					this.btm_state = 1;
+					this.btm_state = PlayerData.BTM_STATE_CLEAR;
 					return;
 				}
 			}
-			else if (this.btm_state == 1)
+			else if (this.btm_state == PlayerData.BTM_STATE_CLEAR)
 			{
-				if (flag)
+				if (pressed)
 				{
-					this.btm_cnt = 10;
-					this.btm_state = 2;
+					this.btm_cnt = PlayerData.BTM_STATE_M_SELL_TIME;
+					this.btm_state = PlayerData.BTM_STATE_M_SELL;
 					return;
 				}
 			}
-			else if (this.btm_state == 2)
-			{
-				this.btm_cnt--;
-				if (this.btm_cnt <= 0)
-				{
-					this.btm_cnt = 0;
-					this.btm_state = 3;
-					return;
-				}
-			}
-			else if (this.btm_state == 3)
-			{
-				if (flag)
-				{
-					this.btm_cnt = 10;
-					this.btm_state = 4;
-					return;
-				}
-			}
-			else if (this.btm_state == 4)
+			else if (this.btm_state == PlayerData.BTM_STATE_M_SELL)
 			{
 				this.btm_cnt--;
 				if (this.btm_cnt <= 0)
 				{
 					this.btm_cnt = 0;
-					this.btm_state = 5;
+					this.btm_state = PlayerData.BTM_STATE_SELL;
 					return;
 				}
 			}
-			else if (this.btm_state == 5)
+			else if (this.btm_state == PlayerData.BTM_STATE_SELL)
 			{
-				if (flag)
+				if (pressed)
 				{
-					this.btm_cnt = 10;
-					this.btm_state = 6;
+					this.btm_cnt = PlayerData.BTM_STATE_M_INCOME_TIME;
+					this.btm_state = PlayerData.BTM_STATE_M_INCOME;
+					return;
+				}
+			}
+			else if (this.btm_state == PlayerData.BTM_STATE_M_INCOME)
+			{
+				this.btm_cnt--;
+				if (this.btm_cnt <= 0)
+				{
+					this.btm_cnt = 0;
+					this.btm_state = PlayerData.BTM_STATE_INCOME;
+					return;
+				}
+			}
+			else if (this.btm_state == PlayerData.BTM_STATE_INCOME)
+			{
+				if (pressed)
+				{
+					this.btm_cnt = PlayerData.BTM_STATE_M_CLOSE_TIME;
+					this.btm_state = PlayerData.BTM_STATE_M_CLOSE;
 					this.apdat_.frmGame_.SetAllDraw();
 					return;
 				}
 			}
-			else if (this.btm_state == 6)
+			else if (this.btm_state == PlayerData.BTM_STATE_M_CLOSE)
 			{
 				this.btm_cnt--;
 				if (this.btm_cnt <= 0)
 				{
 					this.btm_cnt = 0;
-					this.btm_state = 7;
+					this.btm_state = PlayerData.BTM_STATE_CLOSE;
 					return;
 				}
 			}
-			else if (this.btm_state == 7 && flag)
+			else if (this.btm_state == PlayerData.BTM_STATE_CLOSE && pressed)
 			{
-				this.btm_cnt = 6;
-				this.btm_state = 0;
+				this.btm_cnt = PlayerData.BTM_STATE_M_CLEAR_TIME;
+				this.btm_state = PlayerData.BTM_STATE_M_CLEAR;
 				return;
 			}
 		}
@@ -3772,121 +3749,121 @@ namespace data
 		public void Draw_btmBar(Graphics g)
 		{
 			GameView instance = GameView.GetInstance();
-			int num = instance.GetSideSoftWidth();
-			int num2 = GameForm.VIEW_X + GameForm.VIEW_W - instance.GetSideSoftWidth();
-			int num3 = GameForm.VIEW_Y + GameForm.VIEW_H;
-			int num4 = GameForm.VIEW_W - instance.GetSideSoftWidth() * 2;
+			int left = instance.GetSideSoftWidth();
+			int right = GameForm.VIEW_X + GameForm.VIEW_W - instance.GetSideSoftWidth();
+			int bottom = GameForm.VIEW_Y + GameForm.VIEW_H;
+			int barW = GameForm.VIEW_W - instance.GetSideSoftWidth() * 2;
 			float softLabelSpaceScaleRate = this.apdat_.getSoftLabelSpaceScaleRate();
-			bool flag = this.apdat_.isSoftLabelSpaceShort();
-			if (flag)
+			bool isShort = this.apdat_.isSoftLabelSpaceShort();
+			if (isShort)
 			{
 				g.PushMatrix(Matrix.Scale(softLabelSpaceScaleRate, softLabelSpaceScaleRate, 0f, 0f));
-				g.BeginLocalCoordination(ref num, ref num3);
-				num4 = 240;
-				num2 = num + 240;
+				g.BeginLocalCoordination(ref left, ref bottom);
+				barW = 240;
+				right = left + 240;
 			}
 			try
 			{
-				int num5 = 0;
-				if (this.btm_state != 7)
+				int slideY = 0;
+				if (this.btm_state != PlayerData.BTM_STATE_CLOSE)
 				{
-					if (this.btm_state == 0)
+					if (this.btm_state == PlayerData.BTM_STATE_M_CLEAR)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 6, 0, 25, 0, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_CLEAR_TIME, 0, 25, 0, true);
 					}
-					else if (this.btm_state == 6)
+					else if (this.btm_state == PlayerData.BTM_STATE_M_CLOSE)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 10, 0, 0, 25, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_CLOSE_TIME, 0, 0, 25, true);
 					}
-					num5 += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
-					this.apdat_.frmGame_.Draw_btmBarParts(g, 0, num, num3 - 25 + num5, num2 - num);
+					slideY += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
+					this.apdat_.frmGame_.Draw_btmBarParts(g, 0, left, bottom - 25 + slideY, right - left);
 				}
-				if (this.btm_state == 4 || this.btm_state == 5 || this.btm_state == 6)
+				if (this.btm_state == PlayerData.BTM_STATE_M_INCOME || this.btm_state == PlayerData.BTM_STATE_INCOME || this.btm_state == PlayerData.BTM_STATE_M_CLOSE)
 				{
-					int num6 = this.apdat_.GetNowStoreIndex();
-					num5 = 0;
-					if (this.btm_state == 4)
+					int storeIndex = this.apdat_.GetNowStoreIndex();
+					slideY = 0;
+					if (this.btm_state == PlayerData.BTM_STATE_M_INCOME)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 10, 0, -25, 0, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_INCOME_TIME, 0, -25, 0, true);
 					}
-					if (this.btm_state == 6)
+					if (this.btm_state == PlayerData.BTM_STATE_M_CLOSE)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 10, 0, 0, 25, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_CLOSE_TIME, 0, 0, 25, true);
 					}
-					num5 += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
-					g.ClipRect((float)(num + 2), (float)(num3 - 20), (float)(num4 - 5), 20f, true);
+					slideY += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
+					g.ClipRect((float)(left + 2), (float)(bottom - 20), (float)(barW - 5), 20f, true);
 					if (Language.Japanese())
 					{
-						this.apdat_.DrawSeb(g, num + 15, num3 - 5 + num5, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], num6);
-						this.apdat_.DrawSeb(g, num + 15 + 14, num3 - 5 + num5, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], 3);
+						this.apdat_.DrawSeb(g, left + 15, bottom - 5 + slideY, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], storeIndex);
+						this.apdat_.DrawSeb(g, left + 15 + 14, bottom - 5 + slideY, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], 3);
 					}
 					else
 					{
-						this.apdat_.DrawSeb(g, num + 24 - 2 - 2, num3 - 5 + num5 + 1, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], 3);
-						this.apdat_.DrawSeb(g, num + 41 - 2 - 4, num3 - 5 + num5, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], num6);
+						this.apdat_.DrawSeb(g, left + 24 - 2 - 2, bottom - 5 + slideY + 1, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], 3);
+						this.apdat_.DrawSeb(g, left + 41 - 2 - 4, bottom - 5 + slideY, this.apdat_.resCom_.seb[52], this.apdat_.resCom_.img[65], storeIndex);
 					}
-					int num7;
+					int comeNum;
 					if (Language.Japanese())
 					{
-						num7 = this.player_restComeNum[num6][this.apdat_.save_.ints[2]];
-						this.apdat_.DrawSeb(g, num + 51, num3 - 4 + num5, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 0);
-						this.apdat_.DrawSeb(g, num + 97, num3 - 4 + num5, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 2);
-						this.apdat_.DrawNumImageComma(g, 6, num7, num + 97 - 5, num3 - 4 - 10 + num5, 0, 1, 4);
+						comeNum = this.player_restComeNum[storeIndex][this.apdat_.save_.ints[2]];
+						this.apdat_.DrawSeb(g, left + 51, bottom - 4 + slideY, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 0);
+						this.apdat_.DrawSeb(g, left + 97, bottom - 4 + slideY, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 2);
+						this.apdat_.DrawNumImageComma(g, 6, comeNum, left + 97 - 5, bottom - 4 - 10 + slideY, 0, 1, 4);
 					}
 					else
 					{
-						int num8 = this.player_restComeNum[num6][this.apdat_.save_.ints[2]];
-						this.apdat_.DrawSeb(g, num + 51 + 3, num3 - 4 + num5 + 1, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 0);
-						this.apdat_.DrawSeb(g, num + 97 + 2, num3 - 4 + num5 + 1, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 2);
-						this.apdat_.DrawNumImageComma(g, 6, num8, num + 97 - 5 + 2, num3 - 4 - 10 + num5, 0, 1, 4);
+						int enComeNum = this.player_restComeNum[storeIndex][this.apdat_.save_.ints[2]];
+						this.apdat_.DrawSeb(g, left + 51 + 3, bottom - 4 + slideY + 1, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 0);
+						this.apdat_.DrawSeb(g, left + 97 + 2, bottom - 4 + slideY + 1, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 2);
+						this.apdat_.DrawNumImageComma(g, 6, enComeNum, left + 97 - 5 + 2, bottom - 4 - 10 + slideY, 0, 1, 4);
 					}
-					int num9 = this.player_income[num6][0][this.apdat_.save_.ints[2]][0] - this.player_income[num6][0][this.apdat_.save_.ints[2]][1];
+					int profit = this.player_income[storeIndex][0][this.apdat_.save_.ints[2]][0] - this.player_income[storeIndex][0][this.apdat_.save_.ints[2]][1];
 					if (Language.Japanese())
 					{
-						this.apdat_.DrawSeb(g, num + 131, num3 - 4 + num5, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 1);
-						if (num9 < 0)
+						this.apdat_.DrawSeb(g, left + 131, bottom - 4 + slideY, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 1);
+						if (profit < 0)
 						{
-							int num10 = StringEx.Length(JString.ValueOf(num9)) * 8;
-							this.apdat_.DrawSeb(g, num2 - 16 - num10 - 3, num3 - 4 - 10 + num5, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 15);
+							int numW = StringEx.Length(JString.ValueOf(profit)) * 8;
+							this.apdat_.DrawSeb(g, right - 16 - numW - 3, bottom - 4 - 10 + slideY, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 15);
 						}
 					}
 					else
 					{
-						this.apdat_.DrawSeb(g, num + 131 + 4, num3 - 4 + num5 + 1, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 1);
-						if (num9 < 0)
+						this.apdat_.DrawSeb(g, left + 131 + 4, bottom - 4 + slideY + 1, this.apdat_.resCom_.seb[56], this.apdat_.resCom_.img[117], 1);
+						if (profit < 0)
 						{
-							int num11 = StringEx.Length(JString.ValueOf(num9)) * 8;
+							int numW = StringEx.Length(JString.ValueOf(profit)) * 8;
 							if (this.apdat_.sysSave_.ints[14] == 1)
 							{
-								num11 -= 16;
+								numW -= 16;
 							}
-							this.apdat_.DrawSeb(g, num2 - 16 - num11 - 3, num3 - 4 - 10 + num5, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 15);
+							this.apdat_.DrawSeb(g, right - 16 - numW - 3, bottom - 4 - 10 + slideY, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 15);
 						}
 					}
 					if (Language.Japanese())
 					{
-						this.apdat_.DrawNumImageComma(g, 6, JMath.Abs(num9), num2 - 16, num3 - 4 - 10 + num5, 0, 1, 4);
-						this.apdat_.DrawSeb(g, num2 - 15, num3 - 4 - 10 + num5, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 12);
+						this.apdat_.DrawNumImageComma(g, 6, JMath.Abs(profit), right - 16, bottom - 4 - 10 + slideY, 0, 1, 4);
+						this.apdat_.DrawSeb(g, right - 15, bottom - 4 - 10 + slideY, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 12);
 					}
 					else
 					{
-						this.apdat_.DrawMoney_en(g, 6, (long)JMath.Abs(num9), num2 - 15 + 8, num3 - 4 - 10 + num5, 0, 0, 4);
+						this.apdat_.DrawMoney_en(g, 6, (long)JMath.Abs(profit), right - 15 + 8, bottom - 4 - 10 + slideY, 0, 0, 4);
 					}
 					g.PopClip();
 				}
-				if (this.btm_state == 2 || this.btm_state == 3 || this.btm_state == 4)
+				if (this.btm_state == PlayerData.BTM_STATE_M_SELL || this.btm_state == PlayerData.BTM_STATE_SELL || this.btm_state == PlayerData.BTM_STATE_M_INCOME)
 				{
-					int num12 = this.apdat_.GetNowStoreIndex();
-					num5 = 0;
-					if (this.btm_state == 2)
+					int storeIndex = this.apdat_.GetNowStoreIndex();
+					slideY = 0;
+					if (this.btm_state == PlayerData.BTM_STATE_M_SELL)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 10, 0, -25, 0, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_SELL_TIME, 0, -25, 0, true);
 					}
-					if (this.btm_state == 4)
+					if (this.btm_state == PlayerData.BTM_STATE_M_INCOME)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 10, 0, 0, 25, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_INCOME_TIME, 0, 0, 25, true);
 					}
-					num5 += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
+					slideY += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
 					int i;
 					for (i = 0; i < this.sellOlder.Length; i++)
 					{
@@ -3894,161 +3871,160 @@ namespace data
 						this.sellOlderNum[i] = 0;
 					}
 					int j;
-					for (j = 0; j < this.now_store[num12].menu_set.Length; j++)
+					for (j = 0; j < this.now_store[storeIndex].menu_set.Length; j++)
 					{
-						int num13 = this.now_store[num12].menu_set[j];
-						if (num13 != 99)
+						int menuId = this.now_store[storeIndex].menu_set[j];
+						if (menuId != 99)
 						{
-							Menu menu = this.apdat_.menu_[num13];
-							int num14 = 0;
-							while (num14 < this.sellOlder.Length)
+							Menu menu = this.apdat_.menu_[menuId];
+							int slot = 0;
+							while (slot < this.sellOlder.Length)
 							{
-								if (this.sellOlder[num14] == 99)
+								if (this.sellOlder[slot] == 99)
 								{
-									this.sellOlder[num14] = menu.id_;
-									this.sellOlderNum[num14] = menu.sell_num_;
+									this.sellOlder[slot] = menu.id_;
+									this.sellOlderNum[slot] = menu.sell_num_;
 									break;
 								}
-								if (this.sellOlder[num14] == menu.id_)
+								if (this.sellOlder[slot] == menu.id_)
 								{
-									this.sellOlderNum[num14] += menu.sell_num_;
+									this.sellOlderNum[slot] += menu.sell_num_;
 									break;
 								}
 								else
 								{
-									num14++;
+									slot++;
 								}
 							}
-							int num15 = 0;
-							while (num15 < this.sellOlder.Length - 1)
+							int top = 0;
+							while (top < this.sellOlder.Length - 1)
 							{
 								int k = this.sellOlder.Length - 1;
-								while (k > num15)
+								while (k > top)
 								{
-									if (this.sellOlderNum[num15] < this.sellOlderNum[k])
+									if (this.sellOlderNum[top] < this.sellOlderNum[k])
 									{
-										int num16 = this.sellOlder[num15];
-										this.sellOlder[num15] = this.sellOlder[k];
-										this.sellOlder[k] = num16;
-										num16 = this.sellOlderNum[num15];
-										this.sellOlderNum[num15] = this.sellOlderNum[k];
-										this.sellOlderNum[k] = num16;
+										int swap = this.sellOlder[top];
+										this.sellOlder[top] = this.sellOlder[k];
+										this.sellOlder[k] = swap;
+										swap = this.sellOlderNum[top];
+										this.sellOlderNum[top] = this.sellOlderNum[k];
+										this.sellOlderNum[k] = swap;
 									}
 									k--;
 								}
-								num15++;
+								top++;
 							}
 						}
 					}
-					g.ClipRect((float)(num + 2), (float)(num3 - 20), (float)(num4 - 5), 20f, true);
-					g.DrawImage(this.apdat_.resCom_.img[118], (float)(num + 4), (float)(num3 - 20 + num5), 0, 0, 29, 20);
-					int num17;
+					g.ClipRect((float)(left + 2), (float)(bottom - 20), (float)(barW - 5), 20f, true);
+					g.DrawImage(this.apdat_.resCom_.img[118], (float)(left + 4), (float)(bottom - 20 + slideY), 0, 0, 29, 20);
+					int iconX;
 					if (Language.Japanese())
 					{
 						for (int l = 0; l < 3; l++)
 						{
 							if (this.sellOlder[l] != 99)
 							{
-								num17 = num + 37 + 66 * l;
-								Menu menu2 = this.apdat_.menu_[this.sellOlder[l]];
-								g.DrawImage(this.apdat_.resCom_.img[112], (float)num17, (float)(num3 - 19 + num5), menu2.icon_ % 15 * 16, menu2.icon_ / 15 * 16, 16, 16);
-								this.apdat_.DrawNumImageComma(g, 6, this.sellOlderNum[l], num17 + 57, num3 - 4 - 10 + num5, 0, 1, 4);
-								g.DrawImage(this.apdat_.resCom_.img[118], (float)(num17 + 57 + 1), (float)(num3 - 20 + num5 + 7), 29, 0, 6, 8);
+								iconX = left + 37 + 66 * l;
+								Menu menu = this.apdat_.menu_[this.sellOlder[l]];
+								g.DrawImage(this.apdat_.resCom_.img[112], (float)iconX, (float)(bottom - 19 + slideY), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+								this.apdat_.DrawNumImageComma(g, 6, this.sellOlderNum[l], iconX + 57, bottom - 4 - 10 + slideY, 0, 1, 4);
+								g.DrawImage(this.apdat_.resCom_.img[118], (float)(iconX + 57 + 1), (float)(bottom - 20 + slideY + 7), 29, 0, 6, 8);
 							}
 						}
 					}
 					else
 					{
-						int num18 = 66;
+						int stepX = 66;
 						for (int m = 0; m < 3; m++)
 						{
 							if (this.sellOlder[m] != 99)
 							{
-								num17 = num + 37 + num18 * m;
-								Menu menu3 = this.apdat_.menu_[this.sellOlder[m]];
-								g.DrawImage(this.apdat_.resCom_.img[112], (float)num17, (float)(num3 - 19 + num5), menu3.icon_ % 15 * 16, menu3.icon_ / 15 * 16, 16, 16);
-								int num19 = this.sellOlderNum[m];
-								this.apdat_.DrawNumImageComma(g, 6, num19, num17 + (num18 - 9) - 8, num3 - 4 - 10 + num5, 0, 1, 4);
+								iconX = left + 37 + stepX * m;
+								Menu menu = this.apdat_.menu_[this.sellOlder[m]];
+								g.DrawImage(this.apdat_.resCom_.img[112], (float)iconX, (float)(bottom - 19 + slideY), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+								this.apdat_.DrawNumImageComma(g, 6, this.sellOlderNum[m], iconX + (stepX - 9) - 8, bottom - 4 - 10 + slideY, 0, 1, 4);
 							}
 						}
 					}
 					g.PopClip();
 				}
-				if (this.btm_state == 0 || this.btm_state == 1 || this.btm_state == 2)
+				if (this.btm_state == PlayerData.BTM_STATE_M_CLEAR || this.btm_state == PlayerData.BTM_STATE_CLEAR || this.btm_state == PlayerData.BTM_STATE_M_SELL)
 				{
 					int index = this.apdat_.GetNowStoreIndex();
-					num5 = 0;
-					if (this.btm_state == 0)
+					slideY = 0;
+					if (this.btm_state == PlayerData.BTM_STATE_M_CLEAR)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 6, 0, 25, 0, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_CLEAR_TIME, 0, 25, 0, true);
 					}
-					if (this.btm_state == 2)
+					if (this.btm_state == PlayerData.BTM_STATE_M_SELL)
 					{
-						num5 = GameUtil.RateConvert(this.btm_cnt, 10, 0, 0, 25, true);
+						slideY = GameUtil.RateConvert(this.btm_cnt, PlayerData.BTM_STATE_M_SELL_TIME, 0, 0, 25, true);
 					}
-					num5 += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
+					slideY += GameUtil.RateConvert(this.btm_dispCnt, 0, 4, 25, 0, true);
 					Store store = this.now_store[index];
 					if (store.UpdateSellData())
 					{
-						int num20 = num + 37;
-						g.DrawImage(this.apdat_.resCom_.img[119], (float)(num20 - 32), (float)(num3 - 20 + num5));
-						Menu menu4 = this.apdat_.menu_[store.sellData_menuId];
-						g.DrawImage(this.apdat_.resCom_.img[112], (float)num20, (float)(num3 - 19 + num5), menu4.icon_ % 15 * 16, menu4.icon_ / 15 * 16, 16, 16);
+						int iconX = left + 37;
+						g.DrawImage(this.apdat_.resCom_.img[119], (float)(iconX - 32), (float)(bottom - 20 + slideY));
+						Menu menu = this.apdat_.menu_[store.sellData_menuId];
+						g.DrawImage(this.apdat_.resCom_.img[112], (float)iconX, (float)(bottom - 19 + slideY), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
 						g.SetColor(SubForm.SC_WINDOW_BLACK);
 						if (Language.Japanese())
 						{
-							g.DrawString(store.sellData_str, (float)(num20 + 22), (float)(num3 - 19 + num5 + 2));
+							g.DrawString(store.sellData_str, (float)(iconX + 22), (float)(bottom - 19 + slideY + 2));
 						}
 						else
 						{
-							int num21 = 2;
+							int fontOY = 2;
 							MyFormBase.PushFontSize(g, 10);
-							g.DrawString(store.sellData_str, (float)(num20 + 22), (float)(num3 - 19 + num5 + 2 + num21));
+							g.DrawString(store.sellData_str, (float)(iconX + 22), (float)(bottom - 19 + slideY + 2 + fontOY));
 							MyFormBase.BackFontSize(g);
 						}
 						if (Language.Japanese())
 						{
-							int num22 = g.GetFont(null).StringWidth(store.sellData_str);
-							int num23 = g.GetFont(null).StringWidth(string.Concat(new object[]
+							int strW = g.GetFont(null).StringWidth(store.sellData_str);
+							int numW = g.GetFont(null).StringWidth(string.Concat(new object[]
 							{
 								string.Empty,
 								store.sellData_num
 							})) * 8 / 6;
-							int num24 = g.GetFont(null).StringWidth(string.Concat(new object[]
+							int priceW = g.GetFont(null).StringWidth(string.Concat(new object[]
 							{
 								string.Empty,
 								store.sellData_price
 							})) * 8 / 6;
-							this.apdat_.DrawNumImageComma(g, 6, store.sellData_num, num20 + 22 + num22 + 3 + num23, num3 - 15 + num5, 0, 1, 4);
-							g.DrawImage(this.apdat_.resCom_.img[118], (float)(num20 + 22 + num22 + 3 + 1 + num23), (float)(num3 - 14 + num5), 29, 0, 6, 8);
+							this.apdat_.DrawNumImageComma(g, 6, store.sellData_num, iconX + 22 + strW + 3 + numW, bottom - 15 + slideY, 0, 1, 4);
+							g.DrawImage(this.apdat_.resCom_.img[118], (float)(iconX + 22 + strW + 3 + 1 + numW), (float)(bottom - 14 + slideY), 29, 0, 6, 8);
 							g.SetColor(SubForm.SC_WINDOW_BLACK);
-							g.DrawString("で", (float)(num20 + 22 + num22 + 3 + 11 + num23), (float)(num3 - 19 + num5 + 2));
-							this.apdat_.DrawNumImageComma(g, 6, store.sellData_price, num20 + 22 + num22 + 13 + num23 + 12 + 3 + num24 + 2, num3 - 15 + num5, 0, 1, 4);
-							this.apdat_.DrawSeb(g, num20 + 22 + num22 + 13 + num23 + 12 + 3 + num24 + 1 + 2, num3 - 15 + num5, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 12);
+							g.DrawString("で", (float)(iconX + 22 + strW + 3 + 11 + numW), (float)(bottom - 19 + slideY + 2));
+							this.apdat_.DrawNumImageComma(g, 6, store.sellData_price, iconX + 22 + strW + 13 + numW + 12 + 3 + priceW + 2, bottom - 15 + slideY, 0, 1, 4);
+							this.apdat_.DrawSeb(g, iconX + 22 + strW + 13 + numW + 12 + 3 + priceW + 1 + 2, bottom - 15 + slideY, this.apdat_.resCom_.seb[6], this.apdat_.resCom_.img[13], 12);
 						}
 						else
 						{
-							int num25 = 2;
+							int fontOY = 2;
 							MyFormBase.PushFontSize(g, 10);
-							int num26 = g.GetFont(null).StringWidth(store.sellData_str);
+							int strW = g.GetFont(null).StringWidth(store.sellData_str);
 							MyFormBase.BackFontSize(g);
-							int num27 = g.GetFont(null).StringWidth(string.Concat(new object[]
+							int numW = g.GetFont(null).StringWidth(string.Concat(new object[]
 							{
 								string.Empty,
 								store.sellData_num
 							})) * 8 / 6;
-							int num28 = g.GetFont(null).StringWidth(string.Concat(new object[]
+							int priceW = g.GetFont(null).StringWidth(string.Concat(new object[]
 							{
 								string.Empty,
 								store.sellData_price
 							})) * 8 / 6;
 							string text = "で";
-							int num29 = num20 + 22 + num26 + 3 + 2;
-							this.apdat_.DrawNumImageComma(g, 6, store.sellData_num, num29 + num27, num3 - 15 + num5, 0, 1, 4);
+							int numX = iconX + 22 + strW + 3 + 2;
+							this.apdat_.DrawNumImageComma(g, 6, store.sellData_num, numX + numW, bottom - 15 + slideY, 0, 1, 4);
 							MyFormBase.PushFontSize(g, 10);
 							g.SetColor(SubForm.SC_WINDOW_BLACK);
-							g.DrawString(text, (float)(num29 + num27 + 4), (float)(num3 - 19 + num5 + 2 + num25));
-							this.apdat_.DrawMoney_en(g, 6, (long)store.sellData_price, num29 + num27 + g.GetFont(null).StringWidth(text) + 8, num3 - 15 + num5, 0, 0, 1);
+							g.DrawString(text, (float)(numX + numW + 4), (float)(bottom - 19 + slideY + 2 + fontOY));
+							this.apdat_.DrawMoney_en(g, 6, (long)store.sellData_price, numX + numW + g.GetFont(null).StringWidth(text) + 8, bottom - 15 + slideY, 0, 0, 1);
 							MyFormBase.BackFontSize(g);
 						}
 					}
@@ -4056,7 +4032,7 @@ namespace data
 			}
 			finally
 			{
-				if (flag)
+				if (isShort)
 				{
 					g.EndLocalCoordination();
 					g.PopMatrix();
@@ -4066,17 +4042,17 @@ namespace data
 
 		public int GetSalaryPay()
 		{
-			int num = 0;
+			int salary = 0;
 			for (int i = 0; i < this.clerks.Size(); i++)
 			{
 				ClerkData clerkData = this.apdat_.clerkData_[((JInteger)this.clerks.ElementAt(i)).IntValue()];
 				if (clerkData.goWorkMonthNum_ != 0)
 				{
-					num += clerkData.totalSalary_;
+					salary += clerkData.totalSalary_;
 				}
 			}
-			num -= num % 100;
-			return num;
+			salary -= salary % 100;
+			return salary;
 		}
 
 		public void ResetClerkWorkMonthNum()
@@ -4094,21 +4070,21 @@ namespace data
 			this.miniChara_py = 0;
 			this.miniChara_vy = 0;
 			this.miniChara_ay = 0;
-			int num = (PlayerData.eventmsg_jampTime[1] - PlayerData.eventmsg_jampTime[0]) / 2;
-			this.miniChara_vy = (int)GameUtil.SetVStop(-8000f, num);
-			this.miniChara_ay = (int)GameUtil.SetAStop(-8000f, num);
+			int halfTime = (PlayerData.eventmsg_jampTime[1] - PlayerData.eventmsg_jampTime[0]) / 2;
+			this.miniChara_vy = (int)GameUtil.SetVStop(PlayerData.MINICHARA_DIS, halfTime);
+			this.miniChara_ay = (int)GameUtil.SetAStop(PlayerData.MINICHARA_DIS, halfTime);
 		}
 
 		public void Draw_miniChara(Graphics g, int dx, int dy, int frame, int sex, bool jamp)
 		{
 			if (jamp)
 			{
-				int num = frame % PlayerData.eventmsg_jampTime[2];
-				if (num >= PlayerData.eventmsg_jampTime[0] && num < PlayerData.eventmsg_jampTime[1] && frame > 0)
+				int cycleFrame = frame % PlayerData.eventmsg_jampTime[2];
+				if (cycleFrame >= PlayerData.eventmsg_jampTime[0] && cycleFrame < PlayerData.eventmsg_jampTime[1] && frame > 0)
 				{
-					int num2 = num - PlayerData.eventmsg_jampTime[0];
-					int num3 = (this.miniChara_vy * num2 + this.miniChara_ay * num2 * (num2 + 1) / 2) / 1000;
-					this.apdat_.DrawSeb(g, dx, dy + num3, this.apdat_.resCom_.seb[61], this.apdat_.resCom_.img[134], 1 + sex * 3);
+					int jumpFrame = cycleFrame - PlayerData.eventmsg_jampTime[0];
+					int jumpY = (this.miniChara_vy * jumpFrame + this.miniChara_ay * jumpFrame * (jumpFrame + 1) / 2) / 1000;
+					this.apdat_.DrawSeb(g, dx, dy + jumpY, this.apdat_.resCom_.seb[61], this.apdat_.resCom_.img[134], 1 + sex * 3);
 					this.apdat_.DrawSeb(g, dx, dy + 2, this.apdat_.resCom_.seb[61], this.apdat_.resCom_.img[134], 7);
 					return;
 				}
@@ -4118,8 +4094,7 @@ namespace data
 			}
 			else
 			{
-				int sex2 = frame % 28 / 14 * 2;
-				this.apdat_.DrawSeb(g, dx, dy, this.apdat_.resCom_.seb[61], this.apdat_.resCom_.img[134], sex2 + sex * 3);
+				this.apdat_.DrawSeb(g, dx, dy, this.apdat_.resCom_.seb[61], this.apdat_.resCom_.img[134], frame % 28 / 14 * 2 + sex * 3);
 				this.apdat_.DrawSeb(g, dx, dy + 2, this.apdat_.resCom_.seb[61], this.apdat_.resCom_.img[134], 8);
 			}
 		}
@@ -4132,14 +4107,14 @@ namespace data
 				return;
 			}
 			store.SetStoreEva(set_storeIndex);
-			int num = 0;
+			int popularSum = 0;
 			for (int i = 0; i < 6; i++)
 			{
-				num += store.eva_popular[i];
+				popularSum += store.eva_popular[i];
 			}
-			this.evaAppear[set_storeIndex] = GameUtil.RateConvert(num, 0, 600, 0, 100, true);
-			this.APPEAR_RATE[set_storeIndex] = GameUtil.RateConvert(num, 0, 600, PlayerData.APPEAR_RATE_MIN, PlayerData.APPEAR_RATE_MAX, true);
-			this.APPEAR_NUM[set_storeIndex] = GameUtil.RateConvert(num, 0, 600, PlayerData.APPEAR_NUM_MIN, PlayerData.APPEAR_NUM_MAX, true);
+			this.evaAppear[set_storeIndex] = GameUtil.RateConvert(popularSum, 0, 600, 0, 100, true);
+			this.APPEAR_RATE[set_storeIndex] = GameUtil.RateConvert(popularSum, 0, 600, PlayerData.APPEAR_RATE_MIN, PlayerData.APPEAR_RATE_MAX, true);
+			this.APPEAR_NUM[set_storeIndex] = GameUtil.RateConvert(popularSum, 0, 600, PlayerData.APPEAR_NUM_MIN, PlayerData.APPEAR_NUM_MAX, true);
 		}
 
 		public void SetClerkBelongStoreId()
@@ -4152,51 +4127,48 @@ namespace data
 					{
 						if (this.now_store[i].clerk_kitchen[j] != -1)
 						{
-							ClerkData clerkData = this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[j]];
-							clerkData.nowStoreIndex = i;
+							this.apdat_.clerkData_[this.now_store[i].clerk_kitchen[j]].nowStoreIndex = i;
 						}
 					}
 					for (int k = 0; k < this.now_store[i].clerk_hall.Length; k++)
 					{
 						if (this.now_store[i].clerk_hall[k] != -1)
 						{
-							ClerkData clerkData2 = this.apdat_.clerkData_[this.now_store[i].clerk_hall[k]];
-							clerkData2.nowStoreIndex = i;
+							this.apdat_.clerkData_[this.now_store[i].clerk_hall[k]].nowStoreIndex = i;
 						}
 					}
 				}
 			}
 			for (int l = 0; l < this.clerks_stock.Size(); l++)
 			{
-				int num = ((JInteger)this.clerks_stock.ElementAt(l)).IntValue();
-				if (num == -1)
+				int clerkId = ((JInteger)this.clerks_stock.ElementAt(l)).IntValue();
+				if (clerkId == -1)
 				{
 					Log.Info("■PlayerData.java setCClerkBelong() clerks_stock_id == ClerkData.CLERK_NONE", null);
 				}
-				ClerkData clerkData3 = this.apdat_.clerkData_[((JInteger)this.clerks_stock.ElementAt(l)).IntValue()];
-				clerkData3.nowStoreIndex = -1;
+				this.apdat_.clerkData_[((JInteger)this.clerks_stock.ElementAt(l)).IntValue()].nowStoreIndex = PlayerData.NOWSTORE_RESTROOM;
 			}
 		}
 
 		public void AddNewClerk(int clerkData_index)
 		{
-			int num = 0;
+			int errorFlags = 0;
 			if (this.clerks.IndexOf(new JInteger(clerkData_index)) != -1)
 			{
-				num = BitUtil.On(num, 1);
+				errorFlags = BitUtil.On(errorFlags, 1);
 			}
 			if (this.clerks_stock.IndexOf(new JInteger(clerkData_index)) != -1)
 			{
-				num = BitUtil.On(num, 2);
+				errorFlags = BitUtil.On(errorFlags, 2);
 			}
 			ClerkData clerkData = this.apdat_.clerkData_[clerkData_index];
 			if (clerkData.state_ != 0)
 			{
-				num = BitUtil.On(num, 4);
+				errorFlags = BitUtil.On(errorFlags, 4);
 			}
-			if (num != 0)
+			if (errorFlags != 0)
 			{
-				Log.Info("■PlayerData.java addNewClerk() 店員追加エラー；重複しています ch = " + num + ", clerkData_index = " + clerkData_index, null);
+				Log.Info("■PlayerData.java addNewClerk() 店員追加エラー；重複しています ch = " + errorFlags + ", clerkData_index = " + clerkData_index, null);
 			}
 			if (clerkData.state_ == 0)
 			{
@@ -4219,12 +4191,12 @@ namespace data
 			{
 				return;
 			}
-			int num = 2;
+			int jobInfo = 2;
 			if (BitUtil.Check(clerk_data.job_.flag_, 4))
 			{
-				num = 1;
+				jobInfo = 1;
 			}
-			if (num == 2)
+			if (jobInfo == 2)
 			{
 				for (int i = 0; i < this.now_store.Length; i++)
 				{
@@ -4250,12 +4222,12 @@ namespace data
 				{
 					if (this.now_store[k] != null)
 					{
-						Store store2 = this.now_store[k];
-						for (int l = 0; l < store2.clerk_hall.Length; l++)
+						Store store = this.now_store[k];
+						for (int l = 0; l < store.clerk_hall.Length; l++)
 						{
-							if (store2.clerk_hall[l] == -1)
+							if (store.clerk_hall[l] == -1)
 							{
-								store2.clerk_hall[l] = clerk_data.id_;
+								store.clerk_hall[l] = clerk_data.id_;
 								clerk_data.jobInfo_ = 1;
 								this.apdat_.hm.AddClerk(k, clerk_data.jobInfo_, clerk_data.id_);
 								this.clerks_stock.RemoveElement(new JInteger(clerk_data.id_));
@@ -4277,12 +4249,12 @@ namespace data
 				{
 					if (this.now_store[m] != null)
 					{
-						Store store3 = this.now_store[m];
-						for (int n = 0; n < store3.clerk_hall.Length; n++)
+						Store store = this.now_store[m];
+						for (int n = 0; n < store.clerk_hall.Length; n++)
 						{
-							if (store3.clerk_hall[n] == -1)
+							if (store.clerk_hall[n] == -1)
 							{
-								store3.clerk_hall[n] = clerk_data.id_;
+								store.clerk_hall[n] = clerk_data.id_;
 								clerk_data.jobInfo_ = 1;
 								this.apdat_.hm.AddClerk(m, clerk_data.jobInfo_, clerk_data.id_);
 								this.clerks_stock.RemoveElement(new JInteger(clerk_data.id_));
@@ -4293,20 +4265,20 @@ namespace data
 						}
 					}
 				}
-				for (int num2 = 0; num2 < this.now_store.Length; num2++)
+				for (int storeIndex = 0; storeIndex < this.now_store.Length; storeIndex++)
 				{
-					if (this.now_store[num2] != null)
+					if (this.now_store[storeIndex] != null)
 					{
-						Store store4 = this.now_store[num2];
-						for (int num3 = 0; num3 < store4.clerk_kitchen.Length; num3++)
+						Store store = this.now_store[storeIndex];
+						for (int slot = 0; slot < store.clerk_kitchen.Length; slot++)
 						{
-							if (store4.clerk_kitchen[num3] == -1)
+							if (store.clerk_kitchen[slot] == -1)
 							{
-								store4.clerk_kitchen[num3] = clerk_data.id_;
+								store.clerk_kitchen[slot] = clerk_data.id_;
 								clerk_data.jobInfo_ = 2;
-								this.apdat_.hm.AddClerk(num2, clerk_data.jobInfo_, clerk_data.id_);
+								this.apdat_.hm.AddClerk(storeIndex, clerk_data.jobInfo_, clerk_data.id_);
 								this.clerks_stock.RemoveElement(new JInteger(clerk_data.id_));
-								this.apdat_.AddPopupMessage(2, clerk_data.name_ + "\t" + (num2 + 1));
+								this.apdat_.AddPopupMessage(2, clerk_data.name_ + "\t" + (storeIndex + 1));
 								this.SetClerkBelongStoreId();
 								if (!this.apdat_.CheckAlreadyEvent(202))
 								{
@@ -4333,23 +4305,23 @@ namespace data
 				SetMath setMath = map.setmath_node[i];
 				if (setMath.furniture_set == null)
 				{
-					int num = setMath.data[5];
-					if (num == 0)
+					int setSize = setMath.data[5];
+					if (setSize == 0)
 					{
-						num = 1;
+						setSize = 1;
 					}
-					else if (num == 1)
+					else if (setSize == 1)
 					{
-						num = 2;
+						setSize = 2;
 					}
-					else if (num == 2)
+					else if (setSize == 2)
 					{
-						num = 4;
+						setSize = 4;
 					}
 					FurnitureSet furnitureSet = null;
 					for (int j = 0; j < this.apdat_.furnitureSet_.Length; j++)
 					{
-						if (num == this.apdat_.furnitureSet_[j].setSize_ && this.apdat_.furnitureSet_[j].haveNum_ > 0)
+						if (setSize == this.apdat_.furnitureSet_[j].setSize_ && this.apdat_.furnitureSet_[j].haveNum_ > 0)
 						{
 							furnitureSet = this.apdat_.furnitureSet_[j];
 							break;
@@ -4370,28 +4342,28 @@ namespace data
 			{
 				this.mDev_comment.RemoveAllElements();
 			}
-			int num = 0;
+			int paramSum = 0;
 			for (int i = 0; i < 8; i++)
 			{
-				num += next_menu.v_param_[i];
-				int num2 = next_menu.v_param_[i] - pri_menu.v_param_[i];
-				if (num2 <= -20)
+				paramSum += next_menu.v_param_[i];
+				int diff = next_menu.v_param_[i] - pri_menu.v_param_[i];
+				if (diff <= -20)
 				{
 					this.mDev_comment.AddElement(this.MDEVCOMMENT_SHEF[i][0]);
 				}
-				else if (num2 >= 30)
+				else if (diff >= 30)
 				{
 					this.mDev_comment.AddElement(this.MDEVCOMMENT_SHEF[i][2]);
 				}
-				else if (num2 >= 10)
+				else if (diff >= 10)
 				{
 					this.mDev_comment.AddElement(this.MDEVCOMMENT_SHEF[i][1]);
 				}
 			}
 			if (this.mDev_comment.Size() == 0)
 			{
-				num /= 8;
-				this.mDev_comment.AddElement(this.MDEVCOMMENT_SHEF[8][(100 - num) / 25]);
+				paramSum /= 8;
+				this.mDev_comment.AddElement(this.MDEVCOMMENT_SHEF[8][(100 - paramSum) / 25]);
 			}
 			this.shef_comment = (string)this.mDev_comment.ElementAt(GameUtil.Random(this.mDev_comment.Size()));
 		}
@@ -4414,13 +4386,12 @@ namespace data
 			}
 			else
 			{
-				int num = 0;
+				int paramSum = 0;
 				for (int i = 0; i < 8; i++)
 				{
-					num += this.mdev_expect.v_param_[i];
+					paramSum += this.mdev_expect.v_param_[i];
 				}
-				int num2 = GameUtil.RateConvert(num / 8, 0, 100, 0, this.MDEVCOMMENT_UEITO.Length - 1, true);
-				return this.MDEVCOMMENT_UEITO[num2];
+				return this.MDEVCOMMENT_UEITO[GameUtil.RateConvert(paramSum / 8, 0, 100, 0, this.MDEVCOMMENT_UEITO.Length - 1, true)];
 			}
 		}
 
@@ -4439,7 +4410,7 @@ namespace data
 			{
 				this.apdat_.food_[i].sellNew_ = false;
 			}
-			int num = this.apdat_.GetSeason() + 1;
+			int season = this.apdat_.GetSeason() + 1;
 			for (int j = 0; j < 8; j++)
 			{
 				if (BitUtil.Check(this.pumpkin_releaseFlg, 1 << j))
@@ -4448,7 +4419,7 @@ namespace data
 					{
 						if (BitUtil.Check(this.apdat_.food_[k].flag_, 1 << 1 + j))
 						{
-							if (num == this.apdat_.food_[k].season_)
+							if (season == this.apdat_.food_[k].season_)
 							{
 								if (GameUtil.Random(100) < 40)
 								{
@@ -4501,29 +4472,29 @@ namespace data
 					}
 				}
 			}
-			for (int num2 = this.pumpkin_sellItem.Size() - 1; num2 >= 0; num2--)
+			for (int itemIndex = this.pumpkin_sellItem.Size() - 1; itemIndex >= 0; itemIndex--)
 			{
-				int[] array = (int[])this.pumpkin_sellItem.ElementAt(num2);
-				bool flag = false;
-				for (int m = num2 - 1; m >= 0; m--)
+				int[] item = (int[])this.pumpkin_sellItem.ElementAt(itemIndex);
+				bool merged = false;
+				for (int m = itemIndex - 1; m >= 0; m--)
 				{
-					int[] array2 = (int[])this.pumpkin_sellItem.ElementAt(m);
-					if (array[0] == array2[0])
+					int[] earlier = (int[])this.pumpkin_sellItem.ElementAt(m);
+					if (item[0] == earlier[0])
 					{
-						flag = true;
-						array2[1] += array[1];
+						merged = true;
+						earlier[1] += item[1];
 						break;
 					}
 				}
-				if (flag)
+				if (merged)
 				{
-					this.pumpkin_sellItem.RemoveElementAt(num2);
+					this.pumpkin_sellItem.RemoveElementAt(itemIndex);
 				}
 			}
 			for (int n = 0; n < this.pumpkin_sellItem.Size(); n++)
 			{
-				int[] array4 = (int[])this.pumpkin_sellItem.ElementAt(n);
-				Food food = this.apdat_.food_[array4[0]];
+				int[] item = (int[])this.pumpkin_sellItem.ElementAt(n);
+				Food food = this.apdat_.food_[item[0]];
 				if (food.state_ == 0 && food.haveNum_ == 0)
 				{
 					food.new_ = true;
@@ -4558,22 +4529,22 @@ namespace data
 		{
 			human.AddCommandChangeDirect(1);
 			human.AddCommandFlagOff(2);
-			human.AddCommandWait(70);
+			human.AddCommandWait(PlayerData.SETMANUALSCR_WAIT11);
 			human.AddCommandFlagOn(2);
-			human.AddCommandMGMoveX(PlayerData.GOALPOSX[goalPos_index], 1400);
+			human.AddCommandMGMoveX(PlayerData.GOALPOSX[goalPos_index], PlayerData.SETMANUALSCR_VX);
 			human.AddCommandFlagOff(2);
-			human.AddCommandWait(30);
+			human.AddCommandWait(PlayerData.SETMANUALSCR_WAIT12);
 			human.AddCommandFlagOn(2);
 		}
 
 		public void SetManualScript2(Human human)
 		{
 			human.AddCommandFlagOff(2);
-			human.AddCommandWait(30);
+			human.AddCommandWait(PlayerData.SETMANUALSCR_WAIT21);
 			human.AddCommandFlagOn(2);
-			human.AddCommandMGMoveX(PlayerData.GOALPOSX[3], 1400);
+			human.AddCommandMGMoveX(PlayerData.GOALPOSX[3], PlayerData.SETMANUALSCR_VX);
 			human.AddCommandFlagOff(2);
-			human.AddCommandWait(16);
+			human.AddCommandWait(PlayerData.SETMANUALSCR_WAIT22);
 			human.AddCommandFlagOn(2);
 			human.AddCommandChangeSeb(9);
 			human.AddCommandFlagOff(65536);
@@ -4588,14 +4559,14 @@ namespace data
 			human.AddCommandFlagOff(2);
 			human.AddCommandWait(5);
 			human.AddCommandFlagOn(2);
-			human.AddCommandMGMoveXY(PlayerData.GOALPOSX[2], -1400, 145000, 1400);
-			human.AddCommandMGMoveX(PlayerData.GOALPOSX[4], -1400);
+			human.AddCommandMGMoveXY(PlayerData.GOALPOSX[2], -PlayerData.SETMANUALSCR_VX, PlayerData.SETMANUALSCR_PY2, 1400);
+			human.AddCommandMGMoveX(PlayerData.GOALPOSX[4], -PlayerData.SETMANUALSCR_VX);
 		}
 
 		public void SetManualScriptReset(Human human)
 		{
 			human.pos.x_ = (float)PlayerData.GOALPOSX[4];
-			human.pos.y_ = 140000f;
+			human.pos.y_ = PlayerData.SETMANUALSCR_PY1;
 			human.direct = 1;
 			human.manual_dishIcon = GameUtil.Random(this.apdat_.menu_.Length - 1) + 1;
 			human.ClearScript();
@@ -4642,7 +4613,7 @@ namespace data
 				{
 					this.manual_hobj[i].pos.x_ = (float)PlayerData.GOALPOSX[i - 1];
 				}
-				this.manual_hobj[i].pos.y_ = 140000f;
+				this.manual_hobj[i].pos.y_ = PlayerData.SETMANUALSCR_PY1;
 				this.manual_hobj[i].direct = 1;
 				this.manual_hobj[i].manual_dishIcon = GameUtil.Random(this.apdat_.menu_.Length - 1) + 1;
 			}
@@ -4705,101 +4676,101 @@ namespace data
 				{
 					if (this.zsort_mhobj[j][1] > this.zsort_mhobj[k][1])
 					{
-						int num = this.zsort_mhobj[k][1];
+						int swap = this.zsort_mhobj[k][1];
 						this.zsort_mhobj[k][1] = this.zsort_mhobj[j][1];
-						this.zsort_mhobj[j][1] = num;
-						num = this.zsort_mhobj[k][0];
+						this.zsort_mhobj[j][1] = swap;
+						swap = this.zsort_mhobj[k][0];
 						this.zsort_mhobj[k][0] = this.zsort_mhobj[j][0];
-						this.zsort_mhobj[j][0] = num;
+						this.zsort_mhobj[j][0] = swap;
 					}
 				}
 			}
 			for (int l = 0; l < this.zsort_mhobj.Length; l++)
 			{
-				int num2 = this.zsort_mhobj[l][0];
-				bool flag = false;
-				if (BitUtil.Check(this.manual_hobj[num2].flag_, 2))
+				int hobjIndex = this.zsort_mhobj[l][0];
+				bool anime = false;
+				if (BitUtil.Check(this.manual_hobj[hobjIndex].flag_, 2))
 				{
-					flag = true;
+					anime = true;
 				}
-				HumanManager.Draw_clerk(g, this.manual_hobj[num2], (int)this.manual_hobj[num2].pos.x_ / 1000, (int)this.manual_hobj[num2].pos.y_ / 1000, -1, this.manual_hobj[num2].GetSeb(), this.manual_hobj[num2].direct, 1, flag, this.apdat_.job_[this.apdat_.job_.Length - 1], 0);
-				if (BitUtil.Check(this.manual_hobj[num2].flag_, 1024) || BitUtil.Check(this.manual_hobj[num2].flag_, 65536))
+				HumanManager.Draw_clerk(g, this.manual_hobj[hobjIndex], (int)this.manual_hobj[hobjIndex].pos.x_ / 1000, (int)this.manual_hobj[hobjIndex].pos.y_ / 1000, -1, this.manual_hobj[hobjIndex].GetSeb(), this.manual_hobj[hobjIndex].direct, 1, anime, this.apdat_.job_[this.apdat_.job_.Length - 1], 0);
+				if (BitUtil.Check(this.manual_hobj[hobjIndex].flag_, 1024) || BitUtil.Check(this.manual_hobj[hobjIndex].flag_, 65536))
 				{
-					int num3 = 2;
-					int num4 = 20;
-					int num5 = 2;
-					int num6 = -5;
-					if (this.manual_hobj[num2].direct == 2)
+					int trayFrame = 2;
+					int trayImg = 20;
+					int traySeb = 2;
+					int trayOX = -5;
+					if (this.manual_hobj[hobjIndex].direct == 2)
 					{
-						num6 = 0;
+						trayOX = 0;
 					}
-					this.apdat_.DrawSeb(g, (int)this.manual_hobj[num2].pos.x_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[num2].direct][0] + num6, (int)this.manual_hobj[num2].pos.y_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[num2].direct][1] + 2, this.apdat_.resArticle_.seb[num5], this.apdat_.resArticle_.img[num4], num3);
-					if (BitUtil.Check(this.manual_hobj[num2].flag_, 65536))
+					this.apdat_.DrawSeb(g, (int)this.manual_hobj[hobjIndex].pos.x_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[hobjIndex].direct][0] + trayOX, (int)this.manual_hobj[hobjIndex].pos.y_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[hobjIndex].direct][1] + 2, this.apdat_.resArticle_.seb[traySeb], this.apdat_.resArticle_.img[trayImg], trayFrame);
+					if (BitUtil.Check(this.manual_hobj[hobjIndex].flag_, 65536))
 					{
-						Menu menu = this.apdat_.menu_[this.manual_hobj[num2].manual_dishIcon];
-						g.DrawImage(this.apdat_.resCom_.img[112], (float)((int)this.manual_hobj[num2].pos.x_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[num2].direct][0] - 2 + num6), (float)((int)this.manual_hobj[num2].pos.y_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[num2].direct][1] - 5), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+						Menu menu = this.apdat_.menu_[this.manual_hobj[hobjIndex].manual_dishIcon];
+						g.DrawImage(this.apdat_.resCom_.img[112], (float)((int)this.manual_hobj[hobjIndex].pos.x_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[hobjIndex].direct][0] - 2 + trayOX), (float)((int)this.manual_hobj[hobjIndex].pos.y_ / 1000 + Human.CLERK_TRAY[this.manual_hobj[hobjIndex].direct][1] - 5), menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
 					}
 				}
 			}
 			if (this.flg_dish)
 			{
 				int x = GameUtil.RateConvert(this.dish_cnt, 0, PlayerData.DISH_ANIME[0], 104, 116, true);
-				int num7 = 0;
+				int dishRow = 0;
 				if (this.dish_cnt >= PlayerData.DISH_ANIME[1] - 15)
 				{
-					num7 = 1;
+					dishRow = 1;
 				}
-				Menu menu2 = this.apdat_.menu_[this.dish_icon];
-				g.DrawImage(this.apdat_.resCom_.img[112], (float)x, 121f, menu2.icon_ % 15 * 16, menu2.icon_ / 15 * 16 + 112 * num7, 16, 16);
+				Menu menu = this.apdat_.menu_[this.dish_icon];
+				g.DrawImage(this.apdat_.resCom_.img[112], (float)x, 121f, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16 + 112 * dishRow, 16, 16);
 			}
 		}
 
 		public void SetClearPoint()
 		{
-			this.clear_point[0][0] = (long)this.apdat_.save_.lngs[0];
-			this.clear_point[0][1] = (long)(this.clear_point[0][0] * PlayerData.MULTI_ENDMONEY);
-			this.clear_point[1][0] = (long)this.player_restComeNumTotal;
-			this.clear_point[1][1] = (long)(this.clear_point[1][0] * PlayerData.MULTI_SUM_COME);
-			int num = 0;
+			this.clear_point[PlayerData.CPOINT_ENDMONEY][0] = this.apdat_.save_.lngs[0];
+			this.clear_point[PlayerData.CPOINT_ENDMONEY][1] = (long)(this.clear_point[PlayerData.CPOINT_ENDMONEY][0] * PlayerData.MULTI_ENDMONEY);
+			this.clear_point[PlayerData.CPOINT_SUM_COME][0] = (long)this.player_restComeNumTotal;
+			this.clear_point[PlayerData.CPOINT_SUM_COME][1] = (long)(this.clear_point[PlayerData.CPOINT_SUM_COME][0] * PlayerData.MULTI_SUM_COME);
+			int storeEvaSum = 0;
 			for (int i = 0; i < this.apdat_.guest_.Length; i++)
 			{
 				if (this.apdat_.guest_[i].state_ != 0)
 				{
-					num += this.apdat_.guest_[i].storeEva_highScore;
+					storeEvaSum += this.apdat_.guest_[i].storeEva_highScore;
 				}
 			}
-			this.clear_point[2][0] = (long)num;
-			this.clear_point[2][1] = (long)(this.clear_point[2][0] * PlayerData.MULTI_SUM_STOREEVA);
-			int num2 = 0;
+			this.clear_point[PlayerData.CPOINT_SUM_STOREEVA][0] = (long)storeEvaSum;
+			this.clear_point[PlayerData.CPOINT_SUM_STOREEVA][1] = (long)(this.clear_point[PlayerData.CPOINT_SUM_STOREEVA][0] * PlayerData.MULTI_SUM_STOREEVA);
+			int clerkLvSum = 0;
 			for (int j = 0; j < this.apdat_.clerkData_.Length; j++)
 			{
 				if (this.apdat_.clerkData_[j].state_ != 0)
 				{
-					num2 += this.apdat_.clerkData_[j].lvUp_num_;
+					clerkLvSum += this.apdat_.clerkData_[j].lvUp_num_;
 				}
 			}
-			this.clear_point[3][0] = (long)num2;
-			this.clear_point[3][1] = (long)(this.clear_point[3][0] * PlayerData.MULTI_SUM_CLERKLV);
-			int num3 = 0;
+			this.clear_point[PlayerData.CPOINT_SUM_CLERKLV][0] = (long)clerkLvSum;
+			this.clear_point[PlayerData.CPOINT_SUM_CLERKLV][1] = (long)(this.clear_point[PlayerData.CPOINT_SUM_CLERKLV][0] * PlayerData.MULTI_SUM_CLERKLV);
+			int foodSum = 0;
 			for (int k = 0; k < this.apdat_.food_.Length; k++)
 			{
 				if (this.apdat_.food_[k].state_ != 0)
 				{
-					num3 += this.apdat_.food_[k].haveNum_;
+					foodSum += this.apdat_.food_[k].haveNum_;
 				}
 			}
-			this.clear_point[4][0] = (long)num3;
-			this.clear_point[4][1] = (long)(this.clear_point[4][0] * PlayerData.MULTI_SUM_FOODHAVENUM);
-			int num4 = 0;
+			this.clear_point[PlayerData.CPOINT_SUM_FOODHAVENUM][0] = (long)foodSum;
+			this.clear_point[PlayerData.CPOINT_SUM_FOODHAVENUM][1] = (long)(this.clear_point[PlayerData.CPOINT_SUM_FOODHAVENUM][0] * PlayerData.MULTI_SUM_FOODHAVENUM);
+			int tasteSum = 0;
 			for (int l = 0; l < this.apdat_.menu_.Length; l++)
 			{
 				if (this.apdat_.menu_[l].state_ != 0)
 				{
-					num4 += this.apdat_.menu_[l].menu_taste_;
+					tasteSum += this.apdat_.menu_[l].menu_taste_;
 				}
 			}
-			this.clear_point[5][0] = (long)num4;
-			this.clear_point[5][1] = (long)(this.clear_point[5][0] * PlayerData.MULTI_SUM_TASTE);
+			this.clear_point[PlayerData.CPOINT_SUM_TASTE][0] = (long)tasteSum;
+			this.clear_point[PlayerData.CPOINT_SUM_TASTE][1] = (long)(this.clear_point[PlayerData.CPOINT_SUM_TASTE][0] * PlayerData.MULTI_SUM_TASTE);
 		}
 
 		public void Draw_develKitchenBackSide(Graphics g, int dx, int dy, int w)
@@ -4808,14 +4779,14 @@ namespace data
 			{
 				return;
 			}
-			int num = w;
-			int num2 = 0;
-			while (num > 0)
+			int rest = w;
+			int drawnW = 0;
+			while (rest > 0)
 			{
-				int num3 = AppData.Clamp(num, 1, PlayerData.IMG_DATA[2]);
-				g.DrawImage(this.apdat_.resCom_.img[123], (float)(dx + num2), (float)dy, PlayerData.IMG_DATA[0], PlayerData.IMG_DATA[1], num3, PlayerData.IMG_DATA[3]);
-				num -= num3;
-				num2 += num3;
+				int partW = AppData.Clamp(rest, 1, PlayerData.IMG_DATA[2]);
+				g.DrawImage(this.apdat_.resCom_.img[123], (float)(dx + drawnW), (float)dy, PlayerData.IMG_DATA[0], PlayerData.IMG_DATA[1], partW, PlayerData.IMG_DATA[3]);
+				rest -= partW;
+				drawnW += partW;
 			}
 		}
 	}
