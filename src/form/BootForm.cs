@@ -80,9 +80,9 @@ namespace form
       // State 0 must be set before the worker thread starts, because Run only does its first step
       // when it sees state 0. error_ and regist_ are cleared for the same reason.
       this.ChangeState(0);
-      this.error_ = (string) null;
+      this.error_ = null;
       this.regist_ = (byte[]) null;
-      this.th_ = new JThread((JRunnable) this);
+      this.th_ = new JThread(this);
       this.th_.Start();
       this.app_.ResetOrientation();
       this.loadElapsedTimeStrs_ = new Vector<string[]>();
@@ -93,7 +93,7 @@ namespace form
     {
       base.Update();
       if (this.resLoad_ != null)
-        this.resLoad_.seb[0].Frame();
+        this.resLoad_.seb[BootForm.RESLOAD_SEB_LOAD].Frame();
       if (this.canvas_.CheckKeyPulse(2))
         kairo.common.cfg.Config.SHOW_DEBUG = !kairo.common.cfg.Config.SHOW_DEBUG;
       this.frame_wait = (this.frame_wait + 1) % 16;
@@ -105,14 +105,14 @@ namespace form
       // a single "login" event is sent.
       if (GameDefines.useMScript && GameDefines.waitLoadingLogin && GameDefines.ifUseSdkLoginOnStart)
       {
-        UnityEngine.Debug.LogWarning((object) "waitLoadingLogin ");
+        UnityEngine.Debug.LogWarning("waitLoadingLogin ");
         if (GameDefines.sdkHasTellUseMScript)
         {
-          UnityEngine.Debug.LogWarning((object) "sdkHasTellUseMScript ");
+          UnityEngine.Debug.LogWarning("sdkHasTellUseMScript ");
           if (!GameDefines.hasAsksdkLogin)
           {
-            UnityEngine.Debug.LogWarning((object) "hasAsksdkLogin ");
-            Debug.LogWarning((object) "执行SDK登录----WB");
+            UnityEngine.Debug.LogWarning("hasAsksdkLogin ");
+            Debug.LogWarning("执行SDK登录----WB");
             GameDefines.hasAsksdkLogin = true;
             GameDefines.waitLoadingLogin = false;
             GameDefines.GoodsId = "offline_ad_off_case0";
@@ -121,19 +121,19 @@ namespace form
         }
         else if (!ThirdPartyPlatform.useSDKLogin)
         {
-          UnityEngine.Debug.LogWarning((object) "useSDKLogin ");
+          UnityEngine.Debug.LogWarning("useSDKLogin ");
           GameDefines.hasAsksdkLogin = true;
           GameDefines.waitLoadingLogin = false;
         }
         else
-          UnityEngine.Debug.LogWarning((object) "useSDKLogin else");
+          UnityEngine.Debug.LogWarning("useSDKLogin else");
       }
       else if (GameDefines.hasAsksdkLogin && GameDefines.loginFinish)
       {
         GameDefines.hasAsksdkLogin = false;
         MonkeyGameLog.SendPlayerPlayData("login");
       }
-      if (this.state_ == 3)
+      if (this.state_ == BootForm.STATE_ERROR)
       {
         // An error dialog is already up, so forms are cleared each frame. With keypad bit 2048
         // held, a form showing the stored exception is pushed.
@@ -141,7 +141,7 @@ namespace form
         {
           this.formMan_.RemoveAllForms();
           if ((this.canvas_.GetKeypadState() & 2048) != 0)
-            this.formMan_.Push((kairo.unity.form.FormBase) new SpForm(this.e_));
+            this.formMan_.Push(new SpForm(this.e_));
           return true;
         }
         // The in-game dialog needs the common resources from Load. If they are not there yet, a
@@ -149,17 +149,17 @@ namespace form
         if (this.apdat_.resCom_ != null)
         {
           this.dialog_ = SubForm.MakeDialog(this.error_);
-          return this.formMan_.Push((kairo.unity.form.FormBase) this.dialog_);
+          return this.formMan_.Push(this.dialog_);
         }
         string title = "ｴﾗｰ";
         if (MyFormBase.En())
           title = main.AppData.resourceString[7];
-        Dialog dialog = new Dialog(0, title);
+        Dialog dialog = new Dialog(Dialog.DIALOG_INFO, title);
         dialog.SetText(this.error_);
         dialog.Show();
         this.formMan_.RemoveAllForms();
         if ((this.canvas_.GetKeypadState() & 2048) != 0)
-          this.formMan_.Push((kairo.unity.form.FormBase) new SpForm(this.e_));
+          this.formMan_.Push(new SpForm(this.e_));
         return true;
       }
       if (this.state_ == 5)
@@ -212,23 +212,23 @@ namespace form
       this.SmartBeginPaint(g);
       switch (this.state_)
       {
-        case 0:
+        case BootForm.STATE_BOOT:
           break;
-        case 1:
-          string str1 = MyFormBase.LT("ｱﾌﾟﾘ起動中");
+        case BootForm.STATE_LOAD:
+          string bootText = MyFormBase.LT("ｱﾌﾟﾘ起動中");
           for (int index = 4; index < this.frame_ && this.bowWait_ == 0; index += 4)
-            str1 += ".";
-          this.LoadBox(g, str1, this.loadCnt_, this.loadMax_);
+            bootText += ".";
+          this.LoadBox(g, bootText, this.loadCnt_, this.loadMax_);
           break;
-        case 2:
-          string str2 = string.Empty;
+        case BootForm.STATE_REGIST:
+          string authText = string.Empty;
           if (MyFormBase.Jp())
-            str2 = MyFormBase.LT("認証中");
+            authText = MyFormBase.LT("認証中");
           else
-            str2 = main.AppData.resourceString[6];
+            authText = main.AppData.resourceString[6];
           for (int index = 4; index < this.frame_ && this.bowWait_ == 0; index += 4)
-            str2 += ".";
-          this.LoadBox(g, str2, 0, 0);
+            authText += ".";
+          this.LoadBox(g, authText, 0, 0);
           break;
       }
       g.SetOrigin(0, 0);
@@ -247,12 +247,12 @@ namespace form
       base.Finish();
       if (this.resLoad_ != null)
         this.resLoad_.Dispose();
-      this.resLoad_ = (kairo.unity.ui.ResourceManager) null;
+      this.resLoad_ = null;
       // Unity's overloaded equality is used, so an offscreen that Unity has already destroyed
       // counts as null and is not disposed again.
       if ((UnityEngine.Object) this.offscreen_ != (UnityEngine.Object) null)
         this.offscreen_.Dispose();
-      this.offscreen_ = (kairo.unity.graphics.Offscreen) null;
+      this.offscreen_ = null;
       return true;
     }
 
@@ -263,16 +263,16 @@ namespace form
       if (this.offscreen_.Image == null || !this.offscreen_.IsEmpty && !this.Active())
         return;
       g.DrawImage(this.resLoad_.img[0], 43f, 94f);
-      this.resLoad_.seb[0].DrawFrame(g, 97f, 223f, this.resLoad_.img, 2, -1);
+      this.resLoad_.seb[BootForm.RESLOAD_SEB_LOAD].DrawFrame(g, 97f, 223f, this.resLoad_.img, 2, -1);
       int y = 142;
-      this.resLoad_.seb[0].DrawFrame(g, 56f, (float) y, this.resLoad_.img, 0, -1);
-      this.resLoad_.seb[0].DrawFrame(g, 73f, (float) y, this.resLoad_.img, 1, -1);
-      this.resLoad_.seb[0].DrawFrame(g, 166f, (float) y, this.resLoad_.img, 3, -1);
-      this.resLoad_.seb[0].DrawFrame(g, 183f, (float) y, this.resLoad_.img, 4, -1);
+      this.resLoad_.seb[BootForm.RESLOAD_SEB_LOAD].DrawFrame(g, 56f, (float) y, this.resLoad_.img, 0, -1);
+      this.resLoad_.seb[BootForm.RESLOAD_SEB_LOAD].DrawFrame(g, 73f, (float) y, this.resLoad_.img, 1, -1);
+      this.resLoad_.seb[BootForm.RESLOAD_SEB_LOAD].DrawFrame(g, 166f, (float) y, this.resLoad_.img, 3, -1);
+      this.resLoad_.seb[BootForm.RESLOAD_SEB_LOAD].DrawFrame(g, 183f, (float) y, this.resLoad_.img, 4, -1);
       if (num > 0)
       {
-        int x2 = 85;
-        int y1 = 129;
+        int barX = 85;
+        int barY = 129;
         int width = 60;
         // A 4-pixel dark base is drawn first, then four 1-pixel colour rows from y 129 to 132 over
         // it.
@@ -280,24 +280,24 @@ namespace form
         // The bar is 60 pixels at full load and scales as cnt*60/num in integer steps. For
         // example, 15 of 30 gives 30 pixels. The num > 0 check avoids a division by zero, so
         // states that pass 0,0 draw no bar.
-        g.FillRect((float) x2, (float) (y1 + 1), (float) (cnt * width / num), 4f);
+        g.FillRect((float) barX, (float) (barY + 1), (float) (cnt * width / num), 4f);
         g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(byte.MaxValue, 168, 35));
-        g.FillRect((float) x2, (float) y1, (float) (cnt * width / num), 1f);
+        g.FillRect((float) barX, (float) barY, (float) (cnt * width / num), 1f);
         g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(byte.MaxValue, 194, 72));
-        g.FillRect((float) x2, (float) (y1 + 1), (float) (cnt * width / num), 1f);
+        g.FillRect((float) barX, (float) (barY + 1), (float) (cnt * width / num), 1f);
         g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(byte.MaxValue, 225, 128));
-        g.FillRect((float) x2, (float) (y1 + 2), (float) (cnt * width / num), 1f);
+        g.FillRect((float) barX, (float) (barY + 2), (float) (cnt * width / num), 1f);
         g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(byte.MaxValue, 248, 46));
-        g.FillRect((float) x2, (float) (y1 + 3), (float) (cnt * width / num), 1f);
+        g.FillRect((float) barX, (float) (barY + 3), (float) (cnt * width / num), 1f);
       }
-      int x3 = 83;
-      int y2 = 80;
+      int textX = 83;
+      int textY = 80;
       // The text is drawn twice, light one pixel right and down, then dark on top, giving a
       // shadow.
       g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(235, 195, 135));
-      g.DrawString(str, (float) (x3 + 5), (float) y2);
+      g.DrawString(str, (float) (textX + 5), (float) textY);
       g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(15, 15, 15));
-      g.DrawString(str, (float) (x3 + 4), (float) (y2 - 1));
+      g.DrawString(str, (float) (textX + 4), (float) (textY - 1));
     }
 
     private void ChangeState(int state)
@@ -314,12 +314,12 @@ namespace form
     {
       RecordStore.CreateRecordStore();
       Assets.Scripts.data.MonkeyForBanhao.IsCreateRecordStoreOK = true;
-      RecordStore recordStore = (RecordStore) null;
+      RecordStore recordStore = null;
       // The finally block closes store 0 even if adding a record throws. Only after the store is
       // set up is the system save initialised and written.
       try
       {
-        recordStore = RecordStore.OpenRecordStore(0);
+        recordStore = RecordStore.OpenRecordStore(main.AppData.RS_SYSTEM);
         recordStore.AddRecord(90112);
         recordStore.AddRecord(90112);
         recordStore.AddRecord(90112);
@@ -399,7 +399,7 @@ namespace form
             return;
           }
         }
-        if (this.state_ == 1)
+        if (this.state_ == BootForm.STATE_LOAD)
         {
           try
           {
@@ -412,7 +412,7 @@ namespace form
               kairo.unity.util.Log.Info(ex);
             this.e_ = ex;
             this.error_ = "読み込みに失敗しました。";
-            this.ChangeState(3);
+            this.ChangeState(BootForm.STATE_ERROR);
             return;
           }
         }
@@ -450,7 +450,7 @@ namespace form
       {
         // Clears the thread reference on every exit path, including the early returns after an
         // error.
-        this.th_ = (JThread) null;
+        this.th_ = null;
       }
       // This is outside the finally block. The early returns on error therefore never start the
       // site lookup; only a run that reaches state 4 does.
@@ -467,8 +467,8 @@ namespace form
       int gameId = GameDefines.GAME_ID;
       try
       {
-        string str = "&channel=" + ThirdPartyPlatform.ChannelId;
-        byte[] data = kairo.unity.io.Http.Connect(kairo.common.cfg.MyConfig.URL_GETSELFSITE + "pid=" + (object) gameId + str, (byte[]) null, false);
+        string channelParam = "&channel=" + ThirdPartyPlatform.ChannelId;
+        byte[] data = kairo.unity.io.Http.Connect(kairo.common.cfg.MyConfig.URL_GETSELFSITE + "pid=" + (object) gameId + channelParam, (byte[]) null, false);
         if (data == null)
           return;
         string bgInfo = System.Text.Encoding.UTF8.GetString(data);
@@ -486,7 +486,7 @@ namespace form
       }
       catch (Exception ex)
       {
-        Debug.LogWarning((object) ex);
+        Debug.LogWarning(ex);
       }
     }
 
@@ -507,34 +507,34 @@ namespace form
     public void Download()
     {
       string[] strDatFileName = main.AppData.strDatFileName_;
-      RecordStore recordStore = RecordStore.OpenRecordStore(1);
-      int num = main.AppData.dateFileHead_[this.apdat_.sysSave_.ints[2]];
+      RecordStore recordStore = RecordStore.OpenRecordStore(main.AppData.RS_RESOURCE);
+      int expectedRecords = main.AppData.dateFileHead_[this.apdat_.sysSave_.ints[main.AppData.SYSSAVEI_DLCNT]];
       int index = 0;
       // Trims store 1 back to the record count expected after the last completed file. Records
       // from a file that was only partly written are dropped and that file is fetched again.
-      for (int numRecords = recordStore.GetNumRecords() - num; index < numRecords; ++index)
+      for (int numRecords = recordStore.GetNumRecords() - expectedRecords; index < numRecords; ++index)
         recordStore.RemoveLastRecord();
       // Two steps per file plus 14. For example, 10 files give a maximum of 34, and a resume after
       // 3 files and 20 records starts at 3*2+20 = 26.
       this.loadMax_ = strDatFileName.Length * 2 + 14;
-      this.loadCnt_ = this.apdat_.sysSave_.ints[2] * 2 + recordStore.GetNumRecords();
-      for (int index1 = this.apdat_.sysSave_.ints[2]; index1 < strDatFileName.Length; ++index1)
+      this.loadCnt_ = this.apdat_.sysSave_.ints[main.AppData.SYSSAVEI_DLCNT] * 2 + recordStore.GetNumRecords();
+      for (int fileIndex = this.apdat_.sysSave_.ints[main.AppData.SYSSAVEI_DLCNT]; fileIndex < strDatFileName.Length; ++fileIndex)
       {
-        byte[][] numArray = this.apdat_.PhpDlFile((string) null, strDatFileName[index1]);
+        byte[][] records = this.apdat_.PhpDlFile((string) null, strDatFileName[fileIndex]);
         ++this.loadCnt_;
-        for (int index2 = 0; index2 < numArray.Length; ++index2)
+        for (int recordIndex = 0; recordIndex < records.Length; ++recordIndex)
         {
-          recordStore.AddRecord(numArray[index2]);
+          recordStore.AddRecord(records[recordIndex]);
           ++this.loadCnt_;
         }
         ++this.loadCnt_;
         // The completed-file count is saved after every file, so an interrupted download resumes
         // at the next file.
-        ++this.apdat_.sysSave_.ints[2];
+        ++this.apdat_.sysSave_.ints[main.AppData.SYSSAVEI_DLCNT];
         this.apdat_.SaveSystem();
       }
       recordStore.CloseRecordStore();
-      this.apdat_.sysSave_.ints[1] = kairo.unity.util.BitUtil.On(this.apdat_.sysSave_.ints[1], 1);
+      this.apdat_.sysSave_.ints[main.AppData.SYSSAVEI_FLAG] = kairo.unity.util.BitUtil.On(this.apdat_.sysSave_.ints[main.AppData.SYSSAVEI_FLAG], main.AppData.SYSSAVE_FLAG_RES_DOWNLOADED);
       this.apdat_.SaveSystem();
       JThread.Sleep(100L);
     }
@@ -546,209 +546,204 @@ namespace form
       if (this.apdat_.resCom_ != null)
         this.apdat_.resCom_.Dispose();
       ++this.loadCnt_;
-      kairo.unity.util.JarInflater jarInflater = (kairo.unity.util.JarInflater) null;
+      kairo.unity.util.JarInflater jarInflater = null;
       // Every table-parsing failure is caught and only logged here, so Load still goes on to the
       // graphics and Run still moves to state 4. Run's own catch only sees exceptions that escape
       // this method, such as from ChangeMap.
       try
       {
-        RecordStore recordStore = RecordStore.OpenRecordStore(1);
-        byte[] record = recordStore.ReadRecord(2);
+        RecordStore recordStore = RecordStore.OpenRecordStore(main.AppData.RS_RESOURCE);
+        byte[] record = recordStore.ReadRecord(main.AppData.RSRES_XLS);
         recordStore.CloseRecordStore();
         jarInflater = new kairo.unity.util.JarInflater(record);
-        string[] strArray1 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "common_chip_model.txt");
-        this.apdat_.commonChipModels_ = new ChipModel[strArray1.Length];
+        string[] commonChipModelLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "common_chip_model.txt");
+        this.apdat_.commonChipModels_ = new ChipModel[commonChipModelLines.Length];
         for (int index = 0; index < this.apdat_.commonChipModels_.Length; ++index)
-          this.apdat_.commonChipModels_[index] = new ChipModel(index, 1, strArray1[index]);
+          this.apdat_.commonChipModels_[index] = new ChipModel(index, 1, commonChipModelLines[index]);
         this.apdat_.commonChipModels_ = (ChipModel[]) this.apdat_.AdjustDataList(this.apdat_.commonChipModels_, 0);
         ++this.loadCnt_;
-        string[] strArray2 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "change_chip_model.txt");
-        this.apdat_.changeChipModels_ = new ChipModel[strArray2.Length];
+        string[] changeChipModelLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "change_chip_model.txt");
+        this.apdat_.changeChipModels_ = new ChipModel[changeChipModelLines.Length];
         for (int index = 0; index < this.apdat_.changeChipModels_.Length; ++index)
-          this.apdat_.changeChipModels_[index] = new ChipModel(index, 0, strArray2[index]);
+          this.apdat_.changeChipModels_[index] = new ChipModel(index, 0, changeChipModelLines[index]);
         this.apdat_.changeChipModels_ = (ChipModel[]) this.apdat_.AdjustDataList(this.apdat_.changeChipModels_, 0);
         ++this.loadCnt_;
-        string[] strArray3 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "clerk.txt");
-        this.apdat_.clerkData_ = new ClerkData[strArray3.Length];
+        string[] clerkLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "clerk.txt");
+        this.apdat_.clerkData_ = new ClerkData[clerkLines.Length];
         for (int index = 0; index < this.apdat_.clerkData_.Length; ++index)
-          this.apdat_.clerkData_[index] = new ClerkData(index, strArray3[index]);
+          this.apdat_.clerkData_[index] = new ClerkData(index, clerkLines[index]);
         ++this.loadCnt_;
-        string[] strArray4 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "job.txt");
-        this.apdat_.job_ = new Job[strArray4.Length];
+        string[] jobLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "job.txt");
+        this.apdat_.job_ = new Job[jobLines.Length];
         for (int id = 0; id < this.apdat_.job_.Length; ++id)
-          this.apdat_.job_[id] = new Job(id, strArray4[id]);
+          this.apdat_.job_[id] = new Job(id, jobLines[id]);
         // Depends on job_ being fully loaded first. For example, 12 jobs give 48.
         Job.LVUP_NUM = this.apdat_.job_.Length * 4;
         Job.SetBaseJobId();
         ++this.loadCnt_;
-        string[] strArray5 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "skill.txt");
-        this.apdat_.skill_ = new Skill[strArray5.Length];
+        string[] skillLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "skill.txt");
+        this.apdat_.skill_ = new Skill[skillLines.Length];
         for (int id = 0; id < this.apdat_.skill_.Length; ++id)
-          this.apdat_.skill_[id] = new Skill(id, strArray5[id]);
+          this.apdat_.skill_[id] = new Skill(id, skillLines[id]);
         ++this.loadCnt_;
-        string[] strArray6 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "furniture.txt");
-        this.apdat_.furniture_ = new Furniture[strArray6.Length];
+        string[] furnitureLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "furniture.txt");
+        this.apdat_.furniture_ = new Furniture[furnitureLines.Length];
         for (int id = 0; id < this.apdat_.furniture_.Length; ++id)
-          this.apdat_.furniture_[id] = new Furniture(id, strArray6[id]);
+          this.apdat_.furniture_[id] = new Furniture(id, furnitureLines[id]);
         this.apdat_.furniture_ = (Furniture[]) this.apdat_.AdjustDataList(this.apdat_.furniture_, 3);
         ++this.loadCnt_;
-        string[] strArray7 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "furniture_set.txt");
-        this.apdat_.furnitureSet_ = new FurnitureSet[strArray7.Length];
+        string[] furnitureSetLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "furniture_set.txt");
+        this.apdat_.furnitureSet_ = new FurnitureSet[furnitureSetLines.Length];
         for (int id = 0; id < this.apdat_.furnitureSet_.Length; ++id)
-          this.apdat_.furnitureSet_[id] = new FurnitureSet(id, strArray7[id]);
+          this.apdat_.furnitureSet_[id] = new FurnitureSet(id, furnitureSetLines[id]);
         this.apdat_.furnitureSet_ = (FurnitureSet[]) this.apdat_.AdjustDataList(this.apdat_.furnitureSet_, 4);
         ++this.loadCnt_;
-        string[] strArray8 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "guest.txt");
-        this.apdat_.guest_ = new Guest[strArray8.Length];
+        string[] guestLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "guest.txt");
+        this.apdat_.guest_ = new Guest[guestLines.Length];
         for (int id = 0; id < this.apdat_.guest_.Length; ++id)
-          this.apdat_.guest_[id] = new Guest(id, strArray8[id]);
+          this.apdat_.guest_[id] = new Guest(id, guestLines[id]);
         ++this.loadCnt_;
-        string[] strArray9 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "generation.txt");
-        this.apdat_.generation_ = new Generation[strArray9.Length];
+        string[] generationLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "generation.txt");
+        this.apdat_.generation_ = new Generation[generationLines.Length];
         for (int index = 0; index < this.apdat_.generation_.Length; ++index)
-          this.apdat_.generation_[index] = new Generation(index, strArray9[index]);
+          this.apdat_.generation_[index] = new Generation(index, generationLines[index]);
         ++this.loadCnt_;
-        string[] strArray10 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "store.txt");
-        this.apdat_.store_ = new Store[strArray10.Length];
+        string[] storeLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "store.txt");
+        this.apdat_.store_ = new Store[storeLines.Length];
         for (int id = 0; id < this.apdat_.store_.Length; ++id)
-          this.apdat_.store_[id] = new Store(id, strArray10[id]);
+          this.apdat_.store_[id] = new Store(id, storeLines[id]);
         ++this.loadCnt_;
-        string[] strArray11 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "layout.txt");
-        this.apdat_.layout_ = new Layout[strArray11.Length];
+        string[] layoutLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "layout.txt");
+        this.apdat_.layout_ = new Layout[layoutLines.Length];
         for (int id = 0; id < this.apdat_.layout_.Length; ++id)
-          this.apdat_.layout_[id] = new Layout(id, strArray11[id]);
+          this.apdat_.layout_[id] = new Layout(id, layoutLines[id]);
         ++this.loadCnt_;
-        string[] strArray12 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "menu.txt");
-        this.apdat_.menu_ = new data.Menu[strArray12.Length];
+        string[] menuLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "menu.txt");
+        this.apdat_.menu_ = new data.Menu[menuLines.Length];
         for (int id = 0; id < this.apdat_.menu_.Length; ++id)
-          this.apdat_.menu_[id] = new data.Menu(id, strArray12[id]);
+          this.apdat_.menu_[id] = new data.Menu(id, menuLines[id]);
         ++this.loadCnt_;
-        string[] strArray13 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "recipe.txt");
-        this.apdat_.recipe_ = new Recipe[strArray13.Length];
+        string[] recipeLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "recipe.txt");
+        this.apdat_.recipe_ = new Recipe[recipeLines.Length];
         for (int id = 0; id < this.apdat_.recipe_.Length; ++id)
-          this.apdat_.recipe_[id] = new Recipe(id, strArray13[id]);
+          this.apdat_.recipe_[id] = new Recipe(id, recipeLines[id]);
         ++this.loadCnt_;
-        string[] strArray14 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "food.txt");
-        this.apdat_.food_ = new data.Food[strArray14.Length];
+        string[] foodLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "food.txt");
+        this.apdat_.food_ = new data.Food[foodLines.Length];
         for (int id = 0; id < this.apdat_.food_.Length; ++id)
-          this.apdat_.food_[id] = new data.Food(id, strArray14[id]);
+          this.apdat_.food_[id] = new data.Food(id, foodLines[id]);
         ++this.loadCnt_;
-        string[] strArray15 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "food_seach.txt");
-        this.apdat_.fs_ = new FoodSeach[strArray15.Length];
+        string[] foodSeachLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "food_seach.txt");
+        this.apdat_.fs_ = new FoodSeach[foodSeachLines.Length];
         for (int id = 0; id < this.apdat_.fs_.Length; ++id)
-          this.apdat_.fs_[id] = new FoodSeach(id, strArray15[id]);
+          this.apdat_.fs_[id] = new FoodSeach(id, foodSeachLines[id]);
         ++this.loadCnt_;
-        string[] strArray16 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "leader_instruct.txt");
-        this.apdat_.mplan_ = new ManagePlan[strArray16.Length];
+        string[] leaderInstructLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "leader_instruct.txt");
+        this.apdat_.mplan_ = new ManagePlan[leaderInstructLines.Length];
         for (int id = 0; id < this.apdat_.mplan_.Length; ++id)
-          this.apdat_.mplan_[id] = new ManagePlan(id, strArray16[id]);
+          this.apdat_.mplan_[id] = new ManagePlan(id, leaderInstructLines[id]);
         ++this.loadCnt_;
-        InputStream stream1 = (InputStream) null;
+        InputStream stream = null;
         try
         {
-          stream1 = jarInflater.GetInputStream("manual.txt");
-          byte[] buffer = kairo.unity.util.StreamUtil.Read(stream1);
-          this.apdat_.manualTexts_ = kairo.unity.util.StringUtil.Split(JString.New(buffer), "|");
+          stream = jarInflater.GetInputStream("manual.txt");
+          this.apdat_.manualTexts_ = kairo.unity.util.StringUtil.Split(JString.New(kairo.unity.util.StreamUtil.Read(stream)), "|");
         }
         finally
         {
-          if (stream1 != null)
-            stream1.Close();
+          if (stream != null)
+            stream.Close();
         }
         ++this.loadCnt_;
         try
         {
-          stream1 = jarInflater.GetInputStream("talk.txt");
-          byte[] buffer = kairo.unity.util.StreamUtil.Read(stream1);
-          main.AppData.talks_ = kairo.unity.util.StringUtil.Split(JString.New(buffer), "|");
+          stream = jarInflater.GetInputStream("talk.txt");
+          main.AppData.talks_ = kairo.unity.util.StringUtil.Split(JString.New(kairo.unity.util.StreamUtil.Read(stream)), "|");
         }
         finally
         {
-          if (stream1 != null)
-            stream1.Close();
+          if (stream != null)
+            stream.Close();
         }
         ++this.loadCnt_;
         try
         {
-          stream1 = jarInflater.GetInputStream("news.txt");
-          byte[] buffer = kairo.unity.util.StreamUtil.Read(stream1);
-          string[] strArray17 = kairo.unity.util.StringUtil.Split(JString.New(buffer), "|");
-          this.apdat_.newsTypes_ = new int[strArray17.Length];
-          this.apdat_.newsTitles_ = new string[strArray17.Length];
-          this.apdat_.newsTexts_ = new string[strArray17.Length];
-          for (int index = 0; index < strArray17.Length; ++index)
+          stream = jarInflater.GetInputStream("news.txt");
+          string[] newsEntries = kairo.unity.util.StringUtil.Split(JString.New(kairo.unity.util.StreamUtil.Read(stream)), "|");
+          this.apdat_.newsTypes_ = new int[newsEntries.Length];
+          this.apdat_.newsTitles_ = new string[newsEntries.Length];
+          this.apdat_.newsTexts_ = new string[newsEntries.Length];
+          for (int index = 0; index < newsEntries.Length; ++index)
           {
             // Each news entry needs at least three tab-separated fields: a numeric type, a title
             // and a text. Fewer fields throw and abort the rest of the table loading.
-            string[] strArray18 = kairo.unity.util.StringUtil.Split(strArray17[index], "\t");
-            this.apdat_.newsTypes_[index] = JInteger.ParseInt(strArray18[0]);
-            this.apdat_.newsTitles_[index] = strArray18[1];
-            this.apdat_.newsTexts_[index] = strArray18[2];
+            string[] newsFields = kairo.unity.util.StringUtil.Split(newsEntries[index], "\t");
+            this.apdat_.newsTypes_[index] = JInteger.ParseInt(newsFields[0]);
+            this.apdat_.newsTitles_[index] = newsFields[1];
+            this.apdat_.newsTexts_[index] = newsFields[2];
           }
         }
         finally
         {
-          if (stream1 != null)
-            stream1.Close();
+          if (stream != null)
+            stream.Close();
         }
         ++this.loadCnt_;
         try
         {
-          stream1 = jarInflater.GetInputStream("sysmsgs.txt");
-          byte[] buffer = kairo.unity.util.StreamUtil.Read(stream1);
-          this.apdat_.systemMsgs_ = kairo.unity.util.StringUtil.Split(JString.New(buffer), "|");
+          stream = jarInflater.GetInputStream("sysmsgs.txt");
+          this.apdat_.systemMsgs_ = kairo.unity.util.StringUtil.Split(JString.New(kairo.unity.util.StreamUtil.Read(stream)), "|");
         }
         finally
         {
-          if (stream1 != null)
-            stream1.Close();
+          if (stream != null)
+            stream.Close();
         }
         ++this.loadCnt_;
         try
         {
-          stream1 = jarInflater.GetInputStream("evtmsgs.txt");
-          byte[] buffer = kairo.unity.util.StreamUtil.Read(stream1);
-          this.apdat_.eventMsgs_ = kairo.unity.util.StringUtil.Split(JString.New(buffer), "|");
+          stream = jarInflater.GetInputStream("evtmsgs.txt");
+          this.apdat_.eventMsgs_ = kairo.unity.util.StringUtil.Split(JString.New(kairo.unity.util.StreamUtil.Read(stream)), "|");
         }
         finally
         {
-          if (stream1 != null)
-            stream1.Close();
+          if (stream != null)
+            stream.Close();
         }
         ++this.loadCnt_;
-        string[] strArray19 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "events.txt");
-        this.apdat_.eventData_ = new EventData[strArray19.Length];
-        for (int index = 0; index < strArray19.Length; ++index)
-          this.apdat_.eventData_[index] = new EventData(strArray19[index]);
+        string[] eventLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "events.txt");
+        this.apdat_.eventData_ = new EventData[eventLines.Length];
+        for (int index = 0; index < eventLines.Length; ++index)
+          this.apdat_.eventData_[index] = new EventData(eventLines[index]);
         this.apdat_.eventData_ = (EventData[]) this.apdat_.AdjustDataList(this.apdat_.eventData_, 1);
         try
         {
-          stream1 = jarInflater.GetInputStream("evtstrs.txt");
-          EventData.LoadStringTable(JString.New(kairo.unity.util.StreamUtil.Read(stream1)));
+          stream = jarInflater.GetInputStream("evtstrs.txt");
+          EventData.LoadStringTable(JString.New(kairo.unity.util.StreamUtil.Read(stream)));
         }
         finally
         {
-          if (stream1 != null)
-            stream1.Close();
+          if (stream != null)
+            stream.Close();
         }
         ++this.loadCnt_;
         // The first line is skipped. Each following line is "menuIndex&v0,v1,..." and fills one
         // row of a menu-by-food matrix. menu_ and food_ must therefore be loaded first, and a row
         // may hold at most food_.Length values.
-        string[] strArray20 = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "compatibility.txt");
+        string[] compatibilityLines = kairo.unity.util.StringUtil.LoadStringArray(jarInflater, "compatibility.txt");
         data.Menu.COMPATIBILITY_MENUFOOD = JTool.MakeArray<int[][]>(new int[] { this.apdat_.menu_.Length, this.apdat_.food_.Length });
-        for (int index1 = 1; index1 < strArray20.Length; ++index1)
+        for (int lineIndex = 1; lineIndex < compatibilityLines.Length; ++lineIndex)
         {
-          string[] strArray18 = kairo.unity.util.StringUtil.Split(strArray20[index1], "&");
-          int index2 = JInteger.ParseInt(strArray18[0]);
-          string[] values = kairo.unity.util.StringUtil.Split(strArray18[1], ",");
-          for (int index3 = 0; index3 < values.Length; ++index3)
-            data.Menu.COMPATIBILITY_MENUFOOD[index2][index3] = JInteger.ParseInt(values[index3]);
+          string[] compatibilityParts = kairo.unity.util.StringUtil.Split(compatibilityLines[lineIndex], "&");
+          int menuIndex = JInteger.ParseInt(compatibilityParts[0]);
+          string[] values = kairo.unity.util.StringUtil.Split(compatibilityParts[1], ",");
+          for (int foodIndex = 0; foodIndex < values.Length; ++foodIndex)
+            data.Menu.COMPATIBILITY_MENUFOOD[menuIndex][foodIndex] = JInteger.ParseInt(values[foodIndex]);
         }
       }
-      catch (Exception ex1)
+      catch (Exception ex)
       {
-        kairo.unity.util.Log.Info(ex1);
+        kairo.unity.util.Log.Info(ex);
         if (kairo.common.cfg.Config.PRINT)
           kairo.unity.util.Log.Info("■BootForm.java load() loadCnt_ = " + (object) this.loadCnt_, (Exception) null);
       }
@@ -765,52 +760,52 @@ namespace form
         if (this.apdat_.resCommanMapChip_ != null)
           this.apdat_.resCommanMapChip_.Dispose();
         this.apdat_.resCommanMapChip_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resCommanMapChip_.Load(RecordStore.ReadRecord(1, 8), 3);
+        this.apdat_.resCommanMapChip_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_COMMAPCHIP), 3);
         ++this.loadCnt_;
         if (this.apdat_.resHuman_ != null)
           this.apdat_.resHuman_.Dispose();
         this.apdat_.resHuman_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resHuman_.Load(RecordStore.ReadRecord(1, 1), 3);
+        this.apdat_.resHuman_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_HUMAN), 3);
         ++this.loadCnt_;
         if (this.apdat_.resCom_ != null)
           this.apdat_.resCom_.Dispose();
         this.apdat_.resCom_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resCom_.Load(RecordStore.ReadRecord(1, 3), 3);
+        this.apdat_.resCom_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_COM), 3);
         ++this.loadCnt_;
         if (this.apdat_.resGuestBody_ != null)
           this.apdat_.resGuestBody_.Dispose();
         this.apdat_.resGuestBody_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resGuestBody_.Load(RecordStore.ReadRecord(1, 5), 3);
+        this.apdat_.resGuestBody_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_GUESTBODY), 3);
         ++this.loadCnt_;
         if (this.apdat_.frmTitle_.resTitle_ != null)
           this.apdat_.frmTitle_.resTitle_.Dispose();
         this.apdat_.frmTitle_.resTitle_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.frmTitle_.resTitle_.Load(RecordStore.ReadRecord(1, 6), 3);
+        this.apdat_.frmTitle_.resTitle_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_TITLE), 3);
         ++this.loadCnt_;
         if (this.apdat_.resFurniture_ != null)
           this.apdat_.resFurniture_.Dispose();
         this.apdat_.resFurniture_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resFurniture_.Load(RecordStore.ReadRecord(1, 7), 3);
+        this.apdat_.resFurniture_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_FURNITURE), 3);
         ++this.loadCnt_;
         if (this.apdat_.resArticle_ != null)
           this.apdat_.resArticle_.Dispose();
         this.apdat_.resArticle_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resArticle_.Load(RecordStore.ReadRecord(1, 9), 3);
+        this.apdat_.resArticle_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_ARTICLE), 3);
         ++this.loadCnt_;
         if (this.apdat_.resMinigame_ != null)
           this.apdat_.resMinigame_.Dispose();
         this.apdat_.resMinigame_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resMinigame_.Load(RecordStore.ReadRecord(1, 10), 3);
+        this.apdat_.resMinigame_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_MINIGAME), 3);
         ++this.loadCnt_;
         if (this.apdat_.resArea_ != null)
           this.apdat_.resArea_.Dispose();
         this.apdat_.resArea_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resArea_.Load(RecordStore.ReadRecord(1, 11), 3);
+        this.apdat_.resArea_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_AREA), 3);
         ++this.loadCnt_;
         if (this.apdat_.resChangeMapChip_ != null)
           this.apdat_.resChangeMapChip_.Dispose();
         this.apdat_.resChangeMapChip_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-        this.apdat_.resChangeMapChip_.Load(RecordStore.ReadRecord(1, 12), 3);
+        this.apdat_.resChangeMapChip_.Load(RecordStore.ReadRecord(main.AppData.RS_RESOURCE, main.AppData.RSRES_CHANGEMAPCHIP), 3);
         ++this.loadCnt_;
         long startTimeMs = JSystem.CurrentTimeMillis();
         if (this.apdat_.resSound_ != null)
@@ -822,7 +817,7 @@ namespace form
         {
           startTimeMs = JSystem.CurrentTimeMillis();
           this.apdat_.resSound_ = new kairo.unity.ui.ResourceManager((string) null, (string) null, (string) null, (string) null, (string) null, (string) null, (string) null);
-          this.apdat_.resSound_.Load(main.AppData.RSFILENAMESS[1][13], 3);
+          this.apdat_.resSound_.Load(main.AppData.RSFILENAMESS[1][main.AppData.RSRES_SOUND], 3);
           ++this.loadCnt_;
           for (int index = 0; index < main.AppData.BGM.Length; ++index)
           {
@@ -832,7 +827,7 @@ namespace form
           }
           for (int index = 0; index < main.AppData.SE.Length; ++index)
             this.apdat_.resSound_.sound[main.AppData.SE[index]].SetSoundType(1);
-          this.RecordLoadTime(13, startTimeMs);
+          this.RecordLoadTime(main.AppData.RSRES_SOUND, startTimeMs);
         }), false);
       }
       catch (Exception ex)
@@ -846,35 +841,35 @@ namespace form
 
     public byte[][] DivServerData(string url)
     {
-      byte[][] numArray = (byte[][]) null;
-      int num1 = 0;
-      bool flag = true;
-      DataInputStream dataInputStream = (DataInputStream) null;
+      byte[][] chunks = null;
+      int offset = 0;
+      bool hasLengthPrefix = true;
+      DataInputStream dataInputStream = null;
       try
       {
         // The file is a run of chunks, each a 4-byte length followed by that many bytes. For
         // example, 00 00 00 03 'a' 'b' 'c' gives one 3-byte chunk. An empty file gives a single
         // zero-length array. An exception before the result is built returns null.
         byte[] buf = Storage.Read(3, false, url);
-        dataInputStream = new DataInputStream((InputStream) new ByteArrayInputStream(buf));
-        int length2 = buf.Length;
+        dataInputStream = new DataInputStream(new ByteArrayInputStream(buf));
+        int length = buf.Length;
         Vector vector = new Vector();
-        while (num1 < length2)
+        while (offset < length)
         {
-          int num2 = length2 - num1;
-          if (flag)
+          int chunkLength = length - offset;
+          if (hasLengthPrefix)
           {
-            num2 = dataInputStream.ReadInt();
-            num1 += 4;
+            chunkLength = dataInputStream.ReadInt();
+            offset += 4;
           }
-          byte[] nums = new byte[num2];
-          ((InputStream) dataInputStream).Read(nums);
-          vector.AddElement((object) nums);
-          num1 += nums.Length;
+          byte[] chunk = new byte[chunkLength];
+          ((InputStream) dataInputStream).Read(chunk);
+          vector.AddElement(chunk);
+          offset += chunk.Length;
         }
-        numArray = vector.Size() != 0 ? new byte[vector.Size()][] : JTool.MakeArray<byte[][]>(1, 0);
+        chunks = vector.Size() != 0 ? new byte[vector.Size()][] : JTool.MakeArray<byte[][]>(1, 0);
         for (int index = 0; index < vector.Size(); ++index)
-          numArray[index] = (byte[]) vector.ElementAt(index);
+          chunks[index] = (byte[]) vector.ElementAt(index);
       }
       catch (Exception ex)
       {
@@ -893,7 +888,7 @@ namespace form
           }
         }
       }
-      return numArray;
+      return chunks;
     }
 
     public override int GetTouchValue(int type, int index)
@@ -914,8 +909,7 @@ namespace form
     {
       if (!offscreen.IsEmpty && !this.Active())
         return false;
-      kairo.unity.graphics.MeshManager meshManager = g.GetMeshManager();
-      meshManager.SetDepth(0, false);
+      g.GetMeshManager().SetDepth(0, false);
       this.draw_back(g);
       // Tells Draw that the offscreen holds a rendered background.
       BootForm.isStartOffscreenDraw = true;
@@ -941,12 +935,9 @@ namespace form
 
     private void RecordLoadTime(int res, long startTimeMs)
     {
-      string str1 = main.AppData.RSFILENAMESS[1][res];
-      long num = JSystem.CurrentTimeMillis() - startTimeMs;
-      string str2 = num.ToString();
-      string str3 = "ms";
-      string[] strArray = new string[2]{ str1, str2 + str3 };
-      this.loadElapsedTimeStrs_.Add(strArray);
+      string fileName = main.AppData.RSFILENAMESS[1][res];
+      long elapsedMs = JSystem.CurrentTimeMillis() - startTimeMs;
+      this.loadElapsedTimeStrs_.Add(new string[2]{ fileName, elapsedMs.ToString() + "ms" });
     }
 
     private void DrawLoadTime(kairo.unity.ui.Graphics g)
