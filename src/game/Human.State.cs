@@ -12,53 +12,52 @@ namespace game
 		{
 			Map map = Human.apdat_.GetMaps()[this.map_id];
 			this.ClearScript();
-			if (GameUtil.Random(Human.EF_FUKIRATE_MAX) < Human.ef_fukiRate[28])
+			if (GameUtil.Random(Human.EF_FUKIRATE_MAX) < Human.ef_fukiRate[Human.HFMEM_HALL_CLOSE])
 			{
-				this.Proc_registFukidashi(0, 28, GameUtil.Random(Human.ef_fukiMessage[28].Length));
+				this.Proc_registFukidashi(0, Human.HFMEM_HALL_CLOSE, GameUtil.Random(Human.ef_fukiMessage[Human.HFMEM_HALL_CLOSE].Length));
 			}
 			this.AddCommandChangeSeb(0);
-			bool flag = false;
+			bool routeStarted = false;
 			// Only this job on the first floor goes to the auto-door node, which must exist
 			// because element 0 is read without a size check.
 			if (this.job_info == 1 && floor_older == 1)
 			{
-				java.util.Vector moveNodeFromProperty = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_CLERK_OPENAUTODOOR, false);
-				MoveNode node = (MoveNode)moveNodeFromProperty.ElementAt(0);
-				flag = Human.apdat_.hm.SetRouteStart(map, this, node, MoveNode.LINE_RETURN);
+				MoveNode node = (MoveNode)map.GetMoveNodeFromProperty(MoveNode.PROPERTY_CLERK_OPENAUTODOOR, false).ElementAt(0);
+				routeStarted = Human.apdat_.hm.SetRouteStart(map, this, node, MoveNode.LINE_RETURN);
 				Human.apdat_.hm.SetRouteEnd(map, this);
 				this.AddCommandChangeDirect(2);
 				this.AddCommandWait(4);
 				this.AddCommandChangeSeb(9);
 				this.AddCommandRegi(false);
-				this.AddCommandMapFlagOn(4);
+				this.AddCommandMapFlagOn(Map.FLG_SHUTTER);
 				this.AddCommandChangeSeb(0);
-				java.util.Vector moveNodeFromProperty2 = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_RETURN_CLERK, false);
-				if (moveNodeFromProperty2.Size() > 0)
+				java.util.Vector returnNodes = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_RETURN_CLERK, false);
+				if (returnNodes.Size() > 0)
 				{
-					MoveNode moveNode = (MoveNode)moveNodeFromProperty2.ElementAt(0);
-					this.AddCommandMoveSearch(moveNode.data[MoveNode.INFO_ID], MoveNode.LINE_RETURN);
+					MoveNode returnNode = (MoveNode)returnNodes.ElementAt(0);
+					this.AddCommandMoveSearch(returnNode.data[MoveNode.INFO_ID], MoveNode.LINE_RETURN);
 					this.AddCommandStoreOutClerk();
 				}
 				// Switches to state 33 only when the route start succeeded, so a failed route
 				// leaves the state unchanged while the queued commands remain.
-				if (flag)
+				if (routeStarted)
 				{
-					this.ChangeState(33);
+					this.ChangeState(Human.STATE_REST_C_RETURN);
 				}
 			}
 			else
 			{
-				java.util.Vector moveNodeFromProperty3 = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_RETURN_CLERK, false);
-				if (moveNodeFromProperty3.Size() > 0)
+				java.util.Vector returnNodes = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_RETURN_CLERK, false);
+				if (returnNodes.Size() > 0)
 				{
-					MoveNode node2 = (MoveNode)moveNodeFromProperty3.ElementAt(0);
-					flag = Human.apdat_.hm.SetRouteStart(map, this, node2, MoveNode.LINE_RETURN);
+					MoveNode returnNode = (MoveNode)returnNodes.ElementAt(0);
+					routeStarted = Human.apdat_.hm.SetRouteStart(map, this, returnNode, MoveNode.LINE_RETURN);
 					Human.apdat_.hm.SetRouteEnd(map, this);
 					this.AddCommandStoreOutClerk();
 				}
-				if (flag)
+				if (routeStarted)
 				{
-					this.ChangeState(33);
+					this.ChangeState(Human.STATE_REST_C_RETURN);
 				}
 			}
 			return true;
@@ -68,9 +67,9 @@ namespace game
 			ClerkData clerkData = Human.apdat_.clerkData_[this.data_index];
 			// One bit per month index, so the salary is added only once per month however many
 			// times the clerk starts work that month.
-			if (!BitUtil.Check(clerkData.goWorkMonthNum_, 1 << Human.apdat_.save_.ints[2]))
+			if (!BitUtil.Check(clerkData.goWorkMonthNum_, 1 << Human.apdat_.save_.ints[AppData.SAVEI_MONTH]))
 			{
-				clerkData.goWorkMonthNum_ = BitUtil.On(clerkData.goWorkMonthNum_, 1 << Human.apdat_.save_.ints[2]);
+				clerkData.goWorkMonthNum_ = BitUtil.On(clerkData.goWorkMonthNum_, 1 << Human.apdat_.save_.ints[AppData.SAVEI_MONTH]);
 				clerkData.totalSalary_ += clerkData.salary_;
 			}
 			if (this.clerk_targetSmIndex.Size() > 0)
@@ -81,19 +80,19 @@ namespace game
 			if (BitUtil.Check(this.flag_, 1))
 			{
 				java.util.Vector clerks_s = Human.apdat_.hm.GetClerks_s(this.map_id);
-				int num = clerks_s.IndexOf(this);
-				int num2 = 0;
-				if (num != -1)
+				int clerkIndex = clerks_s.IndexOf(this);
+				int wait = 0;
+				if (clerkIndex != -1)
 				{
 					// Staggers start times by list position: the third clerk (index 2) waits 20,
 					// and a clerk not in the list waits 0.
-					num2 = 10 * num;
+					wait = 10 * clerkIndex;
 				}
-				this.AddCommandWait(num2);
+				this.AddCommandWait(wait);
 			}
-			if (GameUtil.Random(Human.EF_FUKIRATE_MAX) < Human.ef_fukiRate[25])
+			if (GameUtil.Random(Human.EF_FUKIRATE_MAX) < Human.ef_fukiRate[Human.HFMEM_HALL_GOWORK])
 			{
-				this.Proc_registFukidashi(0, 25, GameUtil.Random(Human.ef_fukiMessage[25].Length));
+				this.Proc_registFukidashi(0, Human.HFMEM_HALL_GOWORK, GameUtil.Random(Human.ef_fukiMessage[Human.HFMEM_HALL_GOWORK].Length));
 			}
 			this.AddCommandChangeSeb(0);
 			this.AddCommandFlagOff(1);
@@ -101,36 +100,34 @@ namespace game
 			Map map = Human.apdat_.GetMaps()[this.map_id];
 			if (this.job_info == 1)
 			{
-				java.util.Vector moveNodeFromProperty = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_DISH_GET, false);
 				// Assumes the map has at least one dish-get node; an empty vector fails here.
-				MoveNode node = (MoveNode)moveNodeFromProperty.ElementAt(0);
+				MoveNode node = (MoveNode)map.GetMoveNodeFromProperty(MoveNode.PROPERTY_DISH_GET, false).ElementAt(0);
 				Human.apdat_.hm.SetRouteStart(map, this, node, MoveNode.LINE_RETURN);
 				Human.apdat_.hm.SetRouteEnd(map, this);
-				this.AddCommandChangeState(17);
+				this.AddCommandChangeState(Human.STATE_REST_C_IDLE);
 				flag = true;
 			}
 			else
 			{
-				java.util.Vector moveNodeFromProperty2 = map.GetMoveNodeFromProperty(MoveNode.PROPERTY_KITCHEN, true);
-				MoveNode node2 = (MoveNode)moveNodeFromProperty2.ElementAt(0);
-				Human.apdat_.hm.SetRouteStart(map, this, node2, MoveNode.LINE_MOVE);
+				MoveNode kitchenNode = (MoveNode)map.GetMoveNodeFromProperty(MoveNode.PROPERTY_KITCHEN, true).ElementAt(0);
+				Human.apdat_.hm.SetRouteStart(map, this, kitchenNode, MoveNode.LINE_MOVE);
 				Human.apdat_.hm.SetRouteEnd(map, this);
-				this.AddCommandChangeState(30);
+				this.AddCommandChangeState(Human.STATE_REST_CK_IDLE);
 				flag = true;
 			}
 			if (flag)
 			{
-				this.ChangeState(34);
+				this.ChangeState(Human.STATE_REST_C_GOINGWORK);
 			}
 			return flag;
 		}
 		public void Proc_KitAnimeSetParam(int kitAnime_id, int mode)
 		{
 			Map map = Human.apdat_.GetMaps()[this.map_id];
-			int num = 0;
+			int nearestIndex = 0;
 			// Starts at float.MaxValue so the first station always becomes the nearest; ties keep
 			// the lower index because the comparison is strict.
-			float num2 = 3.40282347E+38f;
+			float nearestDistance = float.MaxValue;
 			if (map.kitanime_pos[kitAnime_id].Size() == 0)
 			{
 				Log.Info("■Human.java proc_moveKitAnimePos 設定ミス、位置座標が存在しません   kitAnime_id = " + kitAnime_id, null);
@@ -142,18 +139,18 @@ namespace game
 					Vector3D vector3D = (Vector3D)map.kitanime_pos[kitAnime_id].ElementAt(i);
 					// Distance is Manhattan distance on the x/z plane only, so height is ignored
 					// when picking the station.
-					float num3 = JMath.Abs(vector3D.x_ - this.pos.x_) + JMath.Abs(vector3D.z_ - this.pos.z_);
-					if (num2 > num3)
+					float distance = JMath.Abs(vector3D.x_ - this.pos.x_) + JMath.Abs(vector3D.z_ - this.pos.z_);
+					if (nearestDistance > distance)
 					{
-						num2 = num3;
-						num = i;
+						nearestDistance = distance;
+						nearestIndex = i;
 					}
 				}
-				if (kitAnime_id != 0)
+				if (kitAnime_id != Map.KITANIME_FLYPAN)
 				{
-					if (kitAnime_id != 1)
+					if (kitAnime_id != Map.KITANIME_PAN)
 					{
-						if (kitAnime_id == 4)
+						if (kitAnime_id == Map.KITANIME_PACK)
 						{
 							if (mode != 3)
 							{
@@ -162,29 +159,29 @@ namespace game
 								// changed.
 								for (int i = map.kitanime_task.Size() - 1; i >= 0; i--)
 								{
-									int[] array = (int[])map.kitanime_task.ElementAt(i);
-									if (array[0] == 4)
+									int[] task = (int[])map.kitanime_task.ElementAt(i);
+									if (task[Map.KITANI_TASK_ID] == Map.KITANIME_PACK)
 									{
-										if (array[1] == num)
+										if (task[Map.KITANI_TASK_INDEX] == nearestIndex)
 										{
 											if (mode == 0)
 											{
 												// Counter stays within 0 to 3: mode 0 adds one up to
 												// 3, mode 1 subtracts one down to 0, and mode 2
 												// resets it.
-												array[4] = AppData.ClampMax(array[4] + 1, 3);
+												task[Map.KITANI_TASK_PACKNUM] = AppData.ClampMax(task[Map.KITANI_TASK_PACKNUM] + 1, 3);
 											}
 											else if (mode == 1)
 											{
-												array[4] = AppData.ClampMin(array[4] - 1, 0);
+												task[Map.KITANI_TASK_PACKNUM] = AppData.ClampMin(task[Map.KITANI_TASK_PACKNUM] - 1, 0);
 											}
 											else if (mode == 2)
 											{
-												array[4] = 0;
+												task[Map.KITANI_TASK_PACKNUM] = 0;
 											}
 											else if (mode == -1)
 											{
-												map.kitanime_task.RemoveElement(array);
+												map.kitanime_task.RemoveElement(task);
 											}
 											break;
 										}
@@ -195,10 +192,10 @@ namespace game
 							{
 								for (int i = map.kitanime_task.Size() - 1; i >= 0; i--)
 								{
-									int[] array2 = (int[])map.kitanime_task.ElementAt(i);
-									if (array2[0] == 4)
+									int[] task = (int[])map.kitanime_task.ElementAt(i);
+									if (task[Map.KITANI_TASK_ID] == Map.KITANIME_PACK)
 									{
-										if (array2[1] == num)
+										if (task[Map.KITANI_TASK_INDEX] == nearestIndex)
 										{
 											// Removes every task for this station before adding a
 											// fresh one, so the station ends up with exactly one
@@ -210,9 +207,9 @@ namespace game
 								}
 								map.kitanime_task.AddElement(new int[]
 								{
-									4,
-									num,
-									((JInteger)map.kitanime_address[4].ElementAt(num)).IntValue(),
+									Map.KITANIME_PACK,
+									nearestIndex,
+									((JInteger)map.kitanime_address[Map.KITANIME_PACK].ElementAt(nearestIndex)).IntValue(),
 									0,
 									0
 								});
@@ -223,20 +220,20 @@ namespace game
 					{
 						for (int j = 0; j < map.kitanime_task.Size(); j++)
 						{
-							int[] array3 = (int[])map.kitanime_task.ElementAt(j);
-							if (array3[0] == 1)
+							int[] task = (int[])map.kitanime_task.ElementAt(j);
+							if (task[Map.KITANI_TASK_ID] == Map.KITANIME_PAN)
 							{
-								if (array3[1] == num)
+								if (task[Map.KITANI_TASK_INDEX] == nearestIndex)
 								{
 									if (mode == 0)
 									{
-										array3[3] = 0;
+										task[Map.KITANI_TASK_TIME] = 0;
 									}
 									else if (mode == 1)
 									{
 										// Each mode-1 call adds 333 to the timer, and mode 0
 										// resets it to zero.
-										array3[3] += 333;
+										task[Map.KITANI_TASK_TIME] += 333;
 									}
 									break;
 								}
@@ -261,26 +258,25 @@ namespace game
 		}
 		public void ChangeNextState()
 		{
-			int next_state = this.GetNextState(this.state, this.business_form);
-			this.ChangeState(next_state);
+			this.ChangeState(this.GetNextState(this.state, this.business_form));
 		}
 		/// <summary>
 		/// If the current state is not in the table, the search falls back to index 0 and returns
-		/// the second entry. The current state must not be the last entry, or index num + 1 is out
-		/// of range.
+		/// the second entry. The current state must not be the last entry, or index stateIndex + 1 is
+		/// out of range.
 		/// </summary>
 		private int GetNextState(int now_state, int in_business_form)
 		{
-			int num = 0;
+			int stateIndex = 0;
 			for (int i = 0; i < Human.BUSINESS_FORM_STATE[in_business_form].Length; i++)
 			{
 				if (now_state == Human.BUSINESS_FORM_STATE[in_business_form][i])
 				{
-					num = i;
+					stateIndex = i;
 					break;
 				}
 			}
-			return Human.BUSINESS_FORM_STATE[in_business_form][num + 1];
+			return Human.BUSINESS_FORM_STATE[in_business_form][stateIndex + 1];
 		}
 	}
 }
