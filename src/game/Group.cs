@@ -137,7 +137,7 @@ public class Group {
 		StreamUtil.WriteFloat(os, leader_speedRate);
 		// pos_v is saved as an int count, while the other counts use shorts; Deserialize reads
 		// them with the same widths.
-		StreamUtil.WriteInt(os, (int)pos_v.Length);
+		StreamUtil.WriteInt(os, pos_v.Length);
 		for (int i = 0; i < pos_v.Length; i++) {
 			StreamUtil.WriteVector3D(os, pos_v[i]);
 		}
@@ -148,8 +148,7 @@ public class Group {
 	//============================================================
 	public void Deserialize(InputStream stream) {
 		leader_id = StreamUtil.ReadShort(stream);
-		int num1 = StreamUtil.ReadShort(stream);
-		this.sub_id = new int[num1];
+		this.sub_id = new int[StreamUtil.ReadShort(stream)];
 		for (int i = 0; i < this.sub_id.Length; i++) {
 			this.sub_id[i] = StreamUtil.ReadShort(stream);
 		}
@@ -159,7 +158,7 @@ public class Group {
 
 		// When this save flag is 1, floats and vectors are read with the older decoder; the
 		// setting applies to the whole record.
-		if (apdat_.save_.ints[16] == 1) {
+		if (apdat_.save_.ints[main.AppData.SAVEI_RESTORE_OLD_LOAD] == 1) {
 			this.leader_speedRate = StreamUtil.ReadFloat_iOS_OLD(stream);
 		}
 		else {
@@ -168,11 +167,10 @@ public class Group {
 
 		// Every stored position is read, even when the data goes unused, so the stream stays
 		// aligned for whatever is read next.
-		int num2 = StreamUtil.ReadInt(stream);                                       // 必ず全て読む
-		this.pos_v = new Vector3D[num2];
+		this.pos_v = new Vector3D[StreamUtil.ReadInt(stream)];                       // 必ず全て読む
 		for (int i = 0; i < this.pos_v.Length; i++) {
 			this.pos_v[i] = new Vector3D();
-			if (apdat_.save_.ints[16] == 1) {
+			if (apdat_.save_.ints[main.AppData.SAVEI_RESTORE_OLD_LOAD] == 1) {
 				this.pos_v[i] = StreamUtil.ReadVector3D_iOS_OLD(stream);
 			}
 			else {
