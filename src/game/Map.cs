@@ -249,8 +249,7 @@ namespace game {
 			// Selects the layout file for the store's current extension level.
 			int extend_num = p_data.now_store[ nowStoreIndex ].extend_num;
 
-			byte[] source2 = kairo.unity.io.RecordStore.ReadRecord( 1, 4);
-			kairo.unity.util.JarInflater jarInflater = new kairo.unity.util.JarInflater( source2);
+			kairo.unity.util.JarInflater jarInflater = new kairo.unity.util.JarInflater( kairo.unity.io.RecordStore.ReadRecord( main.AppData.RS_RESOURCE, main.AppData.RSRES_MAP));
 			byte[] data_bytes = jarInflater.GetData( ( p_data.now_store[ nowStoreIndex ].init_fileName[ extend_num ]) + ".gmap" );				
 
 			Init (java.lang.JString.New(data_bytes), p_data.now_store[ nowStoreIndex ]);
@@ -323,7 +322,7 @@ namespace game {
 			autoDoor_state = AUTODOOR_STATE_OPEN;
 
 			// One route cache list per CR_ index, 0 to 9; the array size equals CR_END.
-			chasheRoute = new java.util.Vector[10];
+			chasheRoute = new java.util.Vector[CR_END];
 			for(int i=0;i<chasheRoute.Length;i++){
 				chasheRoute[i] = new java.util.Vector();
 			}
@@ -390,7 +389,7 @@ namespace game {
 
 			for (i = 0; i < humans.Size(); i++) {
 				human = (Human)humans.ElementAt( i);
-				if (kairo.unity.util.BitUtil.Check( human.flag_, 32)) {
+				if (kairo.unity.util.BitUtil.Check( human.flag_, Human.FLG_INSTORE)) {
 					flag_ = kairo.unity.util.BitUtil.On( flag_, FLG_CUSTOMER_INSTORE);
 					break;
 				}
@@ -407,14 +406,14 @@ namespace game {
 				java.util.Vector human_v = apdat_.hm.GetClerks_s( nowStoreIndex);
 
 				for (i = 0; i < human_v.Size(); i++) {
-					Human human2 = (Human)human_v.ElementAt( i);
+					Human clerk = (Human)human_v.ElementAt( i);
 
-					if (human2.job_info == 1) {
+					if (clerk.job_info == 1) {
 						CLERK_NUM++;
 					}
 
-					if (human2.state != 33) { //帰宅済みではない人限定。
-						bool success = human2.Proc_returnWork( CLERK_NUM);
+					if (clerk.state != Human.STATE_REST_C_RETURN) { //帰宅済みではない人限定。
+						bool success = clerk.Proc_returnWork( CLERK_NUM);
 
 						if (!success) {
 							is_return = false;
@@ -450,14 +449,14 @@ namespace game {
 					java.util.Vector human_v = apdat_.hm.GetClerks_s( nowStoreIndex);
 
 					for (i = 0; i < human_v.Size(); i++) {
-						Human human2 = (Human)human_v.ElementAt( i);
+						Human clerk = (Human)human_v.ElementAt( i);
 
-						if (human2.job_info == 1) {
+						if (clerk.job_info == 1) {
 							CLERK_NUM++;
 						}
 
-						if (human2.state != 34) { //勤務済みではない人限定。
-							bool success = human2.Proc_goingWork( CLERK_NUM);
+						if (clerk.state != Human.STATE_REST_C_GOINGWORK) { //勤務済みではない人限定。
+							bool success = clerk.Proc_goingWork( CLERK_NUM);
 
 							if (!success) {
 								is_return = false;
@@ -519,20 +518,20 @@ namespace game {
 						// nearest p2.
 						player_human.moveNode_p1 = (MoveNode)node.ElementAt( paramInt);
 						player_human.moveNode_p2 = (MoveNode)node.ElementAt( 1 - paramInt);
-						player_human.AddCommandChangeState( 9);
+						player_human.AddCommandChangeState( Human.STATE_REST_RETURN);
 
 						// Speech-bubble delay is 10 to 29. Each shown bubble draws a new delay for
 						// the next member.
 						int r = GameUtil.Random( 20) + 10;
-						if (GameUtil.Random( 2000) < Human.ef_fukiRate[ 7]) {
-							player_human.Proc_registFukidashi( r, 7, GameUtil.Random( Human.ef_fukiMessage[ 7].Length));
+						if (GameUtil.Random( Human.EF_FUKIRATE_MAX) < Human.ef_fukiRate[ Human.HFMEM_SOUT_PS_TIMEOVER]) {
+							player_human.Proc_registFukidashi( r, Human.HFMEM_SOUT_PS_TIMEOVER, GameUtil.Random( Human.ef_fukiMessage[ Human.HFMEM_SOUT_PS_TIMEOVER].Length));
 							r = GameUtil.Random( 20) + 10;
 						}
 
 						if(player_human.group != null){
 					 	 for(int j=0;j<player_human.group.sub.Length;j++){
-							if (GameUtil.Random( 2000) < Human.ef_fukiRate[ 7]) {
-								player_human.group.sub[j].Proc_registFukidashi( r, 7, GameUtil.Random( Human.ef_fukiMessage[ 7].Length));
+							if (GameUtil.Random( Human.EF_FUKIRATE_MAX) < Human.ef_fukiRate[ Human.HFMEM_SOUT_PS_TIMEOVER]) {
+								player_human.group.sub[j].Proc_registFukidashi( r, Human.HFMEM_SOUT_PS_TIMEOVER, GameUtil.Random( Human.ef_fukiMessage[ Human.HFMEM_SOUT_PS_TIMEOVER].Length));
 								r = GameUtil.Random( 20) + 10;
 							}
 					 	 }
@@ -571,7 +570,7 @@ namespace game {
 					Human human = (Human)humans.ElementAt( i);
 					// Only humans with job 0, not in state 999 and with flag bit 2 can trigger the
 					// door.
-					if (human.job != 0 || human.state == 999) { continue;}
+					if (human.job != 0 || human.state == Human.STATE_PASSERBY) { continue;}
 					if (!kairo.unity.util.BitUtil.Check( human.flag_, 2)) { continue;}
 
 					posDis = java.lang.JMath.Abs( autoDoor_screenPos[0] - human.screen_pos[0]) + java.lang.JMath.Abs( autoDoor_screenPos[1] - human.screen_pos[1]);
@@ -622,14 +621,14 @@ namespace game {
 				for (int l = 0; l < MAP_HEIGHT; l++) {//書く段の左端から右端上下左右方向から書く。
 					for (int m = 0; m < MAP_WIDTH; m++) {
 						mapchips_[ l][ m] = new MapChip();
-						int paramn = java.lang.JInteger.ParseInt( dt[m + (l * MAP_WIDTH)]);
+						int modelId = java.lang.JInteger.ParseInt( dt[m + (l * MAP_WIDTH)]);
 
-						if (paramn == -1) {
+						if (modelId == -1) {
 							mapchips_[ l][ m].SetModelId( -1);
 							continue;
 						}
 
-						mapchips_[ l][ m].SetModelId( paramn);
+						mapchips_[ l][ m].SetModelId( modelId);
 					}
 				}
 
@@ -650,12 +649,12 @@ namespace game {
 					//エッジを構成するノードの追加。
 					m = java.lang.JInteger.ParseInt( dt[ r++]);
 					for (int n = 0; n < m; n++) {
-						int l1 = java.lang.JInteger.ParseInt( dt[ r++]);
-						int i1 = java.lang.JInteger.ParseInt( dt[ r++]);
-						move_node[ l].edges_to.AddElement( move_node[ l1]);
+						int toIndex = java.lang.JInteger.ParseInt( dt[ r++]);
+						int lineAttr = java.lang.JInteger.ParseInt( dt[ r++]);
+						move_node[ l].edges_to.AddElement( move_node[ toIndex]);
 						// param[1] holds the cost; it stays 0 until the distance pass below fills
 						// it.
-						move_node[ l].edges_toParam.AddElement( new int[]{ i1, 0});//移動属性、移動コスト。
+						move_node[ l].edges_toParam.AddElement( new int[]{ lineAttr, 0});//移動属性、移動コスト。
 					}
 
 					move_node[ l].option = java.lang.JInteger.ParseInt( dt[ r++]);
@@ -673,17 +672,17 @@ namespace game {
 					}
 					setmath_node[ l].index = l;
 
-					int l1 = java.lang.JInteger.ParseInt( dt[ r++]);//１つある机ノード。
-					setmath_node[ l].table_node = move_node[ l1];
-					move_node[ l1].belong_setMath = setmath_node[ l];
+					int tableIndex = java.lang.JInteger.ParseInt( dt[ r++]);//１つある机ノード。
+					setmath_node[ l].table_node = move_node[ tableIndex];
+					move_node[ tableIndex].belong_setMath = setmath_node[ l];
 
-					int l2 = java.lang.JInteger.ParseInt( dt[ r++]);//机に接するノードの数
-					setmath_node[ l].toTable_node = new MoveNode[ l2];//椅子数
-					for (int m = 0; m < l2; m++) {
-						int l3 = java.lang.JInteger.ParseInt( dt[ r++]);//椅子ノードのID
-						setmath_node[ l].toTable_node[m] = move_node[ l3];
+					int chairNum = java.lang.JInteger.ParseInt( dt[ r++]);//机に接するノードの数
+					setmath_node[ l].toTable_node = new MoveNode[ chairNum];//椅子数
+					for (int m = 0; m < chairNum; m++) {
+						int chairIndex = java.lang.JInteger.ParseInt( dt[ r++]);//椅子ノードのID
+						setmath_node[ l].toTable_node[m] = move_node[ chairIndex];
 
-						move_node[ l3].belong_setMath = setmath_node[ l];
+						move_node[ chairIndex].belong_setMath = setmath_node[ l];
 					}
 				}
 
@@ -691,9 +690,9 @@ namespace game {
 				for (int l = 0; l < move_node.Length; l++) {
 					move_node[ l].ln_older = java.lang.JInteger.ParseInt( dt[ r++]);
 
-					int l1 = java.lang.JInteger.ParseInt( dt[ r++]);
-					if (l1 != -1) {
-						move_node[ l].ln_pair = move_node[ l1];
+					int pairIndex = java.lang.JInteger.ParseInt( dt[ r++]);
+					if (pairIndex != -1) {
+						move_node[ l].ln_pair = move_node[ pairIndex];
 					}
 				}
 
@@ -707,21 +706,21 @@ namespace game {
 
 				for (int r1 = 0; r1 < move_node.Length; r1++) {
 					for (int o = 0; o < move_node[ r1].edges_to.Size(); o++) {
-						MoveNode n2 = (MoveNode)move_node[ r1].edges_to.ElementAt( o);
+						MoveNode toNode = (MoveNode)move_node[ r1].edges_to.ElementAt( o);
 
 						// Edge cost is the node distance plus 1, so even coincident nodes cost at
 						// least 1.
-						int n1 = MoveNode.GetMoveNodeDis( move_node[ r1], n2) + 1;
+						int cost = MoveNode.GetMoveNodeDis( move_node[ r1], toNode) + 1;
 						int[] param = (int[])move_node[ r1].edges_toParam.ElementAt( o);
 
 						//廊下移動は近いので廊下を歩くキャラの移動を少し遅くして試運転中。
 						if (kairo.unity.util.BitUtil.Check( param[ 0], MoveNode.LINE_RETURN_ONLY)) {
 							// Return-only edges are made 10% cheaper, e.g. 50 becomes 45, in
 							// integer arithmetic.
-							n1 = n1 * 9 / 10;
+							cost = cost * 9 / 10;
 						}
 
-						param[ 1 ] = n1;
+						param[ 1 ] = cost;
 					}
 				}
 				 
@@ -824,8 +823,7 @@ namespace game {
 
 
 					//オブジェクトの場合は画像のオフセットを保持する。
-					kairo.unity.ui.Seb parentSeb = cm.GetSeb();
-					int[] spr = parentSeb.GetSprite( 0, 0);
+					int[] spr = cm.GetSeb().GetSprite( 0, 0);
 					// Object chips keep an image-height offset from the sprite height plus 20,
 					// with a minimum of BASE_IMG_W (60).
 					int imgH = spr[ 5] + 20; 
@@ -877,8 +875,7 @@ namespace game {
 
 			// The search is seeded from the neighbours of the first PROPERTY_DISH_GET node at cost
 			// 0. That node itself is not in the set, and its edges are not filtered by LINE_MOVE.
-			java.util.Vector clerk_move_node = this.GetMoveNodeFromProperty(MoveNode.PROPERTY_DISH_GET, false);
-			MoveNode start = (MoveNode)clerk_move_node.ElementAt(0);
+			MoveNode start = (MoveNode)this.GetMoveNodeFromProperty(MoveNode.PROPERTY_DISH_GET, false).ElementAt(0);
 			int[] plist;
 
 			for (int i = 0; i < start.edges_to.Size(); i++) {
@@ -1009,8 +1006,7 @@ namespace game {
 
 
 			for (int index = 0; index < setmath_node.Length; index++) {
-				SetMath n = setmath_node[ index];
-				n.Draw_offscreen(g);
+				setmath_node[ index].Draw_offscreen(g);
 			}
 		}
 
@@ -1021,7 +1017,7 @@ namespace game {
 			data.Store nowStore = p_data.now_store[nowStoreIndex];
 			if (nowStore == null) { return ;}
 
-			bool flag1 = false;
+			bool inDrawRect = false;
 			data.ChipModel cm = null;
 			data.ChipModel gmCm = null;
 			bool fDark;
@@ -1050,7 +1046,7 @@ namespace game {
 						//地面型のオブジェクトは判定しない。
 						if (!cm.Check( 2) && gmCm == null) { continue;}
 
-						flag1 = false;
+						inDrawRect = false;
 
 						//スクリーングローバル座標から、カメラ描画用座標へ変換する。
 						Camera.ConvertAddressToScreen(nowStoreIndex, w, h, screen_pos);
@@ -1064,42 +1060,42 @@ namespace game {
 						if (draw_rect[ 0 ] != 0) {
 							if (game.GameUtil.ChRectHitRect( camera_pos[ 0], camera_pos[ 1], BASE_IMG_W, BASE_IMG_H,
 																		 form.GameForm.VIEW_X, form.GameForm.VIEW_Y, form.GameForm.VIEW_W, draw_rect[ 0], false)) {
-								flag1 = true;
+								inDrawRect = true;
 							}
 						}
 
-						if ((draw_rect[ 1] != 0) && (!flag1)) {
+						if ((draw_rect[ 1] != 0) && (!inDrawRect)) {
 							if (game.GameUtil.ChRectHitRect( camera_pos[ 0], camera_pos[ 1], BASE_IMG_W, BASE_IMG_H,
 																		 form.GameForm.VIEW_W - draw_rect[ 1], form.GameForm.VIEW_Y, draw_rect[ 1], form.GameForm.VIEW_H, false)) {
-								flag1 = true;
+								inDrawRect = true;
 							}
 							if (game.GameUtil.ChRectHitRect( camera_pos[ 0], camera_pos[ 1], BASE_IMG_W, BASE_IMG_H,
 																		 form.GameForm.VIEW_X, form.GameForm.VIEW_Y, draw_rect[ 3], form.GameForm.VIEW_H, false)) {
-								flag1 = true;
+								inDrawRect = true;
 							}
 						}
 
-						if ((draw_rect[ 2] != 0) && (!flag1)) {
+						if ((draw_rect[ 2] != 0) && (!inDrawRect)) {
 							if (game.GameUtil.ChRectHitRect( camera_pos[ 0], camera_pos[ 1], BASE_IMG_W, BASE_IMG_H,
 																		 form.GameForm.VIEW_X, (form.GameForm.VIEW_Y + form.GameForm.VIEW_H) - draw_rect[ 2], form.GameForm.VIEW_W, draw_rect[ 2], false)) {
-								flag1 = true;
+								inDrawRect = true;
 							}
 						}
 
-						if ((draw_rect[ 3] != 0) && (!flag1)) {
+						if ((draw_rect[ 3] != 0) && (!inDrawRect)) {
 							if (game.GameUtil.ChRectHitRect( camera_pos[ 0], camera_pos[ 1], BASE_IMG_W, BASE_IMG_H,
 																		 form.GameForm.VIEW_X , form.GameForm.VIEW_Y, draw_rect[ 3], form.GameForm.VIEW_H, false)) {
-								flag1 = true;
+								inDrawRect = true;
 							}
 						}
 
-						if (flag1) {
+						if (inDrawRect) {
 							if (cm.Check( 2)) {
 								fDark = apdat_.frmGame_.ChMapChipDark( cm, cdarkSky, darkStore, fShutter);
-								apdat_.InsertGameObject( 3, (cm.id_) + (cm.root_ * 100), (int)camera_pos[ 1], cm.GetImgId(nowStore, seasonNum),cm.seb_, 0, camera_pos[ 0], camera_pos[ 1], fDark, 0);
+								apdat_.InsertGameObject( 3, (cm.id_) + (cm.root_ * 100), camera_pos[ 1], cm.GetImgId(nowStore, seasonNum),cm.seb_, 0, camera_pos[ 0], camera_pos[ 1], fDark, 0);
 							} else {
 								fDark = apdat_.frmGame_.ChMapChipDark( gmCm, cdarkSky, darkStore, fShutter);
-								apdat_.InsertGameObject( 3,(gmCm.id_) + (gmCm.root_ * 100), (int)camera_pos[ 1], gmCm.GetImgId(nowStore,seasonNum),gmCm.seb_, 0, camera_pos[ 0], camera_pos[ 1], fDark, 0);
+								apdat_.InsertGameObject( 3,(gmCm.id_) + (gmCm.root_ * 100), camera_pos[ 1], gmCm.GetImgId(nowStore,seasonNum),gmCm.seb_, 0, camera_pos[ 0], camera_pos[ 1], fDark, 0);
 							}
 						}
 					}
@@ -1108,8 +1104,7 @@ namespace game {
 
 
 			for (int index = 0; index < setmath_node.Length; index++) {
-				SetMath n = setmath_node[ index];
-				n.Draw_offscreen2(g, draw_rect);
+				setmath_node[ index].Draw_offscreen2(g, draw_rect);
 			}
 		}
 
@@ -1184,12 +1179,10 @@ namespace game {
 
 					fDark = apdat_.frmGame_.ChMapChipDark( modelChip, cdarkSky, darkStore, fShutter);
 
-					int templ4 = offscreen ? camera_pos[ 1] : camera_pos_staticRender[ 1];
-
-					int templ3 = templ4 + depthOffset;
+					int chipDepth = (offscreen ? camera_pos[ 1] : camera_pos_staticRender[ 1]) + depthOffset;
 
 					if (offscreen) {
-						apdat_.InsertGameObject( 3, (modelChip.id_) + (modelChip.root_ * 100), templ3, modelChip.GetImgId(nowStore, seasonNum),modelChip.seb_, 0, camera_pos[ 0], camera_pos[ 1], fDark, 0);
+						apdat_.InsertGameObject( 3, (modelChip.id_) + (modelChip.root_ * 100), chipDepth, modelChip.GetImgId(nowStore, seasonNum),modelChip.seb_, 0, camera_pos[ 0], camera_pos[ 1], fDark, 0);
 					}
 					
 					// Chips with no flags are drawn only in the offscreen pass; the flagged extras
@@ -1200,8 +1193,8 @@ namespace game {
 
 					if (kairo.unity.util.BitUtil.Check( modelChip.flag_, 4)) {
 						//レジ表示。
-						int tempn = 0;
-						int tempn1 = 0;
+						int iconDepth = 0;
+						int usedSlots = 0;
 						bool flg_hit = false;
 						java.util.Vector dishs = apdat_.hm.GetDishs( nowStoreIndex);
 						for (int j = 0; j < dishs.Size(); j++) {
@@ -1212,27 +1205,27 @@ namespace game {
 							if (tsk[1] == 5) {
 								int menu_index = tsk[0] % 3;
 
-								if (kairo.unity.util.BitUtil.Check( tempn1, 1 << menu_index)) {
+								if (kairo.unity.util.BitUtil.Check( usedSlots, 1 << menu_index)) {
 									menu_index = (menu_index + 1) % 3;
 								} else {
 									flg_hit = true;
 								}
 
-								if (!flg_hit && kairo.unity.util.BitUtil.Check( tempn1, 1 << menu_index)) {
+								if (!flg_hit && kairo.unity.util.BitUtil.Check( usedSlots, 1 << menu_index)) {
 									menu_index = (menu_index + 1) % 3;
 								} else {
 									flg_hit = true;
 								}
 
-								if (!flg_hit && kairo.unity.util.BitUtil.Check( tempn1, 1 << menu_index)) {
+								if (!flg_hit && kairo.unity.util.BitUtil.Check( usedSlots, 1 << menu_index)) {
 									break;
 								}
 
 								flg_hit = true;
-								tempn1 = kairo.unity.util.BitUtil.On( tempn1, 1 << menu_index);
-								tempn = (camera_pos_staticRender[ 1 ] + depthOffset + 4) - (menu_index * 1);
+								usedSlots = kairo.unity.util.BitUtil.On( usedSlots, 1 << menu_index);
+								iconDepth = (camera_pos_staticRender[ 1 ] + depthOffset + 4) - (menu_index * 1);
 
-								apdat_.InsertGameObject(10, apdat_.menu_[tsk[3]].icon_, tempn, 1, 1, 0, camera_pos[ 0 ] + 5 + 4 + (8 * menu_index), (camera_pos[ 1 ] - 4) + 8 - (4 * menu_index), fDark);
+								apdat_.InsertGameObject(10, apdat_.menu_[tsk[3]].icon_, iconDepth, 1, 1, 0, camera_pos[ 0 ] + 5 + 4 + (8 * menu_index), (camera_pos[ 1 ] - 4) + 8 - (4 * menu_index), fDark);
 							}
 						}
 					} else if (kairo.unity.util.BitUtil.Check( modelChip.flag_, 8)) {
@@ -1241,10 +1234,10 @@ namespace game {
 						} else {
 							// Door panel offsets are interpolated between the open and closed
 							// parameters from autoDoor_cnt (0 to 6).
-							int r2 = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[0][0], AUTODOOR_PARAM[1][0], true);
-							int r3 = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[0][1], AUTODOOR_PARAM[1][1], true);
+							int doorOffX = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[0][0], AUTODOOR_PARAM[1][0], true);
+							int doorOffY = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[0][1], AUTODOOR_PARAM[1][1], true);
 
-							apdat_.InsertGameObject( 5, 0, (camera_pos_staticRender[ 1 ] + depthOffset) - 1, 0, 19, 0, camera_pos[ 0] + r2, camera_pos[ 1] - r3, true, 0);
+							apdat_.InsertGameObject( 5, 0, (camera_pos_staticRender[ 1 ] + depthOffset) - 1, 0, 19, 0, camera_pos[ 0] + doorOffX, camera_pos[ 1] - doorOffY, true, 0);
 						}
 						
 						apdat_.InsertGameObject( 3, (modelChip.id_) + (modelChip.root_ * 100), (camera_pos_staticRender[ 1 ] + depthOffset) + 14, modelChip.GetImgId(nowStore, seasonNum),modelChip.seb_, 1, camera_pos[ 0], camera_pos[ 1], fDark, 0);
@@ -1252,10 +1245,10 @@ namespace game {
 						if (kairo.unity.util.BitUtil.Check( flag_, FLG_SHUTTER)) {
 							apdat_.InsertGameObject( 5, 0, (camera_pos_staticRender[ 1 ] + depthOffset) - 1, 0, 20, 1, camera_pos[ 0 ] + AUTODOOR_PARAM[3][0], camera_pos[ 1 ] - AUTODOOR_PARAM[3][1], true, 0);
 						} else {
-							int r2 = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[2][0], AUTODOOR_PARAM[3][0], true);
-							int r3 = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[2][1], AUTODOOR_PARAM[3][1], true);
+							int doorOffX = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[2][0], AUTODOOR_PARAM[3][0], true);
+							int doorOffY = GameUtil.RateConvert( autoDoor_cnt, 0, AUTODOOR_TIME, AUTODOOR_PARAM[2][1], AUTODOOR_PARAM[3][1], true);
 
-							apdat_.InsertGameObject( 5, 0, (camera_pos_staticRender[ 1 ] + depthOffset) - 1, 0, 19, 0, camera_pos[ 0] + r2, camera_pos[ 1] - r3, true, 0);
+							apdat_.InsertGameObject( 5, 0, (camera_pos_staticRender[ 1 ] + depthOffset) - 1, 0, 19, 0, camera_pos[ 0] + doorOffX, camera_pos[ 1] - doorOffY, true, 0);
 						}
 				
 						apdat_.InsertGameObject( 3, (modelChip.id_) + (modelChip.root_ * 100), (camera_pos_staticRender[ 1 ] + depthOffset) + 6, modelChip.GetImgId(nowStore, seasonNum),modelChip.seb_, 1, camera_pos[ 0], camera_pos[ 1], fDark, 0);
@@ -1271,65 +1264,65 @@ namespace game {
 
 					if (kairo.unity.util.BitUtil.Check( modelChip.flag_, 128)) {
 						//キッチン調理。
-						for (int paramInt2 = 0; paramInt2 < kitanime_task.Size(); paramInt2++) {
-							int[] task = (int[])kitanime_task.ElementAt( paramInt2);
+						for (int j = 0; j < kitanime_task.Size(); j++) {
+							int[] task = (int[])kitanime_task.ElementAt( j);
 							if (task[KITANI_TASK_ID] != KITANIME_FLYPAN) { continue;}
 							// Flat cell address, row-major: h * width + w. It must match the
 							// address written into the task when it was created, or the pan frame
 							// is never drawn.
 							if (task[KITANI_TASK_ADDRESS] != (h * horizDispNum) + w) { continue;}
 
-							Vector3D aa = (Vector3D)kitanime_pos[KITANIME_FLYPAN].ElementAt( task[KITANI_TASK_INDEX]);
-							Camera.ConvertGlobalToCamera( aa, camera_pos);
-							Camera.ConvertGlobalToCamera_staticRender( aa, camera_pos_staticRender);
-							int arg4 = camera_pos_staticRender[ 1 ] - 2;
+							Vector3D animePos = (Vector3D)kitanime_pos[KITANIME_FLYPAN].ElementAt( task[KITANI_TASK_INDEX]);
+							Camera.ConvertGlobalToCamera( animePos, camera_pos);
+							Camera.ConvertGlobalToCamera_staticRender( animePos, camera_pos_staticRender);
+							int taskDepth = camera_pos_staticRender[ 1 ] - 2;
 							camera_pos[ 0] = camera_pos[ 0] + kitanime_ospos[KITANIME_FLYPAN][0];
 							camera_pos[ 1] = camera_pos[ 1] - kitanime_ospos[KITANIME_FLYPAN][1];
 
-							apdat_.InsertGameObject( 11, 0, arg4, 57, 44, 0, camera_pos[ 0] + Human.KITCHEN_FRYPAN[0], camera_pos[ 1] + Human.KITCHEN_FRYPAN[1], fDark, 0);
+							apdat_.InsertGameObject( 11, 0, taskDepth, 57, 44, 0, camera_pos[ 0] + Human.KITCHEN_FRYPAN[0], camera_pos[ 1] + Human.KITCHEN_FRYPAN[1], fDark, 0);
 						}
 					}
 					
 					if (kairo.unity.util.BitUtil.Check( modelChip.flag_, 256)) {
 						//調理(水アニメ)。
-						for (int paramInt2 = 0; paramInt2 < kitanime_task.Size(); paramInt2++) {
-							int[] task = (int[])kitanime_task.ElementAt( paramInt2);
+						for (int j = 0; j < kitanime_task.Size(); j++) {
+							int[] task = (int[])kitanime_task.ElementAt( j);
 							if (task[KITANI_TASK_ID] != KITANIME_PAN) { continue;}
 							if (task[KITANI_TASK_ADDRESS] != (h * horizDispNum) + w) { continue;}
 
-							Vector3D aa = (Vector3D)kitanime_pos[KITANIME_PAN].ElementAt( task[KITANI_TASK_INDEX]);
-							Camera.ConvertGlobalToCamera( aa, camera_pos);
-							Camera.ConvertGlobalToCamera_staticRender( aa, camera_pos_staticRender);
-							int arg4 = camera_pos_staticRender[ 1 ] - 9;
+							Vector3D animePos = (Vector3D)kitanime_pos[KITANIME_PAN].ElementAt( task[KITANI_TASK_INDEX]);
+							Camera.ConvertGlobalToCamera( animePos, camera_pos);
+							Camera.ConvertGlobalToCamera_staticRender( animePos, camera_pos_staticRender);
+							int taskDepth = camera_pos_staticRender[ 1 ] - 9;
 
-							int tempr1  = 1;
-							if(task[KITANI_TASK_TIME] >= KITANI_PANOUT_T) { tempr1 = 0;}
+							int panFrame  = 1;
+							if(task[KITANI_TASK_TIME] >= KITANI_PANOUT_T) { panFrame = 0;}
 
 							camera_pos[ 0] = camera_pos[ 0] + kitanime_ospos[KITANIME_PAN][0];
 							camera_pos[ 1] = camera_pos[ 1] - kitanime_ospos[KITANIME_PAN][1];
 
-							apdat_.InsertGameObject( 11, 0, arg4, 58, 45, tempr1, camera_pos[ 0] + Human.KITCHEN_PAN[0], camera_pos[ 1] + Human.KITCHEN_PAN[1], fDark, 0);
+							apdat_.InsertGameObject( 11, 0, taskDepth, 58, 45, panFrame, camera_pos[ 0] + Human.KITCHEN_PAN[0], camera_pos[ 1] + Human.KITCHEN_PAN[1], fDark, 0);
 						}
 					}
 
 					if (kairo.unity.util.BitUtil.Check( modelChip.flag_, 2048)) {
 						//パック詰めアニメ。
-						for (int paramInt2 = 0; paramInt2 < kitanime_task.Size(); paramInt2++) {
-							int[] task = (int[])kitanime_task.ElementAt( paramInt2);
+						for (int j = 0; j < kitanime_task.Size(); j++) {
+							int[] task = (int[])kitanime_task.ElementAt( j);
 							if (task[KITANI_TASK_ID] != KITANIME_PACK) { continue;}
 							if (task[KITANI_TASK_ADDRESS] != (h * horizDispNum) + w) { continue;}
 
-							Vector3D aa = (Vector3D)kitanime_pos[KITANIME_PACK].ElementAt( task[KITANI_TASK_INDEX]);
-							Camera.ConvertGlobalToCamera( aa, camera_pos);
-							Camera.ConvertGlobalToCamera_staticRender( aa, camera_pos_staticRender);
-							int arg4 = camera_pos_staticRender[ 1 ] + 3;
+							Vector3D animePos = (Vector3D)kitanime_pos[KITANIME_PACK].ElementAt( task[KITANI_TASK_INDEX]);
+							Camera.ConvertGlobalToCamera( animePos, camera_pos);
+							Camera.ConvertGlobalToCamera_staticRender( animePos, camera_pos_staticRender);
+							int taskDepth = camera_pos_staticRender[ 1 ] + 3;
 
 							int pm = task[KITANI_TASK_PACKNUM];
 
 							camera_pos[ 0] = camera_pos[ 0] + kitanime_ospos[KITANIME_PACK][0];
 							camera_pos[ 1] = camera_pos[ 1] - kitanime_ospos[KITANIME_PACK][1];
 
-							apdat_.InsertGameObject( 6, 0, arg4, 62, 49, pm, camera_pos[ 0] + Human.KITCHEN_PACK[0], camera_pos[ 1] + Human.KITCHEN_PACK[1], fDark, 0);
+							apdat_.InsertGameObject( 6, 0, taskDepth, 62, 49, pm, camera_pos[ 0] + Human.KITCHEN_PACK[0], camera_pos[ 1] + Human.KITCHEN_PACK[1], fDark, 0);
 						}
 					}
 				}
@@ -1343,9 +1336,9 @@ namespace game {
 						// Uses only the first garnish position, which is the one with the largest
 						// x after the sort in SetKitAnimeData. This throws if the map has no
 						// garnish chip.
-						Vector3D aa = (Vector3D)kitanime_pos[ Map.KITANIME_LAST].ElementAt( 0);
-						Camera.ConvertGlobalToCamera( aa, camera_pos);
-						Camera.ConvertGlobalToCamera_staticRender( aa, camera_pos_staticRender);
+						Vector3D animePos = (Vector3D)kitanime_pos[ Map.KITANIME_LAST].ElementAt( 0);
+						Camera.ConvertGlobalToCamera( animePos, camera_pos);
+						Camera.ConvertGlobalToCamera_staticRender( animePos, camera_pos_staticRender);
 
 						//飾り付け。
 						apdat_.InsertGameObject( 10, apdat_.menu_[task[3]].icon_, camera_pos_staticRender[ 1 ] + 2, 1, 1, 
@@ -1358,8 +1351,7 @@ namespace game {
 		public void Draw_setMath(kairo.unity.ui.Graphics g) {
 			try {
 				for (int i = 0; i < setmath_node.Length; i++) {
-					SetMath sm = setmath_node[ i];
-					sm.Draw( g);
+					setmath_node[ i].Draw( g);
 				}
 			} catch (System.Exception e) {
 				kairo.unity.util.Log.Info( e);
@@ -1410,7 +1402,7 @@ namespace game {
 		/* 指定移動ノードIDから移動ノードを取得する。 */
 		public MoveNode GetObj(int id){
 			for(int i=0;i<move_node.Length;i++){
-				MoveNode mn = (MoveNode)move_node[i];
+				MoveNode mn = move_node[i];
 				if(mn.data[MoveNode.INFO_ID] == id) { return mn; }
 			}
 			return null;
@@ -1537,13 +1529,12 @@ namespace game {
 		}
 
 		public SetMath GetSetMathObj(int setMath_id) {
-			SetMath sm = (SetMath)setmath_node[setMath_id];
-			return sm;
+			return setmath_node[setMath_id];
 		}
 
 		public SetMath GetSetMathFromTableNode(MoveNode table_node) {
 			for(int i=0;i<setmath_node.Length;i++){
-				SetMath sm = (SetMath)setmath_node[i];
+				SetMath sm = setmath_node[i];
 				if(sm.table_node.data[MoveNode.INFO_ID] != table_node.data[MoveNode.INFO_ID]) { continue; }
 				
 				return sm;
@@ -1573,86 +1564,85 @@ namespace game {
 
 		/*カーソルがある場所がテーブルの上にあれば、そのテーブルの番号を返す*/
 		public int ChInSetMath() {
-			int[] arrayOfInt = form.GameForm.c_data;
-			arrayOfInt[ 4 ] = 0;
+			form.GameForm.c_data[ 4 ] = 0;
 
 			// Tries an exact hit first, then a rectangle widened by 2 sub-cells, so that clicks
 			// just outside a table still select it.
-			int i1 = ChInSetMath( 0);
-			if (i1 != -1) {
-				return i1;
+			int tableIndex = ChInSetMath( 0);
+			if (tableIndex != -1) {
+				return tableIndex;
 			}
 
 			// Returns -1 when neither pass hits a table.
-			i1 = ChInSetMath( 2);
-			if (i1 != -1) {
-				return i1;
+			tableIndex = ChInSetMath( 2);
+			if (tableIndex != -1) {
+				return tableIndex;
 			}
 
-			return i1;
+			return tableIndex;
 		}
 
 		private static java.util.Vector hitList = new java.util.Vector();
 
 		private int ChInSetMath(int addLen) {
-			Camera localCamera = apdat_.camera;
+			Camera camera = apdat_.camera;
 			if (hitList.Size() > 0) {
 				hitList.RemoveAllElements();
 			}
 
 			// Cursor position in sub-cell units. A map address counts DIV_NUM units, plus the cell
 			// inside it.
-			int i1 = apdat_.camera.cursor_address[0] * MoveNode.DIV_NUM + localCamera.cursor_cell[0];
-			int i2 = apdat_.camera.cursor_address[1] * MoveNode.DIV_NUM + localCamera.cursor_cell[1];
-			int i3 = 0;
-			int i4 = 0;
+			int cursorX = apdat_.camera.cursor_address[0] * MoveNode.DIV_NUM + camera.cursor_cell[0];
+			int cursorY = apdat_.camera.cursor_address[1] * MoveNode.DIV_NUM + camera.cursor_cell[1];
+			int cursorW = 0;
+			int cursorH = 0;
 
 			for (int i = 0; i < setmath_node.Length; i++) {
-				SetMath localObject = setmath_node[ i];
+				SetMath sm = setmath_node[ i];
 				// Table rectangle in sub-cell units, widened by addLen: half of addLen on each
 				// side.
-				int i5 = localObject.data[2] * MoveNode.DIV_NUM + localObject.data[4] % MoveNode.DIV_NUM - addLen / 2;
-				int i6 = localObject.data[3] * MoveNode.DIV_NUM + localObject.data[4] / MoveNode.DIV_NUM - addLen / 2;
-				int i7 = SetMath.S_MATH[localObject.data[5]][0] * MoveNode.DIV_NUM + addLen;
-				int i8 = SetMath.S_MATH[localObject.data[5]][1] * MoveNode.DIV_NUM + addLen;
+				int rectX = sm.data[2] * MoveNode.DIV_NUM + sm.data[4] % MoveNode.DIV_NUM - addLen / 2;
+				int rectY = sm.data[3] * MoveNode.DIV_NUM + sm.data[4] / MoveNode.DIV_NUM - addLen / 2;
+				int rectW = SetMath.S_MATH[sm.data[5]][0] * MoveNode.DIV_NUM + addLen;
+				int rectH = SetMath.S_MATH[sm.data[5]][1] * MoveNode.DIV_NUM + addLen;
 
 				bool flag = true;
-				if (i1 < i5) {
+				if (cursorX < rectX) {
 					flag = false;
-				} else if (i1 > i5 + i7 - 1) {
+				} else if (cursorX > rectX + rectW - 1) {
 					flag = false;
-				} else if (i2 < i6) {
+				} else if (cursorY < rectY) {
 					flag = false;
-				} else if (i2 > i6 + i8 - 1) {
+				} else if (cursorY > rectY + rectH - 1) {
 					flag = false;
 				}
 
 				if (flag) {
-					// i3 and i4 are always 0 here, so this is the distance from the cursor to the
-					// rectangle centre.
-					float f = (float)java.lang.JMath.Sqrt( (double)((i1 + i3 / 2 - (i5 + i7 / 2)) * (i1 + i3 / 2 - (i5 + i7 / 2)) + (i2 + i4 / 2 - (i6 + i8 / 2)) * (i2 + i4 / 2 - (i6 + i8 / 2))));
-					hitList.AddElement( new float[]{i, f});
+					// cursorW and cursorH are always 0 here, so this is the distance from the
+					// cursor to the rectangle centre.
+					float dis = (float)java.lang.JMath.Sqrt( (double)((cursorX + cursorW / 2 - (rectX + rectW / 2)) * (cursorX + cursorW / 2 - (rectX + rectW / 2)) + (cursorY + cursorH / 2 - (rectY + rectH / 2)) * (cursorY + cursorH / 2 - (rectY + rectH / 2))));
+					hitList.AddElement( new float[]{i, dis});
 				}
 			}
 
 			// Bubble sort by distance, so that overlapping hits resolve to the nearest table.
 			for (int j = 0; j < hitList.Size() - 1; j++) {
 				for (int i9 = hitList.Size() - 1; i9 > j; i9--) {
-					float[] arrayOfFloat1 = (float[])hitList.ElementAt( j);
-					float[] arrayOfFloat2 = (float[])hitList.ElementAt( i9);
+					float[] hit1 = (float[])hitList.ElementAt( j);
+					float[] hit2 = (float[])hitList.ElementAt( i9);
 
-					float f1 = (float)arrayOfFloat1[ 1];
-					float f2 = (float)arrayOfFloat2[ 1];
-					if (f2 < f1) {
-						hitList.SetElementAt( arrayOfFloat2, j);
-						hitList.SetElementAt( arrayOfFloat1, i9);
+					float dis1 = hit1[ 1];
+					float dis2 = hit2[ 1];
+					if (dis2 < dis1) {
+						hitList.SetElementAt( hit2, j);
+						hitList.SetElementAt( hit1, i9);
 					}
 				}
 			}
 
 			if (hitList.Size() > 0) {
-				float[] arrayOfFloat = (float[])hitList.ElementAt( 0);
-				return (int)arrayOfFloat[ 0];
+				float[] nearestHit = (float[])hitList.ElementAt( 0);
+				return (int)nearestHit[ 0];
 			}
 
 			return -1;
@@ -1757,10 +1747,10 @@ namespace game {
 
 			if (add.x_ != 0) {
 				// Example: a 2400-unit run in x with add.x_ = 800 gives 3 queue slots.
-				cnt_x = (int)(((float)p2.x_ - ((float)p1.x_)) / ((float)add.x_));
+				cnt_x = (int)((p2.x_ - p1.x_) / add.x_);
 			}
 			if (add.z_ != 0) {
-				cnt_z = (int)(((float)p2.z_ - ((float)p1.z_)) / ((float)add.z_));
+				cnt_z = (int)((p2.z_ - p1.z_) / add.z_);
 			}
 
 			if (cnt_x < 0) {
@@ -1842,7 +1832,7 @@ namespace game {
 				usableTable_v.AddElement( setmath_node[i]);
 			}
 
-			int i1 = 0;
+			int groupSize = 0;
 			bool flag = false;
 			// Fills up to three candidate ids. Each slot rescans from the queue head, so the same
 			// leader can fill all three slots. Group size is the leader plus subs, and only
@@ -1856,17 +1846,17 @@ namespace game {
 						if (n.id != n.group.leader.id) {
 							continue;
 						}
-						i1 = 1 + n.group.sub.Length;
+						groupSize = 1 + n.group.sub.Length;
 					} else {
-						i1 = 1;
+						groupSize = 1;
 					}
 
 					for (int m = 0; m < usableTable_v.Size(); m++) {
-						SetMath localObject = (SetMath)usableTable_v.ElementAt( m);
+						SetMath sm = (SetMath)usableTable_v.ElementAt( m);
 
 						// A group qualifies if any free table with furniture can seat it. The
 						// table is not reserved here.
-						if (i1 <= localObject.furniture_set.capacity_) {
+						if (groupSize <= sm.furniture_set.capacity_) {
 							chSeatHuman[ j] = n.id;
 							flag = true;
 							break;
@@ -1890,7 +1880,7 @@ namespace game {
 					continue;
 				}
 
-				if (kairo.unity.util.BitUtil.Check( human.flag_, 32)) {
+				if (kairo.unity.util.BitUtil.Check( human.flag_, Human.FLG_INSTORE)) {
 					flag = true;
 					break;
 				}
@@ -1903,8 +1893,8 @@ namespace game {
 		private void SetKitAnimeData() {
 			int sy = mapchips_.Length;
 			int sx = mapchips_[0].Length;
-			kitanime_pos = new java.util.Vector[ 6];
-			kitanime_address = new java.util.Vector[ 6];
+			kitanime_pos = new java.util.Vector[ KITANIME_MAX];
+			kitanime_address = new java.util.Vector[ KITANIME_MAX];
 			kitanime_task = new java.util.Vector();
 			for (int i = 0; i < kitanime_pos.Length; i++) {
 				kitanime_pos[ i] = new java.util.Vector();
@@ -1954,11 +1944,9 @@ namespace game {
 							// time. The water task starts at KITANI_PANOUT_T, so it begins in its
 							// finished (hidden) state.
 							if (iid == KITANIME_FLYPAN) {
-								int apm = kitanime_pos[ iid].IndexOf( kMapPosGlobal);
-								kitanime_task.AddElement( new int[]{ KITANIME_FLYPAN, apm, (y * sx) + x, 0});
+								kitanime_task.AddElement( new int[]{ KITANIME_FLYPAN, kitanime_pos[ iid].IndexOf( kMapPosGlobal), (y * sx) + x, 0});
 							} else if (iid == KITANIME_PAN) {
-								int apm = kitanime_pos[ iid].IndexOf( kMapPosGlobal);
-								kitanime_task.AddElement( new int[]{KITANIME_PAN, apm,  (y * sx) + x, KITANI_PANOUT_T});
+								kitanime_task.AddElement( new int[]{KITANIME_PAN, kitanime_pos[ iid].IndexOf( kMapPosGlobal),  (y * sx) + x, KITANI_PANOUT_T});
 							}
 						}
 					}
@@ -2044,11 +2032,11 @@ namespace game {
 
 			if (route == null) { return null; }
 
-			for (int paramInt1 = 0; paramInt1 < route.Size(); paramInt1++) {
-				int[] arrayOfInt = (int[])route.ElementAt( paramInt1);
+			for (int i = 0; i < route.Size(); i++) {
+				int[] chasheAdr = (int[])route.ElementAt( i);
 
-				if ((arrayOfInt[0] == mn_start.data[MoveNode.INFO_ID]) && (arrayOfInt[(arrayOfInt.Length - 1 )] == mn_end.data[MoveNode.INFO_ID])) {
-					return arrayOfInt;
+				if ((chasheAdr[0] == mn_start.data[MoveNode.INFO_ID]) && (chasheAdr[(chasheAdr.Length - 1 )] == mn_end.data[MoveNode.INFO_ID])) {
+					return chasheAdr;
 				}
 			}
 			return null;
