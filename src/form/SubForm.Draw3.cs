@@ -17,7 +17,7 @@ public partial class SubForm: MyFormBase
         if (type_ == TYPE_MENU_OK)
         {
             string str = string.Empty;
-            int num = 0;
+            int imageIndex = 0;
             int selectMenuIndex = 0;
             apdat_.DrawWindow(g, 222, 140, 0, LT("菜系收集"));
             apdat_.DrawBox(g, 12, 160, 228, 172);
@@ -26,90 +26,90 @@ public partial class SubForm: MyFormBase
             switch (collectOK)
             {
                 case 1:
-                    num = 210;
+                    imageIndex = 210;
                     str = "雅丽江南";                   
                     break;
                 case 2:
-                    num = 212;
+                    imageIndex = 212;
                     str = "麻辣川渝";
                     break;
                 case 3:
-                    num = 214;
+                    imageIndex = 214;
                     str = "鲜嫩岭南";
                     break;
                 case 4:
-                    num = 216;
+                    imageIndex = 216;
                     str = "雍华鲁味";
                     break;
                 case 5:
-                    num = 218;
+                    imageIndex = 218;
                     str = "灵秀潇湘 ";
                     break;
                 case 6:
-                    num = 220;
+                    imageIndex = 220;
                     str = "清秀苏杭";
                     break;
                 case 7:
-                    num = 222;
+                    imageIndex = 222;
                     str = "酸辣云贵";
                     break;
                 case 8:
-                    num = 224;
+                    imageIndex = 224;
                     str = "淡爽八闽 ";
                     break;
                 case 9:
-                    num = 226;
+                    imageIndex = 226;
                     str = "十足京味 ";
                     break;
                 case 10:
-                    num = 228;
+                    imageIndex = 228;
                     str = "本色荆楚";
                     break;
                 case 11:
-                    num = 230;
+                    imageIndex = 230;
                     str = "浓郁徽帮";
                     break;
                 case 12:
-                    num = 232;
+                    imageIndex = 232;
                     str = "古香秦川";
                     break;
                 case 13:
-                    num = 234;
+                    imageIndex = 234;
                     str = "咸辣江西 ";
                     break;
                 case 14:
-                    num = 236;
+                    imageIndex = 236;
                     str = "白山黑水";
                     break;
                 case 15:
-                    num = 238;
+                    imageIndex = 238;
                     str = "醇厚中原 ";
                     break;
                 case 16:
-                    num = 240;
+                    imageIndex = 240;
                     str = "清甜魔都";
                     break;
                 case 17:
-                    num = 242;
+                    imageIndex = 242;
                     str = "浓香西域";
                     break;
                 case 18:
-                    num = 244;
+                    imageIndex = 244;
                     str = "嫩爽广西 ";
                     break;
                 case 19:
-                    num = 246;
+                    imageIndex = 246;
                     str = "津津有味";
                     break;
                 case 20:
-                    num = 248;
+                    imageIndex = 248;
                     str = "咸香三晋";
                     break;
             }
 
             data.Menu menu = apdat_.menu_[selectMenuIndex];
 
-            g.DrawImage(apdat_.resHuman_.img[num], 14f, 101f, 0, 0, 212, 110);
+            g.DrawImage(apdat_.resHuman_.img[imageIndex], 14f, 101f, 0, 0, 212, 110);
             int dy = 1;
             int y3 = 109;
 
@@ -493,8 +493,8 @@ public partial class SubForm: MyFormBase
         }
         else if (type_ == TYPE_GIVE)
         {
-            int num = 0;
-            int i9 = 0;
+            int imageIndex = 0;
+            int menuIndex = 0;
             apdat_.DrawWindow(g, 222, 140, 0, LT("奖励 <0>/<1>", (p_data.subWindow_recipeSelect_ + 1) + "\t" + (apdat_.save_.ints[17] - 2)));
             apdat_.DrawBox(g, 12, 160, 228, 172);
             surface.GameView.AddTouch(g, 1, 185 - (frame_ % 20 / 5), 188, apdat_.resCom_.seb[1], 3, 16);
@@ -503,47 +503,47 @@ public partial class SubForm: MyFormBase
 
             if (p_data.subWindow_recipeSelect_ == 0)
             {
-                num = 250;
-                i9 = 2;
+                imageIndex = 250;
+                menuIndex = 2;
             }
             else if (p_data.subWindow_recipeSelect_ == 1)
             {
-                num = 252;
-                i9 = 7;
+                imageIndex = 252;
+                menuIndex = 7;
             }
             else if (p_data.subWindow_recipeSelect_ == 2)
             {
-                num = 253;
-                i9 = 10;
+                imageIndex = 253;
+                menuIndex = 10;
             }
             else if (p_data.subWindow_recipeSelect_ == 3)
             {
-                num = 254;
-                i9 = 14;
+                imageIndex = 254;
+                menuIndex = 14;
             }
             else if (p_data.subWindow_recipeSelect_ == 4)
             {
-                num = 255;
-                i9 = 15;
+                imageIndex = 255;
+                menuIndex = 15;
             }
             else if (p_data.subWindow_recipeSelect_ == 5)
             {
-                num = 256;
-                i9 = 16;
+                imageIndex = 256;
+                menuIndex = 16;
             }
             else if (p_data.subWindow_recipeSelect_ == 6)
             {
-                num = 257;
-                i9 = 17;
+                imageIndex = 257;
+                menuIndex = 17;
             }
             else if (p_data.subWindow_recipeSelect_ == 7)
             {
-                num = 258;
-                i9 = 19;
+                imageIndex = 258;
+                menuIndex = 19;
             }
 
-            data.Menu menu = apdat_.menu_[i9];
-            g.DrawImage(apdat_.resHuman_.img[num], 12f, 100f, 0, 0, 216, 110);
+            data.Menu menu = apdat_.menu_[menuIndex];
+            g.DrawImage(apdat_.resHuman_.img[imageIndex], 12f, 100f, 0, 0, 216, 110);
             int dy = 1;
 
 
@@ -558,7 +558,7 @@ public partial class SubForm: MyFormBase
         }
         else if (type_ == TYPE_CHINAMAP)
         {
-            int num = 0;
+            int imageIndex = 0;
             apdat_.DrawWindow(g, 222, 205, 0, LT("美食宝图 <0>/<1>", (p_data.subWindow_recipeSelect_ + 1) + "\t" + (apdat_.save_.ints[111] + 1)));
             surface.GameView.AddTouch(g, 1, 185 - (frame_ % 20 / 5), 209, apdat_.resCom_.seb[1], 3, 16);
             surface.GameView.AddTouch(g, 1, 188 + (frame_ % 20 / 5), 209, apdat_.resCom_.seb[1], 0, 18);
@@ -576,11 +576,11 @@ public partial class SubForm: MyFormBase
             }
             if (p_data.subWindow_recipeSelect_ == 0)
             {
-                num = 259;
+                imageIndex = 259;
             }
             else if (p_data.subWindow_recipeSelect_ == 1)
             {
-                num = 260;
+                imageIndex = 260;
                 if (apdat_.save_.ints[118] == 0)
                 {
                     if (view_.GetGameWidth() > 240)
@@ -597,7 +597,7 @@ public partial class SubForm: MyFormBase
             }
             else if (p_data.subWindow_recipeSelect_ == 2)
             {
-                num = 261;
+                imageIndex = 261;
                 if (apdat_.save_.ints[119] == 0)
                 {
                     if (view_.GetGameWidth() > 240)
@@ -614,7 +614,7 @@ public partial class SubForm: MyFormBase
             }
             else if (p_data.subWindow_recipeSelect_ == 3)
             {
-                num = 262;
+                imageIndex = 262;
                 if (apdat_.save_.ints[120] == 0)
                 {
                     if (view_.GetGameWidth() > 240)
@@ -631,7 +631,7 @@ public partial class SubForm: MyFormBase
             }
             else if (p_data.subWindow_recipeSelect_ == 4)
             {
-                num = 263;
+                imageIndex = 263;
                 if (apdat_.save_.ints[121] == 0)
                 {
                     if (view_.GetGameWidth() > 240)
@@ -648,7 +648,7 @@ public partial class SubForm: MyFormBase
             }
             else if (p_data.subWindow_recipeSelect_ == 5)
             {
-                num = 264;
+                imageIndex = 264;
                 if (apdat_.save_.ints[122] == 0)
                 {
                     if (view_.GetGameWidth() > 240)
@@ -665,9 +665,9 @@ public partial class SubForm: MyFormBase
             }
             else if (p_data.subWindow_recipeSelect_ == 6)
             {
-                num = 265;
+                imageIndex = 265;
             }
-            g.DrawImage(apdat_.resHuman_.img[num], 8f, 47f, 0, 0, 224, 205);
+            g.DrawImage(apdat_.resHuman_.img[imageIndex], 8f, 47f, 0, 0, 224, 205);
         }
         else if (type_ == TYPE_RECIPE_DICTIONARY)
         {
@@ -694,98 +694,98 @@ public partial class SubForm: MyFormBase
 
             int dy = 1;
             PushFontSize(g, 10);
-            var i3 = 109;
+            var titleY = 109;
             var message = LT("<0>の作り方", menu.name_);
-            var i5 = 18 + font.StringWidth(message);
-            g.DrawImage(apdat_.resCom_.img[112], 120 - (i5 / 2), i3, (menu.icon_ % 15 * 16), (menu.icon_ / 15 * 16), 16, 16);
+            var titleWidth = 18 + font.StringWidth(message);
+            g.DrawImage(apdat_.resCom_.img[112], 120 - (titleWidth / 2), titleY, (menu.icon_ % 15 * 16), (menu.icon_ / 15 * 16), 16, 16);
             g.SetColor(224);
-            g.DrawString(message, 120 - (i5 / 2) + 16 + 2, i3 + 2 + dy);
+            g.DrawString(message, 120 - (titleWidth / 2) + 16 + 2, titleY + 2 + dy);
             BackFontSize(g);
             if (recipe.new_)
             {
                 if (Jp())
                 {
-                    g.DrawImage(apdat_.resCom_.img[7], 28f, i3 + 3);
+                    g.DrawImage(apdat_.resCom_.img[7], 28f, titleY + 3);
                 }
                 else
                 {
-                    g.DrawImage(apdat_.resCom_.img[7], 120 - i5 / 2 - 4, i3 + 3);
+                    g.DrawImage(apdat_.resCom_.img[7], 120 - titleWidth / 2 - 4, titleY + 3);
                 }
             }
 
-            int i = 14;
-            int i4 = 109;
-            for (var i2 = 0; i2 < 3; i2++)
+            int x = 14;
+            int listY = 109;
+            for (var row = 0; row < 3; row++)
             {
-                int i7 = i4 + 25 * i2; // food y
-                if (i2 == 1)
+                int rowY = listY + 25 * row; // food y
+                if (row == 1)
                 {
                     if (food == null)
                     {
                         continue;
                     }
                 }
-                else if (i2 == 2 && food2 == null)
+                else if (row == 2 && food2 == null)
                 {
                     continue;
                 }
 
-                if (i2 != 0)
+                if (row != 0)
                 {
-                    apdat_.DrawSeb(g, i + 4, i7 + 15 - 25, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
+                    apdat_.DrawSeb(g, x + 4, rowY + 15 - 25, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 14);
                 }
 
                 bool all = false;
-                if (i2 == 0)
+                if (row == 0)
                 {
                     if (menu2.state_ != 0)
                     {
                         all = true;
                     }
                 }
-                else if (i2 == 1)
+                else if (row == 1)
                 {
-                    var num = food.haveNum_;
+                    var foodNum = food.haveNum_;
                     if (PlayerData.menuDev_selectFood[0] != null && PlayerData.menuDev_selectFood[0].id_ == food.id_)
                     {
-                        num++;
+                        foodNum++;
                     }
                     if (PlayerData.menuDev_selectFood[1] != null && PlayerData.menuDev_selectFood[1].id_ == food.id_)
                     {
-                        num++;
+                        foodNum++;
                     }
-                    if (num > 0)
+                    if (foodNum > 0)
                     {
                         all = true;
                     }
                 }
-                else if (i2 == 2)
+                else if (row == 2)
                 {
-                    var num2 = food2.haveNum_;
+                    var foodNum = food2.haveNum_;
                     if (PlayerData.menuDev_selectFood[0] != null && PlayerData.menuDev_selectFood[0].id_ == food2.id_)
                     {
-                        num2++;
+                        foodNum++;
                     }
                     if (PlayerData.menuDev_selectFood[1] != null && PlayerData.menuDev_selectFood[1].id_ == food2.id_)
                     {
-                        num2++;
+                        foodNum++;
                     }
-                    if (num2 > 0)
+                    if (foodNum > 0)
                     {
                         all = true;
                     }
                 }
-                if (i2 == 0)
+                if (row == 0)
                 {
-                    g.DrawImage(apdat_.resCom_.img[112], i, i7, (menu2.icon_ % 15 * 16), (menu2.icon_ / 15 * 16), 16, 16);
+                    g.DrawImage(apdat_.resCom_.img[112], x, rowY, (menu2.icon_ % 15 * 16), (menu2.icon_ / 15 * 16), 16, 16);
                 }
-                else if (i2 == 1)
+                else if (row == 1)
                 {
-                    g.DrawImage(apdat_.resCom_.img[111], i, i7, (food.icon_ % 15 * 16), (food.icon_ / 15 * 16), 16, 16);
+                    g.DrawImage(apdat_.resCom_.img[111], x, rowY, (food.icon_ % 15 * 16), (food.icon_ / 15 * 16), 16, 16);
                 }
-                else if (i2 == 2)
+                else if (row == 2)
                 {
-                    g.DrawImage(apdat_.resCom_.img[111], i, i7, (food2.icon_ % 15 * 16), (food2.icon_ / 15 * 16), 16, 16);
+                    g.DrawImage(apdat_.resCom_.img[111], x, rowY, (food2.icon_ % 15 * 16), (food2.icon_ / 15 * 16), 16, 16);
                 }
                 if (all)
                 {
@@ -796,31 +796,31 @@ public partial class SubForm: MyFormBase
                     g.SetColor(237);
                 }
                 PushFontSize(g, 11);
-                if (i2 == 0)
+                if (row == 0)
                 {
-                    g.DrawString(menu2.name_, i + 16 + 2, i7 + 2);
+                    g.DrawString(menu2.name_, x + 16 + 2, rowY + 2);
                 }
-                else if (i2 == 1)
+                else if (row == 1)
                 {
-                    g.DrawString(food.name_, i + 16 + 2, i7 + 2);
+                    g.DrawString(food.name_, x + 16 + 2, rowY + 2);
                 }
-                else if (i2 == 2)
+                else if (row == 2)
                 {
-                    g.DrawString(food2.name_, i + 16 + 2, i7 + 2);
+                    g.DrawString(food2.name_, x + 16 + 2, rowY + 2);
                 }
                 if (all)
                 {
                     g.SetColor(35);
-                    g.DrawString("もってる", i + 152, i7 + 2, 2);
+                    g.DrawString("もってる", x + 152, rowY + 2, 2);
                 }
                 else
                 {
                     g.SetColor(38);
-                    g.DrawString("もってない", i + 152, i7 + 2, 2);
+                    g.DrawString("もってない", x + 152, rowY + 2, 2);
                 }
                 BackFontSize(g);
             }
-            int num4 = menu.haveNum_;
+            int menuNum = menu.haveNum_;
             for (int j = 0; j < p_data.now_store.Length; j++)
             {
                 if (p_data.now_store[j] == null)
@@ -831,14 +831,14 @@ public partial class SubForm: MyFormBase
                 {
                     if (p_data.now_store[j].menu_set[k] == menu.id_)
                     {
-                        num4++;
+                        menuNum++;
                     }
                 }
             }
-            if (num4 > 0)
+            if (menuNum > 0)
             {
                 g.SetColor(35);
-                g.DrawString(LT("有了完成菜的数量", (long)num4), 120f, 187f, 2);
+                g.DrawString(LT("有了完成菜的数量", (long)menuNum), 120f, 187f, 2);
             }
             else
             {
@@ -859,9 +859,8 @@ public partial class SubForm: MyFormBase
             {
                 point = 2;
             }
-            int page2 = p_data.nowStoreNum + 1;
             //店舗情報 x/y
-            apdat_.DrawWindow(g, 221, 176, 0, LT("店舗情報 <0>/<1>", (page_ + 1) + "\t" + page2));
+            apdat_.DrawWindow(g, 221, 176, 0, LT("店舗情報 <0>/<1>", (page_ + 1) + "\t" + (p_data.nowStoreNum + 1)));
             apdat_.DrawBox(g, 16, 250, 223, 188);
             surface.GameView.AddTouch(g, 1, 185 - (frame_ % 20 / 5), 413, apdat_.resCom_.seb[1], 3, 16);
             surface.GameView.AddTouch(g, 1, 188 + (frame_ % 20 / 5), 413, apdat_.resCom_.seb[1], 0, 18);
@@ -903,8 +902,8 @@ public partial class SubForm: MyFormBase
                 BackFontSize(g);
             }
 
-            data.ClerkData clerkData = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
-            data.ClerkData clerkData2 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
+            data.ClerkData leftClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
+            data.ClerkData rightClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
             g.ClipRect(0f, y - 5, 240f, 20f, true);
             if (Jp())
             {
@@ -912,27 +911,27 @@ public partial class SubForm: MyFormBase
                     tempDisp_human, 
                     42, 
                     y + 8, 
-                    clerkData.id_, 
+                    leftClerk.id_, 
                     13, 
                     1, 
-                    clerkData.jobInfo_,
+                    leftClerk.jobInfo_,
                     false, 
-                    clerkData.job_);
+                    leftClerk.job_);
                 HumanManager.Draw_clerk(g, 
                     tempDisp_human, 
                     198, 
                     y + 8, 
-                    clerkData2.id_, 
+                    rightClerk.id_, 
                     13, 
                     2, 
-                    clerkData2.jobInfo_,
+                    rightClerk.jobInfo_,
                     false, 
-                    clerkData2.job_);
+                    rightClerk.job_);
             }
             else
             {
-                HumanManager.Draw_clerk(g, tempDisp_human, 38, y + 8, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
-                HumanManager.Draw_clerk(g, tempDisp_human, 204, y + 8, clerkData2.id_, 13, 2, clerkData2.jobInfo_, false, clerkData2.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, 38, y + 8, leftClerk.id_, 13, 1, leftClerk.jobInfo_, false, leftClerk.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, 204, y + 8, rightClerk.id_, 13, 2, rightClerk.jobInfo_, false, rightClerk.job_);
             }
             g.PopClip();
             int num = 23;
@@ -970,9 +969,9 @@ public partial class SubForm: MyFormBase
             }
             else
             {
-                int num2 = 1;
-                int num3 = -24;
-                y = 150 + num2;
+                int dy = 1;
+                int dx = -24;
+                y = 150 + dy;
                 g.SetColor(35);
                 if (Language.GetLanguageCode() == "en-US")
                 {
@@ -987,21 +986,21 @@ public partial class SubForm: MyFormBase
                 }
                 
                 PushFontSize(g, 10);
-                g.DrawString("計画実行", 156f + num3, y, 1);
+                g.DrawString("計画実行", 156f + dx, y, 1);
                 g.SetColor(224);
                 g.DrawString(LT("<0>種", (long)p_data.storeInfoTop_param[0]), 114f, y, 4);
                 g.DrawString(LT("<0>枚", (long)p_data.storeInfoTop_param[1]), 216f, y, 4);
-                y = 166 + num2;
+                y = 166 + dy;
                 g.SetColor(35);
                 g.DrawString("ﾃｰﾌﾞﾙ発見", 24f, y, 1);
-                g.DrawString("ﾚｼﾋﾟ", 156f + num3, y, 1);
+                g.DrawString("ﾚｼﾋﾟ", 156f + dx, y, 1);
                 g.SetColor(224);
                 g.DrawString(LT("<0>種", (long)p_data.storeInfoTop_param[2]), 114f, y, 4);
                 g.DrawString(LT("<0>種", (long)p_data.storeInfoTop_param[3]), 216f, y, 4);
-                y = 182 + num2;
+                y = 182 + dy;
                 g.SetColor(35);
                 g.DrawString("客層", 24f, y, 1);
-                g.DrawString("店員", 156f + num3, y, 1);
+                g.DrawString("店員", 156f + dx, y, 1);
                 g.SetColor(224);
                 g.DrawString(LT("<0>組", (long)p_data.storeInfoTop_param[4]), 114f, y, 4);
                 g.DrawString(LT("<0>人", (long)p_data.storeInfoTop_param[5]), 216f, y, 4);
@@ -1133,108 +1132,108 @@ public partial class SubForm: MyFormBase
             int y2 = 58;
             for (int k = scrollValue_; k < p_data.clerks.Size(); k++)
             {
-                int i3 = k - scrollValue_;
-                if (i3 >= 8)
+                int row = k - scrollValue_;
+                if (row >= 8)
                 {
                     break;
                 }
-                int n = y2 + 16 * i3;
+                int rowY = y2 + 16 * row;
                 if (select_ == k)
                 {
                     g.SetColor(2);
-                    g.FillRect(x, n, 190f, 16f);
+                    g.FillRect(x, rowY, 190f, 16f);
                 }
-                surface.GameView.AddTouch(g, 11, x, n, 190, 16, 131072 | k);
+                surface.GameView.AddTouch(g, 11, x, rowY, 190, 16, 131072 | k);
                 data.ClerkData clerkData = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(k)).IntValue()];
-                g.ClipRect(x + 3, n, 16f, 16f, true);
-                HumanManager.Draw_clerk(g, tempDisp_human, x + 11, n + 10, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
+                g.ClipRect(x + 3, rowY, 16f, 16f, true);
+                HumanManager.Draw_clerk(g, tempDisp_human, x + 11, rowY + 10, clerkData.id_, 13, 1, clerkData.jobInfo_, false, clerkData.job_);
                 g.PopClip();
-                var array = clerkData.disp_v;
+                var dispValues = clerkData.disp_v;
                 if (page_ == 0)
                 {
                     g.SetColor(224);
                     if (Jp())
                     {
-                        g.DrawString(clerkData.name_, x + 25, n + 2);
-                        apdat_.DrawNumImage(g, 6, (array[2]), x + 121, n + 4, 0, 4);
-                        apdat_.DrawNumImage(g, 6, (array[3]), x + 173, n + 4, 0, 4);
+                        g.DrawString(clerkData.name_, x + 25, rowY + 2);
+                        apdat_.DrawNumImage(g, 6, (dispValues[2]), x + 121, rowY + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, (dispValues[3]), x + 173, rowY + 4, 0, 4);
                     }
                     else
                     {
                         number = 1;
                         PushFontSize(g, 10);
-                        g.DrawString(clerkData.name_, x + 25, n + 2 + number);
+                        g.DrawString(clerkData.name_, x + 25, rowY + 2 + number);
                         BackFontSize(g);
-                        apdat_.DrawNumImage(g, 6, (array[2]), x + 121 + 10, n + 4, 0, 4);
-                        apdat_.DrawNumImage(g, 6, (array[3]), x + 173 + 8, n + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, (dispValues[2]), x + 121 + 10, rowY + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, (dispValues[3]), x + 173 + 8, rowY + 4, 0, 4);
                     }
                 }
                 else if (page_ == 1)
                 {
                     if (Jp())
                     {
-                        apdat_.DrawNumImage(g, 6, (array[0]), x + 24 + 82, n + 4, 0, 4);
-                        apdat_.DrawNumImage(g, 6, array[1], x + 24 + 106, n + 4, 0, 4);
-                        apdat_.DrawNumImageComma(g, 6, clerkData.salary_, 195, n + 4, 0, 0, 4);               //工资
-                        apdat_.DrawSeb(g, 195, n + 4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 12);          //円
+                        apdat_.DrawNumImage(g, 6, (dispValues[0]), x + 24 + 82, rowY + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, dispValues[1], x + 24 + 106, rowY + 4, 0, 4);
+                        apdat_.DrawNumImageComma(g, 6, clerkData.salary_, 195, rowY + 4, 0, 0, 4);               //工资
+                        apdat_.DrawSeb(g, 195, rowY + 4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 12);          //円
                     }
                     else
                     {
-                        apdat_.DrawNumImage(g, 6, (array[0]), x + 24 + 82 + 12, n + 4, 0, 4);
-                        apdat_.DrawNumImage(g, 6, array[1], x + 24 + 106 + 16, n + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, (dispValues[0]), x + 24 + 82 + 12, rowY + 4, 0, 4);
+                        apdat_.DrawNumImage(g, 6, dispValues[1], x + 24 + 106 + 16, rowY + 4, 0, 4);
                         if (Jp())
                         {
-                            apdat_.DrawNumImageComma(g, 6, clerkData.salary_, 197, n + 4, 0, 0, 4);
-                            apdat_.DrawSeb(g, 197, n + 4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 12);
+                            apdat_.DrawNumImageComma(g, 6, clerkData.salary_, 197, rowY + 4, 0, 0, 4);
+                            apdat_.DrawSeb(g, 197, rowY + 4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 12);
                         }
                         else
                         {
-                            apdat_.DrawMoney_en(g, 6,  clerkData.salary_, 205, n + 4, 0, 0, 4);
+                            apdat_.DrawMoney_en(g, 6,  clerkData.salary_, 205, rowY + 4, 0, 0, 4);
                         }
                     }
                 }
                 else if (page_ == 2)
                 {
-                    int num8 = 0;
+                    int workMonths = 0;
                     for (int l = 0; l < 12; l++)
                     {
                         if (BitUtil.Check(clerkData.goWorkMonthNum_, 1 << l))
                         {
-                            num8++;
+                            workMonths++;
                         }
                     }
-                    apdat_.DrawNumImage(g, 6, (num8 ), x + 24 + 82, n + 4, 0, 4);
+                    apdat_.DrawNumImage(g, 6, (workMonths ), x + 24 + 82, rowY + 4, 0, 4);
                     g.SetColor(224);
                     if (Jp())
                     {
-                        g.DrawString("ヵ月", x + 24 + 82, n + 3);
+                        g.DrawString("ヵ月", x + 24 + 82, rowY + 3);
                     }
                     else
                     {
-                        g.DrawString("ヵ月", x + 24 + 82 + 6, n + 3);
+                        g.DrawString("ヵ月", x + 24 + 82 + 6, rowY + 3);
                     }
                     if (Jp())
                     {
-                        apdat_.DrawNumImageComma(g, 6, clerkData.totalSalary_, 195, n + 4, 0, 0, 4);
-                        apdat_.DrawSeb(g, 195, n + 4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 12);
+                        apdat_.DrawNumImageComma(g, 6, clerkData.totalSalary_, 195, rowY + 4, 0, 0, 4);
+                        apdat_.DrawSeb(g, 195, rowY + 4, apdat_.resCom_.seb[6], apdat_.resCom_.img[13], 12);
                     }
                     else
                     {
-                        apdat_.DrawMoney_en(g, 6, (long)clerkData.totalSalary_, 203, n + 4, 0, 0, 4);
+                        apdat_.DrawMoney_en(g, 6, (long)clerkData.totalSalary_, 203, rowY + 4, 0, 0, 4);
                     }
                 }
                 else if (page_ == 3)
                 {
-                    apdat_.DrawNumImage(g, 6, clerkData.job_lv_[clerkData.job_id_], x + 24 + 106, n + 4, 0, 4);
-                    apdat_.DrawNumImage(g, 6, clerkData.lvUp_num_, x + 24 + 130, n + 4, 0, 4);
+                    apdat_.DrawNumImage(g, 6, clerkData.job_lv_[clerkData.job_id_], x + 24 + 106, rowY + 4, 0, 4);
+                    apdat_.DrawNumImage(g, 6, clerkData.lvUp_num_, x + 24 + 130, rowY + 4, 0, 4);
                     g.SetColor(224);
                     if (clerkData.nowStoreIndex != -1)
                     {
-                        g.DrawString(LT("<0>号店", (long)(clerkData.nowStoreIndex + 1)), x + 148, n + 3, 2);
+                        g.DrawString(LT("<0>号店", (long)(clerkData.nowStoreIndex + 1)), x + 148, rowY + 3, 2);
                     }
                     else
                     {
-                        g.DrawString("控室", x + 148, n + 3, 2);
+                        g.DrawString("控室", x + 148, rowY + 3, 2);
                     }
                 }
             }
@@ -1253,159 +1252,159 @@ public partial class SubForm: MyFormBase
             apdat_.DrawWindow(g, 221, 159, 0, "新規開店");
             apdat_.DrawBox(g, 18, 60, 226, 103);
             apdat_.DrawBox(g, 18, 105, 226, 179);
-            int num = 68;
+            int y = 68;
             g.SetColor(224);
-            g.DrawString("開店の準備", 120f, num, 2);
+            g.DrawString("開店の準備", 120f, y, 2);
             g.ClipRect(0f, 70f, 240f, 18f, true);
             if (Jp())
             {
-                apdat_.DrawSeb(g, 185, num + 23, apdat_.resCom_.seb[16], apdat_.resCom_.img[200], 0);
-                apdat_.DrawSeb(g, 113, num + 23, apdat_.resCom_.seb[1], apdat_.resCom_.img[199], 1);
+                apdat_.DrawSeb(g, 185, y + 23, apdat_.resCom_.seb[16], apdat_.resCom_.img[200], 0);
+                apdat_.DrawSeb(g, 113, y + 23, apdat_.resCom_.seb[1], apdat_.resCom_.img[199], 1);
             }
             else
             {
                 var xs = 18;
-                apdat_.DrawSeb(g, 185 + xs, num + 23, apdat_.resCom_.seb[16], apdat_.resCom_.img[200], 0);
-                apdat_.DrawSeb(g, 113 - xs, num + 23, apdat_.resCom_.seb[1], apdat_.resCom_.img[199], 1);
+                apdat_.DrawSeb(g, 185 + xs, y + 23, apdat_.resCom_.seb[16], apdat_.resCom_.img[200], 0);
+                apdat_.DrawSeb(g, 113 - xs, y + 23, apdat_.resCom_.seb[1], apdat_.resCom_.img[199], 1);
             }
             g.PopClip();
-            num = 80;
+            y = 80;
             if (select_ == 0)
             {
                 g.SetColor(4);
                 if (Jp())
                 {
-                    g.FillRect(117f, num - 2, 90f, 17f);
+                    g.FillRect(117f, y - 2, 90f, 17f);
                 }
                 else
                 {
-                    g.FillRect(112f, num - 2, 100f, 17f);
+                    g.FillRect(112f, y - 2, 100f, 17f);
                 }
             }
-            surface.GameView.AddTouch(g, 11, 117 + DLGSEL_TRECT[0][0], num - 2 + DLGSEL_TRECT[0][1], 106 + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 131072);
+            surface.GameView.AddTouch(g, 11, 117 + DLGSEL_TRECT[0][0], y - 2 + DLGSEL_TRECT[0][1], 106 + DLGSEL_TRECT[0][2], 17 + DLGSEL_TRECT[0][3], 131072);
             g.SetColor(35);
-            g.DrawString("お店の名前", 28f, num); //商店名
+            g.DrawString("お店の名前", 28f, y); //商店名
             g.SetColor(224);
-            g.DrawString(apdat_.frmTitle_.newGameName_, 162f, num, 2);
+            g.DrawString(apdat_.frmTitle_.newGameName_, 162f, y, 2);
 
-            num = 122;
+            y = 122;
             g.SetColor(35);
             if (Jp())
             {
-                g.DrawString("最初のﾒﾆｭｰ", 28f, num); //最初菜单
+                g.DrawString("最初のﾒﾆｭｰ", 28f, y); //最初菜单
             }
             else
             {
                 PushFontSize(g, 11);
-                g.DrawString("最初のﾒﾆｭｰ", 28f, num); //最初菜单
+                g.DrawString("最初のﾒﾆｭｰ", 28f, y); //最初菜单
                 BackFontSize(g);
             }
-            surface.GameView.AddTouch(g, 18, 111, num + 4, apdat_.resCom_.seb[1], 3, 16, TouchOption.Create().Margin(30, 5, 20, 20));
-            surface.GameView.AddTouch(g, 18, 212, num + 4, apdat_.resCom_.seb[1], 0, 18, TouchOption.Create().Margin(5, 20, 20, 20));
+            surface.GameView.AddTouch(g, 18, 111, y + 4, apdat_.resCom_.seb[1], 3, 16, TouchOption.Create().Margin(30, 5, 20, 20));
+            surface.GameView.AddTouch(g, 18, 212, y + 4, apdat_.resCom_.seb[1], 0, 18, TouchOption.Create().Margin(5, 20, 20, 20));
             if (select_ == 1)
             {
                 g.SetColor(4);
-                g.FillRect(129f, num - 2, 66f, 17f);
+                g.FillRect(129f, y - 2, 66f, 17f);
             }
-            surface.GameView.AddTouch(g, 22, 119, num - 2 - 5, 71, 22, 131073);
+            surface.GameView.AddTouch(g, 22, 119, y - 2 - 5, 71, 22, 131073);
 
             g.SetColor(224);
-            g.DrawString(NEWGAME_BFORM_STR[p_data.initMenuSelect_], 162f, num, 2);   //new game select
+            g.DrawString(NEWGAME_BFORM_STR[p_data.initMenuSelect_], 162f, y, 2);   //new game select
 
-            num = 141;
-            int num5 = 0;
+            y = 141;
+            int listedNum = 0;
             for (int xs = 0; xs < apdat_.menu_.Length; xs++)
             {
                 if (BitUtil.Check(apdat_.menu_[xs].flag_, 1 << (1 + p_data.initMenuSelect_)))
                 {
                     data.Menu menu = apdat_.menu_[xs];
-                    int y = num + 16 * num5;
+                    int rowY = y + 16 * listedNum;
                     if (Jp())
                     {
-                        g.DrawImage(apdat_.resCom_.img[112], 81f, y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+                        g.DrawImage(apdat_.resCom_.img[112], 81f, rowY, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
                         g.SetColor(35);
-                        g.DrawString(menu.name_, 99f, y);
+                        g.DrawString(menu.name_, 99f, rowY);
                     }
                     else
                     {
                         var xs3 = 12;
-                        g.DrawImage(apdat_.resCom_.img[112], 81f - xs3, y, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
+                        g.DrawImage(apdat_.resCom_.img[112], 81f - xs3, rowY, menu.icon_ % 15 * 16, menu.icon_ / 15 * 16, 16, 16);
                         g.SetColor(35);
-                        g.DrawString(menu.name_, 99f - xs3, y);
+                        g.DrawString(menu.name_, 99f - xs3, rowY);
                     }
-                    num5++;
-                    if (num5 >= 3)
+                    listedNum++;
+                    if (listedNum >= 3)
                     {
                         break;
                     }
                 }
             }
-            num = 196;
-            bool flag = false;
+            y = 196;
+            bool selected = false;
             if (select_ == 2)
             {
-                flag = true;
+                selected = true;
             }
-            int num6 = num - 2;
+            int buttonY = y - 2;
             string heme = "ゲーム開始"; //ゲームスタート
             int w2 = g.GetFont().StringWidth(heme);
-            if (flag)
+            if (selected)
             {
                 g.SetColor(4);
-                g.FillRect(120 - (w2 + 16) / 2, num6, w2 + 16, 16f);
+                g.FillRect(120 - (w2 + 16) / 2, buttonY, w2 + 16, 16f);
             }
             var xz1 = 26;
             var xz2 = 30;
-            surface.GameView.AddTouch(g, 11, 120 - (w2 + 16) / 2 + 6 - xz1 / 2, num6 - 3 - xz2 / 2, w2 + 16 + xz1, 16 + xz2, 131074);
+            surface.GameView.AddTouch(g, 11, 120 - (w2 + 16) / 2 + 6 - xz1 / 2, buttonY - 3 - xz2 / 2, w2 + 16 + xz1, 16 + xz2, 131074);
             g.SetColor(224);
-            g.DrawString(heme, 120f, num6 + 2, 2);
+            g.DrawString(heme, 120f, buttonY + 2, 2);
 
             if (select_ == 0)
             {
-                num = 80;
-                apdat_.resCom_.seb[30].Draw(g, 211f, (float)(num + 6), apdat_.resCom_.img, -1);
+                y = 80;
+                apdat_.resCom_.seb[30].Draw(g, 211f, (float)(y + 6), apdat_.resCom_.img, -1);
             }
             else if (select_ == 1)
             {
-                num = 122;
-                apdat_.resCom_.seb[30].Draw(g, 200f, (float)(num + 6), apdat_.resCom_.img, -1);
+                y = 122;
+                apdat_.resCom_.seb[30].Draw(g, 200f, (float)(y + 6), apdat_.resCom_.img, -1);
             }
             else if (select_ == 2)
             {
-                num = 196;
-                apdat_.resCom_.seb[30].Draw(g, 159f, (float)(num + 6), apdat_.resCom_.img, -1);
+                y = 196;
+                apdat_.resCom_.seb[30].Draw(g, 159f, (float)(y + 6), apdat_.resCom_.img, -1);
             }
         }
         else if (type_ == TYPE_MENUPROVIDE_MAIN)
         {
-            data.ClerkData clerkData3 = apdat_.clerkData_[this.clerkData_index];
-            data.Menu menu3 = apdat_.menu_[this.menu_index];
+            data.ClerkData clerkData = apdat_.clerkData_[this.clerkData_index];
+            data.Menu menu = apdat_.menu_[this.menu_index];
             //イベント x/y
             apdat_.DrawWindow(g, 222, 169, 0, "イベント");
             apdat_.DrawBox(g, 15, 141, 224, 187);
             int centerX2 = 30;
-            int num10 = 33;
-            g.DrawImage(apdat_.resCom_.img[130], 30f, num10);
-            HumanManager.Draw_clerk(g, tempDisp_human, 120, num10 + 33, clerkData3.id_, 13, 2, clerkData3.jobInfo_, false, clerkData3.job_);
+            int y = 33;
+            g.DrawImage(apdat_.resCom_.img[130], 30f, y);
+            HumanManager.Draw_clerk(g, tempDisp_human, 120, y + 33, clerkData.id_, 13, 2, clerkData.jobInfo_, false, clerkData.job_);
             int num11 = 120;
-            int num12 = (num10 + 33);
+            int iconY = (y + 33);
             if (frame_ >= anime_menuProvide_fuki[0])
             {
-                int num13 = 60;
-                num10 = 81;
+                int balloonWidth = 60;
+                y = 81;
                 if (frame_ < anime_menuProvide_fuki[1])
                 {
-                    apdat_.DrawSeb(g, 120 - num13 / 2 - 6, num10, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 0);
-                    apdat_.DrawSeb(g, 120 + num13 / 2, num10, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 1);
-                    g.DrawImage(apdat_.resCom_.img[140], 120 - num13 / 2, num10, 30 - num13 / 2, 0, num13, 21);
+                    apdat_.DrawSeb(g, 120 - balloonWidth / 2 - 6, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 0);
+                    apdat_.DrawSeb(g, 120 + balloonWidth / 2, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 1);
+                    g.DrawImage(apdat_.resCom_.img[140], 120 - balloonWidth / 2, y, 30 - balloonWidth / 2, 0, balloonWidth, 21);
                     g.SetColor(224);
-                    g.DrawString(LT(data.Menu.MENUPROVIDE_MEM[0]), 120f, num10 + 3, 2);
+                    g.DrawString(LT(data.Menu.MENUPROVIDE_MEM[0]), 120f, y + 3, 2);
                 }
                 else if (frame_ >= anime_menuProvide_fuki[2])
                 {
-                    apdat_.DrawSeb(g, 120 - num13 / 2 - 6, num10, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 0);
-                    apdat_.DrawSeb(g, 120 + num13 / 2, num10, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 1);
-                    g.DrawImage(apdat_.resCom_.img[140], 120 - num13 / 2, num10, 30 - num13 / 2, 0, num13, 21);
+                    apdat_.DrawSeb(g, 120 - balloonWidth / 2 - 6, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 0);
+                    apdat_.DrawSeb(g, 120 + balloonWidth / 2, y, apdat_.resCom_.seb[23], apdat_.resCom_.img[140], 1);
+                    g.DrawImage(apdat_.resCom_.img[140], 120 - balloonWidth / 2, y, 30 - balloonWidth / 2, 0, balloonWidth, 21);
                     g.SetColor(224);
                     var index = 1;
                     if (data.Menu.MENUPROVIDE_UPPARAM[2] > 0 && data.Menu.MENUPROVIDE_UPPARAM[2] < 5)
@@ -1416,7 +1415,7 @@ public partial class SubForm: MyFormBase
                     {
                         index = 3;
                     }
-                    g.DrawString(LT(data.Menu.MENUPROVIDE_MEM[index]), 120f, num10 + 3, 2);
+                    g.DrawString(LT(data.Menu.MENUPROVIDE_MEM[index]), 120f, y + 3, 2);
                 }
             }
             if (frame_ < 10)
@@ -1425,57 +1424,53 @@ public partial class SubForm: MyFormBase
             }
             else if (frame_ < 20)
             {
-                int num14 = frame_ - 10;
-                num12 = game.GameUtil.RateConvert(num14, 0, 30, 115, 135, true);
-                g.DrawImage(apdat_.resCom_.img[112], 112f, num12 - 16, (menu3.icon_ % 15 * 16), (menu3.icon_ / 15 * 16), 16, 16);
+                iconY = game.GameUtil.RateConvert(frame_ - 10, 0, 30, 115, 135, true);
+                g.DrawImage(apdat_.resCom_.img[112], 112f, iconY - 16, (menu.icon_ % 15 * 16), (menu.icon_ / 15 * 16), 16, 16);
             }
             else if (frame_ < 50)
             {
-                int num15 = frame_ - 20;
-                int sy2;
-                sy2 = num15 % 12 / 4;
-                apdat_.DrawSeb(g, 120, 127, apdat_.resCom_.seb[90], apdat_.resCom_.img[235], sy2);
+                apdat_.DrawSeb(g, 120, 127, apdat_.resCom_.seb[90], apdat_.resCom_.img[235], (frame_ - 20) % 12 / 4);
             }
-            num10 = 170;
+            y = 170;
             g.SetColor(224);
             if (frame_ < anime_menuProvide[0])
             {
-                g.DrawString(LT("<0>を", menu3.name_), 120f, num10 - 8, 2);
-                g.DrawString("ごちそうしたところ…。", 120f, num10 + 8, 2);
+                g.DrawString(LT("<0>を", menu.name_), 120f, y - 8, 2);
+                g.DrawString("ごちそうしたところ…。", 120f, y + 8, 2);
             }
             else if (frame_ >= anime_menuProvide[1])
             {
-                string[] array = new string[] { "EXP", "魅力", "速度", "調理" };
+                string[] paramNames = new string[] { "EXP", "魅力", "速度", "調理" };
                 if (data.Menu.MENUPROVIDE_UPPARAM[2] > 0)
                 {
                     if (Jp())
                     {
-                        g.DrawString2(LT("<co=0064FF><0></co>が<1>ｱｯﾌﾟしました。", array[data.Menu.MENUPROVIDE_UPPARAM[0]] + "\t" + data.Menu.MENUPROVIDE_UPPARAM[2]), 120f, num10, 2);
+                        g.DrawString2(LT("<co=0064FF><0></co>が<1>ｱｯﾌﾟしました。", paramNames[data.Menu.MENUPROVIDE_UPPARAM[0]] + "\t" + data.Menu.MENUPROVIDE_UPPARAM[2]), 120f, y, 2);
                     }
                     else
                     {
-                        string message = LT("<co=0064FF><0></co>", array[data.Menu.MENUPROVIDE_UPPARAM[0]]);
-                        string message2 = LT("が<0>ｱｯﾌﾟしました。", (long)data.Menu.MENUPROVIDE_UPPARAM[2]);
-                        int num16 = font.StringWidth(message) - font.StringWidth("<co=0064FF></co>");
-                        int num17 = font.StringWidth(message2);
-                        int num18 = num16 + 6 + num17;
-                        g.DrawString2(message, 120 - num18 / 2, num10, 1);
+                        string message = LT("<co=0064FF><0></co>", paramNames[data.Menu.MENUPROVIDE_UPPARAM[0]]);
+                        string upMessage = LT("が<0>ｱｯﾌﾟしました。", (long)data.Menu.MENUPROVIDE_UPPARAM[2]);
+                        int nameWidth = font.StringWidth(message) - font.StringWidth("<co=0064FF></co>");
+                        int upWidth = font.StringWidth(upMessage);
+                        int totalWidth = nameWidth + 6 + upWidth;
+                        g.DrawString2(message, 120 - totalWidth / 2, y, 1);
                         g.SetColor(224);
-                        g.DrawString2(message2, 120 + num18 / 2, num10, 4);
+                        g.DrawString2(upMessage, 120 + totalWidth / 2, y, 4);
                     }
                 }
                 else
                 {
-                    g.DrawString2("効果はありませんでした…。", 120f, num10, 2);
+                    g.DrawString2("効果はありませんでした…。", 120f, y, 2);
                 }
             }
-            num10 = 202;
-            bool flag = false;
+            y = 202;
+            bool finished = false;
             if (frame_ >= anime_menuProvide[anime_menuProvide.Length - 1])
             {
-                flag = true;
+                finished = true;
             }
-            Draw_btmMsg(g, "了解", num10 - 2, flag, flag);
+            Draw_btmMsg(g, "了解", y - 2, finished, finished);
             apdat_.DrawEffectSubWin(g);
         }
         else if (type_ == TYPE_MENU_EXPLAIN || type_ == TYPE_FOOD_EXPLAIN)
@@ -1488,27 +1483,27 @@ public partial class SubForm: MyFormBase
             string message;
             if (type_ == TYPE_MENU_EXPLAIN)
             {
-                data.Menu menu4 = apdat_.menu_[value1_];
-                message = menu4.name_;
-                int num19 = 18 + font.StringWidth(message);
-                g.DrawImage(apdat_.resCom_.img[112], 120 - (num19 / 2), y2, (menu4.icon_ % 15 * 16), (menu4.icon_ / 15 * 16), 16, 16);
+                data.Menu menu = apdat_.menu_[value1_];
+                message = menu.name_;
+                int titleWidth = 18 + font.StringWidth(message);
+                g.DrawImage(apdat_.resCom_.img[112], 120 - (titleWidth / 2), y2, (menu.icon_ % 15 * 16), (menu.icon_ / 15 * 16), 16, 16);
                 g.SetColor(224);
-                g.DrawString(message, 120 - (num19 / 2) + 16 + 2, y2 + 2);
+                g.DrawString(message, 120 - (titleWidth / 2) + 16 + 2, y2 + 2);
             }
             else
             {
-                data.Food food3 = apdat_.food_[value1_];
-                message = food3.name_;
-                int num20 = 18 + font.StringWidth(message);
-                g.DrawImage(apdat_.resCom_.img[111], 120 - (num20 / 2), y2, (food3.icon_ % 15 * 16), (food3.icon_ / 15 * 16), 16, 16);
+                data.Food food = apdat_.food_[value1_];
+                message = food.name_;
+                int titleWidth = 18 + font.StringWidth(message);
+                g.DrawImage(apdat_.resCom_.img[111], 120 - (titleWidth / 2), y2, (food.icon_ % 15 * 16), (food.icon_ / 15 * 16), 16, 16);
                 g.SetColor(224);
-                g.DrawString(message, 120 - (num20 / 2) + 16 + 2, y2 + 2);
+                g.DrawString(message, 120 - (titleWidth / 2) + 16 + 2, y2 + 2);
             }
-            data.ClerkData clerkData4 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
-            data.ClerkData clerkData5 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
+            data.ClerkData leftClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
+            data.ClerkData rightClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
             g.ClipRect(0f, y2 - 5, 240f, 23f, true);
-            HumanManager.Draw_clerk(g, tempDisp_human, 38, y2 + 8, clerkData4.id_, 13, 1, clerkData4.jobInfo_, false, clerkData4.job_);
-            HumanManager.Draw_clerk(g, tempDisp_human, 204, y2 + 8, clerkData5.id_, 13, 2, clerkData5.jobInfo_, false, clerkData5.job_);
+            HumanManager.Draw_clerk(g, tempDisp_human, 38, y2 + 8, leftClerk.id_, 13, 1, leftClerk.jobInfo_, false, leftClerk.job_);
+            HumanManager.Draw_clerk(g, tempDisp_human, 204, y2 + 8, rightClerk.id_, 13, 2, rightClerk.jobInfo_, false, rightClerk.job_);
             g.PopClip();
             centerX2 = ENEXPLAIN_POS[0];
             y2 = ENEXPLAIN_POS[1];
@@ -1521,73 +1516,73 @@ public partial class SubForm: MyFormBase
         {
             apdat_.DrawWindow(g, 222, 140, 0, "説明");
             apdat_.DrawBox(g, 12, 160, 228, 172);
-            int num19 = 0;
-            int num20 = 0;
-            num20 = 115;
+            int textX = 0;
+            int y = 0;
+            y = 115;
             string message = "菜系收集";
             int x = 18 + font.StringWidth(message);
             g.SetColor(224);
-            g.DrawString(message, 120 - (x / 2) + 16, num20 + 2);
-            data.ClerkData clerkData4 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
-            data.ClerkData clerkData5 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
-            g.ClipRect(0f, num20 - 5, 240f, 23f, true);
-            HumanManager.Draw_clerk(g, tempDisp_human, 38, num20 + 8, clerkData4.id_, 13, 1, clerkData4.jobInfo_, false, clerkData4.job_);
-            HumanManager.Draw_clerk(g, tempDisp_human, 204, num20 + 8, clerkData5.id_, 13, 2, clerkData5.jobInfo_, false, clerkData5.job_);
+            g.DrawString(message, 120 - (x / 2) + 16, y + 2);
+            data.ClerkData leftClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
+            data.ClerkData rightClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
+            g.ClipRect(0f, y - 5, 240f, 23f, true);
+            HumanManager.Draw_clerk(g, tempDisp_human, 38, y + 8, leftClerk.id_, 13, 1, leftClerk.jobInfo_, false, leftClerk.job_);
+            HumanManager.Draw_clerk(g, tempDisp_human, 204, y + 8, rightClerk.id_, 13, 2, rightClerk.jobInfo_, false, rightClerk.job_);
             g.PopClip();
-            num19 = ENEXPLAIN_POS[0];
-            num20 = ENEXPLAIN_POS[1];
+            textX = ENEXPLAIN_POS[0];
+            y = ENEXPLAIN_POS[1];
             int num21 = ENEXPLAIN_POS[2];
             int num22 = ENEXPLAIN_POS[3];
-            textLay_.Draw(g, num19 + 2, num20 + 4);
+            textLay_.Draw(g, textX + 2, y + 4);
             Draw_btmMsg(g, "確認", 185, true, true);
 
         }
         else if (type_ == TYPE_EXPLAIN2)
         {
-            int num19 = 0;
-            int num20 = 0;
+            int textX = 0;
+            int y = 0;
             if (view_.GetGameWidth() > 240)
             {
                 apdat_.DrawWindow(g, 222, 140, 0, "説明");
                 apdat_.DrawBox(g, 12, 160, 228, 172);
-                num20 = 115;
+                y = 115;
                 string message = "美食宝图";
                 int x = 18 + font.StringWidth(message);
                 g.SetColor(224);
-                g.DrawString(message, 120 - (x / 2) + 16, num20 + 2);
-                data.ClerkData clerkData4 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
-                data.ClerkData clerkData5 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
-                g.ClipRect(0f, num20 - 5, 240f, 23f, true);
-                HumanManager.Draw_clerk(g, tempDisp_human, 38, num20 + 8, clerkData4.id_, 13, 1, clerkData4.jobInfo_, false, clerkData4.job_);
-                HumanManager.Draw_clerk(g, tempDisp_human, 204, num20 + 8, clerkData5.id_, 13, 2, clerkData5.jobInfo_, false, clerkData5.job_);
+                g.DrawString(message, 120 - (x / 2) + 16, y + 2);
+                data.ClerkData leftClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
+                data.ClerkData rightClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
+                g.ClipRect(0f, y - 5, 240f, 23f, true);
+                HumanManager.Draw_clerk(g, tempDisp_human, 38, y + 8, leftClerk.id_, 13, 1, leftClerk.jobInfo_, false, leftClerk.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, 204, y + 8, rightClerk.id_, 13, 2, rightClerk.jobInfo_, false, rightClerk.job_);
                 g.PopClip();
-                num19 = ENEXPLAIN_POS[0];
-                num20 = ENEXPLAIN_POS[1];
+                textX = ENEXPLAIN_POS[0];
+                y = ENEXPLAIN_POS[1];
                 int num21 = ENEXPLAIN_POS[2];
                 int num22 = ENEXPLAIN_POS[3];
-                textLay_.Draw(g, num19 + 2, num20 + 4);
+                textLay_.Draw(g, textX + 2, y + 4);
                 Draw_btmMsg(g, "確認", 185, true, true);
             }
             else
             {
                 apdat_.DrawWindow(g, 222, 210, 0, "説明");
                 apdat_.DrawBox(g, 12, 230, 228, 207);
-                num20 = 185;
+                y = 185;
                 string message = "美食宝图";
                 int x = 18 + font.StringWidth(message);
                 g.SetColor(224);
-                g.DrawString(message, 120 - (x / 2) + 16, num20 + 2);
-                data.ClerkData clerkData4 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
-                data.ClerkData clerkData5 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
-                g.ClipRect(0f, num20 - 5, 240f, 23f, true);
-                HumanManager.Draw_clerk(g, tempDisp_human, 38, num20 + 8, clerkData4.id_, 13, 1, clerkData4.jobInfo_, false, clerkData4.job_);
-                HumanManager.Draw_clerk(g, tempDisp_human, 204, num20 + 8, clerkData5.id_, 13, 2, clerkData5.jobInfo_, false, clerkData5.job_);
+                g.DrawString(message, 120 - (x / 2) + 16, y + 2);
+                data.ClerkData leftClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
+                data.ClerkData rightClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
+                g.ClipRect(0f, y - 5, 240f, 23f, true);
+                HumanManager.Draw_clerk(g, tempDisp_human, 38, y + 8, leftClerk.id_, 13, 1, leftClerk.jobInfo_, false, leftClerk.job_);
+                HumanManager.Draw_clerk(g, tempDisp_human, 204, y + 8, rightClerk.id_, 13, 2, rightClerk.jobInfo_, false, rightClerk.job_);
                 g.PopClip();
-                num19 = ENEXPLAIN_POS[0];
-                num20 = ENEXPLAIN_POS[1];
+                textX = ENEXPLAIN_POS[0];
+                y = ENEXPLAIN_POS[1];
                 int num21 = ENEXPLAIN_POS[2];
                 int num22 = ENEXPLAIN_POS[3];
-                textLay_.Draw(g, num19 + 2, num20 + 4 - TYPE_MENU_GRAPH);
+                textLay_.Draw(g, textX + 2, y + 4 - TYPE_MENU_GRAPH);
                 Draw_btmMsg(g, "確認", 220, true, true);
             }
         }
