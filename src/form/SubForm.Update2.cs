@@ -115,8 +115,7 @@ namespace form
                         // chooser opens directly and the three-option page is skipped.
                         if (value1_ == 1 || p_data.now_store[data.Menu.menuSet_storeIndex].menu_set[data.Menu.menuSet_index] == 99)
                         {
-                            SubForm menuSelectForm = new SubForm(TYPE_MENU_SELECT);
-                            return base.Push(menuSelectForm);
+                            return base.Push(new SubForm(TYPE_MENU_SELECT));
                         }
                         page_ = 1;
                         select_ = 0;
@@ -131,13 +130,11 @@ namespace form
                         }
                         if (select_ == 1)
                         {
-                            SubForm menuSelectForm2 = new SubForm(TYPE_MENU_SELECT);
-                            return base.Push(menuSelectForm2);
+                            return base.Push(new SubForm(TYPE_MENU_SELECT));
                         }
                         if (select_ == 2)
                         {
-                            SubForm menuInfoForm = new SubForm(TYPE_MENU_INFO);
-                            return base.Push(menuInfoForm);
+                            return base.Push(new SubForm(TYPE_MENU_INFO));
                         }
                     }
                 }
@@ -168,8 +165,7 @@ namespace form
                 {
                     if (page_ == 0)
                     {
-                        SubForm menuInfoForm2 = new SubForm(TYPE_MENU_INFO);
-                        return base.Push(menuInfoForm2);
+                        return base.Push(new SubForm(TYPE_MENU_INFO));
                     }
                 }
                 else if (apdat_.IsPushSoftLabel(8) && data.Menu.menuSet_index != 99)
@@ -223,29 +219,29 @@ namespace form
                 }
                 else
                 {
-                    int menuSetCount2 = p_data.now_store[data.Menu.menuSet_storeIndex].menu_set.Length;
+                    int menuSetCount = p_data.now_store[data.Menu.menuSet_storeIndex].menu_set.Length;
                     if (canvas_.CheckKeyRepeat(131072))
                     {
                         if (data.Menu.menuSet_index >= 3)
                         {
-                            data.Menu.menuSet_index = (data.Menu.menuSet_index - 3 + menuSetCount2) % menuSetCount2;
+                            data.Menu.menuSet_index = (data.Menu.menuSet_index - 3 + menuSetCount) % menuSetCount;
                         }
                         else
                         {
                             data.Menu.menuSet_index = 99;
                         }
                     }
-                    if (canvas_.CheckKeyRepeat(524288) && data.Menu.menuSet_index + 3 < menuSetCount2)
+                    if (canvas_.CheckKeyRepeat(524288) && data.Menu.menuSet_index + 3 < menuSetCount)
                     {
-                        data.Menu.menuSet_index = (data.Menu.menuSet_index + 3 + menuSetCount2) % menuSetCount2;
+                        data.Menu.menuSet_index = (data.Menu.menuSet_index + 3 + menuSetCount) % menuSetCount;
                     }
                     if (canvas_.CheckKeyRepeat(65536) && data.Menu.menuSet_index % 3 != 0)
                     {
-                        data.Menu.menuSet_index = (data.Menu.menuSet_index - 1 + menuSetCount2) % menuSetCount2;
+                        data.Menu.menuSet_index = (data.Menu.menuSet_index - 1 + menuSetCount) % menuSetCount;
                     }
                     if (canvas_.CheckKeyRepeat(262144) && data.Menu.menuSet_index % 3 != 2)
                     {
-                        data.Menu.menuSet_index = (data.Menu.menuSet_index + 1 + menuSetCount2) % menuSetCount2;
+                        data.Menu.menuSet_index = (data.Menu.menuSet_index + 1 + menuSetCount) % menuSetCount;
                     }
                 }
                 if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
@@ -272,8 +268,7 @@ namespace form
                     }
                     if (apdat_.IsPushSoftLabel(14) && page_ == 0)
                     {
-                        SubForm menuInfoForm3 = new SubForm(TYPE_MENU_INFO);
-                        return base.Push(menuInfoForm3);
+                        return base.Push(new SubForm(TYPE_MENU_INFO));
                     }
                 }
             }
@@ -421,8 +416,8 @@ namespace form
                     }
                     else
                     {
-                        int decideResult2 = selectedPlan.DecideLeaderInstruct(nowStore_index);
-                        if (decideResult2 == 1)
+                        int decideResult = selectedPlan.DecideLeaderInstruct(nowStore_index);
+                        if (decideResult == 1)
                         {
                             formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
                             apdat_.ExecEvent(15, null, null);
@@ -432,7 +427,7 @@ namespace form
                             }
                             return true;
                         }
-                        if (decideResult2 == 2)
+                        if (decideResult == 2)
                         {
                             dialog_ = MakeDialog("資金が足りません");
                             return base.Push(dialog_);
@@ -558,14 +553,14 @@ namespace form
                     select_ = (select_ + 1) % ((Vector<object>)ary1).Size();
                 }
                 // Nine visible rows. The clamping works the same way as the five-row list above.
-                int visibleRows2 = 9;
+                int visibleRows = 9;
                 if (scrollValue_ > select_)
                 {
                     scrollValue_ = select_;
                 }
-                if (scrollValue_ + visibleRows2 <= select_)
+                if (scrollValue_ + visibleRows <= select_)
                 {
-                    scrollValue_ = select_ - visibleRows2 + 1;
+                    scrollValue_ = select_ - visibleRows + 1;
                 }
                 if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
@@ -901,14 +896,14 @@ namespace form
                 {
                     select_ = (select_ + 1) % placeCount;
                 }
-                int visibleRows3 = 7;
+                int visibleRows = 7;
                 if (scrollValue_ > select_)
                 {
                     scrollValue_ = select_;
                 }
-                if (scrollValue_ + visibleRows3 <= select_)
+                if (scrollValue_ + visibleRows <= select_)
                 {
-                    scrollValue_ = select_ - visibleRows3 + 1;
+                    scrollValue_ = select_ - visibleRows + 1;
                 }
                 if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
@@ -994,14 +989,14 @@ namespace form
                 {
                     select_ = (select_ + 1) % foodCount;
                 }
-                int visibleRows4 = 7;
+                int visibleRows = 7;
                 if (scrollValue_ > select_)
                 {
                     scrollValue_ = select_;
                 }
-                if (scrollValue_ + visibleRows4 <= select_)
+                if (scrollValue_ + visibleRows <= select_)
                 {
-                    scrollValue_ = select_ - visibleRows4 + 1;
+                    scrollValue_ = select_ - visibleRows + 1;
                 }
                 if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
@@ -1181,8 +1176,7 @@ namespace form
                     int totalCost = 0;
                     for (int part = 0; part < 3; part++)
                     {
-                        Vector<object> vector = (Vector<object>)(Vector)((Vector<object>)ary1).ElementAt(part);
-                        data.Layout layout = (data.Layout)vector.ElementAt(p_data.reform_index[part]);
+                        data.Layout layout = (data.Layout)((Vector<object>)(Vector)((Vector<object>)ary1).ElementAt(part)).ElementAt(p_data.reform_index[part]);
                         totalCost += layout.cost_;
                     }
                     if (totalCost > apdat_.save_.lngs[0])
@@ -1193,26 +1187,25 @@ namespace form
                     data.ManagePlan reformPlan = apdat_.mplan_[mplan_index];
                     bool unchanged = true;
                     data.Store reformStore = p_data.now_store[reformPlan.taskOpt_storeNumber_];
-                    for (int part2 = 0; part2 < 3; part2++)
+                    for (int part = 0; part < 3; part++)
                     {
-                        Vector<object> vector2 = (Vector<object>)(Vector)((Vector<object>)ary1).ElementAt(part2);
-                        data.Layout layout2 = (data.Layout)vector2.ElementAt(p_data.reform_index[part2]);
+                        data.Layout layout = (data.Layout)((Vector<object>)(Vector)((Vector<object>)ary1).ElementAt(part)).ElementAt(p_data.reform_index[part]);
                         int currentRoot = 0;
-                        if (part2 == 0)
+                        if (part == 0)
                         {
                             currentRoot = reformStore.root_floor_;
                         }
-                        else if (part2 == 1)
+                        else if (part == 1)
                         {
                             currentRoot = reformStore.root_regi_;
                         }
-                        else if (part2 == 2)
+                        else if (part == 2)
                         {
                             currentRoot = reformStore.root_wall_;
                         }
                         // Floor, register and wall are compared in that order with the store's
                         // current roots. A reform that changes nothing is refused without charge.
-                        if (currentRoot != layout2.root_index_)
+                        if (currentRoot != layout.root_index_)
                         {
                             unchanged = false;
                             break;
@@ -1228,11 +1221,10 @@ namespace form
                     // Layout ids for floor, register and wall go into elements 0 to 2, and the
                     // target store slot into element 3. TYPE_REFORM reads them in that layout.
                     reformPlan.acting_dataAry = new int[4];
-                    for (int part3 = 0; part3 < 3; part3++)
+                    for (int part = 0; part < 3; part++)
                     {
-                        Vector<object> vector3 = (Vector<object>)(Vector)((Vector<object>)ary1).ElementAt(part3);
-                        data.Layout layout3 = (data.Layout)vector3.ElementAt(p_data.reform_index[part3]);
-                        reformPlan.acting_dataAry[part3] = layout3.id_;
+                        data.Layout layout = (data.Layout)((Vector<object>)(Vector)((Vector<object>)ary1).ElementAt(part)).ElementAt(p_data.reform_index[part]);
+                        reformPlan.acting_dataAry[part] = layout.id_;
                     }
                     reformPlan.acting_dataAry[3] = reformPlan.taskOpt_storeNumber_;
                     formManager.Pop();
@@ -1515,20 +1507,19 @@ namespace form
                                 }
                                 else
                                 {
-                                    string text2 = LT("現在担当") + "\u3000";
-                                    int defaultButton2 = 0;
+                                    string text = LT("現在担当") + "\u3000";
+                                    int defaultButton = 0;
                                     if (masterClerk.jobInfo_ == 1)
                                     {
-                                        text2 += LT("ホール");
-                                        defaultButton2 = 1;
+                                        text += LT("ホール");
+                                        defaultButton = 1;
                                     }
                                     else
                                     {
-                                        text2 += LT("キッチン");
-                                        defaultButton2 = 0;
+                                        text += LT("キッチン");
+                                        defaultButton = 0;
                                     }
-                                    string text3 = "  " + LT("どちらのタイプにしますか<br>") + text2;
-                                    dialog_ = MakeDialog(text3, "キッチン\tホール", defaultButton2);
+                                    dialog_ = MakeDialog("  " + LT("どちらのタイプにしますか<br>") + text, "キッチン\tホール", defaultButton);
                                 }
                             }
                             else
@@ -1538,8 +1529,8 @@ namespace form
                             return base.Push(dialog_);
                         }
                         formManager.Pop();
-                        SubForm eventForm2 = apdat_.ExecEvent(176, masterClerk.name_, null);
-                        eventForm2.humanCharaIndex_ = masterClerk.id_ + 1000;
+                        SubForm eventForm = apdat_.ExecEvent(176, masterClerk.name_, null);
+                        eventForm.humanCharaIndex_ = masterClerk.id_ + 1000;
                         if (!apdat_.CheckAlreadyEvent(197) && data.Job.Ch5ShefMaster(masterClerk))
                         {
                             apdat_.ExecEvent(197, null, null);
@@ -1573,13 +1564,13 @@ namespace form
                             page_ = 1;
                             frame_ = 0;
                             data.Recipe newRecipe = data.Recipe.GetNewRecipe(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
-                            string text4 = LT("<po=cm>なんと新しく<br><co=0064FF>「<0>」</co><br>の開発を成功しました!", apdat_.menu_[newRecipe.new_menu_].name_);
+                            string text = LT("<po=cm>なんと新しく<br><co=0064FF>「<0>」</co><br>の開発を成功しました!", apdat_.menu_[newRecipe.new_menu_].name_);
                             textLay_ = new TextLayout();
                             textLay_.SetSize(192f, 106f);
                             textLay_.SetSpeed(2000);
                             textLay_.SetColor(SC_WINDOW_BLACK);
                             textLay_.SetLineSpace(4);
-                            textLay_.SetText(text4);
+                            textLay_.SetText(text);
                         }
                         else
                         {
@@ -1596,13 +1587,13 @@ namespace form
                         {
                             page_ = 2;
                             frame_ = 0;
-                            string text5 = LT("<po=cm>新料理の発見に<0>さんも<br>ご満悦の様です。", data.PlayerData.menuDev_selectClerk.name_);
+                            string text = LT("<po=cm>新料理の発見に<0>さんも<br>ご満悦の様です。", data.PlayerData.menuDev_selectClerk.name_);
                             textLay_ = new TextLayout();
                             textLay_.SetSize(192f, 106f);
                             textLay_.SetSpeed(2000);
                             textLay_.SetColor(SC_WINDOW_BLACK);
                             textLay_.SetLineSpace(4);
-                            textLay_.SetText(text5);
+                            textLay_.SetText(text);
                         }
                         else
                         {
@@ -1626,8 +1617,8 @@ namespace form
             else if (type_ == TYPE_NEW_DISH_INFO)
             {
                 // The recipe is fetched on every frame from the same development selections.
-                data.Recipe newRecipe2 = data.Recipe.GetNewRecipe(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
-                data.Menu newMenu = apdat_.menu_[newRecipe2.new_menu_];
+                data.Recipe newRecipe = data.Recipe.GetNewRecipe(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
+                data.Menu newMenu = apdat_.menu_[newRecipe.new_menu_];
                 frame_++;
                 if (canvas_.CheckKeyRepeat(65536) && page_ == 1)
                 {
