@@ -33,20 +33,20 @@ namespace form
                 BackFontSize(g);
             }
             // 従業員
-            data.ClerkData c1 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
-            data.ClerkData c2 = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
+            data.ClerkData leftClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId)).IntValue()];
+            data.ClerkData rightClerk = apdat_.clerkData_[((JInteger)p_data.clerks.ElementAt(p_data.subWin_topClerkId + 1)).IntValue()];
             // The clip keeps the clerk sprites inside a 20-pixel band around the store name row;
             // PopClip must follow every ClipRect or later drawing stays clipped.
             g.ClipRect(0, y - 5, 240, 20, true);
             if (Jp())
             {
-                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_SELECT, y + TYPE_CLERK_INFO, c1.id_, 0x0d, 1, c1.jobInfo_, false, c1.job_);
-                game.HumanManager.Draw_clerk(g, tempDisp_human, 198, y + TYPE_CLERK_INFO, c2.id_, 0x0d, 2, c2.jobInfo_, false, c2.job_);
+                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_SELECT, y + TYPE_CLERK_INFO, leftClerk.id_, 0x0d, 1, leftClerk.jobInfo_, false, leftClerk.job_);
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 198, y + TYPE_CLERK_INFO, rightClerk.id_, 0x0d, 2, rightClerk.jobInfo_, false, rightClerk.job_);
             }
             else
             {
-                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_DEVELOP, y + TYPE_CLERK_INFO, c1.id_, 0x0d, 1, c1.jobInfo_, false, c1.job_);
-                game.HumanManager.Draw_clerk(g, tempDisp_human, 204, y + TYPE_CLERK_INFO, c2.id_, 0x0d, 2, c2.jobInfo_, false, c2.job_);
+                game.HumanManager.Draw_clerk(g, tempDisp_human, TYPE_MENU_DEVELOP, y + TYPE_CLERK_INFO, leftClerk.id_, 0x0d, 1, leftClerk.jobInfo_, false, leftClerk.job_);
+                game.HumanManager.Draw_clerk(g, tempDisp_human, 204, y + TYPE_CLERK_INFO, rightClerk.id_, 0x0d, 2, rightClerk.jobInfo_, false, rightClerk.job_);
             }
             g.PopClip();
             // 人気
@@ -144,8 +144,6 @@ namespace form
                 string text1 = "店舗人気";
                 int w0 = 20 + g.GetFont().StringWidth(text0) + 4;
                 int w1 = 20 + g.GetFont().StringWidth(text1) + 4;
-                int w0b = w0;
-                int w1b = w1;
                 int buttonHeight = 15;
                 // The two labels are centred as a pair around x = 120 with a 12-pixel gap; their
                 // widths come from the current 8-point font, so the push must come before the
@@ -153,10 +151,10 @@ namespace form
                 x = 120 - (w0 + w1 + 12) / 2;
                 y = 202;
                 g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
-                g.DrawRect(x, y, w0b, buttonHeight);
+                g.DrawRect(x, y, w0, buttonHeight);
                 g.FillRect(x + 1, y + 1, 18, buttonHeight - 1);
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                g.FillRect(x + 20, y + 1, w0b - 19, buttonHeight - 1);
+                g.FillRect(x + 20, y + 1, w0 - 19, buttonHeight - 1);
                 Draw_heart(g, x + 5, y + 4, 2, true);
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(text0, x + 22, y + 2 + textTrim);
@@ -165,10 +163,10 @@ namespace form
                 x = 120 + (w0 + w1 + 12) / 2 - w1;
                 y = 202;
                 g.SetColor(Graphics.GetColorOfRGB(242, 221, 225));
-                g.DrawRect(x, y, w1b, buttonHeight);
+                g.DrawRect(x, y, w1, buttonHeight);
                 g.FillRect(x + 1, y + 1, 18, buttonHeight - 1);
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                g.FillRect(x + 20, y + 1, w1b - 19, buttonHeight - 1);
+                g.FillRect(x + 20, y + 1, w1 - 19, buttonHeight - 1);
                 Draw_heart(g, x + 5, y + 4, 2, false);
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(text1, x + 22, y + 2 + textTrim);
@@ -220,13 +218,13 @@ namespace form
         {
             for (int i = 0; i < ary1.Size(); i++)
             {
-                int n = ((JInteger)ary1.ElementAt(i)).IntValue();
+                int setIndex = ((JInteger)ary1.ElementAt(i)).IntValue();
                 // A -1 entry is a placeholder with no furniture set and is skipped.
-                if (n == -1)
+                if (setIndex == -1)
                 {
                     continue;
                 }
-                apdat_.furnitureSet_[n].new_ = false;
+                apdat_.furnitureSet_[setIndex].new_ = false;
             }
         }
 
@@ -485,41 +483,41 @@ namespace form
             {
                 if (clearPoint_cnt >= 15)
                 {
-                    string v0 = string.Empty;
+                    string pointText = string.Empty;
                     if (clearPoint_index == 0)
                     {
-                        v0 = AppData.CommaSeparate(p_data.clear_point[0][1]);
+                        pointText = AppData.CommaSeparate(p_data.clear_point[0][1]);
                     }
                     else if (clearPoint_index == 1)
                     {
-                        v0 = AppData.CommaSeparate(p_data.clear_point[1][1]);
+                        pointText = AppData.CommaSeparate(p_data.clear_point[1][1]);
                     }
                     else if (clearPoint_index == 2)
                     {
-                        v0 = AppData.CommaSeparate(p_data.clear_point[2][1]);
+                        pointText = AppData.CommaSeparate(p_data.clear_point[2][1]);
                     }
                     else if (clearPoint_index == 3)
                     {
-                        v0 = AppData.CommaSeparate(p_data.clear_point[3][1]);
+                        pointText = AppData.CommaSeparate(p_data.clear_point[3][1]);
                     }
                     else if (clearPoint_index == 4)
                     {
-                        v0 = AppData.CommaSeparate(p_data.clear_point[4][1]);
+                        pointText = AppData.CommaSeparate(p_data.clear_point[4][1]);
                     }
                     else if (clearPoint_index == 5)
                     {
-                        v0 = AppData.CommaSeparate(p_data.clear_point[5][1]);
+                        pointText = AppData.CommaSeparate(p_data.clear_point[5][1]);
                     }
-                    string v1 = LT("点追加!!");
+                    string label = LT("点追加!!");
                     // Number and label are centred together at x = 120 with a 6-pixel gap, and
                     // only the number is drawn in blue.
-                    int v2 = 120 - (font.StringWidth(v0) + 6 + font.StringWidth(v1)) / 2;
+                    int x = 120 - (font.StringWidth(pointText) + 6 + font.StringWidth(label)) / 2;
                     y = 117;
                     g.SetColor(SC_WINDOW_BLUE);
-                    g.DrawString(v0, v2, y);
-                    v2 += font.StringWidth(v0) + 6;
+                    g.DrawString(pointText, x, y);
+                    x += font.StringWidth(pointText) + 6;
                     g.SetColor(SC_WINDOW_BLACK);
-                    g.DrawString(v1, v2, y);
+                    g.DrawString(label, x, y);
                 }
                 if (clearPoint_cnt == CLEARPOINT_ANIMETIME[clearPoint_mode] && (frame_ % TYPE_MDEV_CLERK_SELECT) > 20)
                 {
