@@ -895,7 +895,7 @@ namespace form
                 }
                 if (canMenu)
                 {
-                    Need4();
+                    AnnounceClassicDishesAndRaiseAttract();
                 }
                 if (menuIds.IndexOf(TYPE_GUEST_STOREEVA) != -1)
                 {
