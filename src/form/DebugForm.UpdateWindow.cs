@@ -24,7 +24,7 @@ namespace form
 		{
 			// Number of pages. Every page's row 0 changes state_ modulo this value, so adding a
 			// page means raising it and adding a matching else-if branch.
-			int num = 4;
+			int pageCount = 4;
 			if (state_ == 0)
 			{
 				if (canvas_.CheckKeyRepeat(131072))
@@ -45,15 +45,15 @@ namespace form
 				{
 					if (canvas_.CheckKeyRepeat(65536))
 					{
-						state_ = ((state_ - 1 + num) % num);
+						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
 					if (canvas_.CheckKeyRepeat(262144))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 					if (canvas_.CheckKeyPulse(1048576))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 				}
 				if (select_ == 1)
@@ -85,86 +85,72 @@ namespace form
 				if (select_ == 2 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result2 = new SubForm(29);
-					return Push(result2);
+					return Push(new SubForm(29));
 				}
 				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result3 = new SubForm(34);
-					return Push(result3);
+					return Push(new SubForm(34));
 				}
 				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result4 = new SubForm(35);
-					return Push(result4);
+					return Push(new SubForm(35));
 				}
 				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result5 = new SubForm(36);
-					return Push(result5);
+					return Push(new SubForm(36));
 				}
 				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result6 = new SubForm(37);
-					return Push(result6);
+					return Push(new SubForm(37));
 				}
 				if (select_ == 7 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result7 = new SubForm(38);
-					return Push(result7);
+					return Push(new SubForm(38));
 				}
 				if (select_ == 8 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result8 = new SubForm(39);
-					return Push(result8);
+					return Push(new SubForm(39));
 				}
 				if (select_ == 9 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result9 = new SubForm(41);
-					return Push(result9);
+					return Push(new SubForm(41));
 				}
 				if (select_ == 10 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result10 = new SubForm(56);
-					return Push(result10);
+					return Push(new SubForm(56));
 				}
 				if (select_ == 11 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result11 = new SubForm(57);
-					return Push(result11);
+					return Push(new SubForm(57));
 				}
 				if (select_ == 12 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result12 = new SubForm(59);
-					return Push(result12);
+					return Push(new SubForm(59));
 				}
 				if (select_ == 13 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result13 = new SubForm(60);
-					return Push(result13);
+					return Push(new SubForm(60));
 				}
 				if (select_ == 14 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result14 = new SubForm(61);
-					return Push(result14);
+					return Push(new SubForm(61));
 				}
 				if (select_ == 15 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result15 = new SubForm(62);
-					return Push(result15);
+					return Push(new SubForm(62));
 				}
 				// BACK is checked only after every row handler, so a confirm on the same frame
 				// takes precedence.
@@ -188,88 +174,76 @@ namespace form
 				{
 					if (canvas_.CheckKeyRepeat(65536))
 					{
-						state_ = ((state_ - 1 + num) % num);
+						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
 					if (canvas_.CheckKeyRepeat(262144))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 					if (canvas_.CheckKeyPulse(1048576))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 				}
 				if (select_ == 1 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result16 = new SubForm(52);
-					return Push(result16);
+					return Push(new SubForm(52));
 				}
 				if (select_ == 2 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result17 = new SubForm(45);
-					return Push(result17);
+					return Push(new SubForm(45));
 				}
 				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result18 = new SubForm(46);
-					return Push(result18);
+					return Push(new SubForm(46));
 				}
 				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result19 = new SubForm(47);
-					return Push(result19);
+					return Push(new SubForm(47));
 				}
 				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result20 = new SubForm(48);
-					return Push(result20);
+					return Push(new SubForm(48));
 				}
 				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result21 = new SubForm(49);
-					return Push(result21);
+					return Push(new SubForm(49));
 				}
 				if (select_ == 7 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result22 = new SubForm(50);
-					return Push(result22);
+					return Push(new SubForm(50));
 				}
 				if (select_ == 8 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result23 = new SubForm(51);
-					return Push(result23);
+					return Push(new SubForm(51));
 				}
 				if (select_ == 9 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result24 = new SubForm(54);
-					return Push(result24);
+					return Push(new SubForm(54));
 				}
 				if (select_ == 10 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result25 = new SubForm(55);
-					return Push(result25);
+					return Push(new SubForm(55));
 				}
 				if (select_ == 11 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result26 = new SubForm(31);
-					return Push(result26);
+					return Push(new SubForm(31));
 				}
 				if (select_ == 12 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result27 = new SubForm(32);
-					return Push(result27);
+					return Push(new SubForm(32));
 				}
 				if (apdat_.IsPushSoftLabel(SoftLabel.BACK))
 				{
@@ -290,68 +264,67 @@ namespace form
 				{
 					if (canvas_.CheckKeyRepeat(65536))
 					{
-						state_ = ((state_ - 1 + num) % num);
+						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
 					if (canvas_.CheckKeyRepeat(262144))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 					if (canvas_.CheckKeyPulse(1048576))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 				}
 				if (select_ == 1)
 				{
 					// The row count is read every frame, so the index wraps over the furniture
 					// sets present now. An empty set makes the modulo divide by zero.
-					int num2 = apdat_.furnitureSet_.Length;
+					int setCount = apdat_.furnitureSet_.Length;
 					if (canvas_.CheckKeyRepeat(65536))
 					{
-						WIN_TABLE_INDEX = ((WIN_TABLE_INDEX - 1 + num2) % num2);
+						WIN_TABLE_INDEX = ((WIN_TABLE_INDEX - 1 + setCount) % setCount);
 					}
 					if (canvas_.CheckKeyRepeat(262144))
 					{
-						WIN_TABLE_INDEX = ((WIN_TABLE_INDEX + 1 + num2) % num2);
+						WIN_TABLE_INDEX = ((WIN_TABLE_INDEX + 1 + setCount) % setCount);
 					}
 					if (canvas_.CheckKeyPulse(1048576))
 					{
 						formMan_.Pop();
-						SubForm result28 = new SubForm(63)
+						SubForm result = new SubForm(63)
 						{
 							furnitureSet_index = WIN_TABLE_INDEX
 						};
-						return Push(result28);
+						return Push(result);
 					}
 				}
 				if (select_ == 2)
 				{
 					// The guest index wraps the same way over guest_.Length, with the same
 					// divide-by-zero when the array is empty.
-					int num3 = apdat_.guest_.Length;
+					int guestCount = apdat_.guest_.Length;
 					if (canvas_.CheckKeyRepeat(65536))
 					{
-						WIN_GUEST_INDEX = ((WIN_GUEST_INDEX - 1 + num3) % num3);
+						WIN_GUEST_INDEX = ((WIN_GUEST_INDEX - 1 + guestCount) % guestCount);
 					}
 					if (canvas_.CheckKeyRepeat(262144))
 					{
-						WIN_GUEST_INDEX = ((WIN_GUEST_INDEX + 1 + num3) % num3);
+						WIN_GUEST_INDEX = ((WIN_GUEST_INDEX + 1 + guestCount) % guestCount);
 					}
 					if (canvas_.CheckKeyPulse(1048576))
 					{
 						formMan_.Pop();
-						SubForm result29 = new SubForm(64)
+						SubForm result = new SubForm(64)
 						{
 							guest_index = WIN_GUEST_INDEX
 						};
-						return Push(result29);
+						return Push(result);
 					}
 				}
 				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result30 = new SubForm(68);
-					return Push(result30);
+					return Push(new SubForm(68));
 				}
 				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
 				{
@@ -369,39 +342,33 @@ namespace form
 				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result31 = new SubForm(71);
-					return Push(result31);
+					return Push(new SubForm(71));
 				}
 				if (select_ == 7 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
 					// Sub-form 17 is also reachable from page 3, row 5.
-					SubForm result32 = new SubForm(17);
-					return Push(result32);
+					return Push(new SubForm(17));
 				}
 				if (select_ == 8 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result33 = new SubForm(76);
-					return Push(result33);
+					return Push(new SubForm(76));
 				}
 				if (select_ == 9 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result34 = new SubForm(77);
-					return Push(result34);
+					return Push(new SubForm(77));
 				}
 				if (select_ == 10 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result35 = new SubForm(78);
-					return Push(result35);
+					return Push(new SubForm(78));
 				}
 				if (select_ == 11 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result36 = new SubForm(73);
-					return Push(result36);
+					return Push(new SubForm(73));
 				}
 				if (select_ == 12 && canvas_.CheckKeyPulse(1048576))
 				{
@@ -411,26 +378,22 @@ namespace form
 					PlayerData.menuDev_selectFood[0] = apdat_.food_[32];
 					PlayerData.menuDev_selectFood[1] = apdat_.food_[18];
 					formMan_.Pop();
-					SubForm result37 = new SubForm(69);
-					return Push(result37);
+					return Push(new SubForm(69));
 				}
 				if (select_ == 13 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result38 = new SubForm(66);
-					return Push(result38);
+					return Push(new SubForm(66));
 				}
 				if (select_ == 14 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result39 = new SubForm(80);
-					return Push(result39);
+					return Push(new SubForm(80));
 				}
 				if (select_ == 15 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result40 = new SubForm(82);
-					return Push(result40);
+					return Push(new SubForm(82));
 				}
 				if (apdat_.IsPushSoftLabel(SoftLabel.BACK))
 				{
@@ -452,52 +415,46 @@ namespace form
 				{
 					if (canvas_.CheckKeyRepeat(65536))
 					{
-						state_ = ((state_ - 1 + num) % num);
+						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
 					if (canvas_.CheckKeyRepeat(262144))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 					if (canvas_.CheckKeyPulse(1048576))
 					{
-						state_ = ((state_ + 1) % num);
+						state_ = ((state_ + 1) % pageCount);
 					}
 				}
 				if (select_ == 1 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result41 = new SubForm(83);
-					return Push(result41);
+					return Push(new SubForm(83));
 				}
 				if (select_ == 2 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result42 = new SubForm(33);
-					return Push(result42);
+					return Push(new SubForm(33));
 				}
 				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result43 = new SubForm(24);
-					return Push(result43);
+					return Push(new SubForm(24));
 				}
 				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result44 = new SubForm(84);
-					return Push(result44);
+					return Push(new SubForm(84));
 				}
 				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result45 = new SubForm(17);
-					return Push(result45);
+					return Push(new SubForm(17));
 				}
 				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
 				{
 					formMan_.Pop();
-					SubForm result46 = new SubForm(88);
-					return Push(result46);
+					return Push(new SubForm(88));
 				}
 				if (apdat_.IsPushSoftLabel(SoftLabel.BACK))
 				{
@@ -527,22 +484,22 @@ namespace form
 			}
 			// The touch controls sit 20 units above the bottom of the game area. For example, a
 			// height of 320 gives a baseline of 300.
-			int num = GameView.GetInstance().GetGameHeight() - 20;
+			int baselineY = GameView.GetInstance().GetGameHeight() - 20;
 			// These four touch arrows share the seb[28] image and differ in frame and key id. The
 			// margins enlarge each hit area beyond the image.
-			GameView.AddTouch(g, 18, 20, num, apdat_.resCom_.seb[28], 3, 16, TouchOption.Create().Margin(20, 5, 10, 10));
-			GameView.AddTouch(g, 33, 60, num, apdat_.resCom_.seb[28], 0, 17, TouchOption.Create().Margin(20, 20, 20, 24));
-			GameView.AddTouch(g, 33, 100, num - 10, apdat_.resCom_.seb[28], 1, 19, TouchOption.Create().Margin(20, 20, 24, 20));
-			GameView.AddTouch(g, 18, 140, num, apdat_.resCom_.seb[28], 0, 18, TouchOption.Create().Margin(-23, 20, 10, 10));
+			GameView.AddTouch(g, 18, 20, baselineY, apdat_.resCom_.seb[28], 3, 16, TouchOption.Create().Margin(20, 5, 10, 10));
+			GameView.AddTouch(g, 33, 60, baselineY, apdat_.resCom_.seb[28], 0, 17, TouchOption.Create().Margin(20, 20, 20, 24));
+			GameView.AddTouch(g, 33, 100, baselineY - 10, apdat_.resCom_.seb[28], 1, 19, TouchOption.Create().Margin(20, 20, 24, 20));
+			GameView.AddTouch(g, 18, 140, baselineY, apdat_.resCom_.seb[28], 0, 18, TouchOption.Create().Margin(-23, 20, 10, 10));
 			g.SetColor(SubForm.SC_WINDOW_GRAY);
 			// The confirm box is 60×30 at the right edge, with its top 20 units above the
 			// baseline. The label is centered at width - 30, half the box width.
-			g.FillRect(GameView.GetInstance().GetGameWidth() - 60, num - 20, 60f, 30f);
+			g.FillRect(GameView.GetInstance().GetGameWidth() - 60, baselineY - 20, 60f, 30f);
 			g.SetColor(SubForm.SC_WINDOW_WHITE);
-			g.DrawString(MyFormBase.LT("決定"), GameView.GetInstance().GetGameWidth() - 30, num + 9 - 20, 2);
+			g.DrawString(MyFormBase.LT("決定"), GameView.GetInstance().GetGameWidth() - 30, baselineY + 9 - 20, 2);
 			// The hit area uses the same rectangle as the filled box, so the two must change
 			// together.
-			GameView.AddTouch(g, 4, GameView.GetInstance().GetGameWidth() - 60, num - 20, 60, 30);
+			GameView.AddTouch(g, 4, GameView.GetInstance().GetGameWidth() - 60, baselineY - 20, 60, 30);
 		}
 	}
 }
