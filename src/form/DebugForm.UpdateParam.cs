@@ -409,8 +409,7 @@ namespace form
 						// must not be null.
 						data.Store store = p_data.now_store[apdat_.GetNowStoreIndex()];
 						for( int i=0; i<3; i++ ){
-							var vec = (java.util.Vector)ary1.ElementAt(i);
-							var layout_ = (Layout)vec.ElementAt(CH_ID_LAYOUT[i]);
+							var layout_ = (Layout)((java.util.Vector)ary1.ElementAt(i)).ElementAt(CH_ID_LAYOUT[i]);
 							if( i==0 ) store.root_floor_ = layout_.root_index_;
 							if( i==1 ) store.root_wall_ = layout_.root_index_;
 							if( i==2 ) store.root_regi_ = layout_.root_index_;
@@ -1166,12 +1165,12 @@ namespace form
 				// A tray offset exists only for clerk motion index 0 or 9. Index 9 reads
 				// CLERK_TRAY_REGI from motion - 6, so that motion must be at least 6. In all other
 				// cases tray_off stays null.
-				int index2 = GetSebClerk(CH_ID_MOTION_C);
-				int[] body_off = game.Human.body_off[index2];
-				int[] head_off = game.Human.head_off[index2];
+				int index = GetSebClerk(CH_ID_MOTION_C);
+				int[] body_off = game.Human.body_off[index];
+				int[] head_off = game.Human.head_off[index];
 				int[] tray_off = null;
-				if( index2 == 0 ) tray_off = game.Human.CLERK_TRAY[CH_ID_MOTION_C];
-				if( index2 == 9 ) tray_off = game.Human.CLERK_TRAY_REGI[CH_ID_MOTION_C-6];
+				if( index == 0 ) tray_off = game.Human.CLERK_TRAY[CH_ID_MOTION_C];
+				if( index == 9 ) tray_off = game.Human.CLERK_TRAY_REGI[CH_ID_MOTION_C-6];
 				
 				if( select_==0 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) 	state_ = ( state_-1+ELEMENT_MAX )%ELEMENT_MAX;
@@ -1311,9 +1310,9 @@ namespace form
 					select_ = (select_+1+PAGEOFF_ANIME)%PAGEOFF_ANIME;
 				}
 				// Kitchen clerk offsets come from GetSebClerkKitchen for the kitchen motion index.
-				int index2 = GetSebClerkKitchen(CH_ID_MOTION_CK);
-				int[] body_off = game.Human.body_off[index2];
-				int[] head_off = game.Human.head_off[index2];
+				int index = GetSebClerkKitchen(CH_ID_MOTION_CK);
+				int[] body_off = game.Human.body_off[index];
+				int[] head_off = game.Human.head_off[index];
 				// tray_off is never assigned on this page, so rows 11 and 12 never act.
 				int[] tray_off = null;
 				
@@ -1522,11 +1521,11 @@ namespace form
 				}
 				if( select_==4 ) {
 					// The depth is copied out and written back only if a key changed it.
-					int num = apdat_.changeChipModels_[CH_ID_MAPCHIP_CHA_OFF].depth_revise_;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) num--;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) num++;
-					if( num != apdat_.changeChipModels_[CH_ID_MAPCHIP_CHA_OFF].depth_revise_ ){
-						apdat_.changeChipModels_[CH_ID_MAPCHIP_CHA_OFF].depth_revise_ = num;
+					int depth = apdat_.changeChipModels_[CH_ID_MAPCHIP_CHA_OFF].depth_revise_;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) depth--;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) depth++;
+					if( depth != apdat_.changeChipModels_[CH_ID_MAPCHIP_CHA_OFF].depth_revise_ ){
+						apdat_.changeChipModels_[CH_ID_MAPCHIP_CHA_OFF].depth_revise_ = depth;
 					}
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
@@ -1594,8 +1593,7 @@ namespace form
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ){
 						// Talk, event and popup previews are filled with the placeholder text
 						// "<x>".
-						SubForm sf = SubForm.MakeTalkForm(ch_talks,"<x>");
-						apdat_.Push(sf);
+						apdat_.Push(SubForm.MakeTalkForm(ch_talks,"<x>"));
 					}
 				}
 				if( select_==5 ) {
@@ -1605,8 +1603,7 @@ namespace form
 					// Event messages with index 0..2 are skipped; only index 3 and above can be
 					// previewed.
 					if( (canvas_.CheckKeyPulse(DebugKey.X_BUTTON) && ch_eventMsgs>=3 ) ){
-						SubForm sf = SubForm.MakeEvent( apdat_.eventMsgs_[ch_eventMsgs],"<x>",ch_eventMsgs );
-						apdat_.Push(sf);
+						apdat_.Push(SubForm.MakeEvent( apdat_.eventMsgs_[ch_eventMsgs],"<x>",ch_eventMsgs ));
 					}
 				}
 				if( select_==6 ) {
