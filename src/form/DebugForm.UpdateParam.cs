@@ -72,28 +72,28 @@ namespace form
 					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.openSe_fadeInStart = AppData.ClampMax( GameForm.openSe_fadeInStart+1, 144 );
 				}
 				if(select_ == 4) {
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.openSe_bgmReStart = AppData.ClampMin( (int)(GameForm.openSe_bgmReStart-1), 0 );
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.openSe_bgmReStart = AppData.ClampMin( (GameForm.openSe_bgmReStart-1), 0 );
 					// This range is wider (0..1440) than the fade-in start above; only the bound
 					// being approached is enforced.
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.openSe_bgmReStart = AppData.ClampMax ( (int)(GameForm.openSe_bgmReStart+1), 1440 );
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.openSe_bgmReStart = AppData.ClampMax ( (GameForm.openSe_bgmReStart+1), 1440 );
 				}
 				if(select_ == 5) {
 					// 1 - x flips 0 and 1, so LEFT and RIGHT both toggle. This only stays in {0,1}
 					// if the flag already holds 0 or 1.
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_FPS = (int)(1 - GameForm.SHOW_FPS);
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_FPS = (int)(1 - GameForm.SHOW_FPS);
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_FPS = (1 - GameForm.SHOW_FPS);
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_FPS = (1 - GameForm.SHOW_FPS);
 				}
 				if(select_ == 6) {
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_MEMORY = (int)(1-GameForm.SHOW_MEMORY);
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_MEMORY = (int)(1-GameForm.SHOW_MEMORY);
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_MEMORY = (1-GameForm.SHOW_MEMORY);
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_MEMORY = (1-GameForm.SHOW_MEMORY);
 				}
 				if(select_ == 7) {
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_PDTIME = (int)(1-GameForm.SHOW_PDTIME);
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_PDTIME = (int)(1-GameForm.SHOW_PDTIME);
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_PDTIME = (1-GameForm.SHOW_PDTIME);
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_PDTIME = (1-GameForm.SHOW_PDTIME);
 				}
 				if(select_ == 8) {
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_CHUUSER = (int)(1-GameForm.SHOW_CHUUSER);
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_CHUUSER = (int)(1-GameForm.SHOW_CHUUSER);
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	GameForm.SHOW_CHUUSER = (1-GameForm.SHOW_CHUUSER);
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	GameForm.SHOW_CHUUSER = (1-GameForm.SHOW_CHUUSER);
 				}
 				// Row 9 has no value; it fires only on an X pulse.
 				if(select_ == 9 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON)){
@@ -102,8 +102,8 @@ namespace form
 				if(select_ == 10) {
 					int num__ = 3;
 					// The table-use-time display cycles through 3 modes (0..2).
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	game.Map.FLG_DISP_TABLEUSETIME = (int)(game.Map.FLG_DISP_TABLEUSETIME-1+num__)%num__;
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	game.Map.FLG_DISP_TABLEUSETIME = (int)(game.Map.FLG_DISP_TABLEUSETIME+1+num__)%num__;
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	game.Map.FLG_DISP_TABLEUSETIME = (game.Map.FLG_DISP_TABLEUSETIME-1+num__)%num__;
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	game.Map.FLG_DISP_TABLEUSETIME = (game.Map.FLG_DISP_TABLEUSETIME+1+num__)%num__;
 				}
 				// Clearing min and max to -1 in both arrays resets the recorded use times; both
 				// arrays are indexed by the MIN array's length.
@@ -116,13 +116,13 @@ namespace form
 				if(select_ == 12) {
 					// guest_index wraps over the guest list, and row 13 below reads the guest at
 					// this index.
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	guest_index = (int)(guest_index-1+(apdat_.guest_.Length))%(apdat_.guest_.Length);
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	guest_index = (int)(guest_index+1+(apdat_.guest_.Length))%(apdat_.guest_.Length);
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	guest_index = (guest_index-1+(apdat_.guest_.Length))%(apdat_.guest_.Length);
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	guest_index = (guest_index+1+(apdat_.guest_.Length))%(apdat_.guest_.Length);
 				}
 				if(select_ == 13) {
 					// Selects which of the guest's 3 scripts row 13 runs.
-					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	guest_script_index = (int)(guest_script_index-1+3)%3;
-					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	guest_script_index = (int)(guest_script_index+1+3)%3;
+					if(canvas_.CheckKeyRepeat(DebugKey.LEFT))	guest_script_index = (guest_script_index-1+3)%3;
+					if(canvas_.CheckKeyRepeat(DebugKey.RIGHT))	guest_script_index = (guest_script_index+1+3)%3;
 					if(canvas_.CheckKeyPulse(DebugKey.X_BUTTON)){
 						data.Guest g = apdat_.guest_[guest_index];
 						string resource = null;
@@ -292,7 +292,7 @@ namespace form
 								apdat_.generation_[i].ChangeState( 1 );
 							}
 						}
-						CH_ID_ALLFIND_GUEST = (int)(1);
+						CH_ID_ALLFIND_GUEST = (1);
 					}
 				}
 				if(select_ == 11) {
@@ -303,8 +303,8 @@ namespace form
 						}
 						// Raises the extendable count to 99 along with forcing every mplan_ entry
 						// to state 1.
-						p_data.extendable_num_ = (int)(99);
-						CH_ID_MPLAN = (int)(1);
+						p_data.extendable_num_ = (99);
+						CH_ID_MPLAN = (1);
 					}
 				}
 				if(select_ == 12) {
@@ -315,7 +315,7 @@ namespace form
 							// Every guest's store evaluation high score is set to 100.
 							guest_.storeEva_highScore = 100;
 						}
-						CH_ID_GUESTALL100 = (int)(1);
+						CH_ID_GUESTALL100 = (1);
 					}
 				}
 				if(select_ == 13) {
@@ -325,12 +325,12 @@ namespace form
 							// Every job level of every clerk is set to 5. Job data and display
 							// values are then recomputed per clerk, in that order.
 							for( int j=0; j<apdat_.clerkData_[i].job_lv_.Length; j++ ){
-								apdat_.clerkData_[i].job_lv_[j] = (int)(5);
+								apdat_.clerkData_[i].job_lv_[j] = (5);
 							}
 							apdat_.clerkData_[i].SetClerkJobData();
 							apdat_.clerkData_[i].SetDispValue();
 						}
-						CH_ID_CLERK_STRENGTH = (int)(1);
+						CH_ID_CLERK_STRENGTH = (1);
 					}
 				}
 				if(select_ == PAGEOFF_ANIME) {
@@ -339,13 +339,13 @@ namespace form
 						// Sets the crowd limit to 160 and pins the appear rate min and max to 5,
 						// then rebuilds appear data for all 3 indices so the new rates take
 						// effect.
-						game.HumanManager.USERCH_LIMIT_PARSENT = (int)(160);
-						data.PlayerData.APPEAR_RATE_MIN = (int)(5);
-						data.PlayerData.APPEAR_RATE_MAX = (int)(5);
+						game.HumanManager.USERCH_LIMIT_PARSENT = (160);
+						data.PlayerData.APPEAR_RATE_MIN = (5);
+						data.PlayerData.APPEAR_RATE_MAX = (5);
 						for( int i=0; i<3; i++ ){
 							p_data.SetHumanAppearData( i );
 						}
-						CH_ID_ADVERTISE = (int)(1);
+						CH_ID_ADVERTISE = (1);
 					}
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK )) return formMan_.Pop();
@@ -362,21 +362,21 @@ namespace form
 				}
 				if( select_==1 ) {
 					// Crowd and priority values are kept in 0..1000, with one step per repeat.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.USERCH_LIMIT_PARSENT = AppData.ClampMin((int)(game.HumanManager.USERCH_LIMIT_PARSENT-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.USERCH_LIMIT_PARSENT = AppData.ClampMax((int)(game.HumanManager.USERCH_LIMIT_PARSENT+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.USERCH_LIMIT_PARSENT = AppData.ClampMin((game.HumanManager.USERCH_LIMIT_PARSENT-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.USERCH_LIMIT_PARSENT = AppData.ClampMax((game.HumanManager.USERCH_LIMIT_PARSENT+1),1000);
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.PRIORITY_LEVEL_OLDER = AppData.ClampMin((int)(game.HumanManager.PRIORITY_LEVEL_OLDER-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.PRIORITY_LEVEL_OLDER = AppData.ClampMax((int)(game.HumanManager.PRIORITY_LEVEL_OLDER+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.PRIORITY_LEVEL_OLDER = AppData.ClampMin((game.HumanManager.PRIORITY_LEVEL_OLDER-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.PRIORITY_LEVEL_OLDER = AppData.ClampMax((game.HumanManager.PRIORITY_LEVEL_OLDER+1),1000);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.PRIORITY_LEVEL_CARRY = AppData.ClampMin((int)(game.HumanManager.PRIORITY_LEVEL_CARRY-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.PRIORITY_LEVEL_CARRY = AppData.ClampMax((int)(game.HumanManager.PRIORITY_LEVEL_CARRY+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.PRIORITY_LEVEL_CARRY = AppData.ClampMin((game.HumanManager.PRIORITY_LEVEL_CARRY-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.PRIORITY_LEVEL_CARRY = AppData.ClampMax((game.HumanManager.PRIORITY_LEVEL_CARRY+1),1000);
 				}
 				
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.PRIORITY_LEVEL_REGI = AppData.ClampMin( (int)(game.HumanManager.PRIORITY_LEVEL_REGI-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.PRIORITY_LEVEL_REGI = AppData.ClampMax( (int)(game.HumanManager.PRIORITY_LEVEL_REGI+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.PRIORITY_LEVEL_REGI = AppData.ClampMin( (game.HumanManager.PRIORITY_LEVEL_REGI-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.PRIORITY_LEVEL_REGI = AppData.ClampMax( (game.HumanManager.PRIORITY_LEVEL_REGI+1),1000);
 				}
 				
 				if( select_==5 ) {
@@ -384,18 +384,18 @@ namespace form
 					// vector 1 and row 7 from vector 2. An empty vector makes the modulo divide by
 					// zero.
 					var size = ((java.util.Vector)ary1.ElementAt(0)).Size();
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_LAYOUT[0] = (int)(CH_ID_LAYOUT[0]-1+size)%(size);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_LAYOUT[0] = (int)(CH_ID_LAYOUT[0]+1)%(size);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_LAYOUT[0] = (CH_ID_LAYOUT[0]-1+size)%(size);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_LAYOUT[0] = (CH_ID_LAYOUT[0]+1)%(size);
 				}
 				if( select_==6 ) {
 					var size = ((java.util.Vector)ary1.ElementAt(1)).Size();
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_LAYOUT[1] = (int)(CH_ID_LAYOUT[1]-1+size)%(size);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_LAYOUT[1] = (int)(CH_ID_LAYOUT[1]+1)%(size);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_LAYOUT[1] = (CH_ID_LAYOUT[1]-1+size)%(size);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_LAYOUT[1] = (CH_ID_LAYOUT[1]+1)%(size);
 				}
 				if( select_==7 ) {
 					var size = ((java.util.Vector)ary1.ElementAt(2)).Size();
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_LAYOUT[2] = (int)(CH_ID_LAYOUT[2]-1+size)%(size);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_LAYOUT[2] = (int)(CH_ID_LAYOUT[2]+1)%(size);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_LAYOUT[2] = (CH_ID_LAYOUT[2]-1+size)%(size);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_LAYOUT[2] = (CH_ID_LAYOUT[2]+1)%(size);
 				}
 				// After any layout index change, all three chosen layouts are written to the
 				// current store's floor, wall and regi roots. The whole game view is then marked
@@ -443,20 +443,20 @@ namespace form
 				}
 				if( select_==3 ) {
 					// Appear rates move in steps of 5 and are kept in 0..1000.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_RATE_MIN = AppData.ClampMin( (int)(data.PlayerData.APPEAR_RATE_MIN-5),0 );
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_RATE_MIN = AppData.ClampMax( (int)(data.PlayerData.APPEAR_RATE_MIN+5),1000 );
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_RATE_MIN = AppData.ClampMin( (data.PlayerData.APPEAR_RATE_MIN-5),0 );
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_RATE_MIN = AppData.ClampMax( (data.PlayerData.APPEAR_RATE_MIN+5),1000 );
 				}
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_RATE_MAX = AppData.ClampMin( (int)(data.PlayerData.APPEAR_RATE_MAX-5),0 );
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_RATE_MAX = AppData.ClampMax( (int)(data.PlayerData.APPEAR_RATE_MAX+5),1000 );
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_RATE_MAX = AppData.ClampMin( (data.PlayerData.APPEAR_RATE_MAX-5),0 );
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_RATE_MAX = AppData.ClampMax( (data.PlayerData.APPEAR_RATE_MAX+5),1000 );
 				}
 				if( select_==5 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_NUM_MIN = AppData.ClampMin( (int)(data.PlayerData.APPEAR_NUM_MIN-1),0 );
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_NUM_MIN = AppData.ClampMax( (int)(data.PlayerData.APPEAR_NUM_MIN+1),1000 );
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_NUM_MIN = AppData.ClampMin( (data.PlayerData.APPEAR_NUM_MIN-1),0 );
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_NUM_MIN = AppData.ClampMax( (data.PlayerData.APPEAR_NUM_MIN+1),1000 );
 				}
 				if( select_==6 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_NUM_MAX = AppData.ClampMin( (int)(data.PlayerData.APPEAR_NUM_MAX-1),0 );
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_NUM_MAX = AppData.ClampMax( (int)(data.PlayerData.APPEAR_NUM_MAX+1),1000 );
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.APPEAR_NUM_MAX = AppData.ClampMin( (data.PlayerData.APPEAR_NUM_MAX-1),0 );
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.APPEAR_NUM_MAX = AppData.ClampMax( (data.PlayerData.APPEAR_NUM_MAX+1),1000 );
 				}
 				// Any LEFT or RIGHT on this page rebuilds appear data for all 3 indices, whichever
 				// row is selected, including row 0 and the rows that change nothing.
@@ -482,35 +482,35 @@ namespace form
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ) state_ = ( state_+1+0 )%ELEMENT_MAX;
 				}
 				if( select_==1 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Map.FLG_DEBUG_LINE_AND_POINT = (int)(1-game.Map.FLG_DEBUG_LINE_AND_POINT);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Map.FLG_DEBUG_LINE_AND_POINT = (int)(1-game.Map.FLG_DEBUG_LINE_AND_POINT);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Map.FLG_DEBUG_LINE_AND_POINT = (1-game.Map.FLG_DEBUG_LINE_AND_POINT);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Map.FLG_DEBUG_LINE_AND_POINT = (1-game.Map.FLG_DEBUG_LINE_AND_POINT);
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.SetMath.FLG_DRAW_TABLE = (int)(1-game.SetMath.FLG_DRAW_TABLE);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.SetMath.FLG_DRAW_TABLE = (int)(1-game.SetMath.FLG_DRAW_TABLE);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.SetMath.FLG_DRAW_TABLE = (1-game.SetMath.FLG_DRAW_TABLE);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.SetMath.FLG_DRAW_TABLE = (1-game.SetMath.FLG_DRAW_TABLE);
 				}
 				if( select_==3 ) {
 					// These three human settings cycle through 3 values (0..2).
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_USE_TABLEDIRECT = (int)(game.Human.HUMAN_USE_TABLEDIRECT-1+3)%3;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_USE_TABLEDIRECT = (int)(game.Human.HUMAN_USE_TABLEDIRECT+1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_USE_TABLEDIRECT = (game.Human.HUMAN_USE_TABLEDIRECT-1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_USE_TABLEDIRECT = (game.Human.HUMAN_USE_TABLEDIRECT+1+3)%3;
 				}
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_SIT_CHAIRID = (int)(game.Human.HUMAN_SIT_CHAIRID-1+3)%3;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_SIT_CHAIRID = (int)(game.Human.HUMAN_SIT_CHAIRID+1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_SIT_CHAIRID = (game.Human.HUMAN_SIT_CHAIRID-1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_SIT_CHAIRID = (game.Human.HUMAN_SIT_CHAIRID+1+3)%3;
 				}
 				if( select_==5 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CLERK_ACT_CHAIRID = (int)(game.Human.CLERK_ACT_CHAIRID-1+3)%3;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CLERK_ACT_CHAIRID = (int)(game.Human.CLERK_ACT_CHAIRID+1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CLERK_ACT_CHAIRID = (game.Human.CLERK_ACT_CHAIRID-1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CLERK_ACT_CHAIRID = (game.Human.CLERK_ACT_CHAIRID+1+3)%3;
 				}
 				if( select_==6 ) {
 					// Appear rates have a minimum of 1, not 0. X resets them to 5.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.APPEAR_RATE = (int)(AppData.ClampMin((int)(game.HumanManager.APPEAR_RATE-1),1));
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.APPEAR_RATE = (int)(AppData.ClampMax((int)(game.HumanManager.APPEAR_RATE+1),10000));
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.APPEAR_RATE = (AppData.ClampMin((game.HumanManager.APPEAR_RATE-1),1));
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.APPEAR_RATE = (AppData.ClampMax((game.HumanManager.APPEAR_RATE+1),10000));
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ) game.HumanManager.APPEAR_RATE = 5;
 				}
 				if( select_==7 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.APPEAR_RATE_PASSERBY = (int)(AppData.ClampMin((int)(game.HumanManager.APPEAR_RATE_PASSERBY-1),1));
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.APPEAR_RATE_PASSERBY = (int)(AppData.ClampMax((int)(game.HumanManager.APPEAR_RATE_PASSERBY+1),10000));
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.APPEAR_RATE_PASSERBY = (AppData.ClampMin((game.HumanManager.APPEAR_RATE_PASSERBY-1),1));
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.APPEAR_RATE_PASSERBY = (AppData.ClampMax((game.HumanManager.APPEAR_RATE_PASSERBY+1),10000));
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ) game.HumanManager.APPEAR_RATE_PASSERBY = 5;
 				}
 				if( select_==8 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ){
@@ -521,34 +521,34 @@ namespace form
 					for( int i=0; i<3; i++ ) apdat_.hm.RemoveClerk(i,0);
 				}
 				if( select_==10 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.APPEAR_HUMAN_MAX = (int)(AppData.ClampMin((int)(game.HumanManager.APPEAR_HUMAN_MAX-1),1));
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.APPEAR_HUMAN_MAX = (AppData.ClampMin((game.HumanManager.APPEAR_HUMAN_MAX-1),1));
 					// The upper bound depends on the group table: at most INIT_DIS.Length+1.
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.APPEAR_HUMAN_MAX = (int)(AppData.ClampMax((int)(game.HumanManager.APPEAR_HUMAN_MAX+1),game.Group.INIT_DIS.Length+1));
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.APPEAR_HUMAN_MAX = (AppData.ClampMax((game.HumanManager.APPEAR_HUMAN_MAX+1),game.Group.INIT_DIS.Length+1));
 				}
 				if( select_==11 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.FLG_FIXGROUP_HUMANNUM = (int)(1-game.HumanManager.FLG_FIXGROUP_HUMANNUM);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.FLG_FIXGROUP_HUMANNUM = (int)(1-game.HumanManager.FLG_FIXGROUP_HUMANNUM);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.HumanManager.FLG_FIXGROUP_HUMANNUM = (1-game.HumanManager.FLG_FIXGROUP_HUMANNUM);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.HumanManager.FLG_FIXGROUP_HUMANNUM = (1-game.HumanManager.FLG_FIXGROUP_HUMANNUM);
 				}
 				
 				if( select_==12 ) {
 					// How humans sit has only two values and alternates between them.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_HOW_SIT = (int)(game.Human.HUMAN_HOW_SIT-1+2)%2;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_HOW_SIT = (int)(game.Human.HUMAN_HOW_SIT+1+2)%2;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_HOW_SIT = (game.Human.HUMAN_HOW_SIT-1+2)%2;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_HOW_SIT = (game.Human.HUMAN_HOW_SIT+1+2)%2;
 				}
 				
 				if( select_==13 ) {
 					// W_ALPHA values are kept within 0..255.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.W_ALPHA1 = AppData.ClampMin( (int)(GameForm.W_ALPHA1-1), 0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.W_ALPHA1 = AppData.ClampMax( (int)(GameForm.W_ALPHA1+1), 255);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.W_ALPHA1 = AppData.ClampMin( (GameForm.W_ALPHA1-1), 0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.W_ALPHA1 = AppData.ClampMax( (GameForm.W_ALPHA1+1), 255);
 				}
 				// PAGEOFF_ANIME stands in for a row number here, between rows 13 and 15.
 				if( select_==PAGEOFF_ANIME ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.W_ALPHA2 = AppData.ClampMin( (int)(GameForm.W_ALPHA2-1), 0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.W_ALPHA2 = AppData.ClampMax( (int)(GameForm.W_ALPHA2+1), 255);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.W_ALPHA2 = AppData.ClampMin( (GameForm.W_ALPHA2-1), 0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.W_ALPHA2 = AppData.ClampMax( (GameForm.W_ALPHA2+1), 255);
 				}
 				if( select_==15 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.W_ALPHA3 = AppData.ClampMin( (int)(GameForm.W_ALPHA3-1), 0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.W_ALPHA3 = AppData.ClampMax( (int)(GameForm.W_ALPHA3+1), 255);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.W_ALPHA3 = AppData.ClampMin( (GameForm.W_ALPHA3-1), 0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.W_ALPHA3 = AppData.ClampMax( (GameForm.W_ALPHA3+1), 255);
 				}
 				
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) 
@@ -568,16 +568,16 @@ namespace form
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ) state_ = ( state_+1+0 )%ELEMENT_MAX;
 				}
 				if( select_==1 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CLERK_OLDER_WAIT = AppData.ClampMin( (int)(game.Human.CLERK_OLDER_WAIT-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CLERK_OLDER_WAIT = AppData.ClampMax( (int)(game.Human.CLERK_OLDER_WAIT+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CLERK_OLDER_WAIT = AppData.ClampMin( (game.Human.CLERK_OLDER_WAIT-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CLERK_OLDER_WAIT = AppData.ClampMax( (game.Human.CLERK_OLDER_WAIT+1),1000);
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_EATING_TIME = AppData.ClampMin( (int)(game.Human.HUMAN_EATING_TIME-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_EATING_TIME = AppData.ClampMax( (int)(game.Human.HUMAN_EATING_TIME+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_EATING_TIME = AppData.ClampMin( (game.Human.HUMAN_EATING_TIME-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_EATING_TIME = AppData.ClampMax( (game.Human.HUMAN_EATING_TIME+1),1000);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.COOK_TIME_BASE = AppData.ClampMin( (int)(game.Human.COOK_TIME_BASE-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.COOK_TIME_BASE = AppData.ClampMax( (int)(game.Human.COOK_TIME_BASE+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.COOK_TIME_BASE = AppData.ClampMin( (game.Human.COOK_TIME_BASE-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.COOK_TIME_BASE = AppData.ClampMax( (game.Human.COOK_TIME_BASE+1),1000);
 				}
 				if( select_==4 ) {
 					// Chair move distances are kept in -100..100. Time and wait have a minimum of
@@ -599,33 +599,33 @@ namespace form
 				}
 				if( select_==8 ) {
 					// Chase space moves in steps of 10, within 0..10000.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CHASE_SPACE = AppData.ClampMin( (int)(game.Human.CHASE_SPACE-10),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CHASE_SPACE = AppData.ClampMax( (int)(game.Human.CHASE_SPACE+10),10000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CHASE_SPACE = AppData.ClampMin( (game.Human.CHASE_SPACE-10),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CHASE_SPACE = AppData.ClampMax( (game.Human.CHASE_SPACE+10),10000);
 				}
 				
 				if( select_==9 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Map.PROCESSION_MAX = AppData.ClampMin( (int)(game.Map.PROCESSION_MAX-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Map.PROCESSION_MAX = AppData.ClampMax( (int)(game.Map.PROCESSION_MAX+1),10000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Map.PROCESSION_MAX = AppData.ClampMin( (game.Map.PROCESSION_MAX-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Map.PROCESSION_MAX = AppData.ClampMax( (game.Map.PROCESSION_MAX+1),10000);
 				}
 				if( select_==10 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Camera.FLG_DISPHITRECT = (int)(1-game.Camera.FLG_DISPHITRECT);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Camera.FLG_DISPHITRECT = (int)(1-game.Camera.FLG_DISPHITRECT);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Camera.FLG_DISPHITRECT = (1-game.Camera.FLG_DISPHITRECT);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Camera.FLG_DISPHITRECT = (1-game.Camera.FLG_DISPHITRECT);
 				}
 				if( select_==11 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Camera.CAMERA_R_W = AppData.ClampMin( (int)(game.Camera.CAMERA_R_W-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Camera.CAMERA_R_W = AppData.ClampMax( (int)(game.Camera.CAMERA_R_W+1),10000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Camera.CAMERA_R_W = AppData.ClampMin( (game.Camera.CAMERA_R_W-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Camera.CAMERA_R_W = AppData.ClampMax( (game.Camera.CAMERA_R_W+1),10000);
 				}
 				if( select_==12 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.DISH_INTERVAL = AppData.ClampMin( (int)(game.Human.DISH_INTERVAL-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.DISH_INTERVAL = AppData.ClampMax( (int)(game.Human.DISH_INTERVAL+1),10000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.DISH_INTERVAL = AppData.ClampMin( (game.Human.DISH_INTERVAL-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.DISH_INTERVAL = AppData.ClampMax( (game.Human.DISH_INTERVAL+1),10000);
 				}
 				if( select_==13 ) {
 					// The previous value is kept so the procession data is rebuilt only when the
 					// distance actually changed. Pressing LEFT at 0 or RIGHT at 10000 changes
 					// nothing and skips the rebuild.
 					int old = game.Map.PROCESSION_DIS;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Map.PROCESSION_DIS = AppData.ClampMin( (int)(game.Map.PROCESSION_DIS-10),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Map.PROCESSION_DIS = AppData.ClampMax( (int)(game.Map.PROCESSION_DIS+10),10000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Map.PROCESSION_DIS = AppData.ClampMin( (game.Map.PROCESSION_DIS-10),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Map.PROCESSION_DIS = AppData.ClampMax( (game.Map.PROCESSION_DIS+10),10000);
 					if( old != game.Map.PROCESSION_DIS ){
 						// Both procession sets (0 and 1) of the current store's map are
 						// recomputed.
@@ -657,40 +657,40 @@ namespace form
 				}
 				if( select_==1 ) {
 					// Kitchen study and report timings are kept in 1..1000.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) )data.PlayerData.KIT_STUDY_START = AppData.ClampMin((int)(data.PlayerData.KIT_STUDY_START-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_START = AppData.ClampMax((int)(data.PlayerData.KIT_STUDY_START+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) )data.PlayerData.KIT_STUDY_START = AppData.ClampMin((data.PlayerData.KIT_STUDY_START-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_START = AppData.ClampMax((data.PlayerData.KIT_STUDY_START+1),1000);
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) )data.PlayerData.KIT_STUDY_START2 = AppData.ClampMin((int)(data.PlayerData.KIT_STUDY_START2-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_START2 = AppData.ClampMax((int)(data.PlayerData.KIT_STUDY_START2+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) )data.PlayerData.KIT_STUDY_START2 = AppData.ClampMin((data.PlayerData.KIT_STUDY_START2-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_START2 = AppData.ClampMax((data.PlayerData.KIT_STUDY_START2+1),1000);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.KIT_STUDY_END1 = AppData.ClampMin((int)(data.PlayerData.KIT_STUDY_END1-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_END1 = AppData.ClampMax((int)(data.PlayerData.KIT_STUDY_END1+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.KIT_STUDY_END1 = AppData.ClampMin((data.PlayerData.KIT_STUDY_END1-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_END1 = AppData.ClampMax((data.PlayerData.KIT_STUDY_END1+1),1000);
 				}
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.KIT_STUDY_D_OFFFRAME = AppData.ClampMin( (int)(data.PlayerData.KIT_STUDY_D_OFFFRAME-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_D_OFFFRAME = AppData.ClampMax( (int)(data.PlayerData.KIT_STUDY_D_OFFFRAME+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.KIT_STUDY_D_OFFFRAME = AppData.ClampMin( (data.PlayerData.KIT_STUDY_D_OFFFRAME-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_D_OFFFRAME = AppData.ClampMax( (data.PlayerData.KIT_STUDY_D_OFFFRAME+1),1000);
 				}
 				if( select_==5 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.KIT_STUDY_D_SPEED = AppData.ClampMin( (int)(data.PlayerData.KIT_STUDY_D_SPEED-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_D_SPEED = AppData.ClampMax( (int)(data.PlayerData.KIT_STUDY_D_SPEED+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.KIT_STUDY_D_SPEED = AppData.ClampMin( (data.PlayerData.KIT_STUDY_D_SPEED-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.KIT_STUDY_D_SPEED = AppData.ClampMax( (data.PlayerData.KIT_STUDY_D_SPEED+1),1000);
 				}
 				if( select_==6 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_START = AppData.ClampMin( (int)(GameForm.KIT_REPORT_START-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_START = AppData.ClampMax( (int)(GameForm.KIT_REPORT_START+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_START = AppData.ClampMin( (GameForm.KIT_REPORT_START-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_START = AppData.ClampMax( (GameForm.KIT_REPORT_START+1),1000);
 				}
 				if( select_==7 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_END = AppData.ClampMin( (int)(GameForm.KIT_REPORT_END-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_END = AppData.ClampMax( (int)(GameForm.KIT_REPORT_END+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_END = AppData.ClampMin( (GameForm.KIT_REPORT_END-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_END = AppData.ClampMax( (GameForm.KIT_REPORT_END+1),1000);
 				}
 				if( select_==8 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_START_T = AppData.ClampMin( (int)(GameForm.KIT_REPORT_START_T-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_START_T = AppData.ClampMax( (int)(GameForm.KIT_REPORT_START_T+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_START_T = AppData.ClampMin( (GameForm.KIT_REPORT_START_T-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_START_T = AppData.ClampMax( (GameForm.KIT_REPORT_START_T+1),1000);
 				}
 				if( select_==9 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_END_T = AppData.ClampMin( (int)(GameForm.KIT_REPORT_END_T-1),1);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_END_T = AppData.ClampMax( (int)(GameForm.KIT_REPORT_END_T+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) GameForm.KIT_REPORT_END_T = AppData.ClampMin( (GameForm.KIT_REPORT_END_T-1),1);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) GameForm.KIT_REPORT_END_T = AppData.ClampMax( (GameForm.KIT_REPORT_END_T+1),1000);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK )) return formMan_.Pop();
 			}else
@@ -712,8 +712,8 @@ namespace form
 					// The idle mode count comes from IDLE_COMMON_WAIT, and the same index is used
 					// into IDLE_PARAM. Both tables must have at least that many rows.
 					int num = game.Human.IDLE_COMMON_WAIT.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) IDLE_MODE = (int)(IDLE_MODE-1+num)%(num);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) IDLE_MODE = (int)(IDLE_MODE+1)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) IDLE_MODE = (IDLE_MODE-1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) IDLE_MODE = (IDLE_MODE+1)%(num);
 				}
 				// IDLE_PARAM holds cumulative points. They are turned into gaps for editing:
 				// {10,15,25} becomes idle_p {10,5,10}.
@@ -725,34 +725,34 @@ namespace form
 				}
 				if( select_==2 ) {
 					// Common wait values for the selected mode are kept in 0..1000.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0] = AppData.ClampMin( (int)(game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0]-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0] = AppData.ClampMax( (int)(game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0]+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0] = AppData.ClampMin( (game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0]-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0] = AppData.ClampMax( (game.Human.IDLE_COMMON_WAIT[IDLE_MODE][0]+1),1000);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1] = AppData.ClampMin( (int)(game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1]-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1] = AppData.ClampMax( (int)(game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1]+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1] = AppData.ClampMin( (game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1]-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1] = AppData.ClampMax( (game.Human.IDLE_COMMON_WAIT[IDLE_MODE][1]+1),1000);
 				}
 				if( select_==4 ) {
 					// Rows 4..8 edit the gaps idle_p[0..4], not the cumulative points, so idle_p
 					// needs at least 5 entries.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[0] = AppData.ClampMin( (int)(idle_p[0]-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[0] = AppData.ClampMax( (int)(idle_p[0]+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[0] = AppData.ClampMin( (idle_p[0]-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[0] = AppData.ClampMax( (idle_p[0]+1),1000);
 				}
 				if( select_==5 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[1] = AppData.ClampMin( (int)(idle_p[1]-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[1] = AppData.ClampMax( (int)(idle_p[1]+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[1] = AppData.ClampMin( (idle_p[1]-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[1] = AppData.ClampMax( (idle_p[1]+1),1000);
 				}
 				if( select_==6 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[2] = AppData.ClampMin( (int)(idle_p[2]-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[2] = AppData.ClampMax( (int)(idle_p[2]+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[2] = AppData.ClampMin( (idle_p[2]-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[2] = AppData.ClampMax( (idle_p[2]+1),1000);
 				}
 				if( select_==7 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[3] = AppData.ClampMin( (int)(idle_p[3]-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[3] = AppData.ClampMax( (int)(idle_p[3]+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[3] = AppData.ClampMin( (idle_p[3]-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[3] = AppData.ClampMax( (idle_p[3]+1),1000);
 				}
 				if( select_==8 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[4] = AppData.ClampMin( (int)(idle_p[4]-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[4] = AppData.ClampMax( (int)(idle_p[4]+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) idle_p[4] = AppData.ClampMin( (idle_p[4]-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) idle_p[4] = AppData.ClampMax( (idle_p[4]+1),1000);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK )){
 					return formMan_.Pop();
@@ -796,16 +796,16 @@ namespace form
 					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.SPEED_MAX = AppData.ClampMax( (int)(game.Human.SPEED_MAX+5),1000);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_SP_VALUE = AppData.ClampMin( (int)(game.Human.HUMAN_SP_VALUE-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_SP_VALUE = AppData.ClampMax( (int)(game.Human.HUMAN_SP_VALUE+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HUMAN_SP_VALUE = AppData.ClampMin( (game.Human.HUMAN_SP_VALUE-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HUMAN_SP_VALUE = AppData.ClampMax( (game.Human.HUMAN_SP_VALUE+1),100);
 				}
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HALL_SP_VALUE = AppData.ClampMin( (int)(game.Human.HALL_SP_VALUE-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HALL_SP_VALUE = AppData.ClampMax( (int)(game.Human.HALL_SP_VALUE+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.HALL_SP_VALUE = AppData.ClampMin( (game.Human.HALL_SP_VALUE-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.HALL_SP_VALUE = AppData.ClampMax( (game.Human.HALL_SP_VALUE+1),100);
 				}
 				if( select_==5 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.KIT_SP_VALUE = AppData.ClampMin( (int)(game.Human.KIT_SP_VALUE-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.KIT_SP_VALUE = AppData.ClampMax( (int)(game.Human.KIT_SP_VALUE+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.KIT_SP_VALUE = AppData.ClampMin( (game.Human.KIT_SP_VALUE-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.KIT_SP_VALUE = AppData.ClampMax( (game.Human.KIT_SP_VALUE+1),100);
 				}
 				if( select_==6 ) {
 					
@@ -818,8 +818,8 @@ namespace form
 					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CLERK_V_IDLE = AppData.ClampMax( (int)(game.Human.CLERK_V_IDLE+10),100000);
 				}
 				if( select_==8 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CLERK_IDLE_DISPERSE = AppData.ClampMin( (int)(game.Human.CLERK_IDLE_DISPERSE-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CLERK_IDLE_DISPERSE = AppData.ClampMax( (int)(game.Human.CLERK_IDLE_DISPERSE+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.CLERK_IDLE_DISPERSE = AppData.ClampMin( (game.Human.CLERK_IDLE_DISPERSE-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.CLERK_IDLE_DISPERSE = AppData.ClampMax( (game.Human.CLERK_IDLE_DISPERSE+1),100);
 				}
 				if( select_==9 ) {
 					// CH_ID_SPEED is a menu-held value kept within 0..1000.
@@ -867,44 +867,44 @@ namespace form
 				}
 				if( select_==1 ) {
 					// Effect timings and positions on this page are kept within 0..1000.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_WAIT-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_WAIT+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMin( (data.PlayerData.EFF_EXP_WAIT-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMax( (data.PlayerData.EFF_EXP_WAIT+1),1000);
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_TIME1-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_TIME1+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMin( (data.PlayerData.EFF_EXP_TIME1-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMax( (data.PlayerData.EFF_EXP_TIME1+1),1000);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_TIME2-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_TIME2+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMin( (data.PlayerData.EFF_EXP_TIME2-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMax( (data.PlayerData.EFF_EXP_TIME2+1),1000);
 				}
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_INITY-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_INITY+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMin( (data.PlayerData.EFF_EXP_INITY-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMax( (data.PlayerData.EFF_EXP_INITY+1),1000);
 				}
 				if( select_==5 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_DIS-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_DIS+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMin( (data.PlayerData.EFF_EXP_DIS-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMax( (data.PlayerData.EFF_EXP_DIS+1),1000);
 				}
 				if( select_==6 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_WAIT = AppData.ClampMin( (int)(data.PlayerData.EFF_STOREEVA_WAIT-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_WAIT = AppData.ClampMax( (int)(data.PlayerData.EFF_STOREEVA_WAIT+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_WAIT = AppData.ClampMin( (data.PlayerData.EFF_STOREEVA_WAIT-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_WAIT = AppData.ClampMax( (data.PlayerData.EFF_STOREEVA_WAIT+1),1000);
 				}
 				if( select_==7 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_TIME1 = AppData.ClampMin( (int)(data.PlayerData.EFF_STOREEVA_TIME1-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_TIME1 = AppData.ClampMax( (int)(data.PlayerData.EFF_STOREEVA_TIME1+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_TIME1 = AppData.ClampMin( (data.PlayerData.EFF_STOREEVA_TIME1-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_TIME1 = AppData.ClampMax( (data.PlayerData.EFF_STOREEVA_TIME1+1),1000);
 				}
 				if( select_==8 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_TIME2 = AppData.ClampMin( (int)(data.PlayerData.EFF_STOREEVA_TIME2-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_TIME2 = AppData.ClampMax( (int)(data.PlayerData.EFF_STOREEVA_TIME2+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_TIME2 = AppData.ClampMin( (data.PlayerData.EFF_STOREEVA_TIME2-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_TIME2 = AppData.ClampMax( (data.PlayerData.EFF_STOREEVA_TIME2+1),1000);
 				}
 				if( select_==9 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_TIME3 = AppData.ClampMin( (int)(data.PlayerData.EFF_STOREEVA_TIME3-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_TIME3 = AppData.ClampMax( (int)(data.PlayerData.EFF_STOREEVA_TIME3+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_TIME3 = AppData.ClampMin( (data.PlayerData.EFF_STOREEVA_TIME3-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_TIME3 = AppData.ClampMax( (data.PlayerData.EFF_STOREEVA_TIME3+1),1000);
 				}
 				if( select_==10 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_INITY = AppData.ClampMin( (int)(data.PlayerData.EFF_STOREEVA_INITY-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_INITY = AppData.ClampMax( (int)(data.PlayerData.EFF_STOREEVA_INITY+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_STOREEVA_INITY = AppData.ClampMin( (data.PlayerData.EFF_STOREEVA_INITY-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_STOREEVA_INITY = AppData.ClampMax( (data.PlayerData.EFF_STOREEVA_INITY+1),1000);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
 					return formMan_.Pop();
@@ -924,52 +924,52 @@ namespace form
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ) state_ = ( state_+1+0 )%ELEMENT_MAX;
 				}
 				if( select_==1 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_WAIT = AppData.ClampMin((int)(data.PlayerData.EFF_GETENE_WAIT-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_WAIT = AppData.ClampMax( (int)(data.PlayerData.EFF_GETENE_WAIT+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_WAIT = AppData.ClampMin((data.PlayerData.EFF_GETENE_WAIT-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_WAIT = AppData.ClampMax( (data.PlayerData.EFF_GETENE_WAIT+1),1000);
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_TIME1 = AppData.ClampMin( (int)(data.PlayerData.EFF_GETENE_TIME1-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_TIME1 = AppData.ClampMax( (int)(data.PlayerData.EFF_GETENE_TIME1+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_TIME1 = AppData.ClampMin( (data.PlayerData.EFF_GETENE_TIME1-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_TIME1 = AppData.ClampMax( (data.PlayerData.EFF_GETENE_TIME1+1),1000);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_TIME2 = AppData.ClampMin( (int)(data.PlayerData.EFF_GETENE_TIME2-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_TIME2 = AppData.ClampMax( (int)(data.PlayerData.EFF_GETENE_TIME2+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_TIME2 = AppData.ClampMin( (data.PlayerData.EFF_GETENE_TIME2-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_TIME2 = AppData.ClampMax( (data.PlayerData.EFF_GETENE_TIME2+1),1000);
 				}
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_TIME3 = AppData.ClampMin( (int)(data.PlayerData.EFF_GETENE_TIME3-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_TIME3 = AppData.ClampMax( (int)(data.PlayerData.EFF_GETENE_TIME3+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_TIME3 = AppData.ClampMin( (data.PlayerData.EFF_GETENE_TIME3-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_TIME3 = AppData.ClampMax( (data.PlayerData.EFF_GETENE_TIME3+1),1000);
 				}
 				if( select_==5 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_INITY = AppData.ClampMin((int)(data.PlayerData.EFF_GETENE_INITY-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_INITY = AppData.ClampMax((int)(data.PlayerData.EFF_GETENE_INITY+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETENE_INITY = AppData.ClampMin((data.PlayerData.EFF_GETENE_INITY-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETENE_INITY = AppData.ClampMax((data.PlayerData.EFF_GETENE_INITY+1),1000);
 				}
 				if( select_==6 ) {
 					// This distance moves in steps of 1000 and is the only value here allowed
 					// below zero: -1000000..1000000.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETEVE_DIS = AppData.ClampMin( (int)(data.PlayerData.EFF_GETEVE_DIS-1000),-1000000);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETEVE_DIS = AppData.ClampMax( (int)(data.PlayerData.EFF_GETEVE_DIS+1000),1000000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_GETEVE_DIS = AppData.ClampMin( (data.PlayerData.EFF_GETEVE_DIS-1000),-1000000);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_GETEVE_DIS = AppData.ClampMax( (data.PlayerData.EFF_GETEVE_DIS+1000),1000000);
 				}
 				if( select_==7 ) {
 					// Rows 7..11 edit the same EXP effect fields as page 10, so a change on either
 					// page shows on both.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMin((int)(data.PlayerData.EFF_EXP_WAIT-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_WAIT+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMin((data.PlayerData.EFF_EXP_WAIT-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_WAIT = AppData.ClampMax( (data.PlayerData.EFF_EXP_WAIT+1),1000);
 				}
 				if( select_==8 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_TIME1-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMax((int)(data.PlayerData.EFF_EXP_TIME1+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMin( (data.PlayerData.EFF_EXP_TIME1-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME1 = AppData.ClampMax((data.PlayerData.EFF_EXP_TIME1+1),1000);
 				}
 				if( select_==9 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_TIME2-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_TIME2+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMin( (data.PlayerData.EFF_EXP_TIME2-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_TIME2 = AppData.ClampMax( (data.PlayerData.EFF_EXP_TIME2+1),1000);
 				}
 				if( select_==10 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_INITY-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_INITY+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMin( (data.PlayerData.EFF_EXP_INITY-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_INITY = AppData.ClampMax( (data.PlayerData.EFF_EXP_INITY+1),1000);
 				}
 				if( select_==11 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMin( (int)(data.PlayerData.EFF_EXP_DIS-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMax( (int)(data.PlayerData.EFF_EXP_DIS+1),1000);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMin( (data.PlayerData.EFF_EXP_DIS-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.EFF_EXP_DIS = AppData.ClampMax( (data.PlayerData.EFF_EXP_DIS+1),1000);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
 					return formMan_.Pop();
@@ -1008,20 +1008,20 @@ namespace form
 				}
 				if( select_==1 ) {
 					// Waiting priorities on this page are kept in 0..100.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_OLDER_PRI2 = AppData.ClampMin( (int)(game.Human.WAIT_OLDER_PRI2-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_OLDER_PRI2 = AppData.ClampMax( (int)(game.Human.WAIT_OLDER_PRI2+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_OLDER_PRI2 = AppData.ClampMin( (game.Human.WAIT_OLDER_PRI2-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_OLDER_PRI2 = AppData.ClampMax( (game.Human.WAIT_OLDER_PRI2+1),100);
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_OLDER_AFTER2 = AppData.ClampMin( (int)(game.Human.WAIT_OLDER_AFTER2-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_OLDER_AFTER2 = AppData.ClampMax( (int)(game.Human.WAIT_OLDER_AFTER2+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_OLDER_AFTER2 = AppData.ClampMin( (game.Human.WAIT_OLDER_AFTER2-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_OLDER_AFTER2 = AppData.ClampMax( (game.Human.WAIT_OLDER_AFTER2+1),100);
 				}
 				if( select_==3 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_CAFINI_PRI = AppData.ClampMin( (int)(game.Human.WAIT_CAFINI_PRI-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_CAFINI_PRI = AppData.ClampMax( (int)(game.Human.WAIT_CAFINI_PRI+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_CAFINI_PRI = AppData.ClampMin( (game.Human.WAIT_CAFINI_PRI-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_CAFINI_PRI = AppData.ClampMax( (game.Human.WAIT_CAFINI_PRI+1),100);
 				}
 				if( select_==4 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_CAFINI_AFTER = AppData.ClampMin( (int)(game.Human.WAIT_CAFINI_AFTER-1),0);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_CAFINI_AFTER = AppData.ClampMax( (int)(game.Human.WAIT_CAFINI_AFTER+1),100);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.WAIT_CAFINI_AFTER = AppData.ClampMin( (game.Human.WAIT_CAFINI_AFTER-1),0);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Human.WAIT_CAFINI_AFTER = AppData.ClampMax( (game.Human.WAIT_CAFINI_AFTER+1),100);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
 					return formMan_.Pop();
@@ -1049,14 +1049,14 @@ namespace form
 					int num_ = apdat_.guest_.Length;
 					// The customer index wraps over the guest count; an empty guest list would
 					// divide by zero.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CUSTOMER = (int)(CH_ID_CUSTOMER-1+(num_))%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CUSTOMER = (int)(CH_ID_CUSTOMER+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CUSTOMER = (CH_ID_CUSTOMER-1+(num_))%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CUSTOMER = (CH_ID_CUSTOMER+1)%(num_);
 				}
 				if( select_==2 ) {
 					int num_ = 22;
 					// Customer motions cycle through 22 entries.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MOTION = (int)(CH_ID_MOTION-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MOTION = (int)(CH_ID_MOTION+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MOTION = (CH_ID_MOTION-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MOTION = (CH_ID_MOTION+1)%(num_);
 				}
 				if( select_==3 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.SEB_H_WALK_ASPEED = AppData.ClampMin( game.Human.SEB_H_WALK_ASPEED-1,1);
@@ -1065,8 +1065,8 @@ namespace form
 				if( select_==4 ) {
 					int num_ = 3;
 					// CH_ID_BACK cycles through 3 values and is shared with pages 16 and 18.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_BACK = (int)(CH_ID_BACK-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_BACK = (int)(CH_ID_BACK+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_BACK = (CH_ID_BACK-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_BACK = (CH_ID_BACK+1)%(num_);
 				}
 				if( select_==5 ) {
 					// Body and head offsets are kept within -100..100.
@@ -1088,14 +1088,14 @@ namespace form
 				if( select_==9 ) {
 					// CH_ID_ANIME is shared with the clerk pages, so toggling it here also affects
 					// them.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_ANIME = (int)(1-CH_ID_ANIME);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_ANIME = (int)(1-CH_ID_ANIME);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_ANIME = (1-CH_ID_ANIME);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_ANIME = (1-CH_ID_ANIME);
 				}
 				if( select_==10 ) {
 					int num = 2;
 					// Customers have 2 object choices, while clerks have 3.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_OBJECT = (int)(CH_ID_OBJECT-1+num)%(num);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_OBJECT = (int)(CH_ID_OBJECT+1)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_OBJECT = (CH_ID_OBJECT-1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_OBJECT = (CH_ID_OBJECT+1)%(num);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
 					return formMan_.Pop();
@@ -1179,24 +1179,24 @@ namespace form
 				}
 				if( select_==1 ) {
 					int num_ = apdat_.clerkData_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK = (int)(CH_ID_CLERK-1+(num_))%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK = (int)(CH_ID_CLERK+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK = (CH_ID_CLERK-1+(num_))%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK = (CH_ID_CLERK+1)%(num_);
 				}
 				if( select_==2 ) {
 					int num_ = apdat_.job_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK_JOB = (int)(CH_ID_CLERK_JOB-1+(num_))%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK_JOB = (int)(CH_ID_CLERK_JOB+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK_JOB = (CH_ID_CLERK_JOB-1+(num_))%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK_JOB = (CH_ID_CLERK_JOB+1)%(num_);
 				}
 				if( select_==3 ) {
 					int num_ = 2;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK_JOBINFO = (int)(CH_ID_CLERK_JOBINFO-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK_JOBINFO = (int)(CH_ID_CLERK_JOBINFO+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK_JOBINFO = (CH_ID_CLERK_JOBINFO-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK_JOBINFO = (CH_ID_CLERK_JOBINFO+1)%(num_);
 				}
 				if( select_==4 ) {
 					// Clerk motions cycle through 18 entries.
 					int num_ = 18;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MOTION_C = (int)(CH_ID_MOTION_C-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MOTION_C = (int)(CH_ID_MOTION_C+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MOTION_C = (CH_ID_MOTION_C-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MOTION_C = (CH_ID_MOTION_C+1)%(num_);
 				}
 				if( select_==5 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.SEB_C_WALK_ASPEED = AppData.ClampMin( game.Human.SEB_C_WALK_ASPEED-1,1);
@@ -1204,8 +1204,8 @@ namespace form
 				}
 				if( select_==6 ) {
 					int num_ = 3;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_BACK = (int)(CH_ID_BACK-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_BACK = (int)(CH_ID_BACK+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_BACK = (CH_ID_BACK-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_BACK = (CH_ID_BACK+1)%(num_);
 				}
 				if( select_==7 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) body_off[0] = AppData.ClampMin( body_off[0]-1,-100);
@@ -1224,13 +1224,13 @@ namespace form
 					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) head_off[1] = AppData.ClampMax( head_off[1]+1,100);
 				}
 				if( select_==11 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_ANIME = (int)(1-CH_ID_ANIME);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_ANIME = (int)(1-CH_ID_ANIME);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_ANIME = (1-CH_ID_ANIME);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_ANIME = (1-CH_ID_ANIME);
 				}
 				if( select_==12 ) {
 					int num = 3;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_OBJECT_C = (int)(CH_ID_OBJECT_C-1+num)%(num);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_OBJECT_C = (int)(CH_ID_OBJECT_C+1)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_OBJECT_C = (CH_ID_OBJECT_C-1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_OBJECT_C = (CH_ID_OBJECT_C+1)%(num);
 				}
 				if( select_==13 
 					&& tray_off != null ) {
@@ -1245,8 +1245,8 @@ namespace form
 				}
 				if( select_==15 ) {
 					// CH_ID_TRAYUPDOWN is shared with page 18.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_TRAYUPDOWN = (int)(1-CH_ID_TRAYUPDOWN);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_TRAYUPDOWN = (int)(1-CH_ID_TRAYUPDOWN);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_TRAYUPDOWN = (1-CH_ID_TRAYUPDOWN);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_TRAYUPDOWN = (1-CH_ID_TRAYUPDOWN);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
 					return formMan_.Pop();
@@ -1323,15 +1323,15 @@ namespace form
 				}
 				if( select_==1 ) {
 					int num_ = apdat_.clerkData_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK = (int)(CH_ID_CLERK-1+(num_))%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK = (int)(CH_ID_CLERK+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CLERK = (CH_ID_CLERK-1+(num_))%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CLERK = (CH_ID_CLERK+1)%(num_);
 				}
 				
 				if( select_==2 ) {
 					// Kitchen motions cycle through 13 entries.
 					int num_ = 13;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MOTION_CK = (int)(CH_ID_MOTION_CK-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MOTION_CK = (int)(CH_ID_MOTION_CK+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MOTION_CK = (CH_ID_MOTION_CK-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MOTION_CK = (CH_ID_MOTION_CK+1)%(num_);
 				}
 				if( select_==3 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Human.SEB_C_WALK_ASPEED = AppData.ClampMin( game.Human.SEB_C_WALK_ASPEED-1,1);
@@ -1339,8 +1339,8 @@ namespace form
 				}
 				if( select_==4 ) {
 					int num_ = 3;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_BACK = (int)(CH_ID_BACK-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_BACK = (int)(CH_ID_BACK+1)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_BACK = (CH_ID_BACK-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_BACK = (CH_ID_BACK+1)%(num_);
 				}
 				if( select_==5 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) body_off[0] = AppData.ClampMin( body_off[0]-1,-100);
@@ -1359,13 +1359,13 @@ namespace form
 					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) head_off[1] = AppData.ClampMax( head_off[1]+1,100);
 				}
 				if( select_==9 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_ANIME = (int)(1-CH_ID_ANIME);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_ANIME = (int)(1-CH_ID_ANIME);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_ANIME = (1-CH_ID_ANIME);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_ANIME = (1-CH_ID_ANIME);
 				}
 				if( select_==10 ) {
 					int num = 3;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_OBJECT_CK = (int)(CH_ID_OBJECT_CK-1+num)%(num);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_OBJECT_CK = (int)(CH_ID_OBJECT_CK+1)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_OBJECT_CK = (CH_ID_OBJECT_CK-1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_OBJECT_CK = (CH_ID_OBJECT_CK+1)%(num);
 				}
 				if( select_==11 && tray_off != null ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) tray_off[0] = AppData.ClampMin( tray_off[0]-1,-100);
@@ -1376,8 +1376,8 @@ namespace form
 					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) tray_off[1] = AppData.ClampMax( tray_off[1]+1,100);
 				}
 				if( select_==13 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_TRAYUPDOWN = (int)(1-CH_ID_TRAYUPDOWN);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_TRAYUPDOWN = (int)(1-CH_ID_TRAYUPDOWN);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_TRAYUPDOWN = (1-CH_ID_TRAYUPDOWN);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_TRAYUPDOWN = (1-CH_ID_TRAYUPDOWN);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
 					return formMan_.Pop();
@@ -1454,8 +1454,8 @@ namespace form
 				
 				if( select_==2 ) {
 					// The human display mode cycles through 3 values.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Test.HUMAN_DISP_MODE = (int)(game.Test.HUMAN_DISP_MODE-1+3)%3;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Test.HUMAN_DISP_MODE = (int)(game.Test.HUMAN_DISP_MODE+1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) game.Test.HUMAN_DISP_MODE = (game.Test.HUMAN_DISP_MODE-1+3)%3;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) game.Test.HUMAN_DISP_MODE = (game.Test.HUMAN_DISP_MODE+1+3)%3;
 				}
 				
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK )) return formMan_.Pop();
@@ -1478,8 +1478,8 @@ namespace form
 					int num = apdat_.commonChipModels_.Length;
 					// Chip model index wraps over the common chip models. The depth on row 2 has
 					// no bounds.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CHIPMODEL_DEPATH = (int)(CH_ID_CHIPMODEL_DEPATH-1+num)%num;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CHIPMODEL_DEPATH = (int)(CH_ID_CHIPMODEL_DEPATH+1)%num;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_CHIPMODEL_DEPATH = (CH_ID_CHIPMODEL_DEPATH-1+num)%num;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_CHIPMODEL_DEPATH = (CH_ID_CHIPMODEL_DEPATH+1)%num;
 				}
 				if( select_==2 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) apdat_.commonChipModels_[CH_ID_CHIPMODEL_DEPATH].depth_revise_--;
@@ -1504,8 +1504,8 @@ namespace form
 				}
 				if( select_==1 ) {
 					int num = apdat_.changeChipModels_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MAPCHIP_CHA_OFF = (int)(CH_ID_MAPCHIP_CHA_OFF-1+num)%num;
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MAPCHIP_CHA_OFF = (int)(CH_ID_MAPCHIP_CHA_OFF+1)%num;
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) CH_ID_MAPCHIP_CHA_OFF = (CH_ID_MAPCHIP_CHA_OFF-1+num)%num;
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) CH_ID_MAPCHIP_CHA_OFF = (CH_ID_MAPCHIP_CHA_OFF+1)%num;
 				}
 				if( select_==2 ) {
 					// r is the shared offset row, so ++ and -- change the map chip offset table
@@ -1574,22 +1574,22 @@ namespace form
 					}
 				}
 				if( select_==2 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.DEBUG_DISPFPS = (int)(data.PlayerData.DEBUG_DISPFPS-1+2)%(2);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.DEBUG_DISPFPS = (int)(data.PlayerData.DEBUG_DISPFPS+1+2)%(2);
-					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ) data.PlayerData.DEBUG_DISPFPS = (int)(data.PlayerData.DEBUG_DISPFPS+1+2)%(2);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) data.PlayerData.DEBUG_DISPFPS = (data.PlayerData.DEBUG_DISPFPS-1+2)%(2);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) data.PlayerData.DEBUG_DISPFPS = (data.PlayerData.DEBUG_DISPFPS+1+2)%(2);
+					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ) data.PlayerData.DEBUG_DISPFPS = (data.PlayerData.DEBUG_DISPFPS+1+2)%(2);
 				}
 				if( select_==3 ) {
 					int num_ = apdat_.newsTitles_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_news = (int)(ch_news-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_news = (int)(ch_news+1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_news = (ch_news-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_news = (ch_news+1+num_)%(num_);
 					// X uses a repeat check here, so holding it pushes a new news form on every
 					// repeat tick.
 					if( canvas_.CheckKeyRepeat(DebugKey.X_BUTTON) ) apdat_.Push( SubForm.MakeNews(ch_news,null) );
 				}
 				if( select_==4 ) {
 					int num_ = AppData.talks_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_talks = (int)(ch_talks-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_talks = (int)(ch_talks+1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_talks = (ch_talks-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_talks = (ch_talks+1+num_)%(num_);
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ){
 						// Talk, event and popup previews are filled with the placeholder text
 						// "<x>".
@@ -1598,8 +1598,8 @@ namespace form
 				}
 				if( select_==5 ) {
 					int num_ = apdat_.eventMsgs_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_eventMsgs = (int)(ch_eventMsgs-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_eventMsgs = (int)(ch_eventMsgs+1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_eventMsgs = (ch_eventMsgs-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_eventMsgs = (ch_eventMsgs+1+num_)%(num_);
 					// Event messages with index 0..2 are skipped; only index 3 and above can be
 					// previewed.
 					if( (canvas_.CheckKeyPulse(DebugKey.X_BUTTON) && ch_eventMsgs>=3 ) ){
@@ -1608,8 +1608,8 @@ namespace form
 				}
 				if( select_==6 ) {
 					int num_ = AppData.PUP_STR.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_popUp = (int)(ch_popUp-1+num_)%(num_);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_popUp = (int)(ch_popUp+1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_popUp = (ch_popUp-1+num_)%(num_);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_popUp = (ch_popUp+1+num_)%(num_);
 					if( canvas_.CheckKeyPulse(DebugKey.X_BUTTON) ){
 						apdat_.AddPopupMessage(ch_popUp,"<x>");
 						// After adding the popup, this form pops itself so the message can be
@@ -1621,29 +1621,29 @@ namespace form
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) || canvas_.CheckKeyRepeat(DebugKey.RIGHT) || canvas_.CheckKeyRepeat(DebugKey.X_BUTTON) ){
 						// Toggles between 0 and 1. Only switching to 1 runs the element command;
 						// switching back to 0 just clears the flag.
-						ch_elements = (int)(1-ch_elements);
+						ch_elements = (1-ch_elements);
 						if( ch_elements == 1 ) CommandGameElementOn();
 					}
 				}
 				if( select_==8 ) {
 					int num = apdat_.menu_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_menuExplain = (int)(ch_menuExplain-1+num)%(num);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_menuExplain = (int)(ch_menuExplain+1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_menuExplain = (ch_menuExplain-1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_menuExplain = (ch_menuExplain+1+num)%(num);
 					// X opens the explanation form only for a menu with a non-empty English
 					// explanation.
 					if( canvas_.CheckKeyRepeat(DebugKey.X_BUTTON) && (java.lang.StringEx.Length( apdat_.menu_[ch_menuExplain].en_explain_ )>0) ){
 						SubForm sf = new SubForm( 92 );
-						sf.value1_ = (int)(ch_menuExplain);
+						sf.value1_ = (ch_menuExplain);
 						apdat_.Push(sf);
 					}
 				}
 				if( select_==9 ) {
 					int num = apdat_.food_.Length;
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_foodExplain = (int)(ch_foodExplain-1+num)%(num);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_foodExplain = (int)(ch_foodExplain+1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) ch_foodExplain = (ch_foodExplain-1+num)%(num);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) ch_foodExplain = (ch_foodExplain+1+num)%(num);
 					if( canvas_.CheckKeyRepeat(DebugKey.X_BUTTON)  && (java.lang.StringEx.Length( apdat_.food_[ch_foodExplain].en_explain_ )>0) ){
 						SubForm sf = new SubForm( 93 );
-						sf.value1_ = (int)(ch_foodExplain);
+						sf.value1_ = (ch_foodExplain);
 						apdat_.Push(sf);
 					}
 				}
@@ -1653,19 +1653,19 @@ namespace form
 					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) apdat_.save_.ints[1] = AppData.ClampMax( apdat_.save_.ints[1]+1,100);
 				}
 				if( select_==11 ) {
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) apdat_.save_.ints[2] = (int)(apdat_.save_.ints[2]-1+12)%(12);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) apdat_.save_.ints[2] = (int)(apdat_.save_.ints[2]+1+12)%(12);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) apdat_.save_.ints[2] = (apdat_.save_.ints[2]-1+12)%(12);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) apdat_.save_.ints[2] = (apdat_.save_.ints[2]+1+12)%(12);
 				}
 				if( select_==12 ) {
 					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) || canvas_.CheckKeyRepeat(DebugKey.RIGHT) || canvas_.CheckKeyRepeat(DebugKey.X_BUTTON) ){
-						ch_menuParamMax = (int)(1-ch_menuParamMax);
+						ch_menuParamMax = (1-ch_menuParamMax);
 						// Only switching to 1 sets every menu parameter to 100. Switching back to
 						// 0 does not restore the old values.
 						if( ch_menuParamMax == 1 ){
 							for( int i=0; i<apdat_.menu_.Length; i++ ){
 								var n = apdat_.menu_[i];
 								for( int j=0; j<n.v_param_.Length; j++ ){
-									n.v_param_[j] = (int)(100);
+									n.v_param_[j] = (100);
 									// Both setup calls run after each parameter write, so each
 									// menu recomputes once per parameter, not once per menu.
 									n.SetInitParam();n.SetMenuParam();
@@ -1676,8 +1676,8 @@ namespace form
 				}
 				if( select_==13 ) {
 					// The speech bubble index wraps over FUKIDASHI_MAX.
-					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) fukiIndex_ = (int)(fukiIndex_-1+AppData.FUKIDASHI_MAX)%(AppData.FUKIDASHI_MAX);
-					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) fukiIndex_ = (int)(fukiIndex_+1+AppData.FUKIDASHI_MAX)%(AppData.FUKIDASHI_MAX);
+					if( canvas_.CheckKeyRepeat(DebugKey.LEFT) ) fukiIndex_ = (fukiIndex_-1+AppData.FUKIDASHI_MAX)%(AppData.FUKIDASHI_MAX);
+					if( canvas_.CheckKeyRepeat(DebugKey.RIGHT) ) fukiIndex_ = (fukiIndex_+1+AppData.FUKIDASHI_MAX)%(AppData.FUKIDASHI_MAX);
 				}
 				if(apdat_.IsPushSoftLabel( DebugKey.SOFT_BACK ) ){
 					return formMan_.Pop();
