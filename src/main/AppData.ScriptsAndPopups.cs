@@ -99,8 +99,7 @@ namespace main
 							{
 								buf += "\t";
 							}
-							string str = EventData.stringTable_[scr[arg]];
-							buf += StringUtil.Replace(str, args);
+							buf += StringUtil.Replace(EventData.stringTable_[scr[arg]], args);
 						}
 						args = buf;
 					}
@@ -122,8 +121,7 @@ namespace main
 							{
 								buf += "\t";
 							}
-							string str = EventData.stringTable_[scr[arg]];
-							buf += StringUtil.Replace(str, args);
+							buf += StringUtil.Replace(EventData.stringTable_[scr[arg]], args);
 						}
 						args = buf;
 					}
@@ -1016,13 +1014,13 @@ namespace main
 		{
 			this.PlaySe(16);
 
-			TextLayout value = new TextLayout();
-			value.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-			value.SetText(msg);
-			value.Flush();
+			TextLayout textLayout = new TextLayout();
+			textLayout.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+			textLayout.SetText(msg);
+			textLayout.Flush();
 			this.popupMessages_.AddElement(new object[]
 			{
-				value,
+				textLayout,
 				new int[]
 				{
 					id,
@@ -1286,12 +1284,12 @@ namespace main
 							{
 								if (map.setmath_node[k].furniture_set != null)
 								{
-									FurnitureSet furniture_set2 = map.setmath_node[k].furniture_set;
+									FurnitureSet furniture_set = map.setmath_node[k].furniture_set;
 									map.setmath_node[k].ClearTable(i);
 									map.setmath_node[k].using_customer = null;
 									map.setmath_node[k].furniture_set = null;
 									changed = true;
-									furniture_set2.haveNum_++;
+									furniture_set.haveNum_++;
 								}
 							}
 						}
@@ -1327,8 +1325,8 @@ namespace main
 						{
 							if (store.clerk_hall[m] != -1)
 							{
-								ClerkData clerkData2 = this.clerkData_[store.clerk_hall[m]];
-								this.hm.AddClerk(i, clerkData2.jobInfo_, clerkData2.id_);
+								ClerkData clerkData = this.clerkData_[store.clerk_hall[m]];
+								this.hm.AddClerk(i, clerkData.jobInfo_, clerkData.id_);
 							}
 						}
 					}
