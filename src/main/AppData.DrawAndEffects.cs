@@ -39,12 +39,11 @@ namespace main
 		/// </summary>
 		public void DrawSebReverse(Graphics g, int x, int y, Seb seb, int frame, Image[] imgs)
 		{
-			int[][] sp_data = seb.GetSprites(frame);;
+			int[][] sp_data = seb.GetSprites(frame);
 			if (sp_data == null) return;
 
-			foreach(int[] temp_sp_d in sp_data)
+			foreach(int[] sp_d in sp_data)
 			{
-				int[] sp_d = temp_sp_d;
 				if (sp_d == null) continue;
 				if (sp_d[1] < 0) continue;
 
@@ -555,9 +554,7 @@ namespace main
 		/// </summary>
 		public static void draw_fukidashi_debug(Graphics g, int x, int y, int fukidashiId)
 		{
-			String str = Language.LT(fukiMessageDebug[fukidashiId], "").Trim();
-
-			Balloon fuki = new Balloon(str, unchecked((int)0xFF0C45FB));
+			Balloon fuki = new Balloon(Language.LT(fukiMessageDebug[fukidashiId], "").Trim(), unchecked((int)0xFF0C45FB));
 			if (fukidashiId == 94 || fukidashiId == PTOTO_TITLE39 || fukidashiId == 96 || fukidashiId == 97 || fukidashiId == 71)
 				fuki.TextColor = unchecked((int)0xFFFF3838);
 			fuki.Draw(g, x, y);
