@@ -27,13 +27,13 @@ namespace form
 			int pageCount = 4;
 			if (state_ == 0)
 			{
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(DebugKey.UP))
 				{
 					// Adding the row count before the modulo keeps the result non-negative. From
 					// row 0 this gives (0 - 1 + 16) % 16 = 15, which wraps to the last row.
 					select_ = ((select_ - 1 + 16) % 16);
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(DebugKey.DOWN))
 				{
 					select_ = ((select_ + 1 + 16) % 16);
 				}
@@ -43,32 +43,32 @@ namespace form
 				// needs an up or down press before its own modulo brings the row back into range.
 				if (select_ == 0)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(DebugKey.LEFT))
 					{
 						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(DebugKey.RIGHT))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
 				}
 				if (select_ == 1)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(DebugKey.LEFT))
 					{
 						// The staff index wraps over clerkData_.Length. An empty clerkData_ makes
 						// this modulo divide by zero.
 						WIN_CLERKINDEX = ((WIN_CLERKINDEX - 1 + apdat_.clerkData_.Length) % apdat_.clerkData_.Length);
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(DebugKey.RIGHT))
 					{
 						WIN_CLERKINDEX = ((WIN_CLERKINDEX + 1) % apdat_.clerkData_.Length);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 					{
 						// The debug form is popped before the test screen is pushed, so leaving
 						// the test screen does not return to this menu.
@@ -82,72 +82,72 @@ namespace form
 						return Push(result);
 					}
 				}
-				if (select_ == 2 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 2 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(29));
 				}
-				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 3 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(34));
 				}
-				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 4 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(35));
 				}
-				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 5 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(36));
 				}
-				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 6 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(37));
 				}
-				if (select_ == 7 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 7 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(38));
 				}
-				if (select_ == 8 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 8 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(39));
 				}
-				if (select_ == 9 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 9 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(41));
 				}
-				if (select_ == 10 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 10 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(56));
 				}
-				if (select_ == 11 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 11 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(57));
 				}
-				if (select_ == 12 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 12 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(59));
 				}
-				if (select_ == 13 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 13 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(60));
 				}
-				if (select_ == 14 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 14 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(61));
 				}
-				if (select_ == 15 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 15 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(62));
@@ -162,85 +162,85 @@ namespace form
 			else if (state_ == 1)
 			{
 				// Page 1 has 13 rows, so the wrap here uses 13 rather than 16.
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(DebugKey.UP))
 				{
 					select_ = ((select_ - 1 + 13) % 13);
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(DebugKey.DOWN))
 				{
 					select_ = ((select_ + 1 + 13) % 13);
 				}
 				if (select_ == 0)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(DebugKey.LEFT))
 					{
 						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(DebugKey.RIGHT))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
 				}
-				if (select_ == 1 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 1 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(52));
 				}
-				if (select_ == 2 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 2 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(45));
 				}
-				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 3 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(46));
 				}
-				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 4 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(47));
 				}
-				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 5 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(48));
 				}
-				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 6 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(49));
 				}
-				if (select_ == 7 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 7 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(50));
 				}
-				if (select_ == 8 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 8 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(51));
 				}
-				if (select_ == 9 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 9 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(54));
 				}
-				if (select_ == 10 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 10 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(55));
 				}
-				if (select_ == 11 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 11 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(31));
 				}
-				if (select_ == 12 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 12 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(32));
@@ -252,25 +252,25 @@ namespace form
 			}
 			else if (state_ == 2)
 			{
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(DebugKey.UP))
 				{
 					select_ = ((select_ - 1 + 16) % 16);
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(DebugKey.DOWN))
 				{
 					select_ = ((select_ + 1 + 16) % 16);
 				}
 				if (select_ == 0)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(DebugKey.LEFT))
 					{
 						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(DebugKey.RIGHT))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
@@ -280,15 +280,15 @@ namespace form
 					// The row count is read every frame, so the index wraps over the furniture
 					// sets present now. An empty set makes the modulo divide by zero.
 					int setCount = apdat_.furnitureSet_.Length;
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(DebugKey.LEFT))
 					{
 						WIN_TABLE_INDEX = ((WIN_TABLE_INDEX - 1 + setCount) % setCount);
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(DebugKey.RIGHT))
 					{
 						WIN_TABLE_INDEX = ((WIN_TABLE_INDEX + 1 + setCount) % setCount);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 					{
 						formMan_.Pop();
 						SubForm result = new SubForm(63)
@@ -303,15 +303,15 @@ namespace form
 					// The guest index wraps the same way over guest_.Length, with the same
 					// divide-by-zero when the array is empty.
 					int guestCount = apdat_.guest_.Length;
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(DebugKey.LEFT))
 					{
 						WIN_GUEST_INDEX = ((WIN_GUEST_INDEX - 1 + guestCount) % guestCount);
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(DebugKey.RIGHT))
 					{
 						WIN_GUEST_INDEX = ((WIN_GUEST_INDEX + 1 + guestCount) % guestCount);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 					{
 						formMan_.Pop();
 						SubForm result = new SubForm(64)
@@ -321,12 +321,12 @@ namespace form
 						return Push(result);
 					}
 				}
-				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 3 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(68));
 				}
-				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 4 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					// A direct event fires instead of a screen. No return follows, so execution
@@ -334,43 +334,43 @@ namespace form
 					// true.
 					apdat_.ExecEvent(17, null, null);
 				}
-				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 5 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					apdat_.ExecEvent(18, null, null);
 				}
-				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 6 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(71));
 				}
-				if (select_ == 7 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 7 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					// Sub-form 17 is also reachable from page 3, row 5.
 					return Push(new SubForm(17));
 				}
-				if (select_ == 8 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 8 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(76));
 				}
-				if (select_ == 9 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 9 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(77));
 				}
-				if (select_ == 10 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 10 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(78));
 				}
-				if (select_ == 11 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 11 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(73));
 				}
-				if (select_ == 12 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 12 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					// The menu and the two foods are preset in PlayerData before screen 69 opens.
 					// This needs menu_ to have at least 6 entries and food_ at least 33.
@@ -380,17 +380,17 @@ namespace form
 					formMan_.Pop();
 					return Push(new SubForm(69));
 				}
-				if (select_ == 13 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 13 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(66));
 				}
-				if (select_ == 14 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 14 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(80));
 				}
-				if (select_ == 15 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 15 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(82));
@@ -403,55 +403,55 @@ namespace form
 			else if (state_ == 3)
 			{
 				// Page 3 has 7 rows.
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(DebugKey.UP))
 				{
 					select_ = ((select_ - 1 + 7) % 7);
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(DebugKey.DOWN))
 				{
 					select_ = ((select_ + 1 + 7) % 7);
 				}
 				if (select_ == 0)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(DebugKey.LEFT))
 					{
 						state_ = ((state_ - 1 + pageCount) % pageCount);
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(DebugKey.RIGHT))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 					{
 						state_ = ((state_ + 1) % pageCount);
 					}
 				}
-				if (select_ == 1 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 1 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(83));
 				}
-				if (select_ == 2 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 2 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(33));
 				}
-				if (select_ == 3 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 3 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(24));
 				}
-				if (select_ == 4 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 4 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(84));
 				}
-				if (select_ == 5 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 5 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(17));
 				}
-				if (select_ == 6 && canvas_.CheckKeyPulse(1048576))
+				if (select_ == 6 && canvas_.CheckKeyPulse(DebugKey.X_BUTTON))
 				{
 					formMan_.Pop();
 					return Push(new SubForm(88));

@@ -283,7 +283,7 @@ namespace form
             {
                 if (clearPoint_mode == 0)
                 {
-                    if (canvas_.CheckKeyPulse(0x100000))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT))
                     {
                         clearPoint_cnt = 0;
                         clearPoint_mode = 1;
@@ -304,7 +304,7 @@ namespace form
                 }
                 else if (clearPoint_mode == 3)
                 {
-                    if (canvas_.CheckKeyPulse(0x100000))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT))
                     {
                         clearPoint_cnt = 0;
                         clearPoint_index++;

@@ -38,7 +38,7 @@ namespace form
                     // real slot before it is used to index menu_set.
                     if (data.Menu.menuSet_index == 99)
                     {
-                        if (canvas_.CheckKeyRepeat(524288))
+                        if (canvas_.CheckKeyRepeat(KEY_DOWN))
                         {
                             data.Menu.menuSet_index = 0;
                         }
@@ -50,7 +50,7 @@ namespace form
                     else
                     {
                         int menuSetCount = p_data.now_store[data.Menu.menuSet_storeIndex].menu_set.Length;
-                        if (canvas_.CheckKeyRepeat(131072))
+                        if (canvas_.CheckKeyRepeat(KEY_UP))
                         {
                             if (data.Menu.menuSet_index >= 3)
                             {
@@ -72,18 +72,18 @@ namespace form
                         // The bounds check stops the cursor from wrapping past the last row. For
                         // example, with 9 slots, index 6 stays put because 6 + 3 is not less than
                         // 9.
-                        if (canvas_.CheckKeyRepeat(524288) && data.Menu.menuSet_index + 3 < menuSetCount)
+                        if (canvas_.CheckKeyRepeat(KEY_DOWN) && data.Menu.menuSet_index + 3 < menuSetCount)
                         {
                             data.Menu.menuSet_index = (data.Menu.menuSet_index + 3 + menuSetCount) % menuSetCount;
                         }
                         // Index % 3 == 0 is the left column, so the cursor cannot step sideways
                         // into the previous row.
-                        if (canvas_.CheckKeyRepeat(65536) && data.Menu.menuSet_index % 3 != 0)
+                        if (canvas_.CheckKeyRepeat(KEY_LEFT) && data.Menu.menuSet_index % 3 != 0)
                         {
                             data.Menu.menuSet_index = (data.Menu.menuSet_index - 1 + menuSetCount) % menuSetCount;
                         }
                         // Index % 3 == 2 is the right column, so the cursor stays within its row.
-                        if (canvas_.CheckKeyRepeat(262144) && data.Menu.menuSet_index % 3 != 2)
+                        if (canvas_.CheckKeyRepeat(KEY_RIGHT) && data.Menu.menuSet_index % 3 != 2)
                         {
                             data.Menu.menuSet_index = (data.Menu.menuSet_index + 1 + menuSetCount) % menuSetCount;
                         }
@@ -91,11 +91,11 @@ namespace form
                 }
                 else if (page_ == 1)
                 {
-                    if (canvas_.CheckKeyRepeat(131072))
+                    if (canvas_.CheckKeyRepeat(KEY_UP))
                     {
                         select_ = (select_ - 1 + 3) % 3;
                     }
-                    if (canvas_.CheckKeyRepeat(524288))
+                    if (canvas_.CheckKeyRepeat(KEY_DOWN))
                     {
                         select_ = (select_ + 1) % 3;
                     }
@@ -103,7 +103,7 @@ namespace form
                 // The debug key state reuses TYPE_GET_GUEST as its key value. With
                 // Config.DEBUG_CMD set, holding it acts like the confirm pulse on every frame. The
                 // same pattern repeats on every screen below.
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (data.Menu.menuSet_index == 99)
                     {
@@ -212,7 +212,7 @@ namespace form
                 // way back into the grid is the key shown.
                 if (data.Menu.menuSet_index == 99)
                 {
-                    if (canvas_.CheckKeyRepeat(524288))
+                    if (canvas_.CheckKeyRepeat(KEY_DOWN))
                     {
                         data.Menu.menuSet_index = 0;
                     }
@@ -220,7 +220,7 @@ namespace form
                 else
                 {
                     int menuSetCount = p_data.now_store[data.Menu.menuSet_storeIndex].menu_set.Length;
-                    if (canvas_.CheckKeyRepeat(131072))
+                    if (canvas_.CheckKeyRepeat(KEY_UP))
                     {
                         if (data.Menu.menuSet_index >= 3)
                         {
@@ -231,20 +231,20 @@ namespace form
                             data.Menu.menuSet_index = 99;
                         }
                     }
-                    if (canvas_.CheckKeyRepeat(524288) && data.Menu.menuSet_index + 3 < menuSetCount)
+                    if (canvas_.CheckKeyRepeat(KEY_DOWN) && data.Menu.menuSet_index + 3 < menuSetCount)
                     {
                         data.Menu.menuSet_index = (data.Menu.menuSet_index + 3 + menuSetCount) % menuSetCount;
                     }
-                    if (canvas_.CheckKeyRepeat(65536) && data.Menu.menuSet_index % 3 != 0)
+                    if (canvas_.CheckKeyRepeat(KEY_LEFT) && data.Menu.menuSet_index % 3 != 0)
                     {
                         data.Menu.menuSet_index = (data.Menu.menuSet_index - 1 + menuSetCount) % menuSetCount;
                     }
-                    if (canvas_.CheckKeyRepeat(262144) && data.Menu.menuSet_index % 3 != 2)
+                    if (canvas_.CheckKeyRepeat(KEY_RIGHT) && data.Menu.menuSet_index % 3 != 2)
                     {
                         data.Menu.menuSet_index = (data.Menu.menuSet_index + 1 + menuSetCount) % menuSetCount;
                     }
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (data.Menu.menuSet_index == 99)
                     {
@@ -276,7 +276,7 @@ namespace form
             {
                 frame_++;
                 select_ = p_data.SelectMoveStoreIndexUpDown(select_);
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     data.Store store = p_data.now_store[select_];
                     // A null store is an unopened slot. Confirming on it is consumed without
@@ -368,11 +368,11 @@ namespace form
                 }
                 int previousSelect = select_;
                 int planCount = ((Vector<object>)ary1).Size();
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     select_ = (select_ - 1 + planCount) % planCount;
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     select_ = (select_ + 1) % planCount;
                 }
@@ -402,7 +402,7 @@ namespace form
                 {
                     scrollValue_ = select_ - visibleRows + 1;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     data.ManagePlan selectedPlan = (data.ManagePlan)((Vector<object>)ary1).ElementAt(select_);
                     selectedPlan.new_ = false;
@@ -463,7 +463,7 @@ namespace form
                     dialog_ = null;
                 }
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     SubForm tableChangeForm = new SubForm(TYPE_TABLE_CHANGE);
                     tableChangeForm.setMath_index = setMath_index;
@@ -544,11 +544,11 @@ namespace form
                     dialog_ = null;
                 }
                 frame_++;
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     select_ = (select_ - 1 + ((Vector<object>)ary1).Size()) % ((Vector<object>)ary1).Size();
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     select_ = (select_ + 1) % ((Vector<object>)ary1).Size();
                 }
@@ -562,7 +562,7 @@ namespace form
                 {
                     scrollValue_ = select_ - visibleRows + 1;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     game.SetMath targetSetMath = apdat_.GetMaps()[apdat_.GetNowStoreIndex()].setmath_node[setMath_index];
                     int selectedSetId = ((JInteger)((Vector<object>)ary1).ElementAt(select_)).IntValue();
@@ -658,7 +658,7 @@ namespace form
             else if (type_ == TYPE_STORE_START)
             {
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -670,7 +670,7 @@ namespace form
             else if (type_ == TYPE_AREA_START)
             {
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -682,7 +682,7 @@ namespace form
             else if (type_ == TYPE_TVNEWS)
             {
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -704,7 +704,7 @@ namespace form
                 {
                     return true;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (type_ == TYPE_AREA_INFO)
                     {
@@ -818,15 +818,15 @@ namespace form
             else if (type_ == TYPE_PAYSALARY)
             {
                 frame_++;
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     select_ = (select_ - 1 + 2) % 2;
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     select_ = (select_ + 1) % 2;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (select_ == 0)
                     {
@@ -850,15 +850,15 @@ namespace form
             else if (type_ == TYPE_PAYSALARY_LIST)
             {
                 frame_++;
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     select_ = (select_ - 1 + 2) % 2;
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     select_ = (select_ + 1) % 2;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -888,11 +888,11 @@ namespace form
                     dialog_ = null;
                 }
                 int placeCount = ((Vector<object>)ary1).Size();
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     select_ = (select_ - 1 + placeCount) % placeCount;
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     select_ = (select_ + 1) % placeCount;
                 }
@@ -905,7 +905,7 @@ namespace form
                 {
                     scrollValue_ = select_ - visibleRows + 1;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     data.FoodSeach selectedPlace = (data.FoodSeach)((Vector<object>)ary1).ElementAt(select_);
                     if (selectedPlace.cost_ > apdat_.save_.lngs[0])
@@ -955,7 +955,7 @@ namespace form
                 {
                     p_data.Update_fs();
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     // fs_end 2 is the finished state. Before it, confirm does nothing, while the
                     // soft key leaves without End_fs.
@@ -981,11 +981,11 @@ namespace form
                 // The modulo assumes fs_ary is not empty. With an empty list the key handling
                 // divides by zero.
                 int foodCount = ((Vector<object>)p_data.fs_ary).Size();
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     select_ = (select_ - 1 + foodCount) % foodCount;
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     select_ = (select_ + 1) % foodCount;
                 }
@@ -998,7 +998,7 @@ namespace form
                 {
                     scrollValue_ = select_ - visibleRows + 1;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -1010,7 +1010,7 @@ namespace form
             else if (type_ == TYPE_MASKCLERK)
             {
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -1029,7 +1029,7 @@ namespace form
                 {
                     data.Store.SetPopularEvaFromSubForm(page_);
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -1046,20 +1046,20 @@ namespace form
                 // change generation, one of six, wrapping around.
                 if (select_ == 99)
                 {
-                    if (canvas_.CheckKeyRepeat(524288))
+                    if (canvas_.CheckKeyRepeat(KEY_DOWN))
                     {
                         select_ = 0;
                     }
-                    else if (canvas_.CheckKeyRepeat(65536))
+                    else if (canvas_.CheckKeyRepeat(KEY_LEFT))
                     {
                         page_ = (page_ - 1 + generationCount) % generationCount;
                     }
-                    else if (canvas_.CheckKeyRepeat(262144))
+                    else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
                     {
                         page_ = (page_ + 1 + generationCount) % generationCount;
                     }
                 }
-                else if (canvas_.CheckKeyRepeat(131072))
+                else if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     // Cells run 0 to 3 down the first column and 4 to 7 down the second. Stepping
                     // up from the top of a column goes to the header.
@@ -1072,14 +1072,14 @@ namespace form
                         select_--;
                     }
                 }
-                else if (canvas_.CheckKeyRepeat(524288))
+                else if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     if (select_ % 4 != 3)
                     {
                         select_++;
                     }
                 }
-                else if (canvas_.CheckKeyRepeat(65536))
+                else if (canvas_.CheckKeyRepeat(KEY_LEFT))
                 {
                     if (select_ >= 4)
                     {
@@ -1091,7 +1091,7 @@ namespace form
                         select_ = (select_ - 4 + 8) % 8;
                     }
                 }
-                else if (canvas_.CheckKeyRepeat(262144))
+                else if (canvas_.CheckKeyRepeat(KEY_RIGHT))
                 {
                     if (select_ < 4)
                     {
@@ -1103,7 +1103,7 @@ namespace form
                         select_ = (select_ + 4 + 8) % 8;
                     }
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (select_ != 99)
                     {
@@ -1133,11 +1133,11 @@ namespace form
             else if (type_ == TYPE_SETLAYOUT)
             {
                 frame_++;
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     page_ = (page_ - 1 + 4) % 4;
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     page_ = (page_ + 1) % 4;
                 }
@@ -1150,20 +1150,20 @@ namespace form
                 if (page_ <= 2)
                 {
                     int layoutCount = ((Vector<object>)(Vector)((Vector<object>)ary1).ElementAt(page_)).Size();
-                    if (canvas_.CheckKeyRepeat(65536))
+                    if (canvas_.CheckKeyRepeat(KEY_LEFT))
                     {
                         p_data.reform_index[page_] = (p_data.reform_index[page_] - 1 + layoutCount) % layoutCount;
                         // The pattern is page_ * 200 plus a direction offset plus 3 frames of
                         // animation.
                         value1_ = page_ * 200 + 3;
                     }
-                    if (canvas_.CheckKeyRepeat(262144))
+                    if (canvas_.CheckKeyRepeat(KEY_RIGHT))
                     {
                         p_data.reform_index[page_] = (p_data.reform_index[page_] + 1) % layoutCount;
                         value1_ = page_ * 200 + TYPE_EXPLAIN2 + 3;
                     }
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     // The first confirm on a part row only jumps to the summary row, page 3.
                     // Buying needs a second confirm there.
@@ -1243,7 +1243,7 @@ namespace form
                     apdat_.PlayJingle(10);
                 }
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (frame_ >= anime_getTable[anime_getTable.Length - 1])
                     {
@@ -1262,7 +1262,7 @@ namespace form
                     apdat_.PlayJingle(10);
                 }
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (frame_ >= anime_getTable[anime_getTable.Length - 1])
                     {
@@ -1281,7 +1281,7 @@ namespace form
                     apdat_.PlayJingle(10);
                 }
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     if (frame_ >= anime_getTable[anime_getTable.Length - 1])
                     {
@@ -1332,7 +1332,7 @@ namespace form
                 {
                     return true;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                     SubForm skillForm = new SubForm(TYPE_JOB_CHANGE_SETSKILL);
@@ -1372,15 +1372,15 @@ namespace form
                 }
                 frame_++;
                 int skillSlots = 3;
-                if (canvas_.CheckKeyRepeat(131072))
+                if (canvas_.CheckKeyRepeat(KEY_UP))
                 {
                     select_ = (select_ - 1 + skillSlots) % skillSlots;
                 }
-                if (canvas_.CheckKeyRepeat(524288))
+                if (canvas_.CheckKeyRepeat(KEY_DOWN))
                 {
                     select_ = (select_ + 1) % skillSlots;
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     // Slot 0 is fixed when the job already teaches a skill, so it reports through
                     // an event instead of opening the chooser.
@@ -1444,7 +1444,7 @@ namespace form
                     // Pages 0 and 1 both lead to page 2. Confirm first completes the text and then
                     // advances.
                     textLay_.Frame();
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                     {
                         if (textLay_.IsEnd())
                         {
@@ -1459,7 +1459,7 @@ namespace form
                 else if (page_ == 1)
                 {
                     textLay_.Frame();
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                     {
                         if (textLay_.IsEnd())
                         {
@@ -1473,15 +1473,15 @@ namespace form
                 }
                 else if (page_ == 2)
                 {
-                    if (canvas_.CheckKeyRepeat(131072))
+                    if (canvas_.CheckKeyRepeat(KEY_UP))
                     {
                         select_ = (select_ - 1 + 2) % 2;
                     }
-                    if (canvas_.CheckKeyRepeat(524288))
+                    if (canvas_.CheckKeyRepeat(KEY_DOWN))
                     {
                         select_ = (select_ + 1) % 2;
                     }
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                     {
                         if (select_ == 0)
                         {
@@ -1555,7 +1555,7 @@ namespace form
                 if (page_ == 0)
                 {
                     textLay_.Frame();
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                     {
                         if (textLay_.IsEnd())
                         {
@@ -1581,7 +1581,7 @@ namespace form
                 else if (page_ == 1)
                 {
                     textLay_.Frame();
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                     {
                         if (textLay_.IsEnd())
                         {
@@ -1604,7 +1604,7 @@ namespace form
                 else if (page_ == 2)
                 {
                     textLay_.Frame();
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                     {
                         if (textLay_.IsEnd())
                         {
@@ -1620,18 +1620,18 @@ namespace form
                 data.Recipe newRecipe = data.Recipe.GetNewRecipe(data.PlayerData.menuDev_selectMenu, data.PlayerData.menuDev_selectFood[0], data.PlayerData.menuDev_selectFood[1]);
                 data.Menu newMenu = apdat_.menu_[newRecipe.new_menu_];
                 frame_++;
-                if (canvas_.CheckKeyRepeat(65536) && page_ == 1)
+                if (canvas_.CheckKeyRepeat(KEY_LEFT) && page_ == 1)
                 {
                     page_ = 0;
                 }
-                if (canvas_.CheckKeyRepeat(262144) && page_ == 0)
+                if (canvas_.CheckKeyRepeat(KEY_RIGHT) && page_ == 0)
                 {
                     // Switching to the graph page resets frame2_ so the graph animation restarts.
                     frame2_ = 0;
                     page_ = 1;
                     p_data.SetMDevGraphParam(newMenu, newMenu);
                 }
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     data.PlayerData.ChangeStudyState(0);
                     formMan_.Pop();
@@ -1640,7 +1640,7 @@ namespace form
             else if (type_ == TYPE_CLERK_LIST)
             {
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -1803,7 +1803,7 @@ namespace form
             else if (type_ == TYPE_MEDAL_INFO)
             {
                 frame_++;
-                if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                 {
                     formManager.Pop();
                 }
@@ -1819,7 +1819,7 @@ namespace form
                 // close the medal screen at once.
                 if (frame_ > 3)
                 {
-                    if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
+                    if (canvas_.CheckKeyPulse(KEY_SELECT) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_GET_GUEST)))
                     {
                         formManager.Pop();
                     }
