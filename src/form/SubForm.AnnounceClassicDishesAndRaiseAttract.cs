@@ -8,8 +8,8 @@ namespace form
 	{
 		private void AnnounceClassicDishesAndRaiseAttract()
 		{
-			// Disable the menu before the script starts so the player cannot open menus during the
-			// sequence.
+			// The flag is raised when a classic dish is first set on the menu; it is lowered here so
+			// the script runs once.
 			canMenu = false;
 			// Each inner array is one script step, executed in order.
 			int[][] commands = new int[][]
