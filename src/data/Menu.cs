@@ -770,7 +770,6 @@ namespace data
 			// 説明書に記載されている基準値
 			int grade = 0;
 			// The thresholds compare p against the value after dividing by VBASE_MAX.
-			// GetStrTasteGrade also divides before calling, so there the input is divided twice.
 			int p = menu_param/Menu.VBASE_MAX;
 			if( p < 40 ) {				// F（～40）
 				grade = 0;
@@ -811,13 +810,13 @@ namespace data
 		/// <summary>味のグレードを文字で取得する</summary>
 		public static string GetStrTasteGrade(int value)
 		{
-			return MENUGRADE_STR[GetMenuPGrade(value / VBASE_MAX)];
+			return MENUGRADE_STR[GetMenuPGrade(value)];
 		}
 
 		/// <summary>魅力のグレードを文字で取得する</summary>
 		public static string GetStrCharmGrade(int value)
 		{
-			return MENUGRADE_STR[GetMenuPGrade(value / VBASE_MAX)];
+			return MENUGRADE_STR[GetMenuPGrade(value)];
 		}
 		
 		

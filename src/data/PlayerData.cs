@@ -1209,32 +1209,35 @@ namespace data
 				{
 					store.clerk_hall[s2_aryIndex] = this.s1_clerkId;
 				}
-				ClerkData clerkData = this.apdat_.clerkData_[this.s1_clerkId];
-				if (s2_page2 == 1)
+				if (this.s1_clerkId != -1)
 				{
-					clerkData.jobInfo_ = 2;
-				}
-				else if (s2_page2 == 2)
-				{
-					clerkData.jobInfo_ = 1;
-				}
-				if (!this.apdat_.CheckAlreadyEvent(170))
-				{
-					bool jobMatches = false;
-					if (clerkData.jobInfo_ == 1)
+					ClerkData clerkData = this.apdat_.clerkData_[this.s1_clerkId];
+					if (s2_page2 == 1)
 					{
-						if (BitUtil.Check(clerkData.job_.flag_, 4))
+						clerkData.jobInfo_ = 2;
+					}
+					else if (s2_page2 == 2)
+					{
+						clerkData.jobInfo_ = 1;
+					}
+					if (!this.apdat_.CheckAlreadyEvent(170))
+					{
+						bool jobMatches = false;
+						if (clerkData.jobInfo_ == 1)
+						{
+							if (BitUtil.Check(clerkData.job_.flag_, 4))
+							{
+								jobMatches = true;
+							}
+						}
+						else if (BitUtil.Check(clerkData.job_.flag_, 2))
 						{
 							jobMatches = true;
 						}
-					}
-					else if (BitUtil.Check(clerkData.job_.flag_, 2))
-					{
-						jobMatches = true;
-					}
-					if (!jobMatches)
-					{
-						this.apdat_.ExecEvent(170, null, null);
+						if (!jobMatches)
+						{
+							this.apdat_.ExecEvent(170, null, null);
+						}
 					}
 				}
 			}
@@ -1304,7 +1307,7 @@ namespace data
 				}
 			}
 			JInteger stockEntry = new JInteger(clerk_id);
-			if (this.clerks_stock.IndexOf(stockEntry) == -1)
+			if (clerk_id != -1 && this.clerks_stock.IndexOf(stockEntry) == -1)
 			{
 				this.clerks_stock.AddElement(stockEntry);
 			}

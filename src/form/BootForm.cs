@@ -547,9 +547,8 @@ namespace form
         this.apdat_.resCom_.Dispose();
       ++this.loadCnt_;
       kairo.unity.util.JarInflater jarInflater = null;
-      // Every table-parsing failure is caught and only logged here, so Load still goes on to the
-      // graphics and Run still moves to state 4. Run's own catch only sees exceptions that escape
-      // this method, such as from ChangeMap.
+      // A table-parsing failure is logged here and passed on to Run, whose catch shows the load
+      // error instead of going on with partial tables.
       try
       {
         RecordStore recordStore = RecordStore.OpenRecordStore(main.AppData.RS_RESOURCE);
@@ -746,6 +745,7 @@ namespace form
         kairo.unity.util.Log.Info(ex);
         if (kairo.common.cfg.Config.PRINT)
           kairo.unity.util.Log.Info("■BootForm.java load() loadCnt_ = " + (object) this.loadCnt_, (Exception) null);
+        throw;
       }
       finally
       {

@@ -205,7 +205,7 @@ namespace form
 		//
 		public static string Manyen(long value)
 		{
-			return Yen(value, true);
+			return Manyen(value, false);
 		}
 
 
@@ -218,7 +218,7 @@ namespace form
 		//
 		public static string Manyen(long value, bool omit)
 		{
-			return Yen(value, true);
+			return Manyen(value, omit, true);
 		}
 
 

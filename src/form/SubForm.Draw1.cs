@@ -149,6 +149,7 @@ namespace form
                             {
                                 g.ClipRect(c, d - 24, 20, 41, true);
                                 HumanManager.Draw_clerk(g, tempDisp_human, c + 11, d + TYPE_CLERK_INFO_FROM_MAIN - 4, w.id_, 0, 1, 2, false, w.job_);
+                                g.PopClip();
                             }
                             else if (page2_ == 1 && y == select_)
                             {
@@ -159,14 +160,15 @@ namespace form
                                 {
                                     g.ClipRect(c, d - -1, 20, 16, true);
                                     HumanManager.Draw_clerk(g, tempDisp_human, c + 11, d + TYPE_CLERK_INFO_FROM_MAIN, w.id_, 0, 1, 2, false, w.job_);
+                                    g.PopClip();
                                 }
                             }
                             else
                             {
                                 g.ClipRect(c, d - -1, 20, 16, true);
                                 HumanManager.Draw_clerk(g, tempDisp_human, c + 11, d + TYPE_CLERK_INFO_FROM_MAIN, w.id_, 0, 1, 2, false, w.job_);
+                                g.PopClip();
                             }
-                            g.PopClip();
                             apdat_.DrawNumImage(g, 7, w.lvUp_num_, c + 10, d + 19, 1, 18);
                             if (w.new_)
                                 g.DrawImage(apdat_.resCom_.img[TYPE_GET_MONEY], c - 2, d + 17);

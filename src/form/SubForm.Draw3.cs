@@ -983,6 +983,7 @@ public partial class SubForm: MyFormBase
                 {
                     PushFontSize(g, 10);
                     g.DrawString("食材発見", 24f, y + 1, 1);
+                    BackFontSize(g);
                 }
                 
                 PushFontSize(g, 10);

@@ -671,6 +671,7 @@ return true;
 				for(int j=0;j<2;j++){
 					MoveNode mn = besideHuman.use_tableSetMath.toTable_node[sex];
 					if(mn.edges_to.Size() == 0){
+						sex=1-sex;
 						continue;
 					}
 					isSuccess = apdat_.hm.SetRouteStart(map,this,mn,MoveNode.LINE_MOVE);

@@ -483,7 +483,7 @@ namespace game
                         if (dish[1] == 0 && dish[2] <= 0)
                         {
                             dish[2] = 0;
-                            this.ChageDishState(i, dish[0], 1);
+                            dish[1] = HumanManager.DISH_STATE_COOKFINISH_INKITCHEN;
                         }
                     }
                     this.PROCTIME_TEMP = JSystem.CurrentTimeMillis();

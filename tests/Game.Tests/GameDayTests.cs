@@ -106,6 +106,52 @@ namespace Game.Tests
 			Assert.Equal(1234567L, Money);
 		}
 
+		/// <summary>A dish that finishes cooking is the one set to done: another dish of its table, already carried, keeps its state.</summary>
+		[Fact]
+		public void AFinishedDishChangesItsOwnStateNotTheFirstOfItsTable()
+		{
+			GameRun.NewGame();
+			java.util.Vector dishs = Ap.hm.GetDishs(Ap.GetNowStoreIndex());
+			dishs.RemoveAllElements();
+			int[] carried = { 0, game.HumanManager.DISH_STATE_CARRY, 0, 1 }, cooking = { 0, game.HumanManager.DISH_STATE_COOKING, 1, 1 };
+			dishs.AddElement(carried);
+			dishs.AddElement(cooking);
+			GameRun.Frame();
+			Assert.Equal(game.HumanManager.DISH_STATE_CARRY, carried[1]);
+			Assert.Equal(game.HumanManager.DISH_STATE_COOKFINISH_INKITCHEN, cooking[1]);
+		}
+
+		/// <summary>A performer whose customer's side of the table has no way in goes round to the other side.</summary>
+		[Fact]
+		public void APerformerTakesTheOtherSideOfTheTableWhenTheCustomersSideHasNoWayIn()
+		{
+			GameRun.NewGame();
+			int store = Ap.GetNowStoreIndex();
+			game.Map map = Ap.GetMaps()[store];
+			int index = System.Array.FindIndex(map.setmath_node, s => s != null && s.furniture_set != null);
+			game.SetMath sm = map.setmath_node[index];
+			game.Human customer = new game.Human(), clerk = (game.Human)Ap.hm.GetClerks_s(store).ElementAt(0);
+			customer.use_tableSetMath = sm;
+			customer.use_tableEntranceDirect = 0;
+			sm.using_customer = customer;
+			sm.state = game.SetMath.STATE_PERFORMANCE_WAITCLERK;
+			clerk.clerk_targetSmIndex.RemoveAllElements();
+			clerk.clerk_targetSmIndex.AddElement(new java.lang.JInteger(index));
+			clerk.state = game.Human.STATE_REST_C_MOVE_PERFORMANCE;
+			java.util.Vector edges = sm.toTable_node[0].edges_to;
+			sm.toTable_node[0].edges_to = new java.util.Vector();
+			try
+			{
+				clerk.ProcNextStateInit();
+			}
+			finally
+			{
+				sm.toTable_node[0].edges_to = edges;
+			}
+			Assert.Equal(1, clerk.use_tableEntranceDirect);
+			Assert.Same(sm.toTable_node[1], clerk.use_tableEntranceNode);
+		}
+
 		/// <summary>A party's leader slows for the widest gap behind it, between two followers too: half speed at twice CHASE_SPACE.</summary>
 		[Fact]
 		public void AGroupLeaderSlowsForTheWidestGapBehindIt()
